@@ -1,0 +1,9 @@
+/// <summary>
+/// Vertical text alignment.
+/// </summary>
+public enum TextVAlignment
+{
+    Top,
+    Middle,
+    Bottom,
+}

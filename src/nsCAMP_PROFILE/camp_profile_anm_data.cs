@@ -1,0 +1,38 @@
+namespace nsCAMP_PROFILE
+{
+	/// <summary>
+	/// 	キャンペーンプロフィールのアニメーションデータ一覧.
+	/// </summary>
+	static public class camp_profile_anm_data
+	{
+		/// <summary>
+		/// 定義ファイル名一覧.
+		/// </summary>
+		static public string[] AnmList = new string[] {
+			  "prf_bs"
+			, "prf_bs_btn_a"
+			, "prf_bs_btn_b"
+			, "prf_bs_btn_c"
+			, "prf_bs_icn"
+		};
+		/// <summary>
+		/// 	キャンペーンプロフィールのアニメーションデータ一覧 情報列挙型
+		/// </summary>
+		public enum eCAMP_PROFILE_ANM_DATA : short
+		{
+			/// <summary>
+			/// Positions 0 to 4 line up with the five names in AnmList, in the same order.
+			/// </summary>
+			ANM_ID_PRF_BS,         		//!< prf_bs
+			ANM_ID_PRF_BS_BTN_A,   	//!< prf_bs_btn_a
+			ANM_ID_PRF_BS_BTN_B,   	//!< prf_bs_btn_b
+			ANM_ID_PRF_BS_BTN_C,   	//!< prf_bs_btn_c
+			ANM_ID_PRF_BS_ICN,     		//!< prf_bs_icn
+
+			/// <summary>
+			/// The count sentinel (5), not an index into AnmList.
+			/// </summary>
+			ANM_ID_TERMINAL
+		};
+	}
+}

@@ -1,0 +1,13 @@
+namespace nsCommon
+{
+    /// <summary>
+    /// Races; 0 is GALLIA.
+    /// </summary>
+    public enum eCharaRace : short
+    {
+        eGALLIA,
+        eDARCSE,
+        eVALKYRIA,
+        eOTHER
+    }
+}

@@ -1,0 +1,12 @@
+namespace nsCommon
+{
+    /// <summary>
+    /// Stored as a byte; NUM is 2.
+    /// </summary>
+    public enum eNationality : byte
+    {
+        eWEST,
+        eEAST,
+        eNATIONALITY_NUM
+    }
+}

@@ -1,0 +1,173 @@
+namespace nsQUEST{
+	/// <summary>
+	/// Label ids for the quest screens. Values restart at 0 for each screen and part prefix, so
+	/// many names share one number.
+	/// </summary>
+	public static class quest_label_data{
+		/// <summary>
+		/// Because values repeat, Enum.GetName and ToString on a value may return a name from
+		/// another group. Compare by name or within one group only.
+		/// </summary>
+		public enum eQUEST_LABEL_DATA : short {
+			/// <summary>
+			/// The stored type is short, so values must stay within -32768..32767.
+			/// </summary>
+			LABEL_QST_ARR_ST_00 = 0,
+			/// <summary>
+			/// Each PUT_IN and PUT_OUT label comes as an _S and _E pair that follows its ST label.
+			/// For example, ST_01 = 5 is followed by 6–9.
+			/// </summary>
+			LABEL_QST_ARR_PUT_IN_00_S = 1,
+			LABEL_QST_ARR_PUT_IN_00_E = 2,
+			LABEL_QST_ARR_PUT_OUT_00_S = 3,
+			LABEL_QST_ARR_PUT_OUT_00_E = 4,
+			LABEL_QST_ARR_ST_01 = 5,
+			LABEL_QST_ARR_PUT_IN_01_S = 6,
+			LABEL_QST_ARR_PUT_IN_01_E = 7,
+			LABEL_QST_ARR_PUT_OUT_01_S = 8,
+			LABEL_QST_ARR_PUT_OUT_01_E = 9,
+			/// <summary>
+			/// The numbering restarts here. ST_01 is 4, after ST_04 = 3, so the numeric order does
+			/// not follow the name suffix.
+			/// </summary>
+			LABEL_QST_DTL_BS_ST_00 = 0,
+			LABEL_QST_DTL_BS_ST_02 = 1,
+			LABEL_QST_DTL_BS_ST_03 = 2,
+			LABEL_QST_DTL_BS_ST_04 = 3,
+			LABEL_QST_DTL_BS_ST_01 = 4,
+			LABEL_QST_DTL_BS_ST_05 = 5,
+			LABEL_QST_DTL_BS_ST_06 = 6,
+			LABEL_QST_DTL_BS_ST_07 = 7,
+			LABEL_QST_DTL_BS_ST_08 = 8,
+			LABEL_QST_DTL_BS_ST_09 = 9,
+			LABEL_QST_DTL_BS_ST_10 = 10,
+			LABEL_QST_DTL_BS_ST_11 = 11,
+			LABEL_QST_DTL_BS_ST_12 = 12,
+			LABEL_QST_DTL_BS_ST_13 = 13,
+			LABEL_QST_DTL_BS_ST_14 = 14,
+			LABEL_QST_DTL_BS_ST_15 = 15,
+			LABEL_QST_DTL_P1_LOGO_00 = 0,
+			LABEL_QST_DTL_P1_LOEN_00 = 1,
+			LABEL_QST_DTL_P2_ST_00 = 0,
+			LABEL_QST_DTL_P2_PUT_IN_00_S = 1,
+			LABEL_QST_DTL_P2_PUT_IN_00_E = 2,
+			LABEL_QST_DTL_P2_PUT_OUT_00_S = 3,
+			LABEL_QST_DTL_P2_PUT_OUT_00_E = 4,
+			LABEL_QST_DTL_P3_ST_00 = 0,
+			LABEL_QST_DTL_P3_PUT_IN_00_S = 1,
+			LABEL_QST_DTL_P3_PUT_IN_00_E = 2,
+			LABEL_QST_DTL_P3_PUT_OUT_00_S = 3,
+			LABEL_QST_DTL_P3_PUT_OUT_00_E = 4,
+			LABEL_QST_DTL_P4_ST_00 = 0,
+			LABEL_QST_DTL_P4_PUT_IN_00_S = 1,
+			LABEL_QST_DTL_P4_PUT_IN_00_E = 2,
+			LABEL_QST_DTL_P4_PUT_OUT_00_S = 3,
+			LABEL_QST_DTL_P4_PUT_OUT_00_E = 4,
+			LABEL_QST_DTL_P5_ST_00 = 0,
+			LABEL_QST_DTL_P5_PUT_IN_00_S = 1,
+			LABEL_QST_DTL_P5_PUT_IN_00_E = 2,
+			LABEL_QST_DTL_P5_PUT_OUT_00_S = 3,
+			LABEL_QST_DTL_P5_PUT_OUT_00_E = 4,
+			/// <summary>
+			/// Group P5 repeats the five-value block six times, ending at 29. Insert new labels at
+			/// the end so existing numbers stay the same.
+			/// </summary>
+			LABEL_QST_DTL_P5_ST_01 = 5,
+			LABEL_QST_DTL_P5_PUT_IN_01_S = 6,
+			LABEL_QST_DTL_P5_PUT_IN_01_E = 7,
+			LABEL_QST_DTL_P5_PUT_OUT_01_S = 8,
+			LABEL_QST_DTL_P5_PUT_OUT_01_E = 9,
+			LABEL_QST_DTL_P5_ST_02 = 10,
+			LABEL_QST_DTL_P5_PUT_IN_02_S = 11,
+			LABEL_QST_DTL_P5_PUT_IN_02_E = 12,
+			LABEL_QST_DTL_P5_PUT_OUT_02_S = 13,
+			LABEL_QST_DTL_P5_PUT_OUT_02_E = 14,
+			LABEL_QST_DTL_P5_ST_03 = 15,
+			LABEL_QST_DTL_P5_PUT_IN_03_S = 16,
+			LABEL_QST_DTL_P5_PUT_IN_03_E = 17,
+			LABEL_QST_DTL_P5_PUT_OUT_03_S = 18,
+			LABEL_QST_DTL_P5_PUT_OUT_03_E = 19,
+			LABEL_QST_DTL_P5_ST_04 = 20,
+			LABEL_QST_DTL_P5_PUT_IN_04_S = 21,
+			LABEL_QST_DTL_P5_PUT_IN_04_E = 22,
+			LABEL_QST_DTL_P5_PUT_OUT_04_S = 23,
+			LABEL_QST_DTL_P5_PUT_OUT_04_E = 24,
+			LABEL_QST_DTL_P5_ST_05 = 25,
+			LABEL_QST_DTL_P5_PUT_IN_05_S = 26,
+			LABEL_QST_DTL_P5_PUT_IN_05_E = 27,
+			LABEL_QST_DTL_P5_PUT_OUT_05_S = 28,
+			LABEL_QST_DTL_P5_PUT_OUT_05_E = 29,
+			LABEL_QST_DTL_P6_ST_00 = 0,
+			LABEL_QST_DTL_P6_ST_01 = 1,
+			LABEL_QST_DTL_P7_ST_00 = 0,
+			LABEL_QST_DTL_P7_PUT_IN_00_S = 1,
+			LABEL_QST_DTL_P7_PUT_IN_00_E = 2,
+			LABEL_QST_DTL_P7_PUT_OUT_00_S = 3,
+			LABEL_QST_DTL_P7_PUT_OUT_00_E = 4,
+			LABEL_QST_DTL_SCRL_BOX_LOGO_00 = 0,
+			LABEL_QST_DTL_SCRL_BOX_LOEN_00 = 1,
+			LABEL_QST_DTL_SCRL_ST_00 = 0,
+			LABEL_QST_EV_BTN_ST_00 = 0,
+			LABEL_QST_EV_BTN_PUT_IN_00_S = 1,
+			LABEL_QST_EV_BTN_PUT_IN_00_E = 2,
+			LABEL_QST_EV_BTN_PUT_OUT_00_S = 3,
+			LABEL_QST_EV_BTN_PUT_OUT_00_E = 4,
+			LABEL_QST_EV_BTN_ST_10 = 5,
+			LABEL_QST_EV_BTN_PUT_IN_10_S = 6,
+			LABEL_QST_EV_BTN_PUT_IN_10_E = 7,
+			LABEL_QST_EV_BTN_PUT_OUT_10_S = 8,
+			LABEL_QST_EV_BTN_PUT_OUT_10_E = 9,
+			LABEL_QST_EV_BTN_ST_11 = 10,
+			LABEL_QST_EV_BTN_PUT_IN_11_S = 11,
+			LABEL_QST_EV_BTN_PUT_IN_11_E = 12,
+			LABEL_QST_EV_BTN_PUT_OUT_11_S = 13,
+			LABEL_QST_EV_BTN_PUT_OUT_11_E = 14,
+			/// <summary>
+			/// Event labels start their suffixes at 05 while their values start at 0. The suffix is
+			/// not the value.
+			/// </summary>
+			LABEL_QST_EV_P1_ST_05 = 0,
+			LABEL_QST_EV_P1_ST_06 = 1,
+			LABEL_QST_EV_P1_ST_07 = 2,
+			LABEL_QST_EV_P1_ST_08 = 3,
+			LABEL_QST_EV_P1_ST_09 = 4,
+			LABEL_QST_EV_P2_ST_00 = 0,
+			LABEL_QST_EV_P3_ST_00 = 0,
+			LABEL_QST_EV_P3_ST_01 = 1,
+			LABEL_QST_EV_P4_ST_04 = 0,
+			LABEL_QST_EV_P4_ST_05 = 1,
+			LABEL_QST_EV_P4_ST_06 = 2,
+			LABEL_QST_EV_P4_ST_07 = 3,
+			LABEL_QST_EV_P4_ST_08 = 4,
+			LABEL_QST_EV_P4_ST_09 = 5,
+			LABEL_QST_EV_P5_ST_00 = 0,
+			LABEL_QST_EV_P5_ST_01 = 1,
+			LABEL_QST_LST_BS_ST_00 = 0,
+			LABEL_QST_LST_P1_ST_00 = 0,
+			LABEL_QST_LST_P1_PUT_IN_00_S = 1,
+			LABEL_QST_LST_P1_PUT_IN_00_E = 2,
+			LABEL_QST_LST_P1_PUT_OUT_00_S = 3,
+			LABEL_QST_LST_P1_PUT_OUT_00_E = 4,
+			LABEL_QST_LST_P1_ST_01 = 5,
+			LABEL_QST_LST_P2_ST_00 = 0,
+			LABEL_QST_LST_P2_ST_01 = 1,
+			LABEL_QST_LST_P2_ST_02 = 2,
+			LABEL_QST_LST_P2_ST_03 = 3,
+			LABEL_QST_LST_P2_ST_04 = 4,
+			LABEL_QST_LST_P2_ST_05 = 5,
+			LABEL_QST_LST_P2_ST_06 = 6,
+			LABEL_QST_LST_P3_ST_00 = 0,
+			LABEL_QST_LST_P3_LOGO_00 = 1,
+			LABEL_QST_LST_P3_LOEN_00 = 2,
+			LABEL_QST_LST_P4_ST_00 = 0,
+			LABEL_QST_LST_P4_ST_01 = 1,
+			LABEL_QST_LST_P5_ST_00 = 0,
+			LABEL_QST_LST_P5_PUT_IN_00_S = 1,
+			LABEL_QST_LST_P5_PUT_IN_00_E = 2,
+			LABEL_QST_LST_P5_PUT_OUT_00_S = 3,
+			LABEL_QST_LST_P5_PUT_OUT_00_E = 4,
+			LABEL_QST_WNG_EN_00_S = 0,
+			LABEL_QST_WNG_EN_00_E = 1,
+		}
+	}
+}

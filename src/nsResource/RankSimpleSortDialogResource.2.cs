@@ -1,0 +1,7 @@
+namespace nsResource
+{
+	// ランキングの簡易ソートのダイアログ
+	public class RankSimpleSortDialogResource : UnityResourceBase
+	{
+	}
+}
