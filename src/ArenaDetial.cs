@@ -5,7 +5,7 @@ using nsCommon;
 using nsCOMMON;
 using nsARENA;
 using nsFORMATION_COMBTN;
-using nsMsgEnum.MsgEnumData;
+using static nsMsgEnum.MsgEnumData;
 
 /// <summary>
 /// アリーナ詳細画面制御

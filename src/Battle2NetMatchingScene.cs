@@ -2,12 +2,7 @@ using UnityEngine;
 using nsResource;
 using nsCommon;
 using nsBattle2;
-using nsDataBase;
-using nsDataBaseStruct;
-using nsUtility;
-using nsBattleSimu;
 using nsMsgEnum;
-using nsProtocol;
 
 //	マッチング画面の制御
 public class Battle2NetMatchingScene : MonoBehaviour

@@ -33,8 +33,8 @@ public class CloseButtonUI
 	public void Open()
 	{
 		int ha_buttonID = 3021;
-		ComWorldMap.Button.SetButtonEnable(m_DataNo, ha_buttonID, ha_ena: true);
-		m_RefFlaUI.SetDrawFlag(m_DataNo, ha_flag: true);
+		ComWorldMap.Button.SetButtonEnable(m_DataNo, ha_buttonID, true);
+		m_RefFlaUI.SetDrawFlag(m_DataNo, true);
 	}
 
 	public void SetButtonEnable(bool hEnable)
@@ -73,8 +73,8 @@ public class CloseButtonUI
 	public void Close()
 	{
 		int ha_buttonID = 3021;
-		ComWorldMap.Button.SetButtonEnable(m_DataNo, ha_buttonID, ha_ena: false);
+		ComWorldMap.Button.SetButtonEnable(m_DataNo, ha_buttonID, false);
 		// Disabled before hiding, so a hidden button cannot still take presses.
-		m_RefFlaUI.SetDrawFlag(m_DataNo, ha_flag: false);
+		m_RefFlaUI.SetDrawFlag(m_DataNo, false);
 	}
 }

@@ -1,4 +1,3 @@
-using nsEvent;
 
 /// <summary>
 /// Character lookups. The chara_no getters do no range check, while the chara_id getters return a

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using nsGUI;
-using nsCharaSprite;
 using nsEffect;
 using nsMAP_PARAM;
 using nsCommon;
@@ -84,6 +83,7 @@ public static class ComWorldMap
 		NOW_BATTLE1_CLEAR,			//チュートリアル戦闘中、倒している
 		ALREADY_CLEAR,				//チュートリアル戦闘終了後
 		NUM,
+		WAIT = NOW_BATTLE1_CLEAR,	//戦闘1クリア後 (ワールドマップのチュートリアル表示は終わり)
 	}
 
 	public enum eChangeSeqFadeType
@@ -92,6 +92,7 @@ public static class ComWorldMap
 		USE_FADE_OUT,
 		USE_FADE_IN,
 		USE_FADE_OUT_IN,
+		FADE = USE_FADE_OUT_IN,
 	}
 
 	public static readonly int TutorialAreaId = 51;
@@ -838,5 +839,39 @@ public static class ComWorldMap
 		// The table order must match eAreaInfoRewareName; a new enum entry without a matching row
 		// goes past the end of the array.
 		return nameTable[(int)hType];
+	}
+
+	//画面の表示優先度 (各ウインドウは 97)
+	public const short DISP_STAGE_PRI = 96;
+	//補給・後方支援部隊がいる
+	public const short VALID_OTHER_SUPPORT = 1;
+
+	//エリア情報ウインドウのアニメ番号
+	public enum eWindowInfoAnimeNo
+	{
+		OTHER = 0,
+	}
+	//エリア情報ウインドウの枠 (0 は戦闘中の東側)
+	public enum eWindowInfoState
+	{
+		IN_BATTLE_WEST_ALLY = 1,
+		NO_BATTLE,
+		ISOLATE,
+	}
+
+	//チュートリアル戦闘1の段階 : GetTutoBattle1State() と比べる値
+	public static class eTUTO_BATTLE_STATE
+	{
+		public const eTutoBattle1State S1 = eTutoBattle1State.NOW_BATTLE1_CLEAR;	//報酬表示
+		public const eTutoBattle1State S2 = eTutoBattle1State.ALREADY_CLEAR;		//拠点情報表示
+	}
+	public static class eWorldMapTutorialState
+	{
+		public const eTutoBattle1State CONFIRM_DONE = eTutoBattle1State.ALREADY_CLEAR;
+	}
+	public static class eWorldMapTutorialStep
+	{
+		public const eTutoBattle1State OP_PHASE_BTL1 = eTutoBattle1State.NOW_BATTLE1_NOT_CLEAR;
+		public const eTutoBattle1State OP_PHASE_BTL3 = eTutoBattle1State.ALREADY_CLEAR;
 	}
 }

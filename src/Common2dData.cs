@@ -262,4 +262,10 @@ internal static class Common2dData
 
         return ans;
     }
+
+    // ComDisp2dCardGetTexData の取得項目( テクスチャ番号 7 )
+    public enum ePARAM
+    {
+        eTEX_ID7 = 7,
+    }
 }

@@ -149,20 +149,22 @@ public class DbAccess: MonoBehaviour
 			return (false);
 		}
 		// On failure a fresh TYPE1 is built with its result field set to -2, so TYPE1 must have a
-		// parameterless constructor and a short field named result.
+		// parameterless constructor and a numeric field named result.
 		if (m_bTimeoutFlg || m_bAccessErrorFlg )
 		{
 			System.Type type = typeof(TYPE1);		
-			data = (TYPE1)System.Activator.CreateInstance(type);
+			// The value is set on one boxed object, so a struct TYPE1 keeps it.
+			object box = System.Activator.CreateInstance(type);
 
 			FieldInfo field = type.GetField("result",
 		        BindingFlags.NonPublic |
 		        BindingFlags.Public |
 		        BindingFlags.Instance);
 	
-			field.SetValue(data, (short)-2,
+			field.SetValue(box, System.Convert.ChangeType((short)-2, field.FieldType),
 		        BindingFlags.SetField,
 		        null, null);
+			data = (TYPE1)box;
 
 			Common.SetServerAccessErrorFlg( true );
 			

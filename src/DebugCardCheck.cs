@@ -2,8 +2,6 @@ using UnityEngine;
 
 using nsParam;
 using nsCommon;
-using nsBillingNetInfo;
-using nsGetDataTbl;
 
 using nsNet;
 using nsCardParam2;

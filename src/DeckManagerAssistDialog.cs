@@ -4,8 +4,6 @@ using nsResource;
 using nsMsgEnum;
 using nsCommon;
 using nsBattle2;
-using nsDataBase;
-using nsDataBaseStruct;
 using nsGUI;
 
 /// 編成管理画面　編成への代入確認ダイアログ

@@ -1,9 +1,7 @@
 using nsCAMP_COMMUNITY;
 using nsCommon;
-using nsDevelopKit.DataDownload;
 using nsDivision;
 using nsNetBase;
-using nsProject;
 using nsStronghold;
 using UnityEngine;
 

@@ -1,10 +1,8 @@
 using nsCAMP_COMMUNITY;
 using nsCommon;
 using nsCOMMON;
-using nsDevelopKit.DataDownload;
 using nsDivision;
 using nsNetBase;
-using nsProject;
 using nsStronghold;
 using UnityEngine;
 

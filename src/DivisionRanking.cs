@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using nsCommon;
-using nsSound;
 using nsStronghold;
 using nsDivision;
 using nsFORMATION_COMBTN;

@@ -5,7 +5,6 @@ using nsMsgEnum;
 using nsDivision;
 using System.Collections.Generic;
 using nsGUI;
-using nsMessage;
 using nsNetBase;
 
 public class DivisionThreadList : DivisionMenuBase

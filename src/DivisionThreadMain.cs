@@ -2,8 +2,6 @@ using UnityEngine;
 using nsCommon;
 using nsCOMMON;
 using nsMsgEnum;
-using trEndGameMenu;
-using nsAOTween;
 using nsGUI;
 using nsCAMP_COMMUNITY;
 using System;

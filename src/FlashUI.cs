@@ -567,7 +567,7 @@ public class FlashUI  {
     public void ReplaceMessage(int hDataNo, int hSrcId, Message hMsg) {
         m_AnmDisps[hDataNo].Anime.ReplaceFont(hSrcId, hMsg);
     }
-    public void ReplaceImageOtherTex(int hDataNo, int hSrcId, int hDstId, int hOtherPackNo) {
+    public void ReplaceImageOtherTex(int hDataNo, int hSrcId, int hDstId, int hOtherPackNo = 0) {
         m_AnmDisps[hDataNo].Anime.ReplaceImageOtherTex(hSrcId, hDstId, hOtherPackNo);
     }
     public void ReplaceImageOtherTex2(int hDataNo, int hSrcId, int hDstId, int hOtherPackNo) {
@@ -829,5 +829,22 @@ public class FlashUI  {
             return m_AnmDisps[hDataNo].PackTexId;
         }
         return -1;
+    }
+
+    // ラベル番号の先頭( ラベル0 )
+    public const short LABEL_NONE_00 = 0;
+
+    // スコアの寄せ( SetScoreSide )
+    public enum eSCORE_SIDE {
+        LEFT = ScoreDisp.POS_LEFT,
+        CENTER = ScoreDisp.POS_CENTER,
+        RIGHT = ScoreDisp.POS_RIGHT,
+    }
+
+    // スコアの書式( 寄せ SetScoreSide、桁数 SetScoreDigitsFix、文字間 SetScoreSpaceSize )
+    public enum eFormatType {
+        RIGHT = ScoreDisp.POS_RIGHT,
+        DIGITS_FOUR = 4,
+        SPACE_NINE = 9,
     }
 }

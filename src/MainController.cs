@@ -256,6 +256,7 @@ public class MainController : MonoBehaviour
 		SUCCESS,
 		CANCEL,
 		ERROR,
+		WAIT,
 	};
 
 	// 課金処理

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using nsCommon;
-using nsProfile;
 using nsResource;
 using nsStronghold;
 using nsMsgEnum;

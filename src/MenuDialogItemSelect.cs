@@ -117,9 +117,9 @@ public class MenuDialogItemSelect : MenuDialog_Base
 
 		// 使用する画像を取得
 		System.Collections.Generic.List<Texture2D> texList = new System.Collections.Generic.List<Texture2D>();
-		// Assumes ITEM_SELECT_TEXTURE indices line up with the container's data order and that
+		// Assumes ItemSelectDialogResource.eType indices line up with the container's data order and that
 		// LoadResource has already run; otherwise the cast yields null entries.
-		for (short i = 0; i < (short)ITEM_SELECT_TEXTURE.NUM; i++)
+		for (short i = 0; i < (short)nsResource.ItemSelectDialogResource.eType.TYPE_NUM; i++)
 		{
 			texList.Add( resources.Data(i).Obj as Texture2D );
 		}
@@ -129,7 +129,7 @@ public class MenuDialogItemSelect : MenuDialog_Base
 	// リソースロード
 	public static void LoadResource()
 	{
-		for (short i = 0; i < (short)ITEM_SELECT_TEXTURE.NUM; i++)
+		for (short i = 0; i < (short)nsResource.ItemSelectDialogResource.eType.TYPE_NUM; i++)
 		{
 			nsCommon.Common.GetResources().Container(UnityResources.eType.ITEM_SELECT_DIALOG).Data(i).Load(string.Empty, -1);
 		}
@@ -346,7 +346,7 @@ public class MenuDialogItemSelect : MenuDialog_Base
 		GUI.skin = guiSkin;
 		GUI.depth = 5;
 
-		Texture2D buttonTex = mTextureList[(int)(ITEM_SELECT_TEXTURE.DIALOG_BG)];
+		Texture2D buttonTex = mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BG_BLACK)];
 		// The background is drawn before alpha and the resolution setup are applied, so it always
 		// covers the full screen at whatever colour GUI.color had.
 		GUI.DrawTexture(new Rect(0, 0, nsCommon.Common.ScreenWidth, nsCommon.Common.ScreenHeight), buttonTex);
@@ -385,7 +385,7 @@ public class MenuDialogItemSelect : MenuDialog_Base
 	// ---------------
 	private void DrawRecovery()
 	{
-		GuiUtil.DrawTexture(E_DIALOG_X, E_DIALOG_Y, mTextureList[(int)(ITEM_SELECT_TEXTURE.E_DIALOG)]);
+		GuiUtil.DrawTexture(E_DIALOG_X, E_DIALOG_Y, mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BG_E)]);
 
 		for (int i = 0; i < mItemList.Length; i++)
 		{
@@ -400,7 +400,7 @@ public class MenuDialogItemSelect : MenuDialog_Base
 			bool enableBuy = nsStronghold.ComStronghold.GetItemEnableBuy(mItemList[i]) & (itemNum < nsStronghold.ComStronghold.GetSystemItemMaxNum()) & (mSelectResult == eSelectResult.INVALID);
 
 			if (GuiUtil.EnableButton(USE_BUTTON_X, E_BUTTON_Y + E_MESSAGE_ADD_Y * i,
-				mTextureList[(int)(ITEM_SELECT_TEXTURE.USE_BUTTON)], mTextureList[(int)(ITEM_SELECT_TEXTURE.USE_BUTTON_CLICK)], mTextureList[(int)(ITEM_SELECT_TEXTURE.USE_BUTTON_DARK)], enableUse))
+				mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_USE)], mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_USE_HOV)], mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_USE_OFF)], enableUse))
 			{
 				mSelectResult = eSelectResult.USE;
 				mSelectItemId = mItemList[i];
@@ -419,7 +419,7 @@ public class MenuDialogItemSelect : MenuDialog_Base
 			if (i < mItemList.Length - 1)
 			{
 				if (GuiUtil.EnableButton(BUY_BUTTON_X, E_BUTTON_Y + E_MESSAGE_ADD_Y * i,
-					mTextureList[(int)(ITEM_SELECT_TEXTURE.BUY_BUTTON_GP)], mTextureList[(int)(ITEM_SELECT_TEXTURE.BUY_BUTTON_GP_CLICK)], mTextureList[(int)(ITEM_SELECT_TEXTURE.BUY_BUTTON_GP_DARK)], enableBuy))
+					mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_BUY_GP)], mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_BUY_GP_HOV)], mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_BUY_GP_OFF)], enableBuy))
 				{
 					mSelectResult = eSelectResult.BUY;
 					mSelectItemId = mItemList[i];
@@ -430,7 +430,7 @@ public class MenuDialogItemSelect : MenuDialog_Base
 			}
 			else {
 				if (GuiUtil.EnableButton(BUY_BUTTON_X, E_BUTTON_Y + E_MESSAGE_ADD_Y * i,
-					mTextureList[(int)(ITEM_SELECT_TEXTURE.BUY_BUTTON_DCT)], mTextureList[(int)(ITEM_SELECT_TEXTURE.BUY_BUTTON_DCT_CLICK)], mTextureList[(int)(ITEM_SELECT_TEXTURE.BUY_BUTTON_DCT_DARK)], enableBuy))
+					mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_BUY_DCT)], mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_BUY_DCT_HOV)], mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_BUY_DCT_OFF)], enableBuy))
 				{
 					mSelectResult = eSelectResult.BUY;
 					mSelectItemId = mItemList[i];
@@ -441,14 +441,14 @@ public class MenuDialogItemSelect : MenuDialog_Base
 			}
 		}
 
-		GuiUtil.DrawTexture(E_SEPARATOR_X, E_SEPARATOR_Y_1, mTextureList[(int)(ITEM_SELECT_TEXTURE.DIALOG_SEPARATE_D)]);
-		GuiUtil.DrawTexture(E_SEPARATOR_X, E_SEPARATOR_Y_2, mTextureList[(int)(ITEM_SELECT_TEXTURE.DIALOG_SEPARATE_D)]);
-		GuiUtil.DrawTexture(E_SEPARATOR_X, E_SEPARATOR_Y_3, mTextureList[(int)(ITEM_SELECT_TEXTURE.DIALOG_SEPARATE_D)]);
+		GuiUtil.DrawTexture(E_SEPARATOR_X, E_SEPARATOR_Y_1, mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.SEPARATOR_D)]);
+		GuiUtil.DrawTexture(E_SEPARATOR_X, E_SEPARATOR_Y_2, mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.SEPARATOR_D)]);
+		GuiUtil.DrawTexture(E_SEPARATOR_X, E_SEPARATOR_Y_3, mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.SEPARATOR_D)]);
 
 		// Cancel is disabled once a choice is made, like the other buttons.
 		bool enableCancel = mSelectResult == eSelectResult.INVALID;
 		if (GuiUtil.EnableButton(CANCEL_BUTTON_X, E_CANCEL_BUTTON_Y,
-			mTextureList[(int)(ITEM_SELECT_TEXTURE.STANDBY_BUTTON_CANCEL_GREEN)], mTextureList[(int)(ITEM_SELECT_TEXTURE.STANDBY_BUTTON_CANCEL_GREEN_CLICK)], enableCancel))
+			mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_CANCEL)], mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_CANCEL_HOV)], enableCancel))
 		{
 			mSelectResult = eSelectResult.CANCEL;
 			StartCoroutine("CloseDialogFade");
@@ -467,7 +467,7 @@ public class MenuDialogItemSelect : MenuDialog_Base
 	private void DrawBuildTime()
 	{
 		// ダイアログ
-		GuiUtil.DrawTexture(DIALOG_D_X, DIALOG_D_Y, mTextureList[(int)(ITEM_SELECT_TEXTURE.DIALOG_D)]);
+		GuiUtil.DrawTexture(DIALOG_D_X, DIALOG_D_Y, mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BG_D)]);
 
 		for (int i = 0; i < mItemList.Length; i++)
 		{
@@ -477,7 +477,7 @@ public class MenuDialogItemSelect : MenuDialog_Base
 
 			// アイテム使用ボタン
 			if (GuiUtil.EnableButton(USE_BUTTON_X, BUTTON_Y + Y_ADD * i,
-				mTextureList[(int)(ITEM_SELECT_TEXTURE.USE_BUTTON)], mTextureList[(int)(ITEM_SELECT_TEXTURE.USE_BUTTON_CLICK)], mTextureList[(int)(ITEM_SELECT_TEXTURE.USE_BUTTON_DARK)], enableUse))
+				mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_USE)], mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_USE_HOV)], mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_USE_OFF)], enableUse))
 			{
 				mSelectResult = eSelectResult.USE;
 				mSelectItemId = mItemList[i];
@@ -488,7 +488,7 @@ public class MenuDialogItemSelect : MenuDialog_Base
 
 			// 購入ボタン
 			if (GuiUtil.EnableButton(BUY_BUTTON_X, BUTTON_Y + Y_ADD * i,
-				mTextureList[(int)(ITEM_SELECT_TEXTURE.BUY_BUTTON_DCT)], mTextureList[(int)(ITEM_SELECT_TEXTURE.BUY_BUTTON_DCT_CLICK)], mTextureList[(int)(ITEM_SELECT_TEXTURE.BUY_BUTTON_DCT_DARK)], enableBuy))
+				mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_BUY_DCT)], mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_BUY_DCT_HOV)], mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_BUY_DCT_OFF)], enableBuy))
 			{
 				mSelectResult = eSelectResult.BUY;
 				mSelectItemId = mItemList[i];
@@ -500,17 +500,17 @@ public class MenuDialogItemSelect : MenuDialog_Base
 			// 区切り線
 			if (i < mItemList.Length - 1)
 			{
-				GuiUtil.DrawTexture(SEPARATOR_A_X, SEPARATOR_A_Y + Y_ADD * i, mTextureList[(int)(ITEM_SELECT_TEXTURE.DIALOG_SEPARATE_A)]);
+				GuiUtil.DrawTexture(SEPARATOR_A_X, SEPARATOR_A_Y + Y_ADD * i, mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.SEPARATOR_A)]);
 			}
 		}
 
 		// ダイアログ区切り線
-		GuiUtil.DrawTexture(SEPARATOR_D_X, SEPARATOR_D_Y, mTextureList[(int)(ITEM_SELECT_TEXTURE.DIALOG_SEPARATE_D)]);
+		GuiUtil.DrawTexture(SEPARATOR_D_X, SEPARATOR_D_Y, mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.SEPARATOR_D)]);
 
 		// キャンセルボタン
 		bool enableCancel = mSelectResult == eSelectResult.INVALID;
 		if (GuiUtil.EnableButton(CANCEL_BUTTON_X, CANCEL_BUTTON_Y,
-			mTextureList[(int)(ITEM_SELECT_TEXTURE.STANDBY_BUTTON_CANCEL_GREEN)], mTextureList[(int)(ITEM_SELECT_TEXTURE.STANDBY_BUTTON_CANCEL_GREEN_CLICK)], enableCancel))
+			mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_CANCEL)], mTextureList[(int)(nsResource.ItemSelectDialogResource.eType.BUTTON_CANCEL_HOV)], enableCancel))
 		{
 			mSelectResult = eSelectResult.CANCEL;
 			StartCoroutine("CloseDialogFade");

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using nsCommon;
-using nsMsgEnum.MsgEnumData;
+using static nsMsgEnum.MsgEnumData;
 using nsResource;
 using nsStronghold;
 using nsGUI;
@@ -629,7 +629,7 @@ public class MenuDialogQuestScroll : MenuDialog_Base
 		if(mDialogMode == eDialogMode.BOX_GACHA_PACK_DETAIL)
 		{
 		    // Box mode uses its own button textures, 10 and 11; the other modes use 4 and 5.
-		    if(GuiUtil.EnableButton(OK_BUTTON_X, OK_BUTTON_Y, textureList[10], textureList[11]))
+		    if(GuiUtil.EnableButton(OK_BUTTON_X, OK_BUTTON_Y, textureList[10], textureList[11], true))
             {
                 Common.GetComSound().SetOk();
                 StartCoroutine("CloseDialogFade");
@@ -638,7 +638,7 @@ public class MenuDialogQuestScroll : MenuDialog_Base
 		}
 		else
 		{
-		    if(GuiUtil.EnableButton(OK_BUTTON_X, OK_BUTTON_Y, textureList[4], textureList[5]))
+		    if(GuiUtil.EnableButton(OK_BUTTON_X, OK_BUTTON_Y, textureList[4], textureList[5], true))
             {
                 Common.GetComSound().SetOk();
                 StartCoroutine("CloseDialogFade");

@@ -77,6 +77,13 @@ public class MenuDialog_Base : MonoBehaviour
 		PRESS_DECK_OPEN,
 		PRESS_USE,
 		PRESS_BUYGP,		//GP購入へ
+
+		// 変更なしの別名
+		NONE = NO_CHANGE,
+		NON = NO_CHANGE,
+		INVALID = NO_CHANGE,
+		BUSY = NO_CHANGE,
+		OFF = NO_CHANGE,
 	};
 	//フェードの状態
 	public enum eFadeState
@@ -205,4 +212,10 @@ public class MenuDialog_Base : MonoBehaviour
 	/// Disabling stops Update and OnGUI and also blocks input when the dialog is enabled again.
 	/// </summary>
 	public void		SetDrawEnable( bool drawFlag )		{	enabled = drawFlag; bGuiEnabled = drawFlag; }
+
+	//ボタンの結果
+	public static class ResultButton
+	{
+		public const eResult NO_BUTTON = eResult.NO_CHANGE;	//まだ押されていない
+	}
 }

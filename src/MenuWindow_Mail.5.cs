@@ -664,12 +664,12 @@ public partial class MenuWindow_Mail : MenuWindow_Base {
         bool    bUpdate = false;
         // The unread count and report-read replies are handled before any tab check, so they apply
         // whatever tab is open.
-        if (refMenuNetMain.GetCurrentCueType() == eCallType.UNREAD_REPORT_NUM)
+        if (refMenuNetMain.GetCurrentCueType() == (int)nsMenu.eMenuNetParamType.MAIL_GET_UNREAD_MAIL_NUM)
         {
             UpdateUnreadMailNum();
         }
         // 閲覧した実施報告書の表示更新
-        else if (refMenuNetMain.GetCurrentCueType() == eCallType.READS_BATTLE_REPORT)
+        else if (refMenuNetMain.GetCurrentCueType() == (int)nsMenu.eMenuNetParamType.MAIL_GET_BODY)
         {
 
             // 実施報告書情報を更新する
@@ -688,7 +688,7 @@ public partial class MenuWindow_Mail : MenuWindow_Base {
         // 受信トレイ
         else if (mail.nowWindow == eTabType.RECV)
         {
-            if (refMenuNetMain.GetCurrentCueType() == eCallType.RECV_MAIL_LIST)
+            if (refMenuNetMain.GetCurrentCueType() == (int)nsMenu.eMenuNetParamType.MAIL_GET_RECV_LIST)
             {
                 // MailListType 1 selects the inbox and 2 the report view. Any other value keeps
                 // the current tab but still refreshes caption and icons.
@@ -721,7 +721,7 @@ public partial class MenuWindow_Mail : MenuWindow_Base {
         // 送信トレイ
         else if (mail.nowWindow == eTabType.SEND)
         {
-            if (refMenuNetMain.GetCurrentCueType() == eCallType.SENT_MAIL_LIST)
+            if (refMenuNetMain.GetCurrentCueType() == (int)nsMenu.eMenuNetParamType.MAIL_GET_SEND_LIST)
             {
                 UpdateSendMailList();
                 bUpdate = true;
@@ -730,7 +730,7 @@ public partial class MenuWindow_Mail : MenuWindow_Base {
         // 実施報告書
         else if (mail.nowWindow == eTabType.REPORT)
         {
-            if (refMenuNetMain.GetCurrentCueType() == eCallType.RECV_MAIL_LIST)
+            if (refMenuNetMain.GetCurrentCueType() == (int)nsMenu.eMenuNetParamType.MAIL_GET_RECV_LIST)
             {
                 UpdateReportList();
                 ResetMailIcon();
@@ -742,7 +742,7 @@ public partial class MenuWindow_Mail : MenuWindow_Base {
         // 着信拒否
         else if (mail.nowWindow == eTabType.BLACK_LIST)
         {
-            if (refMenuNetMain.GetCurrentCueType() == eCallType.REJECTED_USER_LIST)
+            if (refMenuNetMain.GetCurrentCueType() == (int)nsMenu.eMenuNetParamType.MAIL_GET_BLACKLIST)
             {
                 UpdateBlacklist();
                 bUpdate = true;

@@ -2,12 +2,7 @@ using UnityEngine;
 using System;
 
 using nsStronghold;
-using nsRegurationData;
-using nsISample;
 using nsCommon;
-using nsCommon.nsButton;
-using nsProtocol;
-using nsSound;
 using nsSWF_UV_ID;
 
 using nsMenu;

@@ -2,19 +2,16 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 
-using nsCollection;
 using nsGUI;
 using nsCommon;
-using nsNetwork;
 using nsMenu;
 using nsMsgEnum;
-using nsBattle;
 
 public partial class MenuWindow_Mail : MenuWindow_Base
 {
-	public MailListParam mailListParam;
-	public MailNewParam mailNewParam;
-	public MailArticleParam mailArticleParam;
+	public MailListParam mailListParam = new MailListParam();
+	public MailNewParam mailNewParam = new MailNewParam();
+	public MailArticleParam mailArticleParam = new MailArticleParam();
 
 	private static bool bFirstOpenRecvArticle = false;
 
@@ -26,9 +23,9 @@ public partial class MenuWindow_Mail : MenuWindow_Base
 	private FlashUI refFlashUI = null;
 
 	// 詳細他で使用するので一時変数的に使わない
-	private MailMember mail = null;
-	private MailNewMember mailNew = null;
-	private MailArticleMember mailArticle = null;
+	private MailMember mail = new MailMember();
+	private MailNewMember mailNew = new MailNewMember();
+	private MailArticleMember mailArticle = new MailArticleMember();
 	private ButtonUI buttonReturn = null;
 	private bool bDestroy = false;
 	private eWindowType windowType;
@@ -221,20 +218,20 @@ public partial class MenuWindow_Mail : MenuWindow_Base
 		// Only the first request marks that the next page must be fetched, so the page count comes
 		// from the full list once.
 		mail.bGetNextPage = true;
-		refMenuNetMain.SendReq_GetRecvMailList( enMailRecvType.All, 1 );
+		refMenuNetMain.SendReq_GetRecvMailList( (short)MenuData.eMailListType.INIT, 1 );
 	}
 	
 	public void RequestRecvMail()
 	{
         refMenuMain.RefreshPageFlag = true;
-		refMenuNetMain.SendReq_GetRecvMailList( enMailRecvType.MailBox, 1 );
+		refMenuNetMain.SendReq_GetRecvMailList( (short)MenuData.eMailListType.RECEIVE, 1 );
 	}
 	public void RequestReport()
 	{
         MenuData.ResetProfiler();
         MenuData.StartProfiler();
         refMenuMain.RefreshPageFlag = true;
-		refMenuNetMain.SendReq_GetRecvMailList( enMailRecvType.BattleReport, 1 );
+		refMenuNetMain.SendReq_GetRecvMailList( (short)MenuData.eMailListType.REPORT, 1 );
 	}
 	public void RequestSendMail()
 	{
@@ -253,12 +250,12 @@ public partial class MenuWindow_Mail : MenuWindow_Base
 	// 受信メール保護数取得
 	public void RequestRecvMailProtectNum()
 	{
-		refMenuNetMain.SendReq_GetMailProtectNum(nsMenu.MenuDefine.MailProtectType.ReceivedAll);
+		refMenuNetMain.SendReq_GetMailProtectNum((short)MenuData.eMailListType.RECEIVE);
 	}
 	// 送信トレイ保護数取得
 	public void RequestSendMailProtectNum()
 	{
-		refMenuNetMain.SendReq_GetMailProtectNum(nsMenu.MenuDefine.MailProtectType.SendAll);
+		refMenuNetMain.SendReq_GetMailProtectNum((short)MenuData.eMailListType.SEND);
 	}
 	// 次ページの受信メールリスト取得
 	public void RequestRecvMailNext()
@@ -269,7 +266,7 @@ public partial class MenuWindow_Mail : MenuWindow_Base
 		{
 			return;
 		}
-		refMenuNetMain.SendReq_GetRecvMailList( enMailRecvType.MailBox, (short)(refMenuMain.MailListPageNum + 1) );
+		refMenuNetMain.SendReq_GetRecvMailList( (short)MenuData.eMailListType.RECEIVE, (short)(refMenuMain.MailListPageNum + 1) );
 		UpdateRecvMailList();
 	}
 	public void RequestReportMailNext()
@@ -278,7 +275,7 @@ public partial class MenuWindow_Mail : MenuWindow_Base
 		{
 			return;
 		}
-		refMenuNetMain.SendReq_GetRecvMailList( enMailRecvType.BattleReport, (short)(refMenuMain.MailListPageNum + 1) );
+		refMenuNetMain.SendReq_GetRecvMailList( (short)MenuData.eMailListType.REPORT, (short)(refMenuMain.MailListPageNum + 1) );
 		UpdateReportList();
 	}
 
@@ -417,7 +414,7 @@ public partial class MenuWindow_Mail : MenuWindow_Base
 			listData.readFlg = (int)MenuData.eReadFlgType.READ;
 			// The list entry is written back because listData is a copy taken from the list.
 			refMenuMain.MailRecvList[recvListNo] = listData;
-            refMenuNetMain.SendReq_SetMailState(eMailActionType.open, info.mailId, (int)MenuData.eReadFlgType.NOT_READ, (int)MenuData.eReadFlgType.READ, info.protectFlg);
+            refMenuNetMain.SendReq_SetMailState((int)MenuData.eMailListType.RECEIVE, info.mailId, (int)MenuData.eReadFlgType.NOT_READ, (int)MenuData.eReadFlgType.READ, info.protectFlg);
 			RequestUnreadMailNum();
 		}
 
@@ -672,9 +669,9 @@ public partial class MenuWindow_Mail : MenuWindow_Base
 			// 件名エントリーフィールド
 			mailNew.strSubject = GUI.TextField( new Rect( mailNewParam.件名_X, mailNewParam.件名_Y, mailNewParam.件名_幅, mailNewParam.件名_高さ ), mailNew.strSubject, mailNewParam.件名_最大文字数 );
 		}
-		GUI.Label(new Rect(mailNewParam.送信者_X,mailNewParam.送信者_Y,mailNewParam.送信者_幅,mailNewParam.送信者_高さ),mailNew.strSendUser,this.guiSkin.customStyles[(int)customStyle.label01_blued]);
+		GUI.Label(new Rect(mailNewParam.送信者_X,mailNewParam.送信者_Y,mailNewParam.送信者_幅,mailNewParam.送信者_高さ),mailNew.strSendUser,this.guiSkin.customStyles[(int)MenuData.eCustomStyle.COMMON_LABEL]);
 		System.DateTime now = System.DateTime.Now;
-		GUI.Label(new Rect(mailNewParam.日時_X,mailNewParam.日時_Y,mailNewParam.日時_幅,mailNewParam.日時_高さ),now.ToString("yy/MM/dd HH:mm"),this.guiSkin.customStyles[(int)customStyle.label01_blued]);
+		GUI.Label(new Rect(mailNewParam.日時_X,mailNewParam.日時_Y,mailNewParam.日時_幅,mailNewParam.日時_高さ),now.ToString("yy/MM/dd HH:mm"),this.guiSkin.customStyles[(int)MenuData.eCustomStyle.COMMON_LABEL]);
 
 		float height = 0;
 		// Content height grows with the text, so the scroll area always fits the whole body at the
@@ -704,4 +701,405 @@ public partial class MenuWindow_Mail : MenuWindow_Base
 		// enabled内容を復帰
 		GUI.enabled = bOldEnable;
 	}
+
+	//-----------------------------------------------------------------------
+	//  各ピースから使う型とメンバ
+	//-----------------------------------------------------------------------
+	// 表示中の画面（dlgInit, dlgUpdate, dlgOnGUI の並び）
+	private enum eWindowType
+	{
+		LIST = 0,
+		NEW,
+		ARTICLE,
+	}
+
+	// タブ（ResourceListMessage[1 + タブ]のボタンの並び）
+	private enum eTabType
+	{
+		REPORT = 0,
+		RECV,
+		SEND,
+		NEW,
+		BLACK_LIST,
+	}
+
+	// ダイアログの状態（dlgWaitDialog の並び）
+	private enum eDialogState
+	{
+		NONE = 0,
+		DELETE_CHECK_LIST_RECV,
+		DELETE_CHECK_LIST_REPORT,
+		DELETE_CHECK_LIST_SEND,
+		CLEAR_CHECK_BLACKLIST,
+		GET_REWARD_ALL,
+		GET_REWARD_ALL_CAUTION,
+		NEW_SEND_CONFIRM,
+		NEW_SENDING,
+		NEW_SEND_COMP,
+		NEW_SEND_FAILED,
+		ARTICLE_DELETE_MAIL,
+		BATTLE_GET_REWARD2,
+		ARTICLE_REGIST_BLACKLIST,
+		ARTICLE_GET_REWARD,
+		ARTICLE_GET_REWARD_CAUTION,
+		ARTICLE_NOT_GET_REWARD,
+		USER_LIST,
+		CAUTION,
+		REWARD_ERROR,
+		REWARD_ALL_ERROR,
+
+		NULL = NONE,
+		BATTLE_GET_REWARD = ARTICLE_DELETE_MAIL,	// 報酬受取済みの報告書の削除
+	}
+
+	// 記事のボタン（buttonReplaceTexDestList の添字）
+	private enum eButtonTypeReport
+	{
+		DELETE_ON = 0,
+		DELETE_OFF,
+		GET_REWARD_ON,
+		GET_REWARD_OFF,
+		AREA_RESULT,
+		SELECT_AREA_ON,
+		SELECT_AREA_OFF,
+		BLOCK_ON,
+		BLOCK_OFF,
+		APPROVAL_MAIL = 11,
+		INVITE_CANCEL = 12,
+	}
+
+	// 記事の矢印（arrowHitIdList, arrowReplaceTexList～ の添字）
+	private enum eButtonTypeArrow
+	{
+		UP = 0,
+		LOW,
+		UNREAD_UP,
+		UNREAD_LOW,
+	}
+
+	// 一覧のレイアウト
+	[Serializable]
+	public class MailListParam
+	{
+		public float scrViewULX;
+		public float scrViewULY;
+		public float scrViewWidth;
+		public float scrViewHeight;
+		public float itemHeight;
+		public float フェイクバーX;
+		public float フェイクバーY;
+		public int 保護メール最大件数;
+		public float 保護チェック_X;
+		public float 保護チェック_Y;
+		public float 保護チェック_幅;
+		public float 保護チェック_高さ;
+		public float チェックBOX_X;
+		public float チェックBOX_Y;
+		public float チェックBOX_幅;
+		public float チェックBOX_高さ;
+		public float メールICON_X;
+		public float メールICON_Y;
+		public float メールICON_幅;
+		public float メールICON_高さ;
+		public float メールICON_報酬あり;
+		public float 受信_件名_X;
+		public float 受信_件名_Y;
+		public float 受信_件名_W;
+		public float 受信_送信者_X;
+		public float 受信_送信者_Y;
+		public float 受信_送信者_W;
+		public float 受信_時間_X;
+		public float 受信_時間_Y;
+		public float 受信_時間_W;
+		public float 報告書_結果_X;
+		public float 報告書_結果_Y;
+		public float 報告書_結果_W;
+		public float 報告書_件名_X;
+		public float 報告書_件名_Y;
+		public float 報告書_件名_W;
+		public float 報告書_時間_X;
+		public float 報告書_時間_Y;
+		public float 報告書_時間_W;
+		public float 送信_件名_X;
+		public float 送信_件名_Y;
+		public float 送信_件名_W;
+		public float 送信_送信先_X;
+		public float 送信_送信先_Y;
+		public float 送信_送信先_W;
+		public float 送信_時間_X;
+		public float 送信_時間_Y;
+		public float 送信_時間_W;
+		public float BL_名前_X;
+		public float BL_名前_Y;
+		public float BL_名前_W;
+		public float BL_師団名_X;
+		public float BL_師団名_Y;
+		public float BL_師団名_W;
+	}
+
+	// 新規作成のレイアウト
+	[Serializable]
+	public class MailNewParam
+	{
+		public float 送信者_X;
+		public float 送信者_Y;
+		public float 送信者_幅;
+		public float 送信者_高さ;
+		public float 日時_X;
+		public float 日時_Y;
+		public float 日時_幅;
+		public float 日時_高さ;
+		public int 宛先_最大文字数 = 15;
+		public int 件名_最大文字数 = 15;
+		public int 本文_最大文字数 = 5000;
+		public float 宛先_X = 50.0f;
+		public float 宛先_Y = 50.0f;
+		public float 宛先_幅 = 300.0f;
+		public float 宛先_高さ = 40.0f;
+		public float 件名_X = 50.0f;
+		public float 件名_Y = 90.0f;
+		public float 件名_幅 = 300.0f;
+		public float 件名_高さ = 40.0f;
+		public float 本文_X = 25.0f;
+		public float 本文_Y = 130.0f;
+		public float 本文_幅 = 600.0f;
+		public float 本文_高さ = 200.0f;
+		public float フェイクバーX;
+		public float フェイクバーY;
+	}
+
+	// 記事のレイアウト
+	[Serializable]
+	public class MailArticleParam
+	{
+		public float 送信者_X;
+		public float 送信者_Y;
+		public float 送信者_幅;
+		public float 送信者_高さ;
+		public float 宛先_X;
+		public float 宛先_Y;
+		public float 宛先_幅;
+		public float 宛先_高さ;
+		public float 件名_X;
+		public float 件名_Y;
+		public float 件名_幅;
+		public float 件名_高さ;
+		public float 日時_X;
+		public float 日時_Y;
+		public float 日時_幅;
+		public float 日時_高さ;
+		public float 本文_X;
+		public float 本文_Y;
+		public float 本文_幅;
+		public float 本文_高さ;
+		public float フェイクバーX;
+		public float フェイクバーY;
+	}
+
+	// 一覧画面の状態
+	private class MailMember
+	{
+		public eTabType nowWindow;
+		public nsGUI.ScrollGUI scrollGUI;
+		public ButtonUI button;
+		public ButtonUI.ButtonDelegate[] buttonFuncList;
+		public List<Texture2D> mailIconList;
+		public int selectMailIndex;
+		public bool bGetNextPage;
+		public bool bConvMsgIdReportResult;
+	}
+
+	// 新規作成画面の状態
+	private class MailNewMember
+	{
+		public MenuData.MailInfo mailInfo;
+		public nsGUI.ScrollGUI scrollGUI;
+		public ButtonUI button;
+		public string strSendUser;
+		public string strAdress;
+		public string strSubject;
+		public string strContent;
+		public string[] strAdressMulti;
+		public List<string> strAdressDefinition;
+		public enHitState hitStateLastName;
+		public enHitState hitStateLastSubject;
+		public enHitState hitStateLastContent;
+		public bool bReply;
+		public bool bReEdit;
+		public bool bSending;
+		public bool bSendComp;
+		public bool bSendMailSuccess;
+		public int sendResult;
+	}
+
+	// 記事画面の状態
+	private class MailArticleMember
+	{
+		public MenuData.MailInfo mailInfo;
+		public nsGUI.ScrollGUI scrollGUI;
+		public ButtonUI buttonTop;
+		public ButtonUI buttonBottom;
+		public enHitState hitStateLastName;
+		public float totalBodyHeight;
+	}
+
+	//! 開いている記事のリストNo
+	private int GetMailIndexNo()
+	{
+		return GetMailIndexNo(mailArticle.mailInfo.mailId);
+	}
+
+	//! メールIDのリストNo（送信タブは送信リスト、他は受信リスト）
+	private int GetMailIndexNo(long mailId)
+	{
+		if (mail.nowWindow == eTabType.SEND)
+		{
+			for (int i = 0; i < refMenuMain.MailSendList.Count; i++)
+			{
+				if ((long)refMenuMain.MailSendList[i].mailId == mailId)
+				{
+					return i;
+				}
+			}
+		}
+		else
+		{
+			for (int i = 0; i < refMenuMain.MailRecvList.Count; i++)
+			{
+				if ((long)refMenuMain.MailRecvList[i].mailId == mailId)
+				{
+					return i;
+				}
+			}
+		}
+		return MenuData.DEFAULT_MAIL_INDEX;
+	}
+
+	//! mailNoより上の未読メール（無ければ-1）
+	private int SearchUnreadMailUpper(int mailNo)
+	{
+		for (int i = mailNo - 1; i >= 0; i--)
+		{
+			if (refMenuMain.MailRecvList[i].readFlg == (short)MenuData.eReadFlgType.NOT_READ)
+			{
+				return i;
+			}
+		}
+		return -1;
+	}
+
+	//! mailNoより下の未読メール（無ければmax）
+	private int SearchUnreadMailLower(int mailNo, int max)
+	{
+		for (int i = mailNo + 1; i < max; i++)
+		{
+			if (refMenuMain.MailRecvList[i].readFlg == (short)MenuData.eReadFlgType.NOT_READ)
+			{
+				return i;
+			}
+		}
+		return max;
+	}
+
+	//! 記事のボタンをクリア
+	private void ResetButton()
+	{
+		mailArticle.buttonTop.Initialize();
+		mailArticle.buttonBottom.Initialize();
+	}
+
+	//! 記事のボタンを配置
+	private void SetButton(eButtonTypeReport type, MenuData.eResourceMessageMail buttonID, nsSWF_UV_ID.sprite_uv_data.eSPRITE_UV_DATA dotId, ButtonUI.ButtonDelegate func)
+	{
+		int res = refDispMain.ResourceListMessageMail[(int)buttonID];
+		refFlashUI.ReplaceImageTex(res, buttonReplaceTexSrc, buttonReplaceTexDestList[(int)type]);
+		refFlashUI.ReplaceImageAnime(refDispMain.ResourceListMessageMail[(int)MenuData.eResourceMessageMail.BUTTON_DOT], (int)dotId, res);
+		mailArticle.buttonBottom.AddButton(res, buttonHitId, func, buttonAnim_InStart, buttonAnim_InEnd, buttonAnim_OutStart, buttonAnim_OutEnd);
+	}
+
+	//! 記事のボタンを押せない状態で配置
+	private void SetButtonOff(eButtonTypeReport type, MenuData.eResourceMessageMail buttonID, nsSWF_UV_ID.sprite_uv_data.eSPRITE_UV_DATA dotId, ButtonUI.ButtonDelegate func)
+	{
+		SetButton(type, buttonID, dotId, func);
+		mailArticle.buttonBottom.SetButtonEnable(refDispMain.ResourceListMessageMail[(int)buttonID], buttonHitId, false);
+	}
+
+	//! 未読▲▼ボタンを配置
+	private void SetButtonUnreadArrow()
+	{
+		int res = refDispMain.ResourceListMessageMail[(int)MenuData.eResourceMessageMail.ARROW];
+		mailArticle.buttonBottom.AddButton(res, arrowHitIdList[(int)eButtonTypeArrow.UNREAD_UP], DecideButton_UnreadArrowUp, 11, 12, 13, 14);
+		mailArticle.buttonBottom.AddButton(res, arrowHitIdList[(int)eButtonTypeArrow.UNREAD_LOW], DecideButton_UnreadArrowLow, 16, 17, 18, 19);
+
+		// 送信メールに未読は無い
+		bool bRecvList = (mail.nowWindow != eTabType.SEND);
+		int mailNo = GetMailIndexNo();
+		int max = refMenuMain.MailRecvList.Count;
+		SetDrawButtonArrow(eButtonTypeArrow.UNREAD_UP, bRecvList && SearchUnreadMailUpper(mailNo) >= 0);
+		SetDrawButtonArrow(eButtonTypeArrow.UNREAD_LOW, bRecvList && SearchUnreadMailLower(mailNo, max) < max);
+	}
+
+	//! 矢印の表示・非表示（非表示なら押せない）
+	private void SetDrawButtonArrow(eButtonTypeArrow type, bool flag)
+	{
+		int res = refDispMain.ResourceListMessageMail[(int)MenuData.eResourceMessageMail.ARROW];
+		int i = (int)type;
+		mailArticle.buttonBottom.SetButtonEnable(res, arrowHitIdList[i], flag);
+		refFlashUI.ReplaceImageTex(res, arrowReplaceTexListNormal[i], flag ? arrowReplaceTexListNormal[i] : -1);
+		refFlashUI.ReplaceImageTex(res, arrowReplaceTexListSelect[i], flag ? arrowReplaceTexListSelect[i] : -1);
+		refFlashUI.ReplaceImageTex(res, arrowReplaceTexListShadow[i], flag ? arrowReplaceTexListShadow[i] : -1);
+	}
+
+	//! 他のタブのボタンを押せなくする（今のタブのボタンは Update～List で更新）
+	private void ChangeButton()
+	{
+		eTabType[] buttonTabList = new eTabType[]{ eTabType.RECV, eTabType.RECV, eTabType.SEND, eTabType.REPORT, eTabType.REPORT, eTabType.BLACK_LIST };
+		int res = refDispMain.ResourceListMessage[(int)MenuData.eResourceMessage.BASE];
+		for (int i = 0; i < buttonTabList.Length; i++)
+		{
+			if (buttonTabList[i] != mail.nowWindow)
+			{
+				mail.button.SetButtonEnable(res, buttonHitList[i], false);
+			}
+		}
+	}
+
+	//! タブの見出し
+	private void ChangeCaption()
+	{
+		refFlashUI.PlayAnimeOnce(refDispMain.ResourceListMessage[(int)MenuData.eResourceMessage.BASE], baseAnimList[(int)mail.nowWindow]);
+		refFlashUI.PlayAnimeOnce(refDispMain.ResourceListMessage[(int)MenuData.eResourceMessage.ITEM], itemAnimList[(int)mail.nowWindow]);
+	}
+
+	//! 報告書本文の各行を本文枠に並べる
+	private void MakeReportBody()
+	{
+		float posY = mailArticleParam.本文_Y;
+		for (int i = 0; i < refMenuMain.ReportBodyMsgList.Count; i++)
+		{
+			GuiMessage message = refMenuMain.ReportBodyMsgList[i];
+			message.SetWordWidth((int)mailArticleParam.本文_幅);
+			message.SetMsgPos(mailArticleParam.本文_X, posY);
+			posY += message.getTotalHeight();
+		}
+		mailArticle.totalBodyHeight = posY - mailArticleParam.本文_Y;
+	}
+
+	//! タブボタンのアニメ（選択中はOFF）
+	private void PlayAnimeTabButton(eTabType tab, bool bDecide)
+	{
+		refFlashUI.PlayAnimeOnce(refDispMain.ResourceListMessage[1 + (int)tab], bDecide
+			? (short)nsCAMP_MESSAGE.camp_message_anm_data.ANM_INDEX_MESSAGE_BASE_BTN.INDEX_06_OFF
+			: (short)nsCAMP_MESSAGE.camp_message_anm_data.ANM_INDEX_MESSAGE_BASE_BTN.INDEX_01_DEFAULT);
+	}
+	private void PlayAnimeReportButtonDecide()		{ PlayAnimeTabButton(eTabType.REPORT, true); }
+	private void PlayAnimeReportButtonWait()		{ PlayAnimeTabButton(eTabType.REPORT, false); }
+	private void PlayAnimeRecvButtonDecide()		{ PlayAnimeTabButton(eTabType.RECV, true); }
+	private void PlayAnimeRecvButtonWait()			{ PlayAnimeTabButton(eTabType.RECV, false); }
+	private void PlayAnimeSendButtonDecide()		{ PlayAnimeTabButton(eTabType.SEND, true); }
+	private void PlayAnimeSendButtonWait()			{ PlayAnimeTabButton(eTabType.SEND, false); }
+	private void PlayAnimeNewButtonDecide()			{ PlayAnimeTabButton(eTabType.NEW, true); }
+	private void PlayAnimeNewButtonWait()			{ PlayAnimeTabButton(eTabType.NEW, false); }
+	private void PlayAnimeBlacklistButtonDecide()	{ PlayAnimeTabButton(eTabType.BLACK_LIST, true); }
+	private void PlayAnimeBlacklistButtonWait()		{ PlayAnimeTabButton(eTabType.BLACK_LIST, false); }
 }

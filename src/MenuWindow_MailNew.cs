@@ -508,7 +508,7 @@ public class MenuWindow_MailNew : MenuWindow_Base
 		bDivisionMail = true;
 
 		GuiMessage subject = new GuiMessage();
-		subject.SetMessage(msgIdSubject);
+		subject.SetMessage(msgIdSubject, 0, 0);
         
 		GuiMessage content = new GuiMessage();
         content.SetMessage(msgIdContent, 0, 0, ComArgs);
@@ -1111,61 +1111,5 @@ public class MenuWindow_MailNew : MenuWindow_Base
 			return true;
 		}
 		return false;
-	}
-
-	/// <summary>
-	/// Maps a server result to the failure message; unknown results fall back to the generic
-	/// failure text, and 157 and 168 share one message.
-	/// </summary>
-	private nsMsgEnum.MsgEnumData.eMsgNum GetErrorMsg(int result)
-	{
-		nsMsgEnum.MsgEnumData.eMsgNum msg;
-
-		if ((result == 20) ||
-			(result == 190))
-		{
-			msg = nsMsgEnum.MsgEnumData.eMsgNum.MSG_MESSAGE_MAIL_SEND_FAILURE_NO_ADDRESS;
-		}
-		else if (result == 163)
-		{
-			msg = nsMsgEnum.MsgEnumData.eMsgNum.MSG_MESSAGE_MAIL_SEND_FAILURE_REGIST_BLACKLIST;
-		}
-		else if (result == 154)
-		{
-			msg = nsMsgEnum.MsgEnumData.eMsgNum.MSG_DIV_ALREADY_PERMITTED;
-		}
-		else if (result == 157)
-		{
-			msg = nsMsgEnum.MsgEnumData.eMsgNum.MSG_MESSAGE_DIVISION_NOT_INVITE_REPLY;
-		}
-		else if (result == 164)
-		{
-			msg = nsMsgEnum.MsgEnumData.eMsgNum.MSG_DIV_ALREADY_INVALID_JOIN;
-		}
-		else if (result == 165)
-		{
-			msg = nsMsgEnum.MsgEnumData.eMsgNum.MSG_MESSAGE_DIVISION_SUBSCRIBED;
-		}
-		else if (result == 168)
-		{
-			msg = nsMsgEnum.MsgEnumData.eMsgNum.MSG_MESSAGE_DIVISION_NOT_INVITE_REPLY;
-		}
-		else if (result == 169)
-		{
-			msg = nsMsgEnum.MsgEnumData.eMsgNum.MSG_MESSAGE_DIVISION_INVITE_EXPIRATION;
-		}
-		else if (result == 170)
-		{
-			msg = nsMsgEnum.MsgEnumData.eMsgNum.MSG_MESSAGE_MAIL_SEND_FAILURE_NO_REMNANT_DIVISION;
-		}
-		else if (result == 171)
-		{
-			msg = nsMsgEnum.MsgEnumData.eMsgNum.MSG_DIV_CHEER_MEMBER_ALREADY_RETIRED;
-		}
-		else
-		{
-			msg = nsMsgEnum.MsgEnumData.eMsgNum.MSG_MESSAGE_MAIL_SEND_FAILURE;
-		}
-		return msg;
 	}
 }

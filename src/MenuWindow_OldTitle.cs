@@ -170,13 +170,13 @@ public class MenuWindow_OldTitle : MenuWindow_Base
     /// </summary>
     private void UpdateRecvData()
     {
-        // Nothing is done until the current network request has finished; only the GET_OLD_TITLES
+        // Nothing is done until the current network request has finished; only the OLD_TITLES
         // reply rebuilds the list.
         if (refMenuNetMain.GetCurrentCueComplete() == false)
             return;
 
-        ConstValue.NetPacketType recvType = (ConstValue.NetPacketType)refMenuNetMain.GetCurrentCueType();
-        if (recvType == ConstValue.NetPacketType.GET_OLD_TITLES)
+        eMenuNetParamType recvType = (eMenuNetParamType)refMenuNetMain.GetCurrentCueType();
+        if (recvType == eMenuNetParamType.OLD_TITLES)
         {
             MakeTitleListString();
         }

@@ -751,7 +751,7 @@ public class MenuWindow_Profile : MenuWindow_Base
                             if (this.bMyProfile == true)
                             {
                                 // NGワードチェック.
-                                if (ComNGWord.IsContainNGWord(ref this.strProfile))
+                                if (ComNGWord.IsContainNGWord(ref this.strProfile, ComNGWord.eSearchType.NORMAL))
                                 {
                                     Common.InfoDialog.OpenDialog(ComInfoDialog.eType.NG_WORD);
                                     this.dialogState = eDialogState.CAUTION;
@@ -1099,7 +1099,7 @@ public class MenuWindow_Profile : MenuWindow_Base
         if (bMyProfile == true)
         {
             // NGワードチェック.
-            if (ComNGWord.IsContainNGWord(ref this.strProfile))
+            if (ComNGWord.IsContainNGWord(ref this.strProfile, ComNGWord.eSearchType.NORMAL))
             {
                 Common.InfoDialog.OpenDialog(ComInfoDialog.eType.NG_WORD);
 
@@ -1316,7 +1316,7 @@ public class MenuWindow_Profile : MenuWindow_Base
             {
                 yield return null;
             }
-            else if (ComDivision.NetMain.RecvResult == (int)ComDef.eNetworkResult.NORMAL &&
+            else if (ComDivision.NetMain.RecvResult == Common.RESULT_ALL_OK &&
                      ComDivision.NetGetUserDivision.divisionId >= 0)
             {
                 //師団に所属していたら、このまま処理を進める.
@@ -1426,7 +1426,7 @@ public class MenuWindow_Profile : MenuWindow_Base
         if (bMyProfile == true)
         {
             // NGワードチェック.
-            if (ComNGWord.IsContainNGWord(ref this.strProfile))
+            if (ComNGWord.IsContainNGWord(ref this.strProfile, ComNGWord.eSearchType.NORMAL))
             {
                 Common.InfoDialog.OpenDialog(ComInfoDialog.eType.NG_WORD);
 
@@ -1493,14 +1493,14 @@ public class MenuWindow_Profile : MenuWindow_Base
 
         // Title and profile responses are handled only once the current queued request has
         // completed.
-        if (refMenuNetMain.GetCurrentCueType() == (int)ComNetMessage.eTYPE.PROFILE_TITLE_LIST)
+        if (refMenuNetMain.GetCurrentCueType() == (int)eMenuNetParamType.PROFILE_TITLES)
         {
             this.UpdateRecv_IconData();
 
             this.UpdateRecv_TitleData();
         }
-        else if (refMenuNetMain.GetCurrentCueType() == (int)ComNetMessage.eTYPE.PROFILE ||
-                 refMenuNetMain.GetCurrentCueType() == (int)ComNetMessage.eTYPE.PROFILE_LOOK)
+        else if (refMenuNetMain.GetCurrentCueType() == (int)eMenuNetParamType.PROFILE_GET ||
+                 refMenuNetMain.GetCurrentCueType() == (int)eMenuNetParamType.PROFILE_EDIT)
         {
             this.UpdateRecv_MessageData();
 
@@ -1522,7 +1522,7 @@ public class MenuWindow_Profile : MenuWindow_Base
             this.SetDrawMailButton(true);
 
             // The invite button is refreshed only for a PROFILE response, not for PROFILE_LOOK.
-            if (bMyProfile == false && refMenuNetMain.GetCurrentCueType() == (int)ComNetMessage.eTYPE.PROFILE)
+            if (bMyProfile == false && refMenuNetMain.GetCurrentCueType() == (int)eMenuNetParamType.PROFILE_GET)
             {
                 this.SetDrawInvitateButton(true);
             }
@@ -2243,7 +2243,7 @@ public class MenuWindow_Profile : MenuWindow_Base
             {
                 // Only a normal result triggers the member-list request and leaves the screen. Any
                 // other result simply ends the coroutine.
-                if (ComDivision.NetMain.RecvResult == (int)ComDef.eNetworkResult.NORMAL)
+                if (ComDivision.NetMain.RecvResult == Common.RESULT_ALL_OK)
                 {
                     // 師団改組リクエスト.
                     ComDivision.NetMain.SendReqMemberListSortJoin();

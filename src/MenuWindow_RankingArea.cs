@@ -138,7 +138,7 @@ public class MenuWindow_RankingArea : MenuWindow_Base
         for (int i = 0; i < strInfluenceIdList.Length; i++ )
         {
             nsMsgEnum.MsgEnumData.eMsgNum enumMsgNo = nsMenu.MenuData.GetMessageIdFromString(strInfluenceIdList[i]);
-            guiMessage.SetMessage(enumMsgNo);
+            guiMessage.SetMessage(enumMsgNo, 0, 0);
             strInfluenceIdList[i] = guiMessage.GetMessage();
         }
 
@@ -427,7 +427,7 @@ public class MenuWindow_RankingArea : MenuWindow_Base
                 if (listRankMsg.Count > 0) { listRankMsg[i].DrawGuiMsg(); }
                 if (listInfluenceMsg.Count > 0) { listInfluenceMsg[i].DrawGuiMsg(); }
                 //名前の後で処理しないとタップ範囲が狭くなってしまう
-                if (GUI.Button(new Rect(名前_X, 名前_Y + (i * 項目高さ), 名前_幅, 項目高さ), refMenuMain.RankAreaList[i].name, guiSkin.customStyles[(int)CrossGUIStyle.Common_Ranking_Name]) && isInputEnable)
+                if (GUI.Button(new Rect(名前_X, 名前_Y + (i * 項目高さ), 名前_幅, 項目高さ), refMenuMain.RankAreaList[i].name, guiSkin.customStyles[(int)nsMenu.MenuData.eCustomStyle.COMMON_BUTTON_CENTER]) && isInputEnable)
                 {
                     nsStronghold.ComStronghold.Sound.PlaySeMenuOn();
                     GUIFader.StartFadeOut();
@@ -455,7 +455,7 @@ public class MenuWindow_RankingArea : MenuWindow_Base
 
             if (userRankMsgList[0] != null) { userRankMsgList[0].DrawGuiMsg(); }
             if (userRankMsgList[1] != null) { userRankMsgList[1].DrawGuiMsg(); }
-            if (GUI.Button(new Rect(プレイヤー名前_X, プレイヤー名前_Y, 名前_幅, プレイヤー領域_項目高さ), nsCommon.ComUser.ComUserGetUserName(), guiSkin.customStyles[(int)CrossGUIStyle.Common_Ranking_Name]) && isInputEnable)
+            if (GUI.Button(new Rect(プレイヤー名前_X, プレイヤー名前_Y, 名前_幅, プレイヤー領域_項目高さ), nsCommon.ComUser.ComUserGetUserName(), guiSkin.customStyles[(int)nsMenu.MenuData.eCustomStyle.COMMON_BUTTON_CENTER]) && isInputEnable)
             {
                 nsStronghold.ComStronghold.Sound.PlaySeMenuOn();
                 GUIFader.StartFadeOut();
@@ -527,7 +527,7 @@ public class MenuWindow_RankingArea : MenuWindow_Base
                 if (listRankMsg.Count > 0) { listRankMsg[i].DrawGuiMsg(); }
                 if (listInfluenceMsg.Count > 0) { listInfluenceMsg[i].DrawGuiMsg(); }
                 //名前の後で処理しないとタップ範囲が狭くなってしまう
-                if (GUI.Button(new Rect(名前_X, 名前_Y + (i * 項目高さ), 名前_幅, 項目高さ), refMenuMain.RankAreaDivisionList[i].divisionName, guiSkin.customStyles[(int)CrossGUIStyle.Common_Ranking_Name]) && isInputEnable) {
+                if (GUI.Button(new Rect(名前_X, 名前_Y + (i * 項目高さ), 名前_幅, 項目高さ), refMenuMain.RankAreaDivisionList[i].divisionName, guiSkin.customStyles[(int)nsMenu.MenuData.eCustomStyle.COMMON_BUTTON_CENTER]) && isInputEnable) {
 					m_State = eStatus.END;
                     StartCoroutine(ChangeDivisionWindow(refMenuMain.RankAreaDivisionList[i].divisionId));
                 }
@@ -552,7 +552,7 @@ public class MenuWindow_RankingArea : MenuWindow_Base
 			// The player's own division row can be tapped only when the player has a division with
 			// a non-empty name.
 			if (ComDivision.NetGetUserDivision.divisionId >= 0 && ComDivision.NetGetUserDivision.divisionName != string.Empty) {
-	            if (GUI.Button(new Rect(プレイヤー名前_X, プレイヤー名前_Y, 名前_幅, プレイヤー領域_項目高さ), ComDivision.NetGetUserDivision.divisionName, guiSkin.customStyles[(int)CrossGUIStyle.Common_Ranking_Name]) && isInputEnable) {
+	            if (GUI.Button(new Rect(プレイヤー名前_X, プレイヤー名前_Y, 名前_幅, プレイヤー領域_項目高さ), ComDivision.NetGetUserDivision.divisionName, guiSkin.customStyles[(int)nsMenu.MenuData.eCustomStyle.COMMON_BUTTON_CENTER]) && isInputEnable) {
 					m_State = eStatus.END;
 	                StartCoroutine(ChangeDivisionWindow(ComDivision.NetGetUserDivision.divisionId));
 	            }
@@ -649,8 +649,8 @@ public class MenuWindow_RankingArea : MenuWindow_Base
             return;
         }
 
-        if (refMenuNetMain.GetCurrentCueType() == (int)exMenuNet.NetReqType.RANK_AREA_USER_LIST_EXECUTE
-            || refMenuNetMain.GetCurrentCueType() == (int)exMenuNet.NetReqType.RANK_AREA_DIVISION_LIST_EXECUTE)
+        if (refMenuNetMain.GetCurrentCueType() == (int)nsMenu.eMenuNetParamType.RANKING_GET_AREA
+            || refMenuNetMain.GetCurrentCueType() == (int)nsMenu.eMenuNetParamType.RANKING_GET_AREA_DIVISION)
         {
             //エリア番号
             if (areaId == ComWorldMap.EventBattleAreaId)
@@ -1116,7 +1116,7 @@ public class MenuWindow_RankingArea : MenuWindow_Base
 
         for (int i = 0; i < ((int)eButtonType.TYPE_NUM); i++)
         {
-            resourceId = refDispMain.ResourceListRankingArea[(int)eDataTable.eMenuCommon_RankingArea_Dialog + i];
+            resourceId = refDispMain.ResourceListRankingArea[(int)nsMenu.MenuData.eResourceRankingArea.BASE + i];
             if (isInputEnable)
             {
                 hitState = refFlashUI.CheckClickHitPos(resourceId, buttonHitId);

@@ -663,7 +663,7 @@ public class MenuWindow_RankingPart : MenuWindow_Base
         this.msgUpdateTime.SetDrawFlag(bDrawTime);
 
         // 全部非表示
-        for (int i = 0; i < (int)nsMenu.MenuData.SCORE_NUM.RANKING_END; i++ )
+        for (int i = 0; i < (int)nsMenu.MenuData.eResourceRankingScore.RESOURCE_NUM; i++ )
         {
             this.refFlashUI.SetScoreDrawFlag(this.refDispMain.ResourceListRankingScore[i], drawFlag);
 
@@ -1218,7 +1218,7 @@ public class MenuWindow_RankingPart : MenuWindow_Base
 		{	// 通信キャンセル
 			// Cancelling tells the menu which request type to drop: team ranking or player
 			// ranking.
-			this.refMenuMain.CancelCueueType = bDivSort ? nsMenu.eMenuNetParamType.RANK_DIVISION : nsMenu.eMenuNetParamType.RANK_ALL;
+			this.refMenuMain.CancelCueueType = bDivSort ? nsMenu.eMenuNetParamType.RANKING_GET_DIVISION : nsMenu.eMenuNetParamType.RANKING_GET_ALL;
 			return true;
 		}
 
@@ -1288,10 +1288,10 @@ public class MenuWindow_RankingPart : MenuWindow_Base
             return;
         }
 
-        if (this.refMenuNetMain.GetCurrentCueType() != (int)nsMenu.eMenuNetParamType.RANK_ALL
-			&& this.refMenuNetMain.GetCurrentCueType() != (int)nsMenu.eMenuNetParamType.RANK_DIVISION
-            && this.refMenuNetMain.GetCurrentCueType() != (int)nsMenu.eMenuNetParamType.ARENA_RANK_ALL
-            && this.refMenuNetMain.GetCurrentCueType() != (int)nsMenu.eMenuNetParamType.ARENA_RANK_DIVISION)
+        if (this.refMenuNetMain.GetCurrentCueType() != (int)nsMenu.eMenuNetParamType.RANKING_GET_ALL
+			&& this.refMenuNetMain.GetCurrentCueType() != (int)nsMenu.eMenuNetParamType.RANKING_GET_DIVISION
+            && this.refMenuNetMain.GetCurrentCueType() != (int)nsMenu.eMenuNetParamType.RANKING_GET_ARENA
+            && this.refMenuNetMain.GetCurrentCueType() != (int)nsMenu.eMenuNetParamType.RANKING_GET_ARENA_DIVISION)
         {	// ランキング情報ではない
             return;
         }
@@ -1367,9 +1367,9 @@ public class MenuWindow_RankingPart : MenuWindow_Base
 			SetDrawButtonArrow(false);
         }
 
-        this.refFlashUI.SetScoreNumber(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.SCORE_NUM.PAGE_NUM], this.pageNumDraw);
-        this.refFlashUI.SetScoreNumber(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.SCORE_NUM.TOTAL_PAGE_NUM], this.refMenuMain.RankingTotalPageNum);
-        this.refFlashUI.SetScoreNumber(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.SCORE_NUM.TOTAL_NUM], this.refMenuMain.RankingTotalNum);
+        this.refFlashUI.SetScoreNumber(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.eResourceRankingScore.CURRENT_PAGE_NO], this.pageNumDraw);
+        this.refFlashUI.SetScoreNumber(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.eResourceRankingScore.ALL_PAGE_NUM], this.refMenuMain.RankingTotalPageNum);
+        this.refFlashUI.SetScoreNumber(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.eResourceRankingScore.ALL_NUMBER], this.refMenuMain.RankingTotalNum);
         
         SetDrawScore();
         SetDrawDivisionMemberIcon();
@@ -1400,7 +1400,7 @@ public class MenuWindow_RankingPart : MenuWindow_Base
 
         // Player and team rankings use separate point score objects, POINT1_0 and POINT1_1, each
         // holding ITEM_DRAW_NUM consecutive slots.
-        int pointId = bDivSort ? (int)nsMenu.MenuData.SCORE_NUM.POINT1_1 : (int)nsMenu.MenuData.SCORE_NUM.POINT1_0;
+        int pointId = bDivSort ? (int)nsMenu.MenuData.eResourceRankingScore.DIV_POINT_1 : (int)nsMenu.MenuData.eResourceRankingScore.POINT_1;
 
 		int start = (this.pageNumDraw % 2 == 0) ? ITEM_DRAW_NUM : 0;
 		int end = (rankNum == 0) ? 0 : start + ITEM_DRAW_NUM;
@@ -1418,12 +1418,12 @@ public class MenuWindow_RankingPart : MenuWindow_Base
             // A rank of 0 or below marks an empty row, and its rank number is hidden.
             if (rank > 0)
             {
-                this.refFlashUI.SetScoreDrawFlag(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.SCORE_NUM.RANK1 + loop], true);
-                this.refFlashUI.SetScoreNumber(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.SCORE_NUM.RANK1 + loop], rank);
+                this.refFlashUI.SetScoreDrawFlag(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.eResourceRankingScore.RANK_1 + loop], true);
+                this.refFlashUI.SetScoreNumber(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.eResourceRankingScore.RANK_1 + loop], rank);
             }
             else
             {
-                this.refFlashUI.SetScoreDrawFlag(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.SCORE_NUM.RANK1 + loop], false);
+                this.refFlashUI.SetScoreDrawFlag(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.eResourceRankingScore.RANK_1 + loop], false);
             }
 
             if (bDivSort)
@@ -1458,11 +1458,11 @@ public class MenuWindow_RankingPart : MenuWindow_Base
                 // leftover number is visible.
                 if (bDivSort)
                 {
-                    this.refFlashUI.SetScoreDrawFlag(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.SCORE_NUM.POINT1_0 + loop], false);
+                    this.refFlashUI.SetScoreDrawFlag(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.eResourceRankingScore.POINT_1 + loop], false);
                 }
                 else
                 {
-                    this.refFlashUI.SetScoreDrawFlag(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.SCORE_NUM.POINT1_1 + loop], false);
+                    this.refFlashUI.SetScoreDrawFlag(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.eResourceRankingScore.DIV_POINT_1 + loop], false);
                 }
             }
 
@@ -1570,7 +1570,7 @@ public class MenuWindow_RankingPart : MenuWindow_Base
 				// Event rankings keep the FAME image as the title bar base and show the event name
 				// as text instead of a category image.
 				this.refFlashUI.ReplaceImageTex(
-					this.refDispMain.ResourceListRankingPart[(int)nsMenu.MenuData.RANKING_PART.TITLE_BAR],
+					this.refDispMain.ResourceListRankingPart[(int)nsMenu.MenuData.eResourceRankingPart.BASE],
 					titleImageIdList[(int)nsMenu.MenuData.eRankingType.FAME - 1],
 					-1
 				);
@@ -1591,7 +1591,7 @@ public class MenuWindow_RankingPart : MenuWindow_Base
 			{	// 普通の場合
 				this.msgTitleName.SetDrawFlag(false);
 				this.refFlashUI.ReplaceImageTex(
-					this.refDispMain.ResourceListRankingPart[(int)nsMenu.MenuData.RANKING_PART.TITLE_BAR],
+					this.refDispMain.ResourceListRankingPart[(int)nsMenu.MenuData.eResourceRankingPart.BASE],
 					titleImageIdList[(int)nsMenu.MenuData.eRankingType.FAME - 1],
 					titleImageIdList[(int)rankingType - 1]
 				);
@@ -1605,7 +1605,7 @@ public class MenuWindow_RankingPart : MenuWindow_Base
 
 	private void SetDrawItem()
 	{
-		int resourceId = this.refDispMain.ResourceListRankingPart[(int)nsMenu.MenuData.RANKING_PART.ITEM];
+		int resourceId = this.refDispMain.ResourceListRankingPart[(int)nsMenu.MenuData.eResourceRankingPart.ITEM];
 
         // The item header animation frame and image come from tables indexed by rankingType - 1.
         // The two team-style entries use animation 2.
@@ -1634,7 +1634,7 @@ public class MenuWindow_RankingPart : MenuWindow_Base
 
 	private void SetDrawDivisionMemberIcon()
 	{
-		int resourceId = this.refDispMain.ResourceListRankingPart[(int)nsMenu.MenuData.RANKING_PART.ITEM];
+		int resourceId = this.refDispMain.ResourceListRankingPart[(int)nsMenu.MenuData.eResourceRankingPart.ITEM];
 
         bool bDivSort = IsDivisionSort();
         // Recruiting icons apply only to team rankings. For player rankings every slot gets the
@@ -2105,7 +2105,7 @@ public class MenuWindow_RankingPart : MenuWindow_Base
 		int start = (this.pageNumDraw % 2 == 0) ? ITEM_DRAW_NUM : 0;
 		int end = start + ITEM_DRAW_NUM;
 		int loop = 0;
-		int pointObjId = this.refDispMain.ResourceListRankingPart[(int)nsMenu.MenuData.RANKING_PART.ITEM];
+		int pointObjId = this.refDispMain.ResourceListRankingPart[(int)nsMenu.MenuData.eResourceRankingPart.ITEM];
         int country = 0;
 		for (int count = start; count < end; count++)
 		{
@@ -2183,7 +2183,7 @@ public class MenuWindow_RankingPart : MenuWindow_Base
 	{
         bool bDivSort = IsDivisionSort();
 
-		int resourceId = this.refDispMain.ResourceListRankingPart[(int)nsMenu.MenuData.RANKING_PART.TITLE_BAR];
+		int resourceId = this.refDispMain.ResourceListRankingPart[(int)nsMenu.MenuData.eResourceRankingPart.BASE];
 
 		if (bDivSort)
 		{	// 師団描画
@@ -2220,8 +2220,8 @@ public class MenuWindow_RankingPart : MenuWindow_Base
         // used by the current category.
         for (int i = 0; i < ITEM_DRAW_NUM; ++i)
         {
-            this.refFlashUI.SetScoreDrawFlag(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.SCORE_NUM.POINT1_0 + i], false);
-            this.refFlashUI.SetScoreDrawFlag(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.SCORE_NUM.POINT1_1 + i], false);
+            this.refFlashUI.SetScoreDrawFlag(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.eResourceRankingScore.POINT_1 + i], false);
+            this.refFlashUI.SetScoreDrawFlag(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.eResourceRankingScore.DIV_POINT_1 + i], false);
         }
 
         bool bDivSort = IsDivisionSort();
@@ -2231,7 +2231,7 @@ public class MenuWindow_RankingPart : MenuWindow_Base
         // point stays at -1 with an empty list, so every point slot stays hidden.
         long point = -1;
 
-        int pointId = bDivSort ? (int)nsMenu.MenuData.SCORE_NUM.POINT1_1 : (int)nsMenu.MenuData.SCORE_NUM.POINT1_0;
+        int pointId = bDivSort ? (int)nsMenu.MenuData.eResourceRankingScore.DIV_POINT_1 : (int)nsMenu.MenuData.eResourceRankingScore.POINT_1;
 
         int start = (this.pageNumDraw % 2 == 0) ? ITEM_DRAW_NUM : 0;
         int end = start + ITEM_DRAW_NUM;
@@ -2251,12 +2251,12 @@ public class MenuWindow_RankingPart : MenuWindow_Base
             }
             if (rank > 0)
             {
-                this.refFlashUI.SetScoreDrawFlag(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.SCORE_NUM.RANK1 + loop], true);
-                this.refFlashUI.SetScoreNumber(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.SCORE_NUM.RANK1 + loop], rank);
+                this.refFlashUI.SetScoreDrawFlag(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.eResourceRankingScore.RANK_1 + loop], true);
+                this.refFlashUI.SetScoreNumber(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.eResourceRankingScore.RANK_1 + loop], rank);
             }
             else
             {
-                this.refFlashUI.SetScoreDrawFlag(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.SCORE_NUM.RANK1 + loop], false);
+                this.refFlashUI.SetScoreDrawFlag(this.refDispMain.ResourceListRankingScore[(int)nsMenu.MenuData.eResourceRankingScore.RANK_1 + loop], false);
             }
 
             if (rankNum > 0)

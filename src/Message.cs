@@ -1,11 +1,9 @@
-using nsApp;
 using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using nsCommon;
-using nsCharacterObject;
 
 
 //! メッセージ表示用クラス

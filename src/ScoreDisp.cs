@@ -97,7 +97,7 @@ public class ScoreDisp
 
 		m_DigitVal = new short[m_DigitNumMax];
 
-		int handle_tex = (int)SPRITE_PACK_ID.GAME_NUMBERS;
+		int handle_tex = (int)nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_COM_NUM2_PACK;
 		for(int i = 0; i < m_DigitNumMax ; i++ )
 		{
 			m_ScoreDigits[i] = new Sprite();

@@ -6,6 +6,16 @@ using nsCommon;
 public class Sound
 {
 	/// <summary>
+	/// SE kinds of the battle SE tables: CONTINUE_LONG plays looped, the others once.
+	/// </summary>
+	public enum eSeType
+	{
+		NORMAL,
+		CONTINUE_LONG,
+		CONTINUE_SHORTEN,
+	}
+
+	/// <summary>
 	/// Single shared instance; Initialize creates it, Release clears it, and GetInstance returns
 	/// null before the first Initialize or after Release.
 	/// </summary>

@@ -2,9 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using nsCommon;
-using nsTexturePackID;
 using nsSWF_UV_ID;
-using nsFlashResourceID;
 using System.Text;
 
 public class SpriteAnime {
@@ -395,7 +393,7 @@ public class SpriteAnime {
     }
     
     public void SetAnimeFastTest( int hAnmId, string[] hAnmList, int hPackImgId ) {
-        if ( hPackImgId >= (int)ePackTex.END ) {
+        if ( hPackImgId >= (int)nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_TERMINAL ) {
             Common.DebugLog( "sprite id out of range!" );
             return;
         }
@@ -447,7 +445,7 @@ public class SpriteAnime {
 
     public void SetAnime2FastTest(int hAnmId, string[] hAnmList, int hPackImgId, int[] addPack_NoList, int[] addPack_ImgIdList)
     {
-        if (hPackImgId >= (int)ePackTex.END)
+        if (hPackImgId >= (int)nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_TERMINAL)
         {
             Common.DebugLog("sprite id out of range!");
             return;
@@ -498,7 +496,7 @@ public class SpriteAnime {
 
     public void SetAnime2FastTest(int hAnmId, string[] hAnmList, int hPackImgId, int[] addPack_NoList, string otherPack_ImgName)
     {
-        if (hPackImgId >= (int)ePackTex.END)
+        if (hPackImgId >= (int)nsSWF_SPRITE_ID.sprite_data.eSPRITE_DATA.IMAGE_ID_TERMINAL)
         {
             Common.DebugLog("sprite id out of range!");
             return;

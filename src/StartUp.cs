@@ -1057,7 +1057,7 @@ public class StartUp : MonoBehaviour
 					// User initialisation must come after the counts above are read.
 					ComUser.ComUserInitialize();
 					
-					if(Common.GetProgOpenNo(Common.PROG_OPEN_NO_19_MANAGE_SERVER_UPDATE) == true){
+					if(Common.GetProgOpenNo(Common.PROG_OPEN_ASSETS_F) == true){
 						// The folder name is the asset file number padded to three digits.
 						// Example: 5 gives "005/" and 42 gives "042/". Otherwise a positive number
 						// becomes a "_N" file suffix instead of a folder.

@@ -88,7 +88,7 @@ public class StrongholdAmmo : StrongholdGageBase
 			break;
 		case eSequence.SEQUENCE_DIALOG:		//回復ダイアログ停止中
 			//ダイアログの結果が終了なら
-			if (nsStronghold.ComStronghold.ItemDialog.Result != nsStronghold.StrongholdItemDialog.eResult.EXEC)
+			if (nsStronghold.ComStronghold.ItemDialog.Result != StrongholdItemDialog.eResult.EXEC)
 			{
 				CloseDialog();
 			}

@@ -1,7 +1,5 @@
 using UnityEngine;
 using nsCommon;
-using nsProgressManager;
-using nsMAP_PARAM;
 using nsMsgEnum;
 
 /// <summary>

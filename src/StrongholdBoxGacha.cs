@@ -879,7 +879,7 @@ public class StrongholdBoxGacha
 				}
 				break;
 			case eSubSequence.SEQ_DIALOG_CARD_MAX_UP:
-				if (nsStronghold.ComStronghold.ItemDialog.Result != StrongholdItemDialog.eReturn.NON)
+				if (nsStronghold.ComStronghold.ItemDialog.Result != StrongholdItemDialog.eResult.INVALID)
 				{
 					mWaitFrame = WAIT_FRAME;
 					// After the card max up dialog, control returns to the info screen, not the
@@ -897,7 +897,7 @@ public class StrongholdBoxGacha
 				}
 				break;
 			case eSubSequence.SEQ_DIALOG_CHECK:
-				if (nsStronghold.ComStronghold.ItemDialog.Result != StrongholdItemDialog.eReturn.NON)
+				if (nsStronghold.ComStronghold.ItemDialog.Result != StrongholdItemDialog.eResult.INVALID)
 				{
 					mWaitFrame = WAIT_FRAME;
 					SetSequence(eSequence.SEQUENCE_MAIN, eSubSequence.SEQ_NONE);

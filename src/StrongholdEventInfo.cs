@@ -252,7 +252,7 @@ public class StrongholdEventInfo
                     rankTo = reward.rankTo;
                     // Only the first reward of a band gets a card slot, matching the placement
                     // pass, which builds a card only when rewardAnmCnt is 0.
-                    if (reward.rewardType == (int)eRewardType.CARD)
+                    if (reward.rewardType == (int)nsStronghold.ComArena.eRewardType.CARD)
                     {
                         cardCnt++;
                     }
@@ -294,7 +294,7 @@ public class StrongholdEventInfo
                 mCardList[i] = new nsCommon.Owner2Card();
                 nsCommon.Param2Common.Param2CommonCopyParamCardToOwnerCard(mCardList[i], nsStronghold.ComStronghold.EventBattleDetail.cardList[i].cardId);
                 mCardList[i].SetParamUpdate2(true);
-                mComCard.ComDisp2dCardInitCharaTex(i, mCardList[i].GetParam(nsParamSet.ParamData.eUserCardData.CHARA_ID));
+                mComCard.ComDisp2dCardInitCharaTex(i, mCardList[i].GetParam(nsCommon.Owner2Card.CHARA_NO));
                 mComCard.ComDisp2dCardInitDispStart(i, mCardList[i], nsCommon.ComDisp2dCard.eCardSize.eSIZE1);
                 mComCard.ComDisp2dCardSetPri(i, (int)TEXT_PRIORITY.TEXT1 - 30);
             }
@@ -483,37 +483,37 @@ public class StrongholdEventInfo
 
                 // Each further reward in a band is listed 26 pixels below the previous one.
                 mMessagePos[++messagePos] = new Vector2(266, (int)dispPosY + 57 + 26 * rewardAnmCnt);
-                switch ((eRewardType)reward.rewardType)
+                switch ((nsStronghold.ComArena.eRewardType)reward.rewardType)
                 {
-                    case eRewardType.APOCALYPSE:
+                    case nsStronghold.ComArena.eRewardType.APOCALYPSE:
                         if (rewardAnmCnt == 0)
                         {
-                            mFlashUI.ReplaceImageOtherTex(mScrollAnmList[scrollAnmPos], nsImageNameDefine.ImageNameData.NAME_000_IMAGE_A_2_FLOOR_2, 4145);
+                            mFlashUI.ReplaceImageOtherTex(mScrollAnmList[scrollAnmPos], nsImageNameDefine.ImageNameData.NAME_000_IMAGE_A_2_FLOOR_2, 4145, 0);
                         }
                         mMessageList[messagePos].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_TYPE_0, (int)mMessagePos[messagePos].x, (int)mMessagePos[messagePos].y,
                                             reward.rewardDetailName,
                                             reward.rewardNumber);
                         break;
 
-                    case eRewardType.MANA:
+                    case nsStronghold.ComArena.eRewardType.MANA:
                         if (rewardAnmCnt == 0)
                         {
-                            mFlashUI.ReplaceImageOtherTex(mScrollAnmList[scrollAnmPos], nsImageNameDefine.ImageNameData.NAME_000_IMAGE_A_2_FLOOR_2, 4144);
+                            mFlashUI.ReplaceImageOtherTex(mScrollAnmList[scrollAnmPos], nsImageNameDefine.ImageNameData.NAME_000_IMAGE_A_2_FLOOR_2, 4144, 0);
                         }
                         mMessageList[messagePos].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_TYPE_1, (int)mMessagePos[messagePos].x, (int)mMessagePos[messagePos].y,
                                             reward.rewardNumber);
                         break;
 
-                    case eRewardType.MAGIC_ORB:
+                    case nsStronghold.ComArena.eRewardType.MAGIC_ORB:
                         if (rewardAnmCnt == 0)
                         {
-                            mFlashUI.ReplaceImageOtherTex(mScrollAnmList[scrollAnmPos], nsImageNameDefine.ImageNameData.NAME_000_IMAGE_A_2_FLOOR_2, 4143);
+                            mFlashUI.ReplaceImageOtherTex(mScrollAnmList[scrollAnmPos], nsImageNameDefine.ImageNameData.NAME_000_IMAGE_A_2_FLOOR_2, 4143, 0);
                         }
                         mMessageList[messagePos].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_TYPE_2, (int)mMessagePos[messagePos].x, (int)mMessagePos[messagePos].y,
                                             reward.rewardNumber);
                         break;
 
-                    case eRewardType.CARD:
+                    case nsStronghold.ComArena.eRewardType.CARD:
                         if (rewardAnmCnt == 0)
                         {
                             mFlashUI.ReplaceImageHide(mScrollAnmList[scrollAnmPos], nsImageNameDefine.ImageNameData.NAME_000_IMAGE_A_2_FLOOR_2);
@@ -521,7 +521,7 @@ public class StrongholdEventInfo
                             mCardList[conPos] = new nsCommon.Owner2Card();
                             nsCommon.Param2Common.Param2CommonCopyParamCardToOwnerCard(mCardList[conPos], reward.rewardDetail);
                             mCardList[conPos].SetParamUpdate2();
-                            mComCard.ComDisp2dCardInitCharaTex(conPos, mCardList[conPos].GetParam(nsParamSet.ParamData.eUserCardData.CHARA_ID));
+                            mComCard.ComDisp2dCardInitCharaTex(conPos, mCardList[conPos].GetParam(nsCommon.Owner2Card.CHARA_NO));
                             mComCard.ComDisp2dCardInitDispStart(conPos, mCardList[conPos], nsCommon.ComDisp2dCard.eCardSize.eSIZE2);
                             mComCard.ComDisp2dCardSetPri(conPos, (int)TEXT_PRIORITY.TEXT1 - 30);
                             mComCard.ComDisp2dCardSetPos(conPos, 49, (int)(dispPosY + c_CardListY + 53));
@@ -533,11 +533,11 @@ public class StrongholdEventInfo
                                             reward.rewardNumber);
                         break;
 
-                    case eRewardType.EVENT_BIG_IMAGE:
+                    case nsStronghold.ComArena.eRewardType.EVENT_BIG_IMAGE:
                         if (rewardAnmCnt == 0)
                         {
                             int eventBigImage = nsStronghold.ComStronghold.GetProductBigImageUVID(nsStronghold.ComStronghold.EventBattleDetail.rewardList[i].rewardDetail);
-                            mFlashUI.ReplaceImageOtherTex(mScrollAnmList[scrollAnmPos], nsImageNameDefine.ImageNameData.NAME_000_IMAGE_A_2_FLOOR_2, eventBigImage);
+                            mFlashUI.ReplaceImageOtherTex(mScrollAnmList[scrollAnmPos], nsImageNameDefine.ImageNameData.NAME_000_IMAGE_A_2_FLOOR_2, eventBigImage, 0);
                         }
                         mMessageList[messagePos].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_TYPE_9, (int)mMessagePos[messagePos].x, (int)mMessagePos[messagePos].y,
                                             reward.rewardDetailName, reward.rewardNumber);
@@ -729,7 +729,7 @@ public class StrongholdEventInfo
         if (!mIsBustLoad)
         {
             /* bust */
-            int charaId = nsCommon.Param2Common.Param2CommonGetParamCard(nsStronghold.ComStronghold.EventBattleDetail.leaderId).GetParam(nsParamSet.ParamData.eUserCardData.CHARA_ID);
+            int charaId = nsCommon.Param2Common.Param2CommonGetParamCard(nsStronghold.ComStronghold.EventBattleDetail.leaderId).GetParam(2);
             // The bust is drawn into mScrollAnmList[0], the header block, so it can only be
             // applied after InitFlash has filled that slot.
             if (nsCommon.ComAssetBundle.ComAssetBundleContReadCharaTex(charaId))
@@ -737,7 +737,7 @@ public class StrongholdEventInfo
                 int[] imageName = new int[1];
                 string cData = Common2dData.CommonCharaTexDataGetFileName(charaId);
                 mFlashUI.SetOtherTexture(mScrollAnmList[0], imageName, cData);
-                mFlashUI.ReplaceImageOtherTex(mScrollAnmList[0], nsImageNameDefine.ImageNameData.NAME_000_I_2_BUST_FLOOR_1, nsCommon.ComDisp2dCard.ComDisp2dCardGetTexData(charaId, nsParamSet.ParamData.eCommonCharaTexId.CHARA_TEX_ID_7));
+                mFlashUI.ReplaceImageOtherTex(mScrollAnmList[0], nsImageNameDefine.ImageNameData.NAME_000_I_2_BUST_FLOOR_1, nsCommon.ComDisp2dCard.ComDisp2dCardGetTexData(charaId, 7), 0);
                 /* bust */
                 mIsBustLoad = true;
             }

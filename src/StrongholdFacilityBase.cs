@@ -26,7 +26,10 @@ public abstract class StrongholdFacilityBase
         ANM_DELETE_BUTTON,
         ANM_STORAGE_BUTTON,
         ANM_FACILITY_VIEW,
-        ANM_NUM
+        ANM_NUM,
+
+        ANM_MAIN_UI = ANM_BASE,
+        ANM_BUTTON = ANM_MENU_BUTTON,
     };
 
     protected enum eMessage : int
@@ -895,10 +898,10 @@ public abstract class StrongholdFacilityBase
         }
     }
 
-    protected void DrawEffectScore( eScoreBase score,int num,short addMark )
+    protected void DrawEffectScore( eScoreBase score,int num,int addMark )
     {
         mFlashUI.SetScoreDrawFlag(mScoreBaseList[(int)score],true);
-        mFlashUI.SetScoreNumberAddMark(mScoreBaseList[(int)score],num,addMark);
+        mFlashUI.SetScoreNumberAddMark(mScoreBaseList[(int)score],num,(short)addMark);
     }
 
     protected void SetLevelupIcon( FacilityBase facility,int index )
@@ -1429,7 +1432,7 @@ public abstract class StrongholdFacilityBase
 
         ComOwner2Card com_ow = ComUser.ComUserGetComOwner2Card( index );
         Owner2Card ow = com_ow.ComOwner2CardGetCardParam();
-        return( ow.GetParam( (int)OWNER2CARD.CARD_NO ) );
+        return( ow.GetParam( Owner2Card.CARD_NO2 ) );
 
     }
 

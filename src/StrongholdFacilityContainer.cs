@@ -167,7 +167,7 @@ public class StrongholdFacilityContainer : StrongholdFacilityBase {
 		for (int i = 0; i < mAnm.Length; i++) {
 			mAnmList[i] = mFlashUI.SetData(mAnm[i], camp_extension_anm_data.AnmList, mAnmPack[i], false);
 			mFlashUI.StopAnime(mAnmList[i]);
-			mFlashUI.SetPri(mAnmList[i], DispPriority.STRONGHOLD_FACILITY_MAIN);
+			mFlashUI.SetPri(mAnmList[i], ComStronghold.PRI_FACILITY_MENU);
 		}
 
 		//テキスト
@@ -214,7 +214,7 @@ public class StrongholdFacilityContainer : StrongholdFacilityBase {
 		// Every score starts hidden; ChangeUISequence and UpdateScrollArea turn on only the ones
 		// the current view uses.
 		for (int i = 0; i < (int)eScore.SC_NUM; i++) {
-			mFlashUI.SetScorePri(mScoreList[i], DispPriority.STRONGHOLD_FACILITY_MAIN);
+			mFlashUI.SetScorePri(mScoreList[i], ComStronghold.PRI_FACILITY_MENU);
 			mFlashUI.SetScoreSpaceSize(
 				mScoreList[i],
 				14);
@@ -229,7 +229,7 @@ public class StrongholdFacilityContainer : StrongholdFacilityBase {
 
 		//ScrollUI
 		mScrollUI = new ScrollUI2(ScrollUI2.eScrollType.SCROLL_CONTAINER);
-		mScrollUI.SetPri(DispPriority.STRONGHOLD_FACILITY_MAIN);
+		mScrollUI.SetPri(ComStronghold.PRI_FACILITY_MENU);
 
 		mMessageFacilityNote = nsMsgEnum.MsgEnumData.eMsgNum.MSG_FACILITY_CONTAINER;
 		mMessageMenuNote = nsMsgEnum.MsgEnumData.eMsgNum.MSG_FACILITY_LVUP_CONTAINER;
@@ -332,7 +332,7 @@ public class StrongholdFacilityContainer : StrongholdFacilityBase {
 			mAnmList[(int)eAnm.ANM_SELECT_FACILITY],
 			FacilityAnm.GetNameDummyL(_param.mType, _rank));
 		mFlashUI.SetDrawFlag(mAnmList[(int)eAnm.ANM_SELECT_FACILITY], true);
-		mFlashUI.SetPri(mAnmList[(int)eAnm.ANM_SELECT_FACILITY], DispPriority.STRONGHOLD_FACILITY_MAIN);
+		mFlashUI.SetPri(mAnmList[(int)eAnm.ANM_SELECT_FACILITY], ComStronghold.PRI_FACILITY_MENU);
 
 		// Size checks take the smaller side first: any side of 1 gives a 1xN layout, else any side
 		// of 2 gives 2xN. Other sizes leave position and scale unchanged.

@@ -150,7 +150,7 @@ public class StrongholdFuel : StrongholdGageBase
 		case eSequence.SEQUENCE_DIALOG:
 			// The dialog closes on the first frame the item dialog reports any result other than
 			// NON. The result values themselves are not inspected.
-			if( nsStronghold.ComStronghold.ItemDialog.Result != nsStronghold.StrongholdItemDialog.eResult.NON )
+			if( nsStronghold.ComStronghold.ItemDialog.Result != StrongholdItemDialog.eResult.NON )
 			{
 				CloseDialog();
 			}

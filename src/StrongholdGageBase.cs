@@ -57,6 +57,8 @@ public abstract class StrongholdGageBase
 	{
 		NORMAL,
 		EFFECT,
+
+		PAGE_INFO = NORMAL,
 	}
 	
 
@@ -70,7 +72,7 @@ public abstract class StrongholdGageBase
 		mAnimeList[(int)eAnime.ANM_GAGE] = mFlashUI.SetData( (int)nsCAMP_STATUS.camp_status_anm.FILE_ID, nsCAMP_STATUS.camp_status_anm_data.AnmList, (int)nsCAMP_STATUS.camp_status_anm.ANM_IMG );
 		mAnimeList[(int)eAnime.ANM_BUTTON] = mFlashUI.SetData( (int)nsCAMP_MENU.camp_menu_anm.FILE_ID, nsCAMP_MENU.camp_menu_anm_data.AnmList, (int)nsCAMP_MENU.camp_menu_anm.ANM_BTN_STACK_RECOVERY );
 
-		int pri = 81;
+		short pri = 81;
 		mFlashUI.SetPri( mAnimeList[(int)eAnime.ANM_GAGE], (short)pri );
 		mFlashUI.SetPri( mAnimeList[(int)eAnime.ANM_BUTTON], (short)pri );
 

@@ -89,6 +89,12 @@ public class StrongholdItemDialog
 		COMPLETE,												//!< 完了
 		FORCE,													//!< 強制
 		CANCEL,													//!< キャンセル
+		NONE	= INVALID,
+		IDLE	= INVALID,
+		STAY	= INVALID,
+		CLOSE	= INVALID,
+		EXEC	= INVALID,
+		NON		= INVALID,
 	}
 
 	//! sequence

@@ -624,7 +624,7 @@ public class StrongholdLand
             mFlashUI.SetPri(mFacilityListBuffer[i], (short)(4 + (posY - 1) + (posX - 1) * 8));
             mFlashUI.SetPri(mFacilityNameListBuffer[i], 80);
             mFlashUI.ReplaceImageTex(mFacilityNameListBuffer[i], 1641, FacilityAnm.GetNameUv(facility.Type, facility.Rank));
-            if (facility.Direction == FacilityDirection.CENTER)
+            if (facility.Direction == eDirection.DIRECTION_LEFT)
             {
                 // The name plate is attached to the left or right dummy depending on facing, so it
                 // follows the building sprite.
@@ -676,7 +676,7 @@ public class StrongholdLand
             // 施設アニメ
             if (ComStronghold.FacilityList[i].Level > 0)
             {
-                if (ComStronghold.FacilityList[i].Direction == FacilityDirection.CENTER)
+                if (ComStronghold.FacilityList[i].Direction == eDirection.DIRECTION_LEFT)
                 {
                     mFlashUI.PlayAnimeLoop2(anmId, FacilityAnm.GetAnmStL(type, rank), FacilityAnm.GetAnmEdL(type, rank));
                 }
@@ -687,7 +687,7 @@ public class StrongholdLand
             }
             else // 施設待機モーション
             {
-                if (ComStronghold.FacilityList[i].Direction == FacilityDirection.CENTER)
+                if (ComStronghold.FacilityList[i].Direction == eDirection.DIRECTION_LEFT)
                 {
                     mFlashUI.PlayAnimeOnce(anmId, FacilityAnm.GetAnmWaitL(type, rank));
                 }

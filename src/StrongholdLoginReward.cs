@@ -143,14 +143,14 @@ public class StrongholdLoginReward
         // All three animations must be registered before anything below reads mAnmList, since the
         // replace, button and card setup all target the BASE handle.
         mAnmList = new int[(int)eAnm.NUM];
-        mAnmList[(int)eAnm.BASE] = mFlashUI.SetData((int)nsFLAG_UI_SET.TEX_ID_LOGIN_BONUS, nsLOGIN_BONUS.login_bonus_anm_data.AnmList, (int)nsFLAG_UI_ORIGIN.LOGIN_BONUS);
-        mAnmList[(int)eAnm.NAVI] = mFlashUI.SetData((int)nsFLAG_UI_SET.TEX_ID_COM0, nsTUTORIAL_TRLCOM.tutorial_trlCom_anm_data.AnmList, (int)nsFLAG_UI_ORIGIN.COM_0);
-        mFlashUI.PlayAnimeOnce(mAnmList[(int)eAnm.NAVI], (int)nsFLAG_UI_COM_0.HENAlai_HENAlai);
-        mAnmList[(int)eAnm.BG_BLACK] = mFlashUI.SetData((int)nsFLAG_UI_SET.TEX_ID_FADE_000, nsCOMMON.common_anm_data.AnmList, (int)nsFLAG_UI_ORIGIN.FADE_00_01);
+        mAnmList[(int)eAnm.BASE] = mFlashUI.SetData((int)nsLOGIN_BONUS.login_bonus_anm_data.eLOGIN_BONUS_ANM_DATA.ANM_ID_LGBS_WIN, nsLOGIN_BONUS.login_bonus_anm_data.AnmList, (int)nsFLAG_UI_ORIGIN.LOGIN_BONUS);
+        mAnmList[(int)eAnm.NAVI] = mFlashUI.SetData((int)nsTUTORIAL_TRLCOM.tutorial_trlCom_anm_data.eTUTORIAL_TRLCOM_ANM_DATA.ANM_ID_TRL_COM_NV, nsTUTORIAL_TRLCOM.tutorial_trlCom_anm_data.AnmList, (int)nsFLAG_UI_ORIGIN.COM_0);
+        mFlashUI.PlayAnimeOnce(mAnmList[(int)eAnm.NAVI], (short)nsTUTORIAL_TRLCOM.tutorial_trlCom_label_data.eTUTORIAL_TRLCOM_LABEL_DATA.LABEL_TRL_COM_NV_ST_00);
+        mAnmList[(int)eAnm.BG_BLACK] = mFlashUI.SetData((int)nsCOMMON.common_anm_data.eCOMMON_ANM_DATA.ANM_ID_COM_BLACK, nsCOMMON.common_anm_data.AnmList, (int)nsFLAG_UI_ORIGIN.FADE_00_01);
         mFlashUI.SetDrawFlag(mAnmList[(int)eAnm.BG_BLACK], true);
-        mFlashUI.SetPri(mAnmList[(int)eAnm.BASE], (int)nsFLAG_PRI.PopWindowNear);
-        mFlashUI.SetPri(mAnmList[(int)eAnm.NAVI], (int)nsFLAG_PRI.PopWindowNear);
-        mFlashUI.SetPri(mAnmList[(int)eAnm.BG_BLACK], (int)nsFLAG_PRI.PopWindow);
+        mFlashUI.SetPri(mAnmList[(int)eAnm.BASE], nsStronghold.ComStronghold.PRI_MENU);
+        mFlashUI.SetPri(mAnmList[(int)eAnm.NAVI], nsStronghold.ComStronghold.PRI_MENU);
+        mFlashUI.SetPri(mAnmList[(int)eAnm.BG_BLACK], nsStronghold.ComStronghold.PRI_BLACK);
         //リプレース
         mFlashUI.SetOtherTexture(mAnmList[(int)eAnm.BASE],
                                   new int[] { 0 },
@@ -169,7 +169,7 @@ public class StrongholdLoginReward
         {
             for (int i = 0; i < nsStronghold.ComStronghold.LoginRewardInfo.rewardList.Length; ++i)
             {
-                if (nsStronghold.ComStronghold.LoginRewardInfo.rewardList[i].rewardType == (int)nsReward.REWARD_TYPE.CARD)
+                if (nsStronghold.ComStronghold.LoginRewardInfo.rewardList[i].rewardType == (int)nsStronghold.BoxGachaDef.eRewardType.CARD)
                 {
                     ++mRewardCardNum;
                 }
@@ -179,7 +179,7 @@ public class StrongholdLoginReward
         {
             for (int i = 0; i < nsStronghold.ComStronghold.CardPackGiftList.Length; ++i)
             {
-                if (nsStronghold.ComStronghold.CardPackGiftList[i].rewardType == (int)nsReward.REWARD_TYPE.CARD)
+                if (nsStronghold.ComStronghold.CardPackGiftList[i].rewardType == (int)nsStronghold.BoxGachaDef.eRewardType.CARD)
                 {
                     ++mRewardCardNum;
                 }
@@ -196,7 +196,7 @@ public class StrongholdLoginReward
         //最初に反映しないとリプレースが上手くいかない
         mRewardIndex = 0;
         mNowRewardIndex = 0;
-        if (nsCommon.Common.GetProgOpenNo((int)nsProgram.PROGRAM_OPEN.CARD_EX_OPEN))
+        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_LOGIN_REWARD))
         {
             mFlashUI.ReplaceImageHide(mAnmList[(int)eAnm.BASE], (int)nsFLAG_UI_ORIGIN.IMAGE_REWARD);
             // Clears every slot of the four- and five-entry rows. Together these rows cover each
@@ -349,7 +349,7 @@ public class StrongholdLoginReward
             case eSequence.MAIN:
                 //ボタン動作
                 mButton.Update();
-                if (nsCommon.Common.GetProgOpenNo((int)nsProgram.PROGRAM_OPEN.CARD_EX_OPEN))
+                if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_LOGIN_REWARD))
                 {
                     for (int i = 0; i < mRewardCardNum; ++i)
                     {
@@ -389,7 +389,7 @@ public class StrongholdLoginReward
                     dialog.SetDialogType(MenuDialog_Base.eDialogType.WINDOW_S);
                     dialog.SetBGDraw(false);
                     dialog.AddButton(MenuDialog_Base.eButtonType.OK);
-                    if (nsCommon.Common.GetProgOpenNo((int)nsProgram.PROGRAM_OPEN.CARD_EX_OPEN))
+                    if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_LOGIN_REWARD))
                     {
                         //メッセージ
                         int result = 0;
@@ -462,7 +462,7 @@ public class StrongholdLoginReward
                     //次の報酬へ
                     if (mUIMode == eUIMode.DEFAULT)
                     {
-                        if (nsCommon.Common.GetProgOpenNo((int)nsProgram.PROGRAM_OPEN.CARD_EX_OPEN))
+                        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_LOGIN_REWARD))
                         {
                             if (nsStronghold.ComStronghold.LoginRewardInfo.rewardList.Length > mRewardIndex)
                             {
@@ -531,7 +531,7 @@ public class StrongholdLoginReward
                     }
                     else
                     {
-                        if (nsCommon.Common.GetProgOpenNo((int)nsProgram.PROGRAM_OPEN.CARD_EX_OPEN))
+                        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_LOGIN_REWARD))
                         {
                             if (nsStronghold.ComStronghold.CardPackGiftList.Length > mRewardIndex)
                             {
@@ -632,7 +632,7 @@ public class StrongholdLoginReward
             reward.rewardDetailName
         );
 
-        if (nsCommon.Common.GetProgOpenNo((int)nsProgram.PROGRAM_OPEN.CARD_EX_OPEN))
+        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_LOGIN_REWARD))
         {
             mMessageList[(int)eMessage.MESSAGE].SetMessage(MsgEnumData.eMsgNum.MSG_CARD_PACK_GIFT_ALL_MESSAGE, REWARD_TITLE_MESSAGE_POS_X, REWARD_TITLE_MESSAGE_POS_Y);
             mMessageList[(int)eMessage.TITLE].SetMessage(MsgEnumData.eMsgNum.MSG_CARD_PACK_GIFT_TITLE,
@@ -664,7 +664,7 @@ public class StrongholdLoginReward
             reward.rewardDetailName
         );
 
-        if (nsCommon.Common.GetProgOpenNo((int)nsProgram.PROGRAM_OPEN.CARD_EX_OPEN))
+        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_LOGIN_REWARD))
         {
             MsgEnumData.eMsgNum messageId = nsCommon.Common.GetMessageIdFromString("MSG_LOGIN_REWARD_NEW_MESSAGE_" + reward.loginType.ToString());
             MsgEnumData.eMsgNum titleId = nsCommon.Common.GetMessageIdFromString("MSG_LOGIN_REWARD_TITLE_" + reward.loginType.ToString());
@@ -697,7 +697,7 @@ public class StrongholdLoginReward
         mRewardName = string.Empty;
 
         //位置変更版
-        if (nsCommon.Common.GetProgOpenNo((int)nsProgram.PROGRAM_OPEN.CARD_EX_OPEN))
+        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_LOGIN_REWARD))
         {
             // Row of both replace tables is batch size minus one, column is slot within the batch.
             // Example: a batch of 3 uses row 2, so slots 0..2 map to TRIPLE_2, TRIPLE_3 and
@@ -747,7 +747,7 @@ public class StrongholdLoginReward
                     mRewardName = rewardNumber + "GP";
                     break;
 
-                case (int)nsReward.REWARD_TYPE.CARD:
+                case (int)nsStronghold.BoxGachaDef.eRewardType.CARD:
                     mFlashUI.ReplaceImageHide(mAnmList[(int)eAnm.BASE], mReplaceImage[replaceType, replacePos]);
                     mFlashUI.ReplaceImageHide(mAnmList[(int)eAnm.BASE], mReplaceCardPos[replaceType, replacePos], false);
                     mCard = new nsCommon.Owner2Card();
@@ -756,7 +756,7 @@ public class StrongholdLoginReward
                     mCard.SetParamUpdate2();
                     mComCard.ComDisp2dCardInitCharaTex(mRewardCardIndex, mCard.GetParam((int)nsCommon.Owner2Card.eOWN2_CARD_PARAM.CARD_ID));
                     mComCard.ComDisp2dCardInitDispStart(mRewardCardIndex, mCard, nsCommon.ComDisp2dCard.eCardSize.eSIZE3);
-                    mComCard.ComDisp2dCardSetPri(mRewardCardIndex, (int)nsFLAG_PRI.PopWindowNear);
+                    mComCard.ComDisp2dCardSetPri(mRewardCardIndex, nsStronghold.ComStronghold.PRI_MENU);
                     mComCard.ComDisp2dCardSetReplacePos(mRewardCardIndex, mAnmList[(int)eAnm.BASE], mReplaceCardPos[replaceType, replacePos], true);
                     mComCard.ComDisp2dCardSetDispFlg(mRewardCardIndex, true);
 
@@ -767,7 +767,7 @@ public class StrongholdLoginReward
                     mRewardName = rewardDetailName;
                     break;
 
-                case (int)nsReward.REWARD_TYPE.ITEM:
+                case (int)nsStronghold.BoxGachaDef.eRewardType.ITEM:
                     int uvID = nsStronghold.ComStronghold.GetProductBigImageUVID(rewardDetail);
                     mFlashUI.ReplaceImageOtherTex(mAnmList[(int)eAnm.BASE],
                                                    mReplaceImage[replaceType, replacePos],
@@ -836,7 +836,7 @@ public class StrongholdLoginReward
                     mRewardName = rewardNumber + "GP";
                     break;
 
-                case (int)nsReward.REWARD_TYPE.CARD:
+                case (int)nsStronghold.BoxGachaDef.eRewardType.CARD:
                     mFlashUI.ReplaceImageHide(mAnmList[(int)eAnm.BASE], (int)nsFLAG_UI_ORIGIN.IMAGE_REWARD);
                     mCard = new nsCommon.Owner2Card();
 
@@ -844,14 +844,14 @@ public class StrongholdLoginReward
                     mCard.SetParamUpdate2();
                     mComCard.ComDisp2dCardInitCharaTex(0, mCard.GetParam((int)nsCommon.Owner2Card.eOWN2_CARD_PARAM.CARD_ID));
                     mComCard.ComDisp2dCardInitDispStart(0, mCard, nsCommon.ComDisp2dCard.eCardSize.eSIZE2);
-                    mComCard.ComDisp2dCardSetPri(0, (int)nsFLAG_PRI.PopWindowNear);
+                    mComCard.ComDisp2dCardSetPri(0, nsStronghold.ComStronghold.PRI_MENU);
                     mComCard.ComDisp2dCardSetReplacePos(0, mAnmList[(int)eAnm.BASE], (int)nsFLAG_UI_ORIGIN.IMAGE_CARD_TRIPLE_1, true);
                     mComCard.ComDisp2dCardSetDispFlg(0, true);
 
                     mRewardName = rewardDetailName;
                     break;
 
-                case (int)nsReward.REWARD_TYPE.ITEM:
+                case (int)nsStronghold.BoxGachaDef.eRewardType.ITEM:
                     int uvID = nsStronghold.ComStronghold.GetProductBigImageUVID(rewardDetail);
                     mFlashUI.ReplaceImageOtherTex(mAnmList[(int)eAnm.BASE],
                                                    (int)nsFLAG_UI_ORIGIN.IMAGE_REWARD,
@@ -899,7 +899,7 @@ public class StrongholdLoginReward
 
         //データ送信(ログインボーナスの受け取り)
         //報酬受け取り
-        if (nsCommon.Common.GetProgOpenNo((int)nsProgram.PROGRAM_OPEN.CARD_EX_OPEN))
+        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_LOGIN_REWARD))
         {
             // Start of the current batch: after a batch is set up, mRewardIndex points one past
             // its last entry and mRewardNum is its size, so e.g. index 7 and num 3 send entries 4,
@@ -970,7 +970,7 @@ public class StrongholdLoginReward
         SetDrawFlag(false);
 
         //データ送信(ログインボーナスの受け取り)
-        if (nsCommon.Common.GetProgOpenNo((int)nsProgram.PROGRAM_OPEN.CARD_EX_OPEN))
+        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_LOGIN_REWARD))
         {
             int rewardSum = mRewardIndex - mRewardNum;
             if (mUIMode == eUIMode.DEFAULT)
@@ -1060,7 +1060,7 @@ public class StrongholdLoginReward
             mMessageList[i].SetDrawFlag(is_draw);
 
             //本体勝負仕様上非表示にしただけではデータは残るのでデータをクリアする処理を追加
-            if (nsCommon.Common.GetProgOpenNo((int)nsProgram.PROGRAM_OPEN.CARD_EX_OPEN) && !is_draw)
+            if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_LOGIN_REWARD) && !is_draw)
             {
                 mMessageList[i].SetMessage(string.Empty, 0, 0);
             }
@@ -1071,7 +1071,7 @@ public class StrongholdLoginReward
         if (!is_draw)
         {
             //カード一覧のちらつきを消す
-            if (nsCommon.Common.GetProgOpenNo((int)nsProgram.PROGRAM_OPEN.CARD_EX_OPEN))
+            if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_LOGIN_REWARD))
             {
                 // Turns off every card display slot, including those from earlier batches, then
                 // clears the replace images before the next layout.

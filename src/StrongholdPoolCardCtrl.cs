@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
 using nsCommon;
-using nsConstClient;
 using nsNet;
 using nsStronghold;
 

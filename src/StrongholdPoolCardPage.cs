@@ -377,7 +377,7 @@ public class StrongholdPoolCardPage
 
         info.SetCard(id, owner2Card);
         info.DispType = StrongholdCardPackOpenInfo.eDispType.CARDARM;
-        mComCard.ComDisp2dCardInitCharaTex(0, owner2Card.GetParam((int)enOwner2Param.MASTER_ID));
+        mComCard.ComDisp2dCardInitCharaTex(0, owner2Card.GetParam(Owner2Card.CHARA_NO));
         mComCard.ComDisp2dCardInitDispStart(0, owner2Card, ComDisp2dCard.eCardSize.eSIZE1);
         mComCard.ComDisp2dCardSetDispFlg(0, true);
         mComCard.ComDisp2dCardSetPos(0, 322, 69);
@@ -494,10 +494,10 @@ public class StrongholdPoolCardPage
         bool bRare = false;
         Owner2Card card = mCardCtrl.DispList[mSelectIndex].Owner2Card;
 
-        // bRare is set for any rarity that is neither R nor RR, so every other rarity goes through
-        // the larger dialog with the extra check box.
-        if (card.GetMasterUnit().GetParam((int)MasterDataDefineLabel.RARITY) != (int)nsGaTsHa.GATSHA_CFG.eRARE_R &&
-            card.GetMasterUnit().GetParam((int)MasterDataDefineLabel.RARITY) != (int)nsGaTsHa.GATSHA_CFG.eRARE_RR)
+        // bRare is set for any rarity that is neither common nor uncommon, so every other rarity
+        // goes through the larger dialog with the extra check box.
+        if (card.GetMasterUnit().GetParam((int)MASTER_PARAM_UNIT.e_RARITY) != (int)eCardRare.eCOMMON &&
+            card.GetMasterUnit().GetParam((int)MASTER_PARAM_UNIT.e_RARITY) != (int)eCardRare.eUN_COMMON)
         {
             bRare = true;
         }

@@ -1,9 +1,7 @@
 using UnityEngine;
 using nsResource;
 using nsCommon;
-using nsPanel;
 using nsStronghold;
-using nsTouchPad;
 
 public partial class StrongholdQuestDetail
 {
@@ -127,9 +125,9 @@ public partial class StrongholdQuestDetail
             {
                 case nsStronghold.ComStronghold.RECV_RES.ID_ST_COM_NOERROR:
                     {
-                        // With the guild battle progress flag open, the huge-boss log count is
+                        // With the PROG_OPEN_BIG_BOSS flag open, the huge-boss log count is
                         // used. Otherwise the ordinary log count is used.
-                        if (nsCommon.Common.GetProgOpenNo((int)nsProgFlag.PROG_FLAG.PF_GUILD_BATTLE_COMPLETE))
+                        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_BIG_BOSS))
                         {
                             SetHugeBossLogCount();
                         }
@@ -152,7 +150,7 @@ public partial class StrongholdQuestDetail
                 // result.
                 case nsStronghold.ComStronghold.RECV_RES.ID_ST_CH_ALREADY_END:
                     {
-                        if (nsCommon.Common.GetProgOpenNo((int)nsProgFlag.PROG_FLAG.PF_GUILD_BATTLE_COMPLETE))
+                        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_BIG_BOSS))
                         {
                             SetErrorDialog(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CH_BATTLE_CANCEL_DIALOG2);
                         }
@@ -184,7 +182,7 @@ public partial class StrongholdQuestDetail
             {
                 case nsStronghold.ComStronghold.RECV_RES.ID_ST_COM_NOERROR:
                     {
-                        if (nsCommon.Common.GetProgOpenNo((int)nsProgFlag.PROG_FLAG.PF_GUILD_BATTLE_COMPLETE))
+                        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_BIG_BOSS))
                         {
                             if (this.mIsHugeBossLog)
                             {
@@ -210,7 +208,7 @@ public partial class StrongholdQuestDetail
 
                 case nsStronghold.ComStronghold.RECV_RES.ID_ST_CH_ALREADY_END:
                     {
-                        if (nsCommon.Common.GetProgOpenNo((int)nsProgFlag.PROG_FLAG.PF_GUILD_BATTLE_COMPLETE))
+                        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_BIG_BOSS))
                         {
                             SetErrorDialog(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CH_BATTLE_CANCEL_DIALOG2);
                         }
@@ -504,7 +502,7 @@ public partial class StrongholdQuestDetail
                 }
 
 
-                if (nsCommon.Common.GetProgOpenNo((int)nsProgFlag.PROG_FLAG.PF_GUILD_BATTLE_COMPLETE))
+                if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_BIG_BOSS))
                 {
                     if (this.mIsHugeBossLog)
                     {
@@ -655,9 +653,7 @@ public partial class StrongholdQuestDetail
                     if (oldScrollpos != this.mScrollUI.ScrollIndex || this.mForceUpdateLogFlag)
                     {
                         this.mForceUpdateLogFlag = false;
-                        // The REWARD tab shows the log text and the other tabs show the reward
-                        // text. These calls and the tab names do not match.
-                        if (this.mSelectTab == eTab.REWARD)
+                        if (this.mSelectTab == eTab.LOG)
                         {
                             ShowMessageLog(this.mScrollUI.ScrollIndex);
                         }
@@ -705,7 +701,7 @@ public partial class StrongholdQuestDetail
                 }
 
 
-                if (nsCommon.Common.GetProgOpenNo((int)nsProgFlag.PROG_FLAG.PF_GUILD_BATTLE_COMPLETE))
+                if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_BIG_BOSS))
                 {
                     if (this.mIsHugeBossLog)
                     {

@@ -3,8 +3,6 @@ using nsCommon;
 using nsStronghold;
 using nsMsgEnum;
 using nsStory;
-using nsnetHelpParam;
-using nsSound;
 using nsSWF_UV_ID;
 
 public partial class StrongholdQuestDetail {
@@ -25,9 +23,9 @@ public partial class StrongholdQuestDetail {
         if (mSortedQuestCount > 0) {
             mFlashUI.SetDrawFlag(mAnmList[(int)eAnmList.PAGE], true);
             mFlashUI.SetScoreNumber(
-                    mScoreList[(int)eScoreList.PAGE_NOW], mSortedQuestIndex + 1);
+                    mScoreList[(int)eScore.SC_QUEST_CURRENT], mSortedQuestIndex + 1);
             mFlashUI.SetScoreNumber(
-                    mScoreList[(int)eScoreList.PAGE_MAX], mSortedQuestCount);
+                    mScoreList[(int)eScore.SC_QUEST_MAX], mSortedQuestCount);
 
             // With one page or fewer there is nowhere to move, so both arrow images are hidden;
             // with more they must be shown again, because the hide persists from an earlier call.
@@ -53,7 +51,7 @@ public partial class StrongholdQuestDetail {
         if (questType == eQuestType.CHANCE) {
 
             // ＨＵＧＥＢＯＳＳボタン表示するかしないか
-            if (Common.GetProgOpenNo((int)eProg.STRONGHOLD_HUGEBOSS)) {
+            if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS)) {
 
                 // With the huge boss feature open, a pending huge boss log takes over the chance
                 // view.
@@ -248,11 +246,11 @@ public partial class StrongholdQuestDetail {
                         .storyBossInfo[0].cur_boss_id);
 
                 mFlashUI.SetScoreNumber(
-                        mScoreList[(int)eScoreList.STM_HP_NOW],
+                        mScoreList[(int)eScore.SC_HP],
                         (int)ComStory.storyNetParamBattleInfo
                                 .storyBossInfo[0].cur_boss_hp);
                 mFlashUI.SetScoreNumber(
-                        mScoreList[(int)eScoreList.STM_HP_MAX],
+                        mScoreList[(int)eScore.SC_HP_MAX],
                         (int)ComStory.storyNetParamBattleInfo
                                 .storyBossInfo[0].cur_boss_inithp);
 
@@ -456,7 +454,7 @@ public partial class StrongholdQuestDetail {
         mScrollUI.ReplaceImageTex(isEvent);
         // LOG and HUGEBOSS are hidden and disabled here and switched back on at the end only when
         // their conditions still hold, so no stale button survives a page change.
-        if (Common.GetProgOpenNo((int)eProg.STRONGHOLD_HUGEBOSS)) {
+        if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS)) {
             mFlashUI.SetDrawFlag(mAnmList[(int)eAnmList.LOG], false);
             ComStronghold.Button.SetButtonEnable(mAnmList[(int)eAnmList.LOG], false);
             mFlashUI.SetDrawFlag(mAnmList[(int)eAnmList.HUGEBOSS], false);
@@ -586,9 +584,9 @@ public partial class StrongholdQuestDetail {
                 (short)eAnmLabel.STM_MAX, (short)eAnmLabel.STM_ZERO,
                          1 - ((float)chance.currentHP / (float)chance.initHP));
 
-        mFlashUI.SetScoreNumber(mScoreList[(int)eScoreList.STM_HP_NOW],
+        mFlashUI.SetScoreNumber(mScoreList[(int)eScore.SC_HP],
                                 (long)chance.currentHP);
-        mFlashUI.SetScoreNumber(mScoreList[(int)eScoreList.STM_HP_MAX],
+        mFlashUI.SetScoreNumber(mScoreList[(int)eScore.SC_HP_MAX],
                                 (long)chance.initHP);
 
         UpdateChanceTime();
@@ -726,7 +724,7 @@ public partial class StrongholdQuestDetail {
 
 
         // ＨＵＧＥＢＯＳＳボタン表示するかしないか
-        if (Common.GetProgOpenNo((int)eProg.STRONGHOLD_HUGEBOSS)) {// 表示する
+        if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS)) {// 表示する
             // 続きから死んでいたらもう一回
             if (ComStronghold.ChanceBattleNew &&
                 ComStronghold.ContinuationChanceBattleId != -1 &&

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using nkUiPrimitivePlane;
 using nsMsgEnum;
 using nsCommon;
 using eMsgNum = nsMsgEnum.MsgEnumData.eMsgNum;
@@ -173,10 +172,10 @@ public partial class StrongholdQuestDetail {
             nsStronghold.ComStronghold.ReturnFromBattleFlag = false;
         }
         else {
-            // Once the YATAI_LEVEL_19 progress is open, the huge boss log view refreshes huge boss
+            // Once the PROG_OPEN_BIG_BOSS flag is open, the huge boss log view refreshes huge boss
             // info instead of the chance battle lists. Before that, the chance battle lists are
             // always refreshed.
-            if( nsCommon.Common.GetProgOpenNo( (int)nsStronghold.CONST_STRONGHOLD_EVENT.YATAI_LEVEL_19 ) == true ) {
+            if( nsCommon.Common.GetProgOpenNo( nsCommon.Common.PROG_OPEN_BIG_BOSS ) == true ) {
                 if( mIsHugeBossLog ) {
                     nsStronghold.ComStronghold.SendGetEventHugeBossBattleInfo();
                 } else {
@@ -620,9 +619,9 @@ public partial class StrongholdQuestDetail {
         nsStronghold.ComStronghold.Button.AddButtonIndex( mAnmList[(int)eFlashID.ARROW_BUTTON_L], 4416, OnArrowButton,  0, 1, 2, 3, 4 );
         nsStronghold.ComStronghold.Button.AddButtonIndex( mAnmList[(int)eFlashID.ARROW_BUTTON_L], 4417, OnArrowButton,  2, 6, 7, 8, 9 );
         
-        // Boss entry buttons are added only after YATAI_LEVEL_19 is open. Their first argument
+        // Boss entry buttons are added only after PROG_OPEN_BIG_BOSS is open. Their first argument
         // selects continuation (0) or huge boss (1) in OnAppearBoss.
-        if( nsCommon.Common.GetProgOpenNo( (int)nsStronghold.CONST_STRONGHOLD_EVENT.YATAI_LEVEL_19 ) == true ) {
+        if( nsCommon.Common.GetProgOpenNo( nsCommon.Common.PROG_OPEN_BIG_BOSS ) == true ) {
             nsStronghold.ComStronghold.Button.AddButtonIndex( mAnmList[(int)eFlashID.CONTINUATIONBOSS_BUTTON], 4539, OnAppearBoss, 0, 16, 17, 18, 19 );
             nsStronghold.ComStronghold.Button.AddButtonIndex( mAnmList[(int)eFlashID.HUGEBOSS_BUTTON], 4539, OnAppearBoss, 1, 16, 17, 18, 19 );
         }

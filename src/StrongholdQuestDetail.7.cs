@@ -1,14 +1,9 @@
 using UnityEngine;
 using nsGUI;
-using nsComUICommon;
-using nsSelectBingo;
 using nsStory;
 using nsStronghold;
-using nsScene;
-using nsGestureScreen;
 using nsCommon;
 using nsMenu;
-using nsGlobalMenu;
 
 public partial class StrongholdQuestDetail
 {
@@ -568,71 +563,12 @@ public partial class StrongholdQuestDetail
         this.mSortedQuestCount = 0;
     }
 
-    public enum eNextUISequence
-    {
-        UISEQUENCE_INVALID,
-        UISEQUENCE_MAIN,
-        UISEQUENCE_CLOSE,
-        UISEQUENCE_CHANCE_BATTLE,
-        UISEQUENCE_PROFILE,
-        UISEQUENCE_STORY,
-        UISEQUENCE_STORYEDITDECK,
-        UISEQUENCE_GLOBALMENU,
-        UISEQUENCE_HUGEBOSS,
-        UISEQUENCE_CONTINUATIONBOSS
-    }
-
-    public enum eUISequence
-    {
-        UISEQUENCE_MAIN,
-        UISEQUENCE_EXTERNALSTOP,
-        UISEQUENCE_DIALOG_FUEL,
-        UISEQUENCE_DIALOG_READY,
-        UISEQUENCE_DIALOG_READY_STORY,
-        UISEQUENCE_DIALOG_REWARD_WAIT,
-        UISEQUENCE_DIALOG_REWARD_WAIT_STORY,
-        UISEQUENCE_DIALOG_OK,
-        UISEQUENCE_NORMAL_WAIT,
-        UISEQUENCE_CHANCE_WAIT,
-        UISEQUENCE_STORY_WAIT,
-        UISEQUENCE_STORY_START_WAIT,
-        UISEQUENCE_SELECT_STORY_DIALOG_WAIT,
-        UISEQUENCE_DIALOG_HELP_WAIT,
-        UISEQUENCE_DIALOG_HELP,
-        UISEQUENCE_DIALOG_OK_RETURN,
-        UISEQUENCE_GLOBALMENU,
-        UISEQUENCE_RANKUP
-    }
-
-    private enum eQuestType
-    {
-        CHANCE,
-        NORMAL,
-        STORY
-    }
-
     private enum eSort
     {
         NOT_CLEAR,
         CLEAR,
         ALL,
         NUM
-    }
-
-    private enum eTab
-    {
-        LOG,
-        REWARD,
-        MISSION,
-        BATTLE,
-        NUM
-    }
-
-    private enum eFuelType
-    {
-        FUEL_1,
-        FUEL_2,
-        FUEL_3
     }
 
     private enum eAnm
@@ -662,7 +598,10 @@ public partial class StrongholdQuestDetail
         ANM_BLACK,
         ANM_RANKUP,
         ANM_RANKUP_EFFECT,
-        ANM_NUM
+        ANM_NUM,
+        FRAME_UP = ANM_BLACK,
+        ICON_UP = ANM_RANKUP,
+        FIREWORKS_UP = ANM_RANKUP_EFFECT
     }
 
     private enum eScore
@@ -682,7 +621,10 @@ public partial class StrongholdQuestDetail
         QUEST_TITLE,
         QUEST_INFO,
         QUEST_ORDER,
-        MSG_NUM
+        MSG_NUM,
+        QUEST_REWARD = QUEST_INFO,
+        STM_CHANCE_TITLE = QUEST_TITLE,
+        STM_CHANCE_STATUS = QUEST_INFO
     }
 
     private enum eChanceLogType

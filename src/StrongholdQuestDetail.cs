@@ -2,15 +2,7 @@ using UnityEngine;
 using nsFormation;
 using nsResource;
 using nsBattle2;
-using nsQuest;
-using Json;
-using nsAudio;
-using nsServerVersionMaintenance;
 using nsStronghold;
-using nsFigure;
-using nsChallenge;
-using nsUI;
-using nsAnm;
 using nsNet;
 
 public partial class StrongholdQuestDetail
@@ -31,6 +23,15 @@ public partial class StrongholdQuestDetail
 		UISEQUENCE_CHANCE_BATTLE,	//!< チャンスバトルへ進む.
 		UISEQUENCE_STORY,	//!< ストーリー再生へ進む.
 		UISEQUENCE_STORY_BATTLE,	//!< ストーリーバトルへ進む.
+		UISEQUENCE_MAIN,			//!< クエスト一覧へ戻る.
+		UISEQUENCE_CLOSE,			//!< 閉じる.
+		UISEQUENCE_PROFILE,			//!< プロフィールへ進む.
+		UISEQUENCE_STORYEDITDECK,	//!< ストーリー用デッキ編成へ進む.
+		UISEQUENCE_GLOBALMENU,		//!< グローバルメニュー.
+		UISEQUENCE_HUGEBOSS,		//!< 巨大ボスへ進む.
+		UISEQUENCE_CONTINUATIONBOSS,	//!< 続きのボスへ進む.
+		UISEQUENCE_INVALID	= UISEQUENCE_NONE,	//!< 遷移なし.
+		OFF					= UISEQUENCE_NONE,	//!< 遷移なし.
 	};
 
 	public enum eFuelType
@@ -196,8 +197,13 @@ public partial class StrongholdQuestDetail
 	//! タブ.
 	public enum eTab
 	{
- 		CHANCE,			//!< チャンス.
- 		STORY,			//!< ストーリー.
+		LOG,			//!< ログ.
+		REWARD,			//!< 報酬.
+		MISSION,		//!< ミッション.
+		BATTLE,			//!< バトル.
+		MAX,
+ 		CHANCE	= LOG,		//!< チャンス.
+ 		STORY	= MISSION,	//!< ストーリー.
 	};
 
 	private long						mChanceBattleId				= 0;					//!< チャンスバトル番号.
@@ -259,7 +265,7 @@ public partial class StrongholdQuestDetail
 		mAnmList[(int)anmEnum.BODY6]			= mFlashUI.SetData(mAnm[(int)anmEnum.BODY6],			nsQUEST.quest_anm_data.AnmList, (int)depthEnum.BODY2);
 		// The boss buttons are created only when HUGE_BOSS is open; otherwise their slots keep 0
 		// from array creation and are never positioned.
-		if (nsCommon.Common.GetProgOpenNo((long)ePROG_OPEN.HUGE_BOSS))
+		if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_BIG_BOSS))
 		{
 			mAnmList[(int)anmEnum.BODY9]			= mFlashUI.SetData(mAnm[(int)anmEnum.BODY9],			nsQUEST.quest_anm_data.AnmList, (int)depthEnum.BODY2);
 			mFlashUI.ReplaceImageTex(mAnmList[(int)anmEnum.BODY9], (int)stroyImageEnum.STRONGHOLD_BTN_HUGE_ICON_NORMAL, (int)stroyImageEnum.STRONGHOLD_BTN_HUGE_ICON_NORMAL_ON);
@@ -285,7 +291,7 @@ public partial class StrongholdQuestDetail
 		mFlashUI.SetPos(mAnmList[(int)anmEnum.MATERIAL_2],	 128.0f,   0.0f);
 		mFlashUI.SetPos(mAnmList[(int)anmEnum.MATERIAL_3],	  0.0f, 128.0f);
 		mFlashUI.SetPos(mAnmList[(int)anmEnum.MATERIAL_4],	 128.0f, 128.0f);
-		if (nsCommon.Common.GetProgOpenNo((long)ePROG_OPEN.HUGE_BOSS))
+		if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_BIG_BOSS))
 		{
 			mFlashUI.SetPos(mAnmList[(int)anmEnum.BODY9],	580.0f, 407.0f);
 			mFlashUI.SetPos(mAnmList[(int)anmEnum.BODY10],	580.0f, 407.0f);
@@ -329,8 +335,8 @@ public partial class StrongholdQuestDetail
 		mFlashUI.SetScoreSpaceSize(mScoreList[(int)scoreEnum.COUNT_FIX],	 15);
 		mFlashUI.SetScoreSpaceSize(mScoreList[(int)scoreEnum.DESCRIPTION], 13);
 		mFlashUI.SetScoreSpaceSize(mScoreList[(int)scoreEnum.COUNTER], 13);
-		mFlashUI.SetScoreSide( mScoreList[(int)scoreEnum.EVENT_TIME], ( int )eVerticalSide.SIDE_RIGHT );
-		mFlashUI.SetScoreSide( mScoreList[(int)scoreEnum.CLEAR_COUNT], ( int )eVerticalSide.SIDE_RIGHT );
+		mFlashUI.SetScoreSide( mScoreList[(int)scoreEnum.EVENT_TIME], ( int )FlashUI.eSCORE_SIDE.RIGHT );
+		mFlashUI.SetScoreSide( mScoreList[(int)scoreEnum.CLEAR_COUNT], ( int )FlashUI.eSCORE_SIDE.RIGHT );
 		// Fixed digit counts pad values, for example 5 shows as 05 with 2 digits and 0005 with 4.
 		mFlashUI.SetScoreDigitsFix( mScoreList[(int)scoreEnum.MAX_CLEAR_COUNT], 2 );
 		mFlashUI.SetScoreDigitsFix( mScoreList[(int)scoreEnum.COUNT_FIX], 2 );
@@ -338,14 +344,14 @@ public partial class StrongholdQuestDetail
 		mFlashUI.SetScoreDigitsFix( mScoreList[(int)scoreEnum.COUNTER], 4 );
 
 		//! メッセージ.
-		mMessage		= new Message[(int)posMessageEnum.NUM];
+		mMessage		= new Message[(int)eMessage.MSG_NUM];
 		for(int i=0; i<mMessage.Length; i++)
 		{
 			mMessage[i]	= new Message();
 		}
-		mMessageLog		= new Message[(int)posLogMessageEnum.NUM];	
-		mMessageLogSub		= new Message[(int)posLogMessageEnum.NUM];	
-		for(int i=0; i<(int)posLogMessageEnum.NUM; i++)
+		mMessageLog		= new Message[CHANCE_MESSAGE_INFO_LINE];	
+		mMessageLogSub		= new Message[CHANCE_MESSAGE_INFO_LINE];	
+		for(int i=0; i<CHANCE_MESSAGE_INFO_LINE; i++)
 		{
 			mMessageLog[i]		= new Message();
 			mMessageLogSub[i]		= new Message();
@@ -473,7 +479,7 @@ public partial class StrongholdQuestDetail
 	{
 		// Huge-boss logs use their own update only while the HUGE_BOSS feature is open; otherwise
 		// every log goes through UpdateEvent.
-		if (nsCommon.Common.GetProgOpenNo((long)ePROG_OPEN.HUGE_BOSS))
+		if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_BIG_BOSS))
 		{
 			if (mIsHugeBossLog) {
 				UpdateHugeBoss();
@@ -614,7 +620,7 @@ public partial class StrongholdQuestDetail
 				{
 					mUISequence = eUISequence.UISEQUENCE_MAIN;
 					nsStronghold.ComStronghold.Button.SetButtonEnableAll(true);
-					if (nsCommon.Common.GetProgOpenNo((long)ePROG_OPEN.HUGE_BOSS))
+					if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_BIG_BOSS))
 					{
 						if (mIsHugeBossLog) {
 							// The boss id is stored on ComStronghold before the battle start call,
@@ -780,12 +786,12 @@ public partial class StrongholdQuestDetail
 			// belongs to the reward request and not an earlier one.
 			if(nsStronghold.ComStronghold.NetMain.GetQueCount() == 0)
 			{
-				if(nsStronghold.ComStronghold.RecvResult == ComStrongholdNetMain.eResultNone)
+				if(nsStronghold.ComStronghold.RecvResult == nsStronghold.ComStronghold.RECV_RES.ID_ST_COM_NOERROR)
 				{
 					if(mQuestType == eQuestType.CHANCE) {
 						// The local chance battle entry is marked as rewarded at once, so the list
 						// shows the claimed state before the refreshed list arrives.
-						nsStronghold.ComStronghold.ChanceBattleList.battleList[mQuestIndex].status = (int)ChanceBattleListManager.eChanceBattleStatusType.BATTLE_REWARD;
+						nsStronghold.ComStronghold.ChanceBattleList.battleList[mQuestIndex].status = (int)eChanceStatus.BATTLE_REWARD;
 						MenuDialog_Base.Instance(DialogResource.eType.SCRIPT_OBJ_QUEST_SCROLL);
 						MenuDialogQuestScroll	dialog  = MenuDialog_Base.GetComponent() as MenuDialogQuestScroll;
 						dialog.Initialize(MenuDialogQuestScroll.eDialogMode.GET_QUEST_REWARD);
@@ -811,7 +817,7 @@ public partial class StrongholdQuestDetail
 					// opened; otherwise the same result is retried next frame.
 					if(nsStronghold.ComStronghold.ItemDialog.OpenDialogRewardError(nsStronghold.ComStronghold.RecvResult))
 					{
-						nsStronghold.ComStronghold.RecvResult = ComStrongholdNetMain.eResultNone;
+						nsStronghold.ComStronghold.RecvResult = nsStronghold.ComStronghold.RECV_RES.ID_ST_COM_NOERROR;
 						mSubSequence = 1;
 					}
 				}					
@@ -827,7 +833,7 @@ public partial class StrongholdQuestDetail
 					nsStronghold.ComStronghold.NetMain.SendNetChanceBattleInfo(mChanceBattleId);
 					nsStronghold.ComStronghold.NetMain.SendNetResourceInfo();
 				} else {
-					nsStronghold.ComStronghold.NetMain.SendNetSetQuestProgress(mQuestId,(int)ComStrongholdNetMain.eQuestStatus.UNLOCKING_DONE);
+					nsStronghold.ComStronghold.NetMain.SendNetSetQuestProgress(mQuestId,(int)eQuestStatus.UNLOCKING_DONE);
 					nsStronghold.ComStronghold.NetMain.SendNetResourceInfo();
 					// Only the normal COMPLETE path for non-chance quests also refreshes GP; the
 					// FORCE path does not.
@@ -842,7 +848,7 @@ public partial class StrongholdQuestDetail
 					nsStronghold.ComStronghold.NetMain.SendNetChanceBattleInfo(mChanceBattleId);
 					nsStronghold.ComStronghold.NetMain.SendNetResourceInfo();
 				} else {
-					nsStronghold.ComStronghold.NetMain.SendNetSetQuestProgress(mQuestId,(int)ComStrongholdNetMain.eQuestStatus.UNLOCKING_DONE,true);
+					nsStronghold.ComStronghold.NetMain.SendNetSetQuestProgress(mQuestId,(int)eQuestStatus.UNLOCKING_DONE,true);
 					nsStronghold.ComStronghold.NetMain.SendNetResourceInfo();
 				}
 				mSubSequence = 0;
@@ -858,5 +864,222 @@ public partial class StrongholdQuestDetail
 			}
 			break;
 		}
+	}
+
+	//==========================================================
+	// 分割ファイルが使う別名 (添字は eAnm / eScore と同じ並び).
+	//==========================================================
+	enum anmEnum
+	{
+		BG,						//!< ANM_BG_B.
+		BODY,					//!< ANM_BASE.
+		BODY2,					//!< ANM_TAB_LOG.
+		BODY3,					//!< ANM_TAB_REWARD.
+		BODY4,					//!< ANM_TAB_MISSION.
+		CHANCE_BG,				//!< ANM_TAB_BATTLE.
+		CHANCE_WINDOW,			//!< ANM_GET_REWARD.
+		STORY_ADD_1,			//!< ANM_FUEL.
+		STORY_ADD_2,			//!< ANM_READY.
+		STORY_ADD_3,			//!< ANM_HELP_DIVISION.
+		STORY_MISSION,			//!< ANM_HELP_ALL.
+		STORY_MISSION_WINDOW,	//!< ANM_HP.
+		MENU_STORY_TUTORIAL,	//!< ANM_ARROW.
+		MATERIAL_0,				//!< ANM_RETURN.
+		MATERIAL_1,				//!< ANM_CHARA01.
+		MATERIAL_2,
+		MATERIAL_3,
+		MATERIAL_4,
+		BODY5,					//!< ANM_EDITDECK.
+		BODY6,					//!< ANM_ST_CANCEL.
+		BODY9,					//!< ANM_APPEAR_BOSS.
+		BODY10,					//!< ANM_APPEAR_HUGEBOSS.
+		NUM		= (int)eAnm.ANM_NUM,
+	}
+
+	enum eAnmList
+	{
+		BG,						//!< ANM_BG_B.
+		WINDOW,					//!< ANM_BASE.
+		CHANCE,					//!< ANM_TAB_LOG.
+		CHANCE_2,				//!< ANM_TAB_REWARD.
+		STORY,					//!< ANM_TAB_MISSION.
+		STM,					//!< ANM_TAB_BATTLE.
+		QUES_RECEIVE,			//!< ANM_GET_REWARD.
+		QUES_FUEL,				//!< ANM_FUEL.
+		QUES_SMALLGET,			//!< ANM_READY.
+		QUES_ACTIVE,			//!< ANM_HELP_DIVISION.
+		QUES_ACTIVE2,			//!< ANM_HELP_ALL.
+		STM_HP,					//!< ANM_HP.
+		PAGE,					//!< ANM_ARROW.
+		TAB,					//!< ANM_RETURN.
+		QUES_CHARA_1,			//!< ANM_CHARA01.
+		QUES_CHARA_2,
+		QUES_CHARA_3,
+		QUES_CHARA_4,
+		STM_RESULT,				//!< ANM_EDITDECK.
+		STM_RESULT_FAIL_MARK,	//!< ANM_ST_CANCEL.
+		LOG,					//!< ANM_APPEAR_BOSS.
+		HUGEBOSS,				//!< ANM_APPEAR_HUGEBOSS.
+	}
+
+	enum eGuiAnm
+	{
+		ANM_MAIN			= (int)eAnm.ANM_BASE,
+		ANM_TAB_TOP			= (int)eAnm.ANM_TAB_LOG,
+		ANM_CHARACTER_1		= (int)eAnm.ANM_CHARA01,
+		ANM_RANK_UP_BASE	= (int)eAnm.ANM_BLACK,
+		ANM_RANK_UP_TITLE	= (int)eAnm.ANM_RANKUP,
+		ANM_RANK_UP_TEXT	= (int)eAnm.ANM_RANKUP_EFFECT,
+	}
+
+	enum eFlashID
+	{
+		APPROVAL_BUTTON			= (int)eAnm.ANM_GET_REWARD,
+		FUEL_BUTTON_B			= (int)eAnm.ANM_FUEL,
+		FUEL_BUTTON_A			= (int)eAnm.ANM_READY,
+		HELP_DIVISION_BUTTON	= (int)eAnm.ANM_HELP_DIVISION,
+		HELP_ALL_BUTTON			= (int)eAnm.ANM_HELP_ALL,
+		ARROW_BUTTON_L			= (int)eAnm.ANM_ARROW,
+		RETURN_BUTTON			= (int)eAnm.ANM_RETURN,
+		DECK_EDIT_BUTTON		= (int)eAnm.ANM_EDITDECK,
+		REPORT_BUTTON			= (int)eAnm.ANM_ST_CANCEL,
+		CONTINUATIONBOSS_BUTTON	= (int)eAnm.ANM_APPEAR_BOSS,
+		HUGEBOSS_BUTTON			= (int)eAnm.ANM_APPEAR_HUGEBOSS,
+		RANK_FRAME				= (int)eAnm.ANM_BLACK,
+		RANK_UP_ICON			= (int)eAnm.ANM_RANKUP,
+		RANK_UP_FIREWORKS_UP	= (int)eAnm.ANM_RANKUP_EFFECT,
+	}
+
+	enum scoreEnum
+	{
+		EVENT_TIME,			//!< SC_HP.
+		GAUGE_COUNT,		//!< SC_HP_SLASH.
+		CLEAR_COUNT,		//!< SC_HP_MAX.
+		COUNT_FIX,			//!< SC_MIN.
+		MAX_CLEAR_COUNT,	//!< SC_HOUR.
+		DESCRIPTION,		//!< SC_QUEST_CURRENT.
+		COUNTER,			//!< SC_QUEST_MAX.
+		NUM,
+	}
+
+	//! パックテクスチャID.
+	enum depthEnum
+	{
+		BG2			= 147,	//!< com_bg_a_pack.
+		BODY0		= 229,	//!< qst_arr_pack.
+		BODY1		= 232,	//!< qst_ev_pack.
+		BODY2		= 231,	//!< qst_dtl_pack.
+		BODYOBJ00	= 154,	//!< フォーメーション共通ボタン.
+		BODYOBJ01	= 157,	//!< denw_main_pack.
+	}
+
+	//! 画像ID.
+	enum stroyImageEnum
+	{
+		EVENT_BTN_CHANCE_OFF		= 4522,
+		EVENT_BTN_CHANCE			= 4523,
+		EVENT_BTN_NORMAL_ON			= 4524,
+		EVENT_BTN_NORMAL_OFF		= 4525,
+		EVENT_BTN_NORMAL			= 4526,
+		EVENT_BTN_NORMAL_OFF_STOP	= 4527,
+		EVENT_BTN_TEXT				= 4518,		//!< +6,+7 でタブ画像.
+		EVENT_BTN_TEXT_OFF			= 4599,		//!< +6,+7 でストーリー用タブ画像.
+		EVENT_BTN_HARD				= 4605,
+		EVENT_BTN_TIP				= 4630,
+		BTN_TUTORIAL_OFF			= 4534,
+		BTN_TUTORIAL				= 4535,
+		BTN_TUTORIAL_ON				= 4537,
+		STRONGHOLD_BTN_HUGE_ICON_NORMAL		= 4665,
+		STRONGHOLD_BTN_HUGE_ICON_NORMAL_ON,
+	}
+
+	//! 本体アニメに差し込む画像ID.
+	enum uiAnmKind
+	{
+		COUNT_ICON,
+		COMPLETE_1,
+		COMPLETE_2,
+		COMPLETE_3,
+		COMPLETE_4,
+	}
+
+	enum eBGAnm
+	{
+		BG,
+	}
+
+	//! 出撃フュル画像ID.
+	enum common_tex
+	{
+		SAMURAI_MENU_CIRCLE_4	= 4516,
+		SAMURAI_MENU_CIRCLE_2	= 4517,
+		SAMURAI_MENU_CIRCLE_1	= 4518,
+	}
+
+	//! 本体アニメのラベル.
+	enum eAnmLabel
+	{
+		QUEST,
+		CHANCE,
+		STM_MAX		= 0,	//!< ゲージ開始.
+		STM_ZERO,			//!< ゲージ終了.
+	}
+
+	//! チャンスバトル状態.
+	enum eChanceStatus
+	{
+		NOT_BEAT,						//!< 報酬未取得.
+		LICENSSE_JOIN,
+		HELPCOUNT_EMPTY,
+		HELPCOUNT_EMPTY_DONE_POSSIBLE,
+		NOT_SUPPORT_SELL,
+		SUPPORT_EMPTY,
+		SUPPORT_EMPTY_DONE_POSSIBLE,
+		KILL,							//!< 報酬取得済み.
+		BATTLE_REWARD	= KILL,
+	}
+
+	//! ストーリーミッション状態 (nsStory.eStoryNetMissionState).
+	enum eStoryMissionStatus
+	{
+		RECEIVE,			//!< New.
+		COMPLETE,			//!< NotOrder.
+		UNDETERMINATION,	//!< 受注中.
+		ORDER_OK,			//!< 報酬受け取り可能.
+		REWARD_NG,			//!< NewFailure.
+		NG,					//!< Failure.
+		REWARD_GET	= 9,	//!< Clear.
+	}
+
+	enum eStoryMissionRewardStatus
+	{
+		UNDETERMINATION,	//!< 未受け取り.
+	}
+
+	//! クエスト進行状態.
+	enum eQuestStatus
+	{
+		RECEIVE		= 2,	//!< 受注.
+		COMPLETE,			//!< 達成.
+		DONE,				//!< 報告済み.
+		UNLOCKING_DONE	= DONE,
+	}
+
+	enum eCharImg
+	{
+		CHAR_FLASH_HYOUJI	= 3445,
+	}
+
+	enum eCharacterTexReadStatus
+	{
+		INIT,
+		NORMAL_REQ,
+	}
+
+	//! Param2Card のパラメータ番号.
+	enum eCharacterId
+	{
+		_id_chara_id		= 2,
+		_id_card_evo_switch	= 13,
 	}
 }

@@ -97,6 +97,8 @@ public class StrongholdQuestHelpDialog : MonoBehaviour
 		NO_CHANGE,									// 操作なし
 		PRESS_SEND,									// 送信ボタン
 		PRESS_CANCEL,								// キャンセルボタン
+		INVALID	= NO_CHANGE,
+		OFF		= NO_CHANGE,
 	}
 
 

@@ -2,11 +2,9 @@ using UnityEngine;
 using nsCommon;
 using nsStronghold;
 using nsBattle2;
-using nsUnityResources;
 using nsMsgEnum;
 using nsWorldMap;
 using nsMenu;
-using nsDeck;
 using nsAssetBundle;
 using nsStory;
 using nsDivision;
@@ -935,7 +933,7 @@ public class StrongholdScene : MonoBehaviour
             {
                 int country = ComWorldMap.NetGetAreaList.areaList[ComWorldMap.LastSelectAreaNo].country;
                 int areaId = ComWorldMap.GetLastSelectNetAreaId();
-                if (ComWorldMap.GetTutoBattle1State() < 1) 
+                if ((int)ComWorldMap.GetTutoBattle1State() < 1) 
                 {
                     country = ComWorldMap.Tutorial.TutorialBattleCountry;
                     areaId  = ComWorldMap.Tutorial.TUTO_AREA_ID;
@@ -1407,11 +1405,11 @@ public class StrongholdScene : MonoBehaviour
                     {
                         if(mUIConstructionSelectId != 0)
                         {
-                            ComStronghold.NetMain.SendNetRebuildFacility(ComStronghold.GetFacility(eFacilityType.FACILITY_CONTAINER).Id, mUIConstructionSelectId , (int)current.mType, pos.x + 1 , pos.y + 1 , (int)mSelectDirection);
+                            ComStronghold.NetMain.SendNetRebuildFacility(ComStronghold.GetFacility(eFacilityType.FACILITY_CONTAINER).Id, mUIConstructionSelectId , current.mType, pos.x + 1 , pos.y + 1 , (int)mSelectDirection);
                         }
                         else
                         {
-                            ComStronghold.NetMain.SendNetBuildFacility((int)current.mType, pos.x + 1, pos.y + 1, (int)mSelectDirection);
+                            ComStronghold.NetMain.SendNetBuildFacility(current.mType, pos.x + 1, pos.y + 1, (int)mSelectDirection);
                         }
                         ComStronghold.NetMain.SendNetResourceInfo();
                         ComStronghold.NetMain.SendNetFacilityList();
@@ -1793,7 +1791,7 @@ public class StrongholdScene : MonoBehaviour
             }
             break;
         case eSubSequence.SUB_SEQUENCE_DIALOG_ITEM:
-            if (ComStronghold.ItemDialog.Result != MenuDialog_Base.eResult.NONE)
+            if (ComStronghold.ItemDialog.Result != StrongholdItemDialog.eResult.INVALID)
             {
                 mSubSequence = eSubSequence.SUB_SEQUENCE_WAIT;
             }

@@ -1,13 +1,9 @@
 using System;
 using UnityEngine;
-using Enum;
 using nsCommon;
-using nsUnit;
 using nsStronghold;
-using nsNetwork;
 using nsNet;
 using nsMsgEnum;
-using nsClan;
 using eMsgNum = nsMsgEnum.MsgEnumData.eMsgNum;
 
 

@@ -1,7 +1,4 @@
-using nsdebug;
 using nsCommon;
-using nsInfrastructure;
-using nsSound;
 using nsMenu;
 using nsQUEST;
 

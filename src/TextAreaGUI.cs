@@ -12,7 +12,10 @@ public class TextAreaGUI
 		USE_EDIT,
 		USE_COPY_PASTE_ONLY,
 		NOT_EDIT,
-		NOT_EDIT_NOT_OPEN_KEYBOARD
+		NOT_EDIT_NOT_OPEN_KEYBOARD,
+		// 別の版の名前
+		DEFAULT = USE_EDIT,
+		MENU_NON_COLOR = USE_COPY_PASTE_ONLY,
 	};
 
 	public string			m_Text = null;

@@ -48,6 +48,8 @@ public class UnityResources : MonoBehaviour
 		DIVISION,
 		DIVISION_TEX,
 		DIVISION_CHEER_DIALOG,
+		// 共通フォントは部隊応援ダイアログの表にある( CommonFont )
+		COMMON_FONT = DIVISION_CHEER_DIALOG,
 
 		// パック購入
 		CARD_PACK_OPEN_INFO,
@@ -133,4 +135,55 @@ public class UnityResources : MonoBehaviour
 	/// TYPE_NUM or a larger value throws IndexOutOfRangeException.
 	/// </summary>
 	public nsResource.UnityResourceBase Container( eType type ) { return this.resources[(int)type]; }
+
+	// 以下、各表の番号を別名で引くための列挙
+
+	// DIALOG の表
+	public enum DIALOG_ENUM {
+		SMALL_BUTTON_NO_1 = (int)nsResource.DialogResource.eType.BUTTON_NO,
+		SMALL_BUTTON_NO_2 = (int)nsResource.DialogResource.eType.BUTTON_NO_HOV,
+	}
+	public enum eDIALOG {
+		FILTER = (int)nsResource.DialogResource.eType.SCRIPT_OBJ_ITEM_SELECT,
+	}
+
+	// QUEST_SCROLL_DIALOG の表( エリア選択 )
+	public enum QUEST_SCROLL_DIALOG_ENUM {
+		SCROLL_CELL_BASE = (int)nsResource.QuestScrollDialogResource.eType.AREASELECT_BG,
+		SCROLL_CELL_FRAME = (int)nsResource.QuestScrollDialogResource.eType.AREASELECT_BTN,
+		SCROLL_CELL_GRAB_FRAME = (int)nsResource.QuestScrollDialogResource.eType.AREASELECT_BTN_HOV,
+	}
+
+	// ITEM_AMOUNT_DIALOG の表
+	public enum eItemAmount {
+		DEF_MAX = (int)nsResource.ItemAmountDialogResource.eType.TYPE_NUM,
+	}
+
+	// DIVISION_CHEER_DIALOG の表。NUM までがテクスチャ、NUM と NUM+1 がスクリプトオブジェクト
+	public class DivisionCheerDialog {
+		public enum eObject {
+			BG = (int)nsResource.DivisionCheerDialogResource.eType.BG_BLACK,
+			DIALOG = (int)nsResource.DivisionCheerDialogResource.eType.BG,
+			COMPLETE_DIALOG = (int)nsResource.DivisionCheerDialogResource.eType.BG_COMPLETE,
+			BUTTON_SEND = (int)nsResource.DivisionCheerDialogResource.eType.BUTTON_SEND,
+			BUTTON_SEND_ON = (int)nsResource.DivisionCheerDialogResource.eType.BUTTON_SEND_HOV,
+			BUTTON_CLOSE = (int)nsResource.DivisionCheerDialogResource.eType.BUTTON_CANCEL,
+			BUTTON_CLOSE_ON = (int)nsResource.DivisionCheerDialogResource.eType.BUTTON_CANCEL_HOV,
+			BUTTON_OK = (int)nsResource.DivisionCheerDialogResource.eType.BUTTON_OK,
+			BUTTON_OK_ON = (int)nsResource.DivisionCheerDialogResource.eType.BUTTON_OK_HOV,
+			CHECK_OFF = (int)nsResource.DivisionCheerDialogResource.eType.CHECK_BOX,
+			CHECK_ON = (int)nsResource.DivisionCheerDialogResource.eType.CHECK_BOX_ON,
+			COMMENT_INPUT_NORMAL = (int)nsResource.DivisionCheerDialogResource.eType.INPUT_BOX,
+			COMMENT_INPUT_HOVER = (int)nsResource.DivisionCheerDialogResource.eType.INPUT_BOX_HOV,
+			SEPARATOR = (int)nsResource.DivisionCheerDialogResource.eType.SEPARATOR,
+			NUM = (int)nsResource.DivisionCheerDialogResource.eType.SCRIPT_OBJ,
+		}
+	}
+
+	// COMMON_FONT の表
+	public class CommonFont {
+		public enum eObject {
+			TTF = (int)nsResource.DivisionCheerDialogResource.eType.FONT_OBJ,
+		}
+	}
 }

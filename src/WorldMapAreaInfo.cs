@@ -1,7 +1,5 @@
 using UnityEngine;
 using nsNetBase;
-using nsCardDeck;
-using nsCommand;
 using nsMsgEnum;
 using nsCommon;
 using nsWorldMapNet;

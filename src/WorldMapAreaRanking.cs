@@ -1,7 +1,6 @@
 using UnityEngine;
 using nsNetBase;
 using nsMsgEnum;
-using nsCardDeck;
 using nsCommon;
 
 /// <summary>

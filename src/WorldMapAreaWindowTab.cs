@@ -399,7 +399,7 @@ public class WorldMapAreaWindowTab {
         }
 
         // チュートリアル後であれば
-        if ((int)ComWorldMap.GetTutoBattle1State() > (int)nsWorldMap.WorldMapTutorial.eTutoBattle1Result.INTRUCTION)
+        if ((int)ComWorldMap.GetTutoBattle1State() > (int)WorldMapTutorial.eTutoBattle1Result.INTRUCTION)
         {
             // ボタン表示を更新する
             this.UpdateButtonDisp();

@@ -18,6 +18,12 @@ public class WorldMapTutorial
 		FADE_CMP,			// フェード完了
 	}
 
+	// チュートリアル戦闘1の結果 (ComWorldMap.GetTutoBattle1State() と比べる)
+	public enum eTutoBattle1Result
+	{
+		INTRUCTION = (int)ComWorldMap.eTutoBattle1State.NOW_BATTLE1_NOT_CLEAR,	// 説明中 (戦闘1前)
+	}
+
 	/// <summary>
 	/// The battle and home numbers are 0-based area indices, the same indices passed to GetAreaPosX
 	/// and GetAreaPosY.

@@ -1,4 +1,3 @@
-using _obj;
 
 namespace nsBTL2_VALKYRIA
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using _obj;
 
 namespace nsCAMP_AWARD
 {

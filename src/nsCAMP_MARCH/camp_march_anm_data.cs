@@ -67,5 +67,8 @@ namespace nsCAMP_MARCH
 			/// </summary>
 			ANM_ID_TERMINAL
 		};
+
+		// 各アニメのラベル
+		public enum ANM_INDEX_CMP_MRC_RNK_BS_WIN : short { INDEX_ANM_MAX = 1, };	// ラベル数
 	}
 }

@@ -52,5 +52,18 @@ namespace nsCAMP_MESSAGE
 			/// </summary>
 			ANM_ID_TERMINAL
 		};
+
+		// 各アニメのラベル
+		public enum ANM_INDEX_MESSAGE_BASE : short { INDEX_DEFAULT = 0, };
+		public enum ANM_INDEX_MESSAGE_BASE_BTN : short { INDEX_01_DEFAULT = 0, INDEX_06_OFF = 5, };
+		public enum ANM_INDEX_MESSAGE_BASE_ITEM : short { INDEX_DEFAULT = 0, };
+		public enum ANM_INDEX_MESSAGE_MAIL : short { INDEX_DEFAULT = 0, };
+		public enum ANM_INDEX_MESSAGE_MAIL_ARR : short { INDEX_000_DEFAULT = 0, INDEX_001_RECV, INDEX_002_LOSS, };
+		public enum ANM_INDEX_MESSAGE_MAIL_BTN : short { INDEX_DEFAULT = 0, };
+		public enum ANM_INDEX_MESSAGE_MAIL_BTN_DOT : short { INDEX_DEFAULT = 0, };
+		public enum ANM_INDEX_MESSAGE_MAIL_SLCT : short { INDEX_DEFAULT = 0, };
+		public enum ANM_INDEX_MESSAGE_MAIL_SLCT2 : short { INDEX_DEFAULT = 0, };
+		public enum ANM_INDEX_MESSAGE_MAIL_SLCT3 : short { INDEX_DEFAULT = 0, };
+		public enum ANM_INDEX_MESSAGE_MAIL_TOP : short { INDEX_DEFAULT = 0, };
 	}
 }

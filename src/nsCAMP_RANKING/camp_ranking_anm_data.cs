@@ -28,5 +28,9 @@ namespace nsCAMP_RANKING
 			/// </summary>
 			ANM_ID_TERMINAL
 		};
+
+		// 各アニメのラベル
+		public enum ANM_INDEX_RNK_BS : short { INDEX_DEFAULT = 0, };
+		public enum ANM_INDEX_RNK_BS_WIN : short { INDEX_DEFAULT = 0, };
 	}
 }

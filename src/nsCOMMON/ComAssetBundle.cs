@@ -30,6 +30,14 @@ namespace nsCommon
         public const int LOAD_SUCCESS = 1;
         public const int LOAD_FAILED = 2;
 
+        // ComAssetBundleContReadReq の戻り値
+        public enum eReadAssetBundle
+        {
+            WAIT = LOAD_WAIT,
+            SUCCESS = LOAD_SUCCESS,
+            FAILED = LOAD_FAILED,
+        }
+
         public const int ASSETS_READ_MAX = 160;
         public const int ASSETS_READ_REQ_MAX = 32;
         public const int ASSETS_READ_COMMON = 8;

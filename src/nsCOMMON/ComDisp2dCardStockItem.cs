@@ -146,7 +146,7 @@ namespace nsCommon
 					strPrice = iItemPrice.ToString();
 
 					MenuDialog_Base.Instance();
-					MenuDialogCommon scriptMenuDialog = MenuDialog_Base.GetComponent();
+					MenuDialogCommon scriptMenuDialog = (MenuDialogCommon)MenuDialog_Base.GetComponent();
 					scriptMenuDialog.Initialize();
 					scriptMenuDialog.SetDialogType(MenuDialog_Base.eDialogType.WINDOW_GP);
 					scriptMenuDialog.AddButton(MenuDialog_Base.eButtonType.BUY_USE);
@@ -230,7 +230,7 @@ namespace nsCommon
 				}
 				if (m_CntMainStep == 15) {
 					MenuDialog_Base.Instance();
-					MenuDialogCommon scriptMenuDialog = MenuDialog_Base.GetComponent();
+					MenuDialogCommon scriptMenuDialog = (MenuDialogCommon)MenuDialog_Base.GetComponent();
 					scriptMenuDialog.Initialize();
 					scriptMenuDialog.SetDialogType(MenuDialog_Base.eDialogType.WINDOW_M);
 					scriptMenuDialog.AddButton(MenuDialog_Base.eButtonType.BUY_POINT);
@@ -286,7 +286,7 @@ namespace nsCommon
 					strPrice = iOwnItemCount.ToString();
 
 					MenuDialog_Base.Instance();
-					MenuDialogCommon scriptMenuDialog = MenuDialog_Base.GetComponent();
+					MenuDialogCommon scriptMenuDialog = (MenuDialogCommon)MenuDialog_Base.GetComponent();
 					scriptMenuDialog.Initialize();
 					scriptMenuDialog.SetDialogType(MenuDialog_Base.eDialogType.WINDOW_M);
 					scriptMenuDialog.AddButton(MenuDialog_Base.eButtonType.YES);

@@ -19,10 +19,16 @@ namespace nsCommon
         public const short LOAD_COMP = 2;		// [h
         public const short LOAD_ERR_TYPE1 = 3;	// [hu
 
+        // カードデータ一括ロード（DeckAndCard2DataLoadAll）の戻り値
+        public static class CardLoadStat
+        {
+            public const short eCOMP = LOAD_COMP;
+        }
+
         // eEfBXN
         public static DbReqTbl[] m_LoadParamData2 = new DbReqTbl[]	{ // noܢ
-            new DbReqTbl(null, "Card/UnitParam2Data", 6, DbReqTbl.eType.eLONG, false),		//[0] uj
-            new DbReqTbl(null, "Card/CardParam2Data", 6, DbReqTbl.eType.eLONG, false),		//[1]	Jij
+            new DbReqTbl(null, "Card/UnitParam2Data", Param2Unit.PARAM_ITEM_NUM, DbReqTbl.eType.eLONG, false),		//[0] uj
+            new DbReqTbl(null, "Card/CardParam2Data", Param2Card.PARAM_ITEM_NUM, DbReqTbl.eType.eLONG, false),		//[1]	Jij
             new DbReqTbl(null, "Card/OrderParam2Data", 40, DbReqTbl.eType.eSHORT, false),	//[2]	짯uj
             new DbReqTbl(null, "Card/PotParam2Data", 50, DbReqTbl.eType.eSHORT, false),		//[3]	|eV
             new DbReqTbl(null, "Card/FriendParam2Data", 4, DbReqTbl.eType.eSHORT, false),	//[4]	Ip

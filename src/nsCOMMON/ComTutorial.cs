@@ -50,7 +50,8 @@ namespace nsCommon {
     		eBATTLE_PRACTICE             ,
     		// 強制 一時的にチュートリアルを終了にするため
     		eTUTO_END2                   = -1 ,  //強制 エンドフラグ
-    		eTUTO_START                  =  1
+    		eTUTO_START                  =  1,
+    		ePVE4                        =  eCOMPLETE,  //チュートリアル戦闘の進行中上限
     	}
 
 

@@ -2080,5 +2080,42 @@ namespace nsCommon
         
       return false;
     }
+
+    //通信結果 全て正常
+    public const int RESULT_ALL_OK = 0;
+
+    /// <summary>
+    /// GetDigitVal の桁数と取り出し位置（[LOW]が一の位、[HIGH]が十の位）
+    /// </summary>
+    public enum NumberDigit
+    {
+      LOW  = 0,
+      HIGH = 1,
+      YEAR = 4,
+    }
+
+    /// <summary>
+    /// 共通GUISkin の customStyles 番号
+    /// </summary>
+    public enum UICUSTOM
+    {
+      ALPHA50,
+      SM_WIN_CENTER,
+      WINDOW_MIDDLE,
+      WINDOW_END2,
+      WINDOW_HAND2,
+      WINDOW_OK,
+    }
+
+    /// <summary>
+    /// GetProgOpenNo に渡す仕様No（カードのソート種別・カードリスト）
+    /// </summary>
+    public enum ePGOPND
+    {
+      eCARD_HAKKOU = PROG_OPEN_HEAVYARMOR,
+      eCARD_VERUP  = PROG_OPEN_V2,
+      eCARD_V2K    = PROG_OPEN_ASSIST,
+      eCARD_LIST   = PROG_OPEN_GMENU_CARD_LIST,
+    }
   }
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common_Define;
 
 namespace nsCommon
 {
@@ -391,12 +390,12 @@ namespace nsCommon
                 }
                 else if( sort_type1 == eCardSort1.eSAME_POT )
                 {
-                    sort_type2 = (int)ParamOwnerCard.eParam.POT_INDEX;
+                    sort_type2 = Owner2Card.POTENTIAL_ID;
                     pop_param_no = 12;
                 }
                 else
                 {
-                    sort_type2 = (int)ParamOwnerCard.eParam.ORDER1_INDEX;
+                    sort_type2 = Owner2Card.ORDER_ID;
                     pop_param_no = 12;
                 }
 
@@ -449,49 +448,49 @@ namespace nsCommon
                 switch( sort_type1 )
                 {
                     case eCardSort1.eRARE:
-                        sort_type2 = ( (int)ParamOwnerCard.eParam.CARD_RARE );
+                        sort_type2 = ( Owner2Card.RARE );
                         break;
                     case eCardSort1.eCARD_LEVEL:
-                        sort_type2 = ( (int)ParamOwnerCard.eParam.CARD_LEVEL );
+                        sort_type2 = ( Owner2Card.CARD_LEVEL );
                         break;
                     case eCardSort1.eORDER_LEVEL:
-                        sort_type2 = ( (int)ParamOwnerCard.eParam.ORDER_LEVEL );
+                        sort_type2 = ( Owner2Card.ORDER_LEVEL );
                         break;
                     case eCardSort1.ePOT_LEVEL:
-                        sort_type2 = ( (int)ParamOwnerCard.eParam.POT_COUNT );
+                        sort_type2 = ( Owner2Card.POTENTIAL_LEVEL );
                         break;
                     case eCardSort1.eCOST:
-                        sort_type2 = ( (int)ParamOwnerCard.eParam.MASTER_COST );
+                        sort_type2 = ( Owner2Card.COST );
                         break;
                     case eCardSort1.ePARAM_HP:
-                        sort_type2 = ( (int)ParamOwnerCard.eParam.PARAM_HP );
+                        sort_type2 = ( Owner2Card.HP );
                         break;
                     case eCardSort1.ePARAM_AP:
-                        sort_type2 = ( (int)ParamOwnerCard.eParam.PARAM_AP );
+                        sort_type2 = ( Owner2Card.AP );
                         break;
                     case eCardSort1.ePARAM_ATTACK:
-                        sort_type2 = ( (int)ParamOwnerCard.eParam.PARAM_ATTACK );
+                        sort_type2 = ( Owner2Card.ATTACK );
                         break;
                     case eCardSort1.ePARAM_RECOVER:
-                        sort_type2 = ( (int)ParamOwnerCard.eParam.PARAM_RECOVER );
+                        sort_type2 = ( Owner2Card.RECOVER );
                         break;
                     case eCardSort1.ePARAM_SEARCH:
-                        sort_type2 = ( (int)ParamOwnerCard.eParam.PARAM_SEARCH );
+                        sort_type2 = ( Owner2Card.SEARCH );
                         break;
                     case eCardSort1.ePARAM_AVOID:
-                        sort_type2 = ( (int)ParamOwnerCard.eParam.PARAM_AVOID );
+                        sort_type2 = ( Owner2Card.AVOID );
                         break;
                     case eCardSort1.ePARAM_HIT:
-                        sort_type2 = ( (int)ParamOwnerCard.eParam.PARAM_HIT );
+                        sort_type2 = ( Owner2Card.HIT );
                         break;
                     case eCardSort1.ePARAM_DEFENSE:
-                        sort_type2 = ( (int)ParamOwnerCard.eParam.PARAM_DEFENSE );
+                        sort_type2 = ( Owner2Card.DEFENSE );
                         break;
                     case eCardSort1.ePOT_NO:
-                        sort_type2 = ( (int)ParamOwnerCard.eParam.POT_INDEX );
+                        sort_type2 = ( Owner2Card.POTENTIAL_ID );
                         break;
                     case eCardSort1.eORDER_NO:
-                        sort_type2 = ( (int)ParamOwnerCard.eParam.ORDER1_INDEX );
+                        sort_type2 = ( Owner2Card.ORDER_ID );
                         break;
 
                     default:
@@ -506,7 +505,7 @@ namespace nsCommon
                     owner_card = ComUser.ComUserGetOwner2Card( (int)m_SortList[ cnt, SORT_LIST_CARD_NO ] );
                     long ltmp2 = owner_card.GetParam( sort_type2 );
                     // Cost comes from GetCost(false), not the raw MASTER_COST parameter.
-                    if( sort_type2 == ( (int)ParamOwnerCard.eParam.MASTER_COST ) )
+                    if( sort_type2 == ( Owner2Card.COST ) )
                     {
                         ltmp2 = owner_card.GetCost( false );
                     }
@@ -523,15 +522,15 @@ namespace nsCommon
                     {
                         ltmp2 = ( Param2Common.Param2CommonGetParamOrder( owner_card.GetParam( sort_type2 ) ).GetParam( 0 ) );
                     }
-                    else if( sort_type2 == ( (int)ParamOwnerCard.eParam.ORDER_LEVEL ) )
+                    else if( sort_type2 == ( Owner2Card.ORDER_LEVEL ) )
                     {
                         // Without an order (index <= 0) the level counts as 0, so stale levels do
                         // not rank the card.
-                        if( owner_card.GetParam( (int)ParamOwnerCard.eParam.ORDER1_INDEX ) <= 0 ) ltmp2 = 0;
+                        if( owner_card.GetParam( Owner2Card.ORDER_ID ) <= 0 ) ltmp2 = 0;
                     }
-                    else if( sort_type2 == ( (int)ParamOwnerCard.eParam.POT_COUNT ) )
+                    else if( sort_type2 == ( Owner2Card.POTENTIAL_LEVEL ) )
                     {
-                        if( owner_card.GetParam( (int)ParamOwnerCard.eParam.POT_INDEX ) <= 0 ) ltmp2 = 0;
+                        if( owner_card.GetParam( Owner2Card.POTENTIAL_ID ) <= 0 ) ltmp2 = 0;
                     }
 
                     long ltmp3;

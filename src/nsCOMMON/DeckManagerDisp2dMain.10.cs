@@ -1,7 +1,5 @@
 using UnityEngine;
-using nsCardParam;
 using nsCardParam2;
-using nsScene;
 using nsMsgEnum;
 using nsResource;
 

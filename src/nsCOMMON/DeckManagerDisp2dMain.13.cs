@@ -584,7 +584,7 @@ namespace nsCommon
         //---------------------------------------------------------------------------
         public void DeckManagerDisp2dMainInitOnGui()
 		{
-            nsCommon.DeckManagerSortDialog.ResourceLoad();
+            DeckManagerSortDialog.ResourceLoad();
 		}
         //---------------------------------------------------------------------------
         /*!

@@ -223,6 +223,16 @@ namespace nsCommon
             /// 最大値
             /// </summary>
             eNUM,
+
+            /// <summary>
+            /// カードリスト本体（デッキ盤と同じ部品）
+            /// </summary>
+            eCARDLIST_MAIN = eDECK_BOARD,
+
+            /// <summary>
+            /// 保管所の残り時間（保管サブデータの部品）
+            /// </summary>
+            eCARDLIST_WORD_STOCK_REMAIN_TIME = eSTOCK_SUB_DATA,
         }
 
         /// <summary>

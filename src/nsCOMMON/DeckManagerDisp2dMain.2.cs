@@ -33,7 +33,7 @@ namespace nsCommon
             // Only the deck edit scene can start the three deck edit tutorials, and only the card
             // combine scene can start the level-up tutorial; other scene types never set a
             // tutorial step.
-            if (m_SceneType == DeckManagerScene.eSceneType.eDECK_EDIT)
+            if (m_SceneType == DeckManagerScene.eSceneType.eDECK_MANAGER)
             {
                 if (ComTutorial.GetTutoNo() == ComTutorial.eTutoNo.eDECK_EDIT1)
                 {
@@ -682,7 +682,7 @@ namespace nsCommon
             {
                 return false;
             }
-            if (m_CardStockStep != eCardStockStep.eNONE)
+            if (m_CardStockStep != eCardStockStep.NONE)
             {
                 return false;
             }
@@ -787,7 +787,7 @@ namespace nsCommon
             {
                 return false;
             }
-            if (m_CardStockStep != eCardStockStep.eNONE)
+            if (m_CardStockStep != eCardStockStep.NONE)
             {
                 return false;
             }

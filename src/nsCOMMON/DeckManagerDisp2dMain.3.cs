@@ -504,13 +504,13 @@ public partial class DeckManagerDisp2dMain
 		}
 
 		// 売却処理中は処理しない
-		if(m_CardSellStep != eCardSellStep.eCARD_SELL_STEP_NONE){
+		if(m_CardSellStep != eCardSellStep.eNONE){
 			// The button state is set above, but its press is not read while selling, stocking,
 			// menus or dialogs are active.
 			return;
 		}
 		// 在庫処理中は処理しない
-		if(m_CardStockStep != eCardStockStep.eCARD_STOCK_STEP_NONE){
+		if(m_CardStockStep != eCardStockStep.NONE){
 			return;
 		}
 		// Gメニューが開いている場合

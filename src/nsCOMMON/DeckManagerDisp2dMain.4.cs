@@ -178,7 +178,7 @@ namespace nsCommon {
 					m_FlashUI.SetPri(m_Parts[1], 93);
 				}
 				m_FlashUI.SetDrawFlag(m_Parts[1], true);
-				m_FlashUI.ReplaceImageTex(m_Parts[1], 3508);
+				m_FlashUI.ReplaceImageTex(m_Parts[1], 3508, 3508);
 				if (m_DispType == eDispType.eCARD_COLLECTION) {
 					if (m_CollectPackNo >= 0) {
 						m_FlashUI.PlayAnimeOnce(m_Parts[1], 175);
@@ -412,7 +412,7 @@ namespace nsCommon {
 			//ボタン表示制御
 			button_flg = DeckManagerDisp2dMainContCardListButton();
 			//スクロール更新
-			if (DeckManagerDisp2dMainChkCardListInputFlg()) {
+			if (DeckManagerDisp2dMainChkCardListInputFlg(-1)) {
 				m_Scr2.Update();
 			}
 			//ソートダイアログチェック

@@ -560,7 +560,7 @@ namespace nsCommon
             }
 
             // Only cards that are not yet checked or sold qualify.
-            if (m_CardListChkStat[m_parm_card_no] != eCardChkStat.eCHECK_NON)
+            if (m_CardListChkStat[m_parm_card_no] != eCardChkStat.eNONE)
             {
                 return -1;
             }
@@ -657,7 +657,7 @@ namespace nsCommon
                         continue;
                     }
 
-                    if (m_CardListChkStat[m_parm_card_no] != eCardChkStat.eCHECK_NON)
+                    if (m_CardListChkStat[m_parm_card_no] != eCardChkStat.eNONE)
                     {
                         continue;
                     }
@@ -918,7 +918,7 @@ namespace nsCommon
                 }
                 // The request is polled every frame until it reports COMPLETED or an error.
                 m_DeckLoadStat = (int)Common.GetComNet().ComNetSetCardSellDbAccessReq(a_update_card_id);
-                if (m_DeckLoadStat == (int)ComNetManager.eResult.COMPLETED)
+                if (m_DeckLoadStat == (int)nsNet.ComNetMain.eAccessStep.eCOMP)
                 {
                     // Mark the sold cards and total their base value from the master card's param
                     // 12.
@@ -957,7 +957,7 @@ namespace nsCommon
                     DeckManagerDisp2dMainSetCardSellStep(eCardSellStep.eSELL_WAIT);
                 }
                 // エラー回避
-                else if (m_DeckLoadStat > (int)ComNetManager.eResult.COMPLETED)
+                else if (m_DeckLoadStat > (int)nsNet.ComNetMain.eAccessStep.eCOMP)
                 {
                     m_CardSellNowFlg = false;
                     DeckManagerDisp2dMainSetCardSellStep(eCardSellStep.eNONE);

@@ -1,10 +1,7 @@
 using UnityEngine;
 using nsMsgEnum;
-using nsFlashUI;
-using nsCommonfunction;
 using nsNet;
 using nsResource;
-using nsCommonScroll;
 namespace nsCommon{
 	public partial class DeckManagerDisp2dMain {
 		

@@ -1,4 +1,3 @@
-using Network;
 using UnityEngine;
 using System.Collections.Generic;
 using nsStronghold;
@@ -28,11 +27,11 @@ namespace nsCommon
 				ArenaFormatData arena_data = ComArena.GetCurrentArenaInfo();
 				Owner2Card card = ComUser.ComUserGetComOwner2Card( card_no ).ComOwner2CardGetCardParam();
 				// 装備制限
-				if( arena_data.GetPermissionArm( card.GetParam( (short)PARAM.id.ARM_TYPE ) ) == false )	return true;
+				if( arena_data.GetPermissionArm( card.GetParam( (short)Owner2Card.ARM ) ) == false )	return true;
 				// 装備数
 				if( arena_data.GetLimitArm_Num() > 0 && deck_no < 0 )
 				{
-					if( arena_data.GetLimitArm( card.GetParam( (short)PARAM.id.ARM_TYPE ) ) )
+					if( arena_data.GetLimitArm( card.GetParam( (short)Owner2Card.ARM ) ) )
 					{
 						int lim_cnt = arena_data.GetLimitArm_Num();
 						int cnt = 0;
@@ -44,7 +43,7 @@ namespace nsCommon
 							if( i != m_DeckListSelectNo && m_DeckCardNo[i] >= 0 )
 							{
 								Owner2Card next_card = ComUser.ComUserGetComOwner2Card( m_DeckCardNo[i] ).ComOwner2CardGetCardParam();
-								if( next_card.GetParam( (short)PARAM.id.ARM_TYPE ) == card.GetParam( (short)PARAM.id.ARM_TYPE ) )
+								if( next_card.GetParam( (short)Owner2Card.ARM ) == card.GetParam( (short)Owner2Card.ARM ) )
 								{
 									cnt++;
 									if( lim_cnt <= cnt )	return true;
@@ -65,7 +64,7 @@ namespace nsCommon
 							if( i != m_DeckListSelectNo && m_DeckCardNo[i] >= 0 )
 							{
 								Owner2Card next_card = ComUser.ComUserGetComOwner2Card( m_DeckCardNo[i] ).ComOwner2CardGetCardParam();
-								if( next_card.GetParam( (short)PARAM.id.ARM_TYPE ) == card.GetParam( (short)PARAM.id.ARM_TYPE ) )
+								if( next_card.GetParam( (short)Owner2Card.ARM ) == card.GetParam( (short)Owner2Card.ARM ) )
 								{
 									return true;
 								}
@@ -81,7 +80,7 @@ namespace nsCommon
 						if( i != m_DeckListSelectNo && m_DeckCardNo[i] >= 0 )
 						{
 							Owner2Card next_card = ComUser.ComUserGetComOwner2Card( m_DeckCardNo[i] ).ComOwner2CardGetCardParam();
-							if( next_card.GetParam( (short)PARAM.id.ARM_TYPE ) == card.GetParam( (short)PARAM.id.ARM_TYPE ) )
+							if( next_card.GetParam( (short)Owner2Card.ARM ) == card.GetParam( (short)Owner2Card.ARM ) )
 							{
 								return true;
 							}
@@ -304,7 +303,7 @@ namespace nsCommon
 			// Replacing a tank with another tank keeps the tank count the same, so it is allowed.
 			if( m_DeckCardNo[m_DeckListSelectNo] >= 0 )
 			{
-				if( ComUser.ComUserGetOwner2Card( m_DeckCardNo[m_DeckListSelectNo] ).GetParam( (short)PARAM.id.ARM_TYPE ) == (short)PARAM.armType.eTANK )
+				if( ComUser.ComUserGetOwner2Card( m_DeckCardNo[m_DeckListSelectNo] ).GetParam( (short)Owner2Card.ARM ) == (short)eUnitArm.eTANK )
 				{
 					return	false;
 				}
@@ -315,7 +314,7 @@ namespace nsCommon
 				return	false;
 			}
 			Owner2Card	card = ComUser.ComUserGetComOwner2Card( card_no ).ComOwner2CardGetCardParam();
-			if( card.GetParam( (short)PARAM.id.ARM_TYPE ) != (short)PARAM.armType.eTANK )
+			if( card.GetParam( (short)Owner2Card.ARM ) != (short)eUnitArm.eTANK )
 			{
 				return	false;
 			}
@@ -370,7 +369,7 @@ namespace nsCommon
 			// Replacing a V2 with another V2 keeps the count the same, so it is allowed.
 			if( m_DeckCardNo[m_DeckListSelectNo] >= 0 )
 			{
-				if( ComUser.ComUserGetOwner2Card( m_DeckCardNo[m_DeckListSelectNo] ).GetParam( (short)PARAM.id.ARM_TYPE ) == (short)PARAM.armType.V2 )
+				if( ComUser.ComUserGetOwner2Card( m_DeckCardNo[m_DeckListSelectNo] ).GetParam( (short)Owner2Card.ARM ) == (short)eUnitArm.eV2 )
 				{
 					return	false;
 				}
@@ -381,7 +380,7 @@ namespace nsCommon
 				return	false;
 			}
 			Owner2Card	card = ComUser.ComUserGetComOwner2Card( card_no ).ComOwner2CardGetCardParam();
-			if( card.GetParam( (short)PARAM.id.ARM_TYPE ) != (short)PARAM.armType.V2 )
+			if( card.GetParam( (short)Owner2Card.ARM ) != (short)eUnitArm.eV2 )
 			{
 				return	false;
 			}
@@ -418,7 +417,7 @@ namespace nsCommon
 			// Supporters are blocked only from main slots. Sub slots always accept them.
 			if( m_DeckListSelectNo < 5 )
 			{
-				if( card.GetParam( (short)PARAM.id.ARM_TYPE ) == (short)PARAM.armType.eSUPPORTER )
+				if( card.GetParam( (short)Owner2Card.ARM ) == (short)eUnitArm.eSUPPORTER )
 				{
 					return	true;
 				}
@@ -456,7 +455,7 @@ namespace nsCommon
 			// The previous position is saved every frame so the speed can be worked out as the
 			// change in position.
 			m_CardListDispPosOldY = m_CardListDispPosY;
-			if( DeckManagerDisp2dMainChkCardListInputFlg( -1 ) && m_CardSellStep == eCardSellStep.STEP_SELL_NONE && m_CardStockStep == eCardStockStep.STEP_NONE )
+			if( DeckManagerDisp2dMainChkCardListInputFlg( -1 ) && m_CardSellStep == eCardSellStep.eNONE && m_CardStockStep == eCardStockStep.NONE )
 			{
 				short	drag_ed_x, drag_ed_y;
 				bool	ret = Common.GetDragEdPos2d( out drag_ed_x, out drag_ed_y );
@@ -645,7 +644,7 @@ namespace nsCommon
 					if( m_DeckCardId[i] >= 0 )
 					{
 						Owner2Card	card = m_ReadOnlyCard[i];
-						m_CardBufNo[i] = m_ComCard.ComDisp2dCardInitCharaTex( i, card.GetParam( (short)PARAM.id.CHARA_ID ) );
+						m_CardBufNo[i] = m_ComCard.ComDisp2dCardInitCharaTex( i, card.GetParam( (short)Owner2Card.CHARA_NO ) );
 						m_ComCard.ComDisp2dCardInitDispStart( i, card, ComDisp2dCard.eCardSize.eSIZE1 );
 						m_ComCard.ComDisp2dCardSetPri( i, 95 );
 						m_ComCard.ComDisp2dCardSetDispFlg( i, true );
@@ -660,25 +659,25 @@ namespace nsCommon
 				// The order shown comes from the card in slot 0. An order ID of 0 or below means
 				// there is no order.
 				Owner2Card order_card	= m_ReadOnlyCard[0];
-				int	order_no			= order_card.GetParam( (int)PARAM.id.ORDER_ID );
+				int	order_no			= order_card.GetParam( Owner2Card.ORDER_ID );
 				if( order_no <= 0 )
 				{
 					DeckManagerDisp2dMainSetOrderStatusClear();
 				}
 				else
 				{
-					m_Message[0].SetMessage( ComGame.GetOrderName( order_no, order_card.GetParam( (int)PARAM.id.ORDER_RANK ) ),	376,108 );
+					m_Message[0].SetMessage( ComGame.GetOrderName( order_no, order_card.GetParam( Owner2Card.ORDER_LEVEL ) ),	376,108 );
 					m_Message[0].SetDispSize( 20 );
 					m_Message[0].SetMsgColor( 62,39,11,255 );
 					m_Message[0].SetMsgAnchor( TextAnchor.UpperCenter );
 					m_Message[0].SetDrawFlag( true );
 
-					Param2Order		order_param		= Param2Common.Param2CommonGetParamOrder( order_card.GetParam( (int)PARAM.id.ORDER_ID ) );
-					int order_rank		= order_card.GetParam( (int)PARAM.id.ORDER_RANK );
+					Param2Order		order_param		= Param2Common.Param2CommonGetParamOrder( order_card.GetParam( Owner2Card.ORDER_ID ) );
+					int order_rank		= order_card.GetParam( Owner2Card.ORDER_LEVEL );
 					// Order parameters are stored one per rank, so rank 1 reads the _1 entry.
-					int order_populate	= order_param.GetParam( (int)PARAM.AML_ORDER.lvPopulate_1 + order_rank - 1 );
-					int order_up_p		= order_param.GetParam( (int)PARAM.AML_ORDER.lvUp_P1 + order_rank - 1 );
-					int order_up_c		= order_param.GetParam( (int)PARAM.AML_ORDER.lvUp_C1 + order_rank - 1 );
+					int order_populate	= order_param.GetParam( Param2Order.DATA1_LV1 + order_rank - 1 );
+					int order_up_p		= order_param.GetParam( Param2Order.DATA3_LV1 + order_rank - 1 );
+					int order_up_c		= order_param.GetParam( Param2Order.DATA2_LV1 + order_rank - 1 );
 					// Effect messages are numbered consecutively from MSG_ORDER_EFFECT_1 by order
 					// number.
 					m_Message[1].SetMessage( (nsMsgEnum.MsgEnumData.eMsgNum)( (int)(nsMsgEnum.MsgEnumData.eMsgNum.MSG_ORDER_EFFECT_1) + order_no - 1 ), 240, 137, 0, order_populate, order_up_c, order_up_p );

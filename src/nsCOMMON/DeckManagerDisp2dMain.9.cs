@@ -21,7 +21,7 @@ namespace nsCommon {
                     // Filled slots draw the owned card. Empty slots draw a SECRET placeholder, so
                     // every slot stays visible.
                     card = ComUser.ComUserGetComOwner2Card(m_DeckCardNo[i]).ComOwner2CardGetCardParam();
-                    m_CardBufNo[i] = m_ComCard.ComDisp2dCardInitCharaTex(i, card.GetParam(COMP_LIST_CIDL_PARAM_T_SCENE_ID));
+                    m_CardBufNo[i] = m_ComCard.ComDisp2dCardInitCharaTex(i, card.GetParam(Owner2Card.CHARA_NO));
                     m_ComCard.ComDisp2dCardInitDispStart(i, card, ComDisp2dCard.eCardSize.eSIZE1);
                     m_ComCard.ComDisp2dCardSetPri(i, 95);
                     m_ComCard.ComDisp2dCardSetDispFlg(i, true);
@@ -107,7 +107,7 @@ namespace nsCommon {
                 }
                 else {
                     m_DeckCardId[deckPos] = -1;
-                    if (deckPos == DEFINE_LEADER_NO) {
+                    if (deckPos == ComGame.DECK_CARD_LEADER) {
                         m_LeaderCardNo = -1;
                     }
                 }
@@ -172,7 +172,7 @@ namespace nsCommon {
             else {
                 m_DeckCardNo[deck_pos] = -1;
                 m_DeckCardId[deck_pos] = -1;
-                if (deck_pos == DEFINE_LEADER_NO) {
+                if (deck_pos == ComGame.DECK_CARD_LEADER) {
                     m_LeaderCardNo = -1;
                 }
             }
@@ -190,26 +190,26 @@ namespace nsCommon {
             //!! リーダーカード調整
             m_LeaderCardNo = -1;
             //!! デッキ先頭スペースあり検索
-            if (m_DeckCardNo[DEFINE_LEADER_NO] < 0) {
-                for (i = 0; i < DECK_LIST_MAIN_NUM; i++) {
+            if (m_DeckCardNo[ComGame.DECK_CARD_LEADER] < 0) {
+                for (i = 0; i < ComGame.DECK_CARD_MAIN_NUM; i++) {
                     if (m_DeckCardNo[i] >= 0) {
                         m_LeaderCardNo = m_DeckCardNo[i];
                         DeckManagerDisp2dMainSetLeaderCard(m_LeaderCardNo);
-                        DeckManagerDisp2dMainSetDeckCard(m_DeckCardNo[i], DEFINE_LEADER_NO, true);
+                        DeckManagerDisp2dMainSetDeckCard(m_DeckCardNo[i], ComGame.DECK_CARD_LEADER, true);
                         DeckManagerDisp2dMainSetDeckCard(-1, i, true);
                         m_DeckListResetReq = true;
                         break;
                     }
                 }
-                if (i >= DECK_LIST_MAIN_NUM) {
+                if (i >= ComGame.DECK_CARD_MAIN_NUM) {
                     DeckManagerDisp2dMainSetLeaderCard(-1);
                 }
             }
             else {
-                if ((oldLeaderNo < 0) && (m_DeckCardNo[DEFINE_LEADER_NO] >= 0)) {
+                if ((oldLeaderNo < 0) && (m_DeckCardNo[ComGame.DECK_CARD_LEADER] >= 0)) {
                     saveReq = true;
                 }
-                m_LeaderCardNo = m_DeckCardNo[DEFINE_LEADER_NO];
+                m_LeaderCardNo = m_DeckCardNo[ComGame.DECK_CARD_LEADER];
                 DeckManagerDisp2dMainSetLeaderCard(m_LeaderCardNo);
             }
 
@@ -234,11 +234,11 @@ namespace nsCommon {
             for (i = 0; i < m_CardDispMaxNum; i++) {
                 if (m_DeckCardNo[i] >= 0) {
                     card = ComUser.ComUserGetComOwner2Card(m_DeckCardNo[i]).ComOwner2CardGetCardParam();
-                    if (i >= DECK_LIST_MAIN_NUM) {
+                    if (i >= ComGame.DECK_CARD_MAIN_NUM) {
                         // Sub slots add only a percentage of their deck parameter, using the
                         // user's rate for that sub slot. For example, a parameter of 200 at a rate
                         // of 50 adds 100. Integer division drops any fraction.
-                        m_DeckListTotalPow += ((card.GetDeckParam(i) * ComUser.ComUserGetTrFaciPer(i-DECK_LIST_MAIN_NUM))/100);
+                        m_DeckListTotalPow += ((card.GetDeckParam(i) * ComUser.ComUserGetTrFaciPer(i-ComGame.DECK_CARD_MAIN_NUM))/100);
                     }
                     else {
                         m_DeckListTotalPow += card.GetDeckParam(i);
@@ -248,7 +248,7 @@ namespace nsCommon {
 
             //! デッキメインユニット数
             m_DeckListMainUnitNum = 0;
-            for (i = 0; i < DECK_LIST_MAIN_NUM; i++) {
+            for (i = 0; i < ComGame.DECK_CARD_MAIN_NUM; i++) {
                 if (m_DeckCardNo[i] >= 0) {
                     m_DeckListMainUnitNum++;
                 }
@@ -257,12 +257,12 @@ namespace nsCommon {
             //! デッキメインタンク・サブタンク
             m_DeckListMainTankFlg = false;
             m_DeckListSubTankFlg  = false;
-            // The main scan starts at W1 and leaves i at DECK_LIST_MAIN_NUM, so the sub scan
+            // The main scan starts at DECK_CARD_MAIN_A and leaves i at ComGame.DECK_CARD_MAIN_NUM, so the sub scan
             // continues from there without resetting i.
-            for (i = (int)eDECK_LIST_MAIN_NO.W1; i < DECK_LIST_MAIN_NUM; i++) {
+            for (i = ComGame.DECK_CARD_MAIN_A; i < ComGame.DECK_CARD_MAIN_NUM; i++) {
                 if (m_DeckCardNo[i] >= 0) {
                     card = ComUser.ComUserGetComOwner2Card(m_DeckCardNo[i]).ComOwner2CardGetCardParam();
-                    if (card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.TANK) {
+                    if (card.GetParam(Owner2Card.ARM) == (int)eUnitArm.eTANK) {
                         m_DeckListMainTankFlg = true;
                     }
                 }
@@ -270,7 +270,7 @@ namespace nsCommon {
             for (; i < COMP_LIST_MAX_NUM; i++) {
                 if (m_DeckCardNo[i] >= 0) {
                     card = ComUser.ComUserGetComOwner2Card(m_DeckCardNo[i]).ComOwner2CardGetCardParam();
-                    if (card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.TANK) {
+                    if (card.GetParam(Owner2Card.ARM) == (int)eUnitArm.eTANK) {
                         m_DeckListSubTankFlg = true;
                     }
                 }
@@ -279,10 +279,10 @@ namespace nsCommon {
             //! #23770 デッキメインV2・サブV2
             m_DeckListMainV2Flg = false;
             m_DeckListSubV2Flg = false;
-            for (i = (int)eDECK_LIST_MAIN_NO.W1; i < DECK_LIST_MAIN_NUM; i++) {
+            for (i = ComGame.DECK_CARD_MAIN_A; i < ComGame.DECK_CARD_MAIN_NUM; i++) {
                 if (m_DeckCardNo[i] >= 0) {
                     card = ComUser.ComUserGetComOwner2Card(m_DeckCardNo[i]).ComOwner2CardGetCardParam();
-                    if (card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.V2) {
+                    if (card.GetParam(Owner2Card.ARM) == (int)eUnitArm.eV2) {
                         m_DeckListMainV2Flg = true;
                     }
                 }
@@ -290,7 +290,7 @@ namespace nsCommon {
             for (; i < COMP_LIST_MAX_NUM; i++) {
                 if (m_DeckCardNo[i] >= 0) {
                     card = ComUser.ComUserGetComOwner2Card(m_DeckCardNo[i]).ComOwner2CardGetCardParam();
-                    if (card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.V2) {
+                    if (card.GetParam(Owner2Card.ARM) == (int)eUnitArm.eV2) {
                         m_DeckListSubV2Flg = true;
                     }
                 }
@@ -353,7 +353,7 @@ namespace nsCommon {
             }
             
             //! オート対象数確認
-            int restMainNum = DECK_LIST_MAIN_NUM;
+            int restMainNum = ComGame.DECK_CARD_MAIN_NUM;
             bool autoMainTankFlg = false;
             bool autoSubTankFlg = false;
             bool autoMainV2Flg = false;
@@ -368,27 +368,27 @@ namespace nsCommon {
                     card = ComUser.ComUserGetOwner2Card(m_DeckCardNo[i]);
                     restCost -= card.GetCost(false);
                     
-                    if (i < DECK_LIST_MAIN_NUM) {
+                    if (i < ComGame.DECK_CARD_MAIN_NUM) {
                         restMainNum--;
-                        if (card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.TANK) {
+                        if (card.GetParam(Owner2Card.ARM) == (int)eUnitArm.eTANK) {
                             autoMainTankFlg = true;
                         }
-                        if (card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.V2) {
+                        if (card.GetParam(Owner2Card.ARM) == (int)eUnitArm.eV2) {
                             autoMainV2Flg = true;
                         }
                         //! 機体タイプのカウント
-                        mainWeaponCateCount[card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE)]++;
+                        mainWeaponCateCount[card.GetParam(Owner2Card.ARM)]++;
                     }
                     else
                     {
-                        if (card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.TANK) {
+                        if (card.GetParam(Owner2Card.ARM) == (int)eUnitArm.eTANK) {
                             autoSubTankFlg = true;
                         }
-                        if (card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.V2) {
+                        if (card.GetParam(Owner2Card.ARM) == (int)eUnitArm.eV2) {
                             autoSubV2Flg = true;
                         }
                         //! 機体タイプのカウント
-                        subWeaponCateCount[card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE)]++;
+                        subWeaponCateCount[card.GetParam(Owner2Card.ARM)]++;
                     }
                 }
                 else {
@@ -399,7 +399,7 @@ namespace nsCommon {
             //! メインの残り確認
             if (restMainNum > 0) {
                 //! メインの決定 選択中のモノは確定させ残りにX.Y.Z.XY.XZ.YZ.XYZをあてはめていく
-                for (i = 0; i < DECK_LIST_MAIN_NUM; i++) {
+                for (i = 0; i < ComGame.DECK_CARD_MAIN_NUM; i++) {
                     // Filling stops as soon as the remaining cost reaches 0. Any later main slots
                     // are left empty.
                     if (restCost <= 0) {
@@ -428,22 +428,22 @@ namespace nsCommon {
                             if (card.GetCost(false) > restCost) {
                                 continue;
                             }
-                            // A main line holds at most one TANK and at most one V2. AA and
+                            // A main line holds at most one TANK and at most one V2. PUBLIC and
                             // SUPPORT types are never picked for main slots, and cards marked for
                             // sale are never picked at all.
-                            if (card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.TANK && autoMainTankFlg ==true) {
+                            if (card.GetParam(Owner2Card.ARM) == (int)eUnitArm.eTANK && autoMainTankFlg ==true) {
                                 continue;
                             }
-                            if (card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.V2 && autoMainV2Flg == true) {
+                            if (card.GetParam(Owner2Card.ARM) == (int)eUnitArm.eV2 && autoMainV2Flg == true) {
                                 continue;
                             }
-                            //! AAワームは選出しない
-                            if (card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.AA)
+                            //! 編成できない兵種（一覧で使用不可表示）は選出しない
+                            if (card.GetParam(Owner2Card.ARM) == (int)eUnitArm.ePUBLIC)
                             {
                                 continue;
                             }
                             //! エンジニア、援護ドロイドも選出しない
-                            if (card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.SUPPORT)
+                            if (card.GetParam(Owner2Card.ARM) == (int)eUnitArm.eSUPPORTER)
                             {
                                 continue;
                             }
@@ -462,13 +462,13 @@ namespace nsCommon {
                                 }
 
                                 //! 機体構成ヶ所制限
-                                if (aiData.GetLimitArm_Num() > 0 && aiData.GetLimitArm(card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE)) && mainWeaponCateCount[card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE)] >= aiData.GetLimitArm_Num() && aiData.GetLimitArm(card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE)))
+                                if (aiData.GetLimitArm_Num() > 0 && aiData.GetLimitArm(card.GetParam(Owner2Card.ARM)) && mainWeaponCateCount[card.GetParam(Owner2Card.ARM)] >= aiData.GetLimitArm_Num() && aiData.GetLimitArm(card.GetParam(Owner2Card.ARM)))
                                 {
                                     continue;
                                 }
 
                                 //! メインの機体同一禁止判定
-                                if (aiData.GetArmMainSingle() && mainWeaponCateCount[card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE)] > 0) {
+                                if (aiData.GetArmMainSingle() && mainWeaponCateCount[card.GetParam(Owner2Card.ARM)] > 0) {
                                     continue;
                                 }
 
@@ -479,7 +479,7 @@ namespace nsCommon {
                                     // rejected once the count reaches the arena's main limit, so
                                     // the limit caps how many cards fill the main line.
                                     int _tCount = 0;
-                                    for (int m_ChkC = 0; m_ChkC < DECK_LIST_MAIN_NUM; m_ChkC++)
+                                    for (int m_ChkC = 0; m_ChkC < ComGame.DECK_CARD_MAIN_NUM; m_ChkC++)
                                     {
                                         if (m_DeckCardNo[m_ChkC] >= 0)
                                         {
@@ -508,16 +508,16 @@ namespace nsCommon {
                         if (maxNo >= 0) {
                             DeckManagerDisp2dMainSetDeckCard(maxNo, i, false);
                             restCost -= ComUser.ComUserGetOwner2Card(maxNo).GetCost(false);
-                            if (ComUser.ComUserGetOwner2Card(maxNo).GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.TANK)
+                            if (ComUser.ComUserGetOwner2Card(maxNo).GetParam(Owner2Card.ARM) == (int)eUnitArm.eTANK)
                             {
                                 autoMainTankFlg = true;
                             }
-                            if (ComUser.ComUserGetOwner2Card(maxNo).GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.V2)
+                            if (ComUser.ComUserGetOwner2Card(maxNo).GetParam(Owner2Card.ARM) == (int)eUnitArm.eV2)
                             {
                                 autoMainV2Flg = true;
                             }
                             //! 機体タイプのカウント
-                            mainWeaponCateCount[ComUser.ComUserGetOwner2Card(maxNo).GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE)]++;
+                            mainWeaponCateCount[ComUser.ComUserGetOwner2Card(maxNo).GetParam(Owner2Card.ARM)]++;
                         }
                     }
                 }
@@ -526,14 +526,14 @@ namespace nsCommon {
             // The sub phase runs only while some cost remains. Each pass picks one card and one
             // formation slot together, not necessarily in slot order.
             if (restCost > 0) {
-                bool[] subCardFormationUse = new bool[(int)eDECK_LIST_CHK_FORMATION.MAX];
+                bool[] subCardFormationUse = new bool[ComGame.DECK_CARD_SUB_NUM];
                 //!サブフォーメーションの残り用
-                for (i = 0; i < (int)eDECK_LIST_CHK_FORMATION.MAX; i++) {
+                for (i = 0; i < ComGame.DECK_CARD_SUB_NUM; i++) {
                     subCardFormationUse[i] = false;
                 }
 
                 //! サブ機体の決定 同様に選択中のモノは確定させにX.Y.Z.XY.XZ.YZ.XYZをあてはめていく
-                for (i = DECK_LIST_MAIN_NUM; i < COMP_LIST_MAX_NUM; i++) {
+                for (i = ComGame.DECK_CARD_MAIN_NUM; i < COMP_LIST_MAX_NUM; i++) {
                     maxCostNo = -1;
                     maxCostPow = 0;
                     maxNo = -1;
@@ -556,16 +556,16 @@ namespace nsCommon {
                         if (card.GetCost(false) > restCost) {
                             continue;
                         }
-                        if (card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.TANK && autoSubTankFlg == true)
+                        if (card.GetParam(Owner2Card.ARM) == (int)eUnitArm.eTANK && autoSubTankFlg == true)
                         {
                             continue;
                         }
-                        if (card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.V2 && autoSubV2Flg == true)
+                        if (card.GetParam(Owner2Card.ARM) == (int)eUnitArm.eV2 && autoSubV2Flg == true)
                         {
                             continue;
                         }
-                        //! AAワームは選出しない
-                        if (card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.AA)
+                        //! 編成できない兵種（一覧で使用不可表示）は選出しない
+                        if (card.GetParam(Owner2Card.ARM) == (int)eUnitArm.ePUBLIC)
                         {
                             continue;
                         }
@@ -585,12 +585,12 @@ namespace nsCommon {
                             }
                             
                             //! 機体構成ヶ所制限
-                            if (aiData.GetLimitArm_Num() > 0 && aiData.GetLimitArm(card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE)) && (mainWeaponCateCount[card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE)] + subWeaponCateCount[card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE)]) >= aiData.GetLimitArm_Num())
+                            if (aiData.GetLimitArm_Num() > 0 && aiData.GetLimitArm(card.GetParam(Owner2Card.ARM)) && (mainWeaponCateCount[card.GetParam(Owner2Card.ARM)] + subWeaponCateCount[card.GetParam(Owner2Card.ARM)]) >= aiData.GetLimitArm_Num())
                             {
                                 continue;
                             }
                             //! サブの機体同一禁止判定
-                            if (aiData.GetArmSubSingle() && subWeaponCateCount[card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE)] > 0) {
+                            if (aiData.GetArmSubSingle() && subWeaponCateCount[card.GetParam(Owner2Card.ARM)] > 0) {
                                 continue;
                             }
 
@@ -598,7 +598,7 @@ namespace nsCommon {
                             if (aiData.GetSubLimit() >= 0)
                             {
                                 int _tCount = 0;
-                                for (int m_ChkC = DECK_LIST_MAIN_NUM; m_ChkC < COMP_LIST_MAX_NUM; m_ChkC++)
+                                for (int m_ChkC = ComGame.DECK_CARD_MAIN_NUM; m_ChkC < COMP_LIST_MAX_NUM; m_ChkC++)
                                 {
                                     if (m_DeckCardNo[m_ChkC] >= 0)
                                     {
@@ -618,12 +618,12 @@ namespace nsCommon {
                             }
                         }
                         
-                        // Each formation index k maps to sub slot DECK_LIST_MAIN_NUM + k. A
+                        // Each formation index k maps to sub slot ComGame.DECK_CARD_MAIN_NUM + k. A
                         // candidate is scored on gauge parameter D0 + k, and only for formations
                         // that are not locked and not yet filled in this run.
-                        for (int k = 0; k < (int)eDECK_LIST_CHK_FORMATION.MAX; k++) {
+                        for (int k = 0; k < ComGame.DECK_CARD_SUB_NUM; k++) {
                             //! 既に該当フォメ固定機体がいるかチェック
-                            if (deckStatusRock[k + DECK_LIST_MAIN_NUM])
+                            if (deckStatusRock[k + ComGame.DECK_CARD_MAIN_NUM])
                             {
                                 continue;
                             }
@@ -637,8 +637,8 @@ namespace nsCommon {
                             // formations. For example, a card with gauges 30 and 50 in two open
                             // formations beats a card with 45 in only one, and it goes into the
                             // second formation.
-                            if (maxCostPow < card.GetParam((int)eCARD_PARAM_NO.D0 + k)) {
-                                maxCostPow = card.GetParam((int)eCARD_PARAM_NO.D0 + k);
+                            if (maxCostPow < card.GetParam(Owner2Card.HP + k)) {
+                                maxCostPow = card.GetParam(Owner2Card.HP + k);
                                 maxCostNo = k;
                                 maxNo = j;
                             }
@@ -646,37 +646,37 @@ namespace nsCommon {
                     }
                     //! 各ゲージで一番大きいキャラをセット
                     if (maxCostNo >= 0) {
-                        DeckManagerDisp2dMainSetDeckCard(maxNo, maxCostNo + DECK_LIST_MAIN_NUM, false);
+                        DeckManagerDisp2dMainSetDeckCard(maxNo, maxCostNo + ComGame.DECK_CARD_MAIN_NUM, false);
                         restCost -= ComUser.ComUserGetOwner2Card(maxNo).GetCost(false);
                         // Marking the formation as used keeps a later pass from placing a second
                         // card in the same slot.
                         subCardFormationUse[maxCostNo] = true;
 
-                        if (ComUser.ComUserGetOwner2Card(maxNo).GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.TANK)
+                        if (ComUser.ComUserGetOwner2Card(maxNo).GetParam(Owner2Card.ARM) == (int)eUnitArm.eTANK)
                         {
                             autoSubTankFlg = true;
                         }
-                        if (ComUser.ComUserGetOwner2Card(maxNo).GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.V2)
+                        if (ComUser.ComUserGetOwner2Card(maxNo).GetParam(Owner2Card.ARM) == (int)eUnitArm.eV2)
                         {
                             autoSubV2Flg = true;
                         }
                         //! 機体タイプのカウント
-                        subWeaponCateCount[ComUser.ComUserGetOwner2Card(maxNo).GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE)]++;
+                        subWeaponCateCount[ComUser.ComUserGetOwner2Card(maxNo).GetParam(Owner2Card.ARM)]++;
                     }
                 }
             }
 
             //! #32284 補給基地の規制は、リーダーに使用不可
-            if (m_ArenaMode && (m_DeckCardNo[DEFINE_LEADER_NO] <= 0))
+            if (m_ArenaMode && (m_DeckCardNo[ComGame.DECK_CARD_LEADER] <= 0))
             {
                 return;
             }
                     
             //! リーダーの判別
-            if (deckStatusRock[DEFINE_LEADER_NO] == false) {
-                card = ComUser.ComUserGetOwner2Card(m_DeckCardNo[DEFINE_LEADER_NO]);
-                if (card.GetParam(COMP_LIST_CIDL_PARAM_T_BASE) <= 0) {
-                    for (i = DEFINE_LEADER_NO + 1; i < DECK_LIST_MAIN_NUM; i++) {
+            if (deckStatusRock[ComGame.DECK_CARD_LEADER] == false) {
+                card = ComUser.ComUserGetOwner2Card(m_DeckCardNo[ComGame.DECK_CARD_LEADER]);
+                if (card.GetParam(Owner2Card.ORDER_ID) <= 0) {
+                    for (i = ComGame.DECK_CARD_LEADER + 1; i < ComGame.DECK_CARD_MAIN_NUM; i++) {
                         if (deckStatusRock[i]) {
                             continue;
                         }
@@ -684,13 +684,13 @@ namespace nsCommon {
                             continue;
                         }
                         card = ComUser.ComUserGetOwner2Card(m_DeckCardNo[i]);
-                        if (card.GetParam(COMP_LIST_CIDL_PARAM_T_BASE) > 0) {
+                        if (card.GetParam(Owner2Card.ORDER_ID) > 0) {
                             // The chosen card number is kept in j first, because the shift below
                             // overwrites the slot it came from.
                             j = m_DeckCardNo[i];
                             for (int k = i; k > 0; k--) {
                                 if (deckStatusRock[k] == false) {
-                                    for (int l = (k - 1); l >= DEFINE_LEADER_NO; l--) {
+                                    for (int l = (k - 1); l >= ComGame.DECK_CARD_LEADER; l--) {
                                         if (deckStatusRock[l] == false) {
                                             DeckManagerDisp2dMainSetDeckCard(m_DeckCardNo[l], k, false);
                                             break;
@@ -698,7 +698,7 @@ namespace nsCommon {
                                     }
                                 }
                             }
-                            DeckManagerDisp2dMainSetDeckCard(j, DEFINE_LEADER_NO, false);
+                            DeckManagerDisp2dMainSetDeckCard(j, ComGame.DECK_CARD_LEADER, false);
                             break;
                         }
                     }
@@ -723,7 +723,7 @@ namespace nsCommon {
             // rule, and the participant count.
             Owner2Card _tCard;
             nsStronghold.ArenaFormatData aiData = nsStronghold.ComArena.GetCurrentArenaInfo();
-            if (!aiData.GetPermissionArm(o_card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE)))
+            if (!aiData.GetPermissionArm(o_card.GetParam(Owner2Card.ARM)))
             {
                 //! 制限機体
                 return true;
@@ -795,7 +795,7 @@ namespace nsCommon {
         //! デッキ編成メイン・デッキオートセット時の更新
         private void DeckManagerDisp2dMainSetUpdateDeckAuto() {
 
-            m_LeaderCardNo = m_DeckCardNo[DEFINE_LEADER_NO];
+            m_LeaderCardNo = m_DeckCardNo[ComGame.DECK_CARD_LEADER];
             DeckManagerDisp2dMainSetLeaderCard(m_LeaderCardNo);
 
             if (m_TutoFlg == false) {
@@ -901,7 +901,7 @@ namespace nsCommon {
                 // For a SUPPORT base card, the scroll frame's image is replaced by a different
                 // texture.
                 if (Common.GetProgOpenNo(4194304)) {
-                    if (m_CompoCardNo[DEFINE_COMPO_MAIN_NO] >= 0 && ComUser.ComUserGetOwner2Card(m_CompoCardNo[DEFINE_COMPO_MAIN_NO]).GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.SUPPORT) {
+                    if (m_CompoCardNo[DEFINE_COMPO_MAIN_NO] >= 0 && ComUser.ComUserGetOwner2Card(m_CompoCardNo[DEFINE_COMPO_MAIN_NO]).GetParam(Owner2Card.ARM) == (int)eUnitArm.eSUPPORTER) {
                         m_FlashUI.ReplaceImageTex(m_Parts[DEFINE_PARTS_COMPO_BASE_BAR], 3593, 3744);
                     }
                     else {
@@ -1052,7 +1052,7 @@ namespace nsCommon {
                 else if (m_CompoMainSelectNo >= 0) {
                     DeckManagerDisp2dMainSetDispType(eDispType.eCARD_ADD);
                 }
-                else if ((m_DispTypeCompoOld != eDispType.eCARD_NON) &&
+                else if ((m_DispTypeCompoOld != eDispType.eNONE) &&
                          (m_DispTypeCompoOld != eDispType.eCARD_ADD) &&
                          (m_DispTypeCompoOld != eDispType.eCARD_DIR_COMPO) &&
                          (m_GMenuLoopFlg == false)) {        //! #17074 Ver1.56 カードコンボでPartsから戻ってきて落ちる対応
@@ -1138,7 +1138,7 @@ namespace nsCommon {
             card = ComUser.ComUserGetOwner2Card(m_CompoCardNo[DEFINE_COMPO_MAIN_NO]);
             // The base card's level parameter is counted from zero, so one is added. A level
             // parameter of 4 becomes a multiplier of 5.
-            lvl = card.GetParam(COMP_LIST_CIDL_PARAM_T_LV) + 1;
+            lvl = card.GetParam(Owner2Card.CARD_LEVEL) + 1;
             //! #18507 Ver1.58 カードコンポ画面での必要DeckToken計算基礎値からサポート(COM)のコストを除外する
             lvlSum = 0;
             // This loop starts at index 0, so the base card's own cost is included in the sum
@@ -1148,11 +1148,11 @@ namespace nsCommon {
                     continue;
                 }
                 card = ComUser.ComUserGetOwner2Card(m_CompoCardNo[i]);
-                if (card.GetParam(COMP_LIST_CIDL_PARAM_T_ARMSTYPE) == (int)ARMSTYPE.SUPPORT) {
+                if (card.GetParam(Owner2Card.ARM) == (int)eUnitArm.eSUPPORTER) {
                     continue;
                 }
 
-                lvlSum += card.GetParam(COMP_LIST_CIDL_PARAM_T_COST);
+                lvlSum += card.GetParam(Owner2Card.COST);
             }
             // The second part is the summed material cost times the cost rate times the base
             // level. For example, a summed cost of 12 at rate 2 and level 5 adds 120, so the total

@@ -789,5 +789,113 @@ public partial class DeckManagerDisp2dMain
 		}
 		return endFlg;
 	}
+
+	// ================================ //
+	// 合成画面の部品番号
+	private const int DEFINE_COMPO_MAIN_NO = 0;							//合成ベースカード位置
+	private const int DEFINE_COMPO_MAIN_BASE_NO = 1;					//合成素材カード先頭位置
+	private const int DEFINE_PARTS_COMPO_BASE_UI = (int)eParts.eBG;				//背景
+	private const int DEFINE_PARTS_COMPO_BASE_DIR = (int)eParts.eDECK_BOARD;	//本体
+	private const int DEFINE_PARTS_COMPO_BASE_BAR = (int)eParts.eCOMPO_MAIN_BOARD;	//合成素材スクロール部
+
+	/// <summary>
+	/// デッキリスト表示: scrolls the deck list (snapping through DeckManagerDisp2dMainChkDispDeckScroll),
+	/// places the 13 deck slots on the same grid as the fusion list, and turns a tap on a slot into
+	/// a card select request and a long press into a card status request.
+	/// </summary>
+	private void DeckManagerDisp2dMainContDispDeckList()
+	{
+		int check_card1 = -1;
+		int check_card2 = -1;
+		int check_card3 = -1;
+		int touch_state;
+		int dispy;
+		bool check_box_wk = false;
+		const int SCROLL_MAX = DECK_LIST_ALL_HEIGHT - DECK_LIST_HEIGHT;
+		int[ , ] dispListPos = new int [ , ] {
+			{ CARD_LIST_POS_Y2, 4 },
+			{ 4, 257 }, { 164, 257 }, { 324, 257 }, { 484, 257 },
+			{ 4, 493 }, { 164, 493 }, { 324, 493 }, { 484, 493 },
+			{ 4, 729 }, { 164, 729 }, { 324, 729 }, { 484, 729 }
+		};
+
+		if( m_CardListDragAfterRest1 > 0 ){
+			m_CardListDragAfterRest1--;
+		}
+		if( !m_DialogFlg ){
+			m_DeckListDispPosY = (int)System.Math.Round( m_Scr2.GetScrollIndexPer() * SCROLL_MAX );
+			DeckManagerDisp2dMainChkDispDeckScroll();
+			if( m_DeckListDispPosY < 0 ){
+				m_DeckListDispPosY = 0;
+				m_DeckListDispSpeed = 0;
+			}
+			if( m_DeckListDispPosY > SCROLL_MAX ){
+				m_DeckListDispPosY = SCROLL_MAX;
+				m_DeckListDispSpeed = 0;
+			}
+			m_Scr2.SetScrollIndexPer( (float)m_DeckListDispPosY / (float)SCROLL_MAX );
+			m_DeckListDispPosOldY = m_DeckListDispPosY;
+		}
+		for( int i = 0; i < m_CardDispMaxNum; i++ ){
+			dispy = dispListPos[ i, 1 ] - m_DeckListDispPosY;
+			m_FlashUI.SetPos( m_CardParts[ i ], dispListPos[ i, 0 ], dispy );
+			m_ComCard.ComDisp2dCardSetPos( i, dispListPos[ i, 0 ], dispy );
+			// A drag or the rest frames after it never select a slot.
+			if( m_CardListDragYCnt == 0 && m_CardListDragAfterRest1 == 0 && DeckManagerDisp2dMainChkDeckListInputFlg( i ) && !m_DialogFlg ){
+				if( m_ComCard.ComDisp2dCardChkClick1( i ) == enHitState.eHIT_RANGE ){
+					check_card1 = i;
+				}
+				if( m_ComCard.ComDisp2dCardChkClick2( i ) == enHitState.eHIT_TOUCH ){
+					check_card2 = i;
+				}
+			}
+			if( m_DeckCardNo[ i ] >= 0 ){
+				m_ComCard.ComDisp2dCardSetDispUnitPower( i, m_DeckSetParamType[ i ] );
+			}
+			m_ComCard.ComDisp2dCardSetEffSelect( i, 1, true );
+			if( m_DispType == eDispType.eDECK_AUTO && m_DeckAutoRockFlg[ i ] ){
+				m_ComCard.ComDisp2dCardSetEffSelect( i, 0x02000, true );
+			}
+			if( !m_EndReq && check_card1 == i ){
+				m_ComCard.ComDisp2dCardSetEffSelect( i, 0x200000, true );
+			}
+		}
+		for( int i = 0; i < m_CardDispMaxNum; i++ ){
+			if( !m_ComCard.ComDisp2dCardContDispUpdate( i ) ){
+				m_CardTexReadNow = true;
+			}
+		}
+		if( !DeckManagerDisp2dMainChkTouchInput( 1 ) ){
+			return;
+		}
+		touch_state = DeckManagerDisp2dMainChkCardTouch( ref check_card3, ref check_box_wk, check_card2 );
+		if( touch_state == 0 || ( touch_state != 1 && m_DeckCardNo[ check_card3 ] < 0 ) ){
+			return;
+		}
+		if( m_DispType == eDispType.eDECK_AUTO ){
+			// オート編成: a tap fixes or frees the slot's card for the auto fill.
+			if( touch_state == 1 && m_DeckCardNo[ check_card3 ] >= 0 ){
+				m_DeckAutoRockFlg[ check_card3 ] = !m_DeckAutoRockFlg[ check_card3 ];
+				m_Sound.DeckManagerSoundSetSeDecide();
+			}
+		}else if( m_DispType == eDispType.eDECK_READ_ONLY ){
+			// 閲覧のみ: the status view reads the card by slot number.
+			if( m_DeckCardNo[ check_card3 ] >= 0 ){
+				m_CardStatusCardNo = check_card3;
+				m_CardStatusReq = true;
+				m_DeckListEndReq = true;
+				m_Sound.DeckManagerSoundSetSeMenuOn();
+			}
+		}else if( touch_state == 1 ){
+			m_DeckListSelectNo = check_card3;
+			m_DeckListEndReq = true;
+			m_Sound.DeckManagerSoundSetSeDecide();
+		}else{
+			m_CardStatusCardNo = m_DeckCardNo[ check_card3 ];
+			m_CardStatusReq = true;
+			m_DeckListEndReq = true;
+			m_Sound.DeckManagerSoundSetSeMenuOn();
+		}
+	}
 }
 }

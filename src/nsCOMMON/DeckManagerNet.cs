@@ -535,5 +535,24 @@ namespace nsCommon
             }
         }
 
+        /// <summary>
+        /// Index of each synthesizeCard request field, in the order of its parameter names.
+        /// </summary>
+        private enum eCommand : int
+        {
+            ComTypeUserId = 0,
+            ComTypeSessionId,
+            ComTypeId,
+            ComTypeCardId,
+            ComTypeTutorialSubId,
+        }
+        /// <summary>
+        /// Material cards follow the base card in card_id, one per material slot of the fusion list.
+        /// </summary>
+        private enum eCardMax : int
+        {
+            ComTypeMatCard = DeckManagerDisp2dMain.COMP_LIST_ADD_NUM,
+        }
+
     } // DeckManagerNet
 }// nsCommon

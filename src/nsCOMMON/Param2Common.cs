@@ -1,5 +1,3 @@
-using nsBattle;
-using nsSound;
 
 namespace nsCommon
 {

@@ -45,7 +45,31 @@ namespace nsCOMMON
 			/// <summary>
 			/// Equals AnmList.Length (11). Add any new member above this one.
 			/// </summary>
-			ANM_ID_TERMINAL
+			ANM_ID_TERMINAL,
+
+			// 別の版の名前( 背景 B, C, D )
+			ANM_ID_CMN_BASE_GAD_B = ANM_ID_COM_BG_B,
+			ANM_ID_CMN_BASE_GAD_C = ANM_ID_COM_BG_C,
+			ANM_ID_CMN_BASE_GAD_D = ANM_ID_COM_BG_D,
+		};
+
+		// 背景の絵
+		public const short SCRIPT_COMMON_BG_PICTURE_FINISH = (short)eCOMMON_ANM_DATA.ANM_ID_COM_BG_A;
+
+		// 背景アニメのラベル番号
+		public enum eCOMMON_ANM_INDEX : short
+		{
+			INDEX_GAD_B_BASE_DEFAULT,
+			INDEX_BD_BRONZ,
+			INDEX_GAD_C_BASE_DEFAULT,
+			INDEX_GAD_D_BASE_DEFAULT,
+			INDEX_GAD_D,
+		};
+
+		// アニメの先頭ラベル
+		public enum anm_common_st_2013 : short
+		{
+			PLAY,
 		};
 	}
 }

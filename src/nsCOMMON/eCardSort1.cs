@@ -50,6 +50,9 @@ namespace nsCommon
         /// Inclusive bounds of the class block: 17 is SCOUT and 28 is SUPPORTER.
         /// </summary>
         eARM_ST = 17,
-        eARM_ED = 28
+        eARM_ED = 28,
+        ePOWER = eTOTAL_POW,
+        eWPN = eARM_ST,
+        eCLR = eARM_ED
     }
 }

@@ -9,6 +9,7 @@ namespace nsCommon
         eDESCENDING,
         eNUM,
         eONLY = 0,
-        ePRIORITY
+        ePRIORITY,
+        eASC = eASCENDING
     }
 }

@@ -6,6 +6,7 @@ namespace nsCommon
     public enum eCharaSex : short
     {
         eMALE,
-        eFEMALE
+        eFEMALE,
+        THIRD_SEX
     }
 }

@@ -7,6 +7,9 @@ namespace nsCommon
     {
         eWEST,
         eEAST,
-        eNATIONALITY_NUM
+        eNATIONALITY_NUM,
+        WEST = eWEST,
+        EAST = eEAST,
+        RANDOM = eNATIONALITY_NUM
     }
 }

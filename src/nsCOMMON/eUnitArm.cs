@@ -27,6 +27,9 @@ namespace nsCommon
         /// </summary>
         eORDER = 0,
         eVALKYRIA = 15,
-        eOPEN_FIRE
+        eOPEN_FIRE,
+        eEX,
+        eUNIT_ARM_EX = eEX,
+        eUNIT_ARM_TANK = eTANK
     }
 }

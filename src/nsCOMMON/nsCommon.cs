@@ -310,18 +310,22 @@ namespace nsCommon
 	        }
 	        return strFameRank;
 		}
+
+		// カードストック画面からの戻り先（m_DeckToCardStockData の値）
+		public enum enCardStockFromDeck
+		{
+			arenaBefore,				// カードリストから
+			arenaAfter,					// 編成（合成素材）から
+			arenaToDeck,				// アリーナ編成のカードリストへ
+			arenaToDeckFromCardStock,	// アリーナ編成の編成画面へ
+		}
 	}
 }
 
 
 namespace nsCommon {
-    public class HglCallbackImpl : HGLPlugin.HGLCallback{
-        public enum eHglResult {
-            NONE = 0,
-            SUCCESS,
-            FAILED,
-        }
-        static eHglResult m_HglResult = eHglResult.NONE;
+    public class HglCallbackImpl : HglCallbackData, HGLPlugin.HGLCallback{
+        static eHglCallbackResult m_HglResult = eHglCallbackResult.NONE;
 
         public HglCallbackImpl(){
         }
@@ -336,20 +340,20 @@ namespace nsCommon {
 
                 // AccessInfo 保存
                 ComUser.ComUserSetAuthId(accessToken, drametorID);
-                m_HglResult = eHglResult.SUCCESS;
+                m_HglResult = eHglCallbackResult.SUCCESS;
             }else{
                 Common.DebugLog("DidFinishedHGLogin() failed");
-                m_HglResult = eHglResult.FAILED;
+                m_HglResult = eHglCallbackResult.FAILED;
             }
         }
 
 #region HGLogin
 
         public static void SetHglCallbackResultClear(){
-            m_HglResult = eHglResult.NONE;
+            m_HglResult = eHglCallbackResult.NONE;
         }
 
-        public static eHglResult GetHglCallbackResult(){
+        public static eHglCallbackResult GetHglCallbackResult(){
             return m_HglResult;
         }
 
@@ -541,6 +545,11 @@ internal static class HttpAdrData
     // 決済 関係
     public const string ITEM_PAYMENT                = "gallia_login/privilix/checkItem";
     public const string ITEM_RECEIPT                = "gallia_login/privilix/reflectItem";
+
+    // 会員番号(SNO)連携 関係
+    public const string SNO_TO_ACCID                = "gallia_login/privilix/snoToAccid";
+    public const string SNO_TO_ENTRY                = "gallia_login/privilix/snoToEntry";
+    public const string SNO_LINK                    = "gallia_login/privilix/snoLink";
 
 	// 軍団
     public const string CREATE_DIVISION             = "gallia_sh/division/createDivision";

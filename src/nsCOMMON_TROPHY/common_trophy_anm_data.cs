@@ -26,5 +26,12 @@ namespace nsCOMMON_TROPHY
 			/// </summary>
 			ANM_ID_TERMINAL
 		};
+		/// <summary>
+		/// 	rnk_bs_tpy のアニメーション番号
+		/// </summary>
+		public enum eCOMMON_TROPHY_ANM_INDEX : short
+		{
+			INDEX_DEFAULT,
+		};
 	}
 }

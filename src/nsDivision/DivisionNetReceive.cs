@@ -1,6 +1,5 @@
 using UnityEngine;
 using nsCOMMON;
-using nsDialog;
 using nsStronghold;
 
 namespace nsDivision

@@ -1,7 +1,6 @@
 using System;
 using nsDivision;
 using nsCommon;
-using nsSound;
 using nsFORMATION_COMBTN;
 using UnityEngine;
 

@@ -29,5 +29,17 @@ namespace nsFORMATION_COMBTN
 			/// </summary>
 			ANM_ID_TERMINAL
 		};
+
+		public enum ANM_ID : short
+		{
+			ID_DEFAULT = (short)eFORMATION_COMBTN_ANM_DATA.ANM_ID_FM_CMBT_RTN,
+		};
+
+		public enum eFORMATION_COMBTN_ANM_INDEX : short
+		{
+			INDEX_DEFAULT = (short)formation_comBtn_label_data.eFORMATION_COMBTN_LABEL_DATA.LABEL_FM_CMBT_RTN_ST_00,
+		};
+
+		public const int SELECT_COLOR_FLASH = (int)eFORMATION_COMBTN_ANM_DATA.ANM_ID_FM_CMBT_RTNB;
 	}
 }

@@ -66,5 +66,10 @@ namespace nsFORMATION_EDITDECK
 			/// </summary>
 			ANM_ID_TERMINAL
 		};
+
+		/// <summary>
+		/// 素材の色アニメ (合成素材の枠).
+		/// </summary>
+		public const int MATERIAL_COLOR_RED = (int)eFORMATION_EDITDECK_ANM_DATA.ANM_ID_DENW_MAIN_MIX;
 	}
 }

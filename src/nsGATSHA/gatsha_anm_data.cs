@@ -76,5 +76,13 @@ namespace nsGATSHA
 			/// </summary>
 			ANM_ID_TERMINAL
 		};
+
+		/// <summary>
+		/// 	cd_shop のアニメーションラベル.
+		/// </summary>
+		public enum TAG : short
+		{
+			IN_LOOP,
+		};
 	}
 }

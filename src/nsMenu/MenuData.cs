@@ -103,7 +103,22 @@ namespace nsMenu
 			ARENA_REWARD_NO,
 			HUGEBOSS_DEFEAT_REWARD,
 			BOX_GACHA_REWARD,
-			DAMMY
+			BATTLE,
+			PRESENT,
+			DIV_CHANGE_REWARD,
+			NATIONAL_PRISON_ATTACK,
+			NATIONAL_PRISON_DEFENCE,
+			NATIONAL_PRISON_REWARD_GET,
+			DAMMY,
+
+			// 報告書メールのreportFlg
+			BATTLE_REPORT = 1,
+			// 負の値は旧データの報酬（-1未満で報酬リクエストのoldFlagが立つ）
+			BATTLE_AREA_GET_REWARD_3 = BATTLE_AREA_GET_REWARD + MenuSender.ADVANCE_BATTLE_AREA_GET_REWARD,
+			SEASON_REPORT_REWARD_HAT = SEASON_REPORT_REWARD + MenuSender.ADVANCE_SEASON_REPORT_REWARD,
+			SEASON_DIVISION = SEASON_REPORT_REWARD_HAT,
+			BASE_CAPITULATION_BONUS_HAT = BASE_CAPITULATION_BONUS + MenuSender.BASE_CAPITULATION_ADVANCE_BONUS,
+			CAPITULATION_DIVISION = BASE_CAPITULATION_BONUS_HAT,
 		}
 
 		//カスタム・Style用・識別子
@@ -173,7 +188,21 @@ namespace nsMenu
 			public short allSendFlg;
 			//! 宛先ユーザー情報のリスト
 			public System.Collections.Generic.List<MenuNetMailUserData> listReceiveUserData;
+
+			// mailTypeの値（受信・送信）
+			public enum eMailType
+			{
+				RECV = 1,
+				SEND = 3,
+			}
 		};
+
+		// 既読フラグ
+		public enum eReadFlgType
+		{
+			NOT_READ = 0,
+			READ,
+		}
 
 		// メール受信ウィンドウの種類
 		public enum eMailListType
@@ -283,6 +312,35 @@ namespace nsMenu
 			RESOURCE_NUM
 		}
 
+		//ランキング画面の画像ID（項目名の置き換え元）
+		public enum TABLE_ITEM
+		{
+			DIVISION_NAME = 2764,
+			USER_NAME = 2765,
+		}
+		//ランキング画面の画像ID（タイトルバーの置き換え元）
+		public enum TITLE_ITEM
+		{
+			TOTAL_NUM = 2775,
+			TOTAL_NUM_PEOPLE,
+		}
+		//ランキング画面の画像ID（置き換え先）
+		public enum TEX_ARRAY
+		{
+			TOTAL_NUM = (int)TITLE_ITEM.TOTAL_NUM,
+			TOTAL_NUM_PEOPLE = (int)TITLE_ITEM.TOTAL_NUM_PEOPLE,
+			DIVISION_TOTAL_NUM,
+			TICKET_GOLD = 3144,
+			TROPHY_FIVE,
+			TROPHY_GOLD,
+			TROPHY_BRONCE,
+			TROPHY_WOOD,
+			MEDAL_GOLD,
+			MEDAL_SILVER,
+			MEDAL_BRONZE,
+			MEDAL_BRONZE2,
+		}
+
 		//==========================================
 		//ランキング表示数
 		public static readonly int RANKING_DRAW_NUM = 5;
@@ -303,6 +361,10 @@ namespace nsMenu
 		public static readonly float FONT_FCOLOR_BLUE = FONT_ICOLOR_BLUE / 255f;
 
 		public static readonly string TO_DIVISION_ALL = "ALLU";
+		//システムからのメールの送信者ID
+		public static readonly int SENDER_USER_ID_SYSTEM = -1;
+		//メールリストの先頭
+		public static readonly int DEFAULT_MAIL_INDEX = 0;
 
 		public static readonly short buttonHitIdReturn = 3318;
 		public static readonly short buttonLabelReturn_InS = 1;

@@ -1,12 +1,7 @@
 using nsMenu;
 using nsCommon;
 using nsCOMMON;
-using nsMessage;
 using UnityEngine;
-using nsTEXT_FORMAT_TABLE;
-using nsTEXT_TABLE;
-using nsData;
-using SMARTPHONE;
 #region CAMP
 using nsCAMP_MESSAGE;
 using nsCAMP_RANKING;
@@ -146,7 +141,7 @@ namespace nsMenu
 			resourceBG_D = refFlashUI.SetData( idAnm, nsCOMMON.common_anm_data.AnmList, idSwf, false );
 
 			idSwf = 152;
-			idAnm = (int)nsCOMMON_TROPHY.common_trophy_anm_data.eCOMMON_TROPHY_ANM_DATA.ANM_ID_CMN_TRW_BRZ;
+			idAnm = (int)nsCOMMON_TROPHY.common_trophy_anm_data.eCOMMON_TROPHY_ANM_DATA.ANM_ID_RNK_BS_TPY;
 			resourceTrophy = refFlashUI.SetData( idAnm, nsCOMMON_TROPHY.common_trophy_anm_data.AnmList, idSwf, false );
 			#endregion
 		}

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using nsResource;
-using nsUnity;
 
 namespace nsMenu
 {
@@ -228,57 +227,57 @@ namespace nsMenu
             // error reply takes the oldest one.
             cbNetRecvEventQueue = new Queue<MenuNetRecvCallBack>(8);
 
-            // The handler table covers every value from 0 up to REQ_DIVISION_CHECK_INVITE_AGREE,
+            // The handler table covers every value from 0 up to DIVISION_CHECK_INVITE_AGREE,
             // because RecvMain indexes it directly by the reply type. A request type placed after
             // that value has no slot, and a type inside the range that is left unassigned here has
             // a null slot. Any type that can come back from menuNetMain needs an entry below.
-            int reqRecvListSize = (int)eMenuNetParamType.REQ_DIVISION_CHECK_INVITE_AGREE+1;
+            int reqRecvListSize = (int)eMenuNetParamType.DIVISION_CHECK_INVITE_AGREE+1;
             dlgNetReqRecv = new NetReqRecvFunc[reqRecvListSize];
 
             dlgNetReqRecv[(int)eMenuNetParamType.DAMMY]                           = RecvDammy;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_RANKING_ALL]                 = RecvRankingAll;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_RANKING_AREA]                = RecvRankingArea;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_RANKING_DIVISION]            = RecvRankingDivision;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_RANKING_AREA_DIVISION]       = RecvRankingAreaDivision;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_RANKING_ARENA]               = RecvRankingArena;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_RANKING_ARENA_DIVISION]      = RecvRankingArenaDivision;
+            dlgNetReqRecv[(int)eMenuNetParamType.RANKING_GET_ALL]                 = RecvRankingAll;
+            dlgNetReqRecv[(int)eMenuNetParamType.RANKING_GET_AREA]                = RecvRankingArea;
+            dlgNetReqRecv[(int)eMenuNetParamType.RANKING_GET_DIVISION]            = RecvRankingDivision;
+            dlgNetReqRecv[(int)eMenuNetParamType.RANKING_GET_AREA_DIVISION]       = RecvRankingAreaDivision;
+            dlgNetReqRecv[(int)eMenuNetParamType.RANKING_GET_ARENA]               = RecvRankingArena;
+            dlgNetReqRecv[(int)eMenuNetParamType.RANKING_GET_ARENA_DIVISION]      = RecvRankingArenaDivision;
 
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_GET_UNREAD_MAIL_DETAIL_NUM] = RecvMailGetUnreadMailDetailNum;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_GET_RECV_LIST]              = RecvMailGetRecvList;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_GET_SEND_LIST]              = RecvMailGetSendList;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_GET_BODY]                   = RecvMailGetBody;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_NEW]                        = RecvMailNew;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_JOIN_REQUEST]               = RecvMailJoinRequest;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_JOIN_REQUEST_CANCEL]        = RecvMailJoinRequestCancel;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_JOIN_AUTH]                  = RecvMailJoinAuth;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_INVITE]                     = RecvMailInvite;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_INVITE_CANSEL]              = RecvMailInviteCancel;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_INVITE_AGREE]               = RecvMailInviteAgree;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_BANISH]                     = RecvMailBanish;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_STATE]                      = RecvMailState;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_SET_BLACKLIST]              = RecvMailSetBlacklist;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_RESET_BLACKLIST]            = RecvMailResetBlacklist;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_GET_BLACK_LIST]             = RecvMailGetBlackList;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_GET_PROTECT_NUM]            = RecvMailGetProtectNum;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_GET_AUTO_SALLY_REWARD]      = RecvMailGetAutoSallyReward;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_GET_AREA_REWARD]            = RecvMailGetAreaReward;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_GET_ALL_REWARD]             = RecvMailGetAllReward;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_GET_DISADVANCE_REWARD]      = RecvMailGetDisAdvanceReward;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_GET_LOGIN_REWARD]           = RecvMailGetLoginReward;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_GET_BATTLE_EVENT_REWARD]    = RecvMailGetBattleEventReward;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_GET_SEASON_REWARD]          = RecvMailGetSeasonReward;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_GET_CAPITULATION_REWARD]    = RecvMailGetCapitulationReward;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_GET_ARENA_REWARD]           = RecvMailGetArenaReward;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_GET_HUGE_BOSS_DEFEAT_REWARD]= RecvMailGetHugeBossDefeatReward;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_GET_BOX_GACHA_REWARD]       = RecvMailGetBoxGachaReward;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_MAIL_SURVEY_LIMIT]               = RecvMailSurveyLimit;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_GET_UNREAD_MAIL_NUM] = RecvMailGetUnreadMailDetailNum;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_GET_RECV_LIST]              = RecvMailGetRecvList;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_GET_SEND_LIST]              = RecvMailGetSendList;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_GET_BODY]                   = RecvMailGetBody;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_NEW]                        = RecvMailNew;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_JOIN_REQUEST]               = RecvMailJoinRequest;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_JOIN_REQUEST_CANCEL]        = RecvMailJoinRequestCancel;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_JOIN_AUTH]                  = RecvMailJoinAuth;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_INVITE]                     = RecvMailInvite;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_INVITE_CANCEL]              = RecvMailInviteCancel;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_INVITE_AGREE]               = RecvMailInviteAgree;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_BANISH]                     = RecvMailBanish;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_SET_STATE]                      = RecvMailState;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_SET_BLACKLIST]              = RecvMailSetBlacklist;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_RELEASE_BLACKLIST]            = RecvMailResetBlacklist;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_GET_BLACKLIST]             = RecvMailGetBlackList;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_GET_PROTECT_NUM]            = RecvMailGetProtectNum;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_GET_AUTO_SALLY_REWARD]      = RecvMailGetAutoSallyReward;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_GET_AREA_REWARD]            = RecvMailGetAreaReward;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_GET_ALL_REWARD]             = RecvMailGetAllReward;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_GET_DIS_ADVANCE_REWARD]      = RecvMailGetDisAdvanceReward;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_GET_LOGIN_REWARD]           = RecvMailGetLoginReward;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_GET_BATTLE_EVENT_REWARD]    = RecvMailGetBattleEventReward;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_GET_SEASON_REWARD]          = RecvMailGetSeasonReward;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_GET_CAPITULATION_REWARD]    = RecvMailGetCapitulationReward;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_GET_ARENA_REWARD]           = RecvMailGetArenaReward;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_GET_HUGEBOSS_DEFEAT_REWARD]= RecvMailGetHugeBossDefeatReward;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_GET_BOX_GACHA_REWARD]       = RecvMailGetBoxGachaReward;
+            dlgNetReqRecv[(int)eMenuNetParamType.MAIL_CHECK_SURVEY_LIMIT]               = RecvMailSurveyLimit;
 
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_PROFILE]                     = RecvProfile;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_PROFILE_GET_EDIT]            = RecvProfileEdit;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_PROFILE_TITLES]              = RecvProfileTitles;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_OLD_TITLES]                  = RecvOldTitles;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_DIVISION_APPOINT_POST]       = RecvDivisionAppointPost;
-            dlgNetReqRecv[(int)eMenuNetParamType.REQ_DIVISION_CHECK_INVITE_AGREE] = RecvDivisionCheckInviteAgree;
+            dlgNetReqRecv[(int)eMenuNetParamType.PROFILE_GET]                     = RecvProfile;
+            dlgNetReqRecv[(int)eMenuNetParamType.PROFILE_EDIT]            = RecvProfileEdit;
+            dlgNetReqRecv[(int)eMenuNetParamType.PROFILE_TITLES]              = RecvProfileTitles;
+            dlgNetReqRecv[(int)eMenuNetParamType.OLD_TITLES]                  = RecvOldTitles;
+            dlgNetReqRecv[(int)eMenuNetParamType.DIVISION_APPOINT_POST]       = RecvDivisionAppointPost;
+            dlgNetReqRecv[(int)eMenuNetParamType.DIVISION_CHECK_INVITE_AGREE] = RecvDivisionCheckInviteAgree;
         }
         
         /// <summary>
@@ -410,9 +409,9 @@ namespace nsMenu
         /// <summary>
         /// MenuDialogCommonを標準仕様で開くだけ
         /// </summary>
-        public void OpenCommonDialog(MenuDialog_Base.eDialogType dialogType, MenuDialog_Base.eButtonType[] buttonTypes)
+        public void OpenCommonDialog(MenuDialog_Base.eDialogType dialogType, MenuDialog_Base.eButtonType[] buttonTypes = null)
         {
-            MenuDialog_Base dialog = MenuDialog_Base.Instance();
+            GameObject dialog = MenuDialog_Base.Instance();
             MenuDialogCommon dlg = (MenuDialogCommon)MenuDialog_Base.GetComponent();
             dlg.Initialize();
             dlg.SetDialogType(dialogType);
@@ -427,7 +426,7 @@ namespace nsMenu
 
         public void OpenCommonDialogMuteSE(MenuDialog_Base.eDialogType dialogType, MenuDialog_Base.eButtonType[] buttonTypes)
         {
-            MenuDialog_Base dialog = MenuDialog_Base.Instance();
+            GameObject dialog = MenuDialog_Base.Instance();
             MenuDialogCommon dlg = (MenuDialogCommon)MenuDialog_Base.GetComponent();
             // The mute flag is raised only during Initialize, so just the opening sound is skipped
             // and later button sounds still play.
@@ -450,7 +449,7 @@ namespace nsMenu
         /// <param name="buttonTypes">ボタンタイプ</param>
         public void OpenCommonDialogInput(MenuDialog_Base.eDialogType dialogType, MenuDialog_Base.eButtonType[] buttonTypes)
         {
-            MenuDialog_Base dialog = MenuDialog_Base.Instance();
+            GameObject dialog = MenuDialog_Base.Instance();
             MenuDialogCommon dlg = (MenuDialogCommon)MenuDialog_Base.GetComponent();
             dlg.Initialize();
             dlg.SetDialogType(dialogType);
@@ -474,7 +473,7 @@ namespace nsMenu
         /// </summary>
         public void OpenCommonDialogAutoClose(MenuDialog_Base.eDialogType dialogType, float closeTime)
         {
-            MenuDialog_Base dialog = MenuDialog_Base.Instance();
+            GameObject dialog = MenuDialog_Base.Instance();
             MenuDialogCommon dlg = (MenuDialogCommon)MenuDialog_Base.GetComponent();
             dlg.Initialize();
             dlg.SetDialogType(dialogType);
@@ -486,7 +485,7 @@ namespace nsMenu
         /// </summary>
         public void CloseCommonDialog()
         {
-            MenuDialog_Base dialog = MenuDialog_Base.Instance();
+            GameObject dialog = MenuDialog_Base.Instance();
             if (dialog != null)
             {
                 MenuDialog_Base.GetComponent().CloseDialog();
@@ -2397,7 +2396,7 @@ namespace nsMenu
                         {
                             nsMsgEnum.MsgEnumData.eMsgNum paramMsg = MenuData.GetMessageIdFromString(bodyParam);
                             GuiMessage tempMsg = new GuiMessage();
-                            tempMsg.SetMessage(paramMsg);
+                            tempMsg.SetMessage(paramMsg, 0, 0);
                             cmdArgs[j] = tempMsg.GetMessage();
                         }
                         else

@@ -1,8 +1,4 @@
-using nsGUIParam;
-using NP_LUA;
-using SOCIAL;
 using nsQUEST;
-using nsSaveCategory;
 
 namespace nsNet
 {

@@ -80,5 +80,29 @@ namespace nsQUEST
 			/// </summary>
 			ANM_ID_TERMINAL
 		};
+
+		/// <summary>
+		/// クエスト詳細で使うアニメーション.
+		/// </summary>
+		public const int QUEST_CHALLENGE_BTN_2				= (int)eQUEST_ANM_DATA.ANM_ID_QST_DTL_BS;
+		public const int QUEST_CHALLENGE_BTN_2_3			= (int)eQUEST_ANM_DATA.ANM_ID_QST_DTL_P1;
+		public const int QUEST_CHALLENGE_BTN_4_2			= (int)eQUEST_ANM_DATA.ANM_ID_QST_DTL_P2;
+		public const int QUEST_CHALLENGE_BTN_3_3			= (int)eQUEST_ANM_DATA.ANM_ID_QST_DTL_P3;
+		public const int QUEST_CHALLENGE_BTN_3_2			= (int)eQUEST_ANM_DATA.ANM_ID_QST_DTL_P4;
+		public const int QUEST_CHALLENGE_BTN_4				= (int)eQUEST_ANM_DATA.ANM_ID_QST_DTL_P6;
+		public const int QUEST_CHALLENGE_BTN_3				= (int)eQUEST_ANM_DATA.ANM_ID_QST_DTL_P7;
+		public const int QUEST_CHALLENGE_BTN_EVENT_HUGE2	= (int)eQUEST_ANM_DATA.ANM_ID_QST_EV_P2;
+		public const int QUEST_STORY_TUTORIAL				= (int)eQUEST_ANM_DATA.ANM_ID_QST_ARR;
+
+		/// <summary>
+		/// クエスト詳細のスコア表示位置の画像ID.
+		/// </summary>
+		public const int BODY_PROG_WARNING_TIME_POS_X		= 4545;
+		public const int BODY_PROG_WARNING_TIME_POS_Y		= 4544;
+		public const int EVENT_AREA_CHALLENGE_TOTAL_MARU	= 4543;
+		public const int EVENT_AREA_CHALLENGE_TOTAL_BATU	= 4546;
+		public const int EVENT_AREA_LIMIT_ATTEND			= 4547;
+		public const int CHARA_SELECT_PERSONALITY_POS_X		= 4414;
+		public const int CHARA_SELECT_PERSONALITY_POS_Y		= 4415;
 	}
 }

@@ -5,7 +5,7 @@ namespace nsResource{
 	/// Table for the message data asset. Here MSG_NUM plays the role that TYPE_NUM plays in the
 	/// other tables.
 	/// </summary>
-	public class AdvMessageResources : UnityResourceBase
+	public partial class AdvMessageResources : UnityResourceBase
 	{
 	    public enum eType : short
 	    {

@@ -991,7 +991,17 @@ namespace nsResource {
 			/// Total member count, used as a bound and not as an asset. It has no resources entry,
 			/// so Data((Int16)TYPE_NUM) lands one past the end of the array.
 			/// </summary>
-			TYPE_NUM
+			TYPE_NUM,
+
+			// 別の版の名前( 値は上の同じモデル。TYPE_NUM の後なので番号はずれない )
+			// 汎用モデル( lk000 の体、兵科順 )
+			LK302_M_NORMAL_ATT = A_GALLIAN_SOL_BA,
+			BATTLE_ARMY_KUZUKAGO_M_BODY_0 = A_GALLIAN_SOL_BA,
+			// イムカの体( 範囲 )
+			PLAYER_M_BOSS_CAT_IMCA = N_IMCA_BA,
+			PLAYER_W_BOSS_DOG_IMCA = N_IMCA_PF,
+			BATTLE_ARMY_XBATTLEARMY_A_M_BODY = N_IMCA_BA,
+			BATTLE_ARMY_XBATTLEARMY_H_W_BODY = N_IMCA_PF,
 		};
 
 		/// <summary>

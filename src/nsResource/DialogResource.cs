@@ -5,7 +5,7 @@ namespace nsResource {
 	/// Path table for common dialog parts. Each eType value is the index of its entry in resources,
 	/// so a new element needs a new enum name and an entry at the same position.
 	/// </summary>
-	public class DialogResource : UnityResourceBase {
+	public partial class DialogResource : UnityResourceBase {
 		/// <summary>
 		/// Values are implicit and run from 0 in declaration order. TYPE_NUM must stay last because
 		/// it sizes the array. Inserting a name shifts every later value and so every later lookup.

@@ -5,7 +5,7 @@ namespace nsResource{
 	/// Path table for the item amount dialog. The enum order and the resources order must match one
 	/// to one.
 	/// </summary>
-	public class ItemAmountDialogResource : UnityResourceBase
+	public partial class ItemAmountDialogResource : UnityResourceBase
 	{
 	    /// <summary>
 	    /// The enum is declared as short, so Data's short id covers every value without narrowing.

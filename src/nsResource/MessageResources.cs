@@ -10,7 +10,10 @@ namespace nsResource{
 	    {
 	        MSG_DATA_TEST,
 			MSG_NGWORD,
-	        MSG_NUM
+	        MSG_NUM,
+			// 別の版の名前( 総数 )
+			COM_MSG_MAX = MSG_NUM,
+			NUM = MSG_NUM,
 	    };
 	
 	    /// <summary>

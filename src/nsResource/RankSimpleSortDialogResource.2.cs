@@ -1,7 +1,7 @@
 namespace nsResource
 {
 	// ランキングの簡易ソートのダイアログ
-	public class RankSimpleSortDialogResource : UnityResourceBase
+	public partial class RankSimpleSortDialogResource : UnityResourceBase
 	{
 	}
 }

@@ -5,7 +5,7 @@ namespace nsResource{
 	/// Path table for the simple ranking sort dialog. Each array position must equal its eType
 	/// value.
 	/// </summary>
-	public class RankSimpleSortDialogResource : UnityResourceBase
+	public partial class RankSimpleSortDialogResource : UnityResourceBase
 	{
 	    public enum eType
 	    {

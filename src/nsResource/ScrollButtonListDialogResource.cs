@@ -4,7 +4,7 @@ namespace nsResource{
 	/// <summary>
 	/// Path table for the scroll button list dialog. Each position must equal its eType value.
 	/// </summary>
-	public class ScrollButtonListDialogResource : UnityResourceBase
+	public partial class ScrollButtonListDialogResource : UnityResourceBase
 	{
 	    public enum eType
 	    {

@@ -36,7 +36,7 @@ namespace nsResource
 		protected UnityResourceBase() { }
 		
 		//--------------------------------------------------------------
-		public UnityEngine.Object Load(string filePath, int asset_no)
+		public UnityEngine.Object Load(string filePath = "", int asset_no = -1)
 		{
 			// A cached object is returned without reloading, so filePath and asset_no are ignored
 			// after the first successful load.

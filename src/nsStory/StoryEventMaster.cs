@@ -40,7 +40,7 @@ namespace nsStory
                 //ロード
                 case eState.Load:
                     // ロードしたTextAssetからバイナリを取り出す
-                    TextAsset masterData = null;
+                    TextAsset masterData = Resources.Load("Story/EventTbl") as TextAsset;
                     // While no asset is available the state stays Load, so this check runs again
                     // on every frame.
                     if (masterData == null)

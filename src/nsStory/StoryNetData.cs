@@ -46,6 +46,7 @@ namespace nsStory
 		/// An explicit value, so adding members above it does not move it.
 		/// </summary>
 		Clear = 9,		// クリア（報酬なし）
+		NotOpen = New,	// 未読 (read is sent for it)
 	}
 	
 	/// <summary>

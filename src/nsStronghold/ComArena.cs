@@ -38,6 +38,36 @@ namespace nsStronghold
             END = 9,        // 終了
             TOTAL = 10,     // 集計
             NONE,           // 未設定
+
+            AD_REGISTRATION = OPEN,     // 受付中
+            PERIOD = START,             // 開催中
+            PERIOD_END = END,           // 終了
+            AGGREGATE = TOTAL,          // 集計中
+        };
+
+        /// <summary>
+        /// 参加資格（joinQualification）
+        /// </summary>
+        public enum eQualification
+        {
+            CANT_ENTRY = 0, // 参加条件を満たしていない
+        };
+
+        /// <summary>
+        /// 報酬の種類（rewardType）。メッセージ MSG_CHANCE_BATTLE_REWARD_TYPE_n の n と同じ
+        /// </summary>
+        public enum eRewardType
+        {
+            ITEM = 0,       // アイテム
+            MONEY = 1,      // マネー
+            FR = 2,         // フレンドリンク
+            CARD = 8,       // カード
+            DEKORE = 9,     // デコレ
+
+            APOCALYPSE = ITEM,
+            MANA = MONEY,
+            MAGIC_ORB = FR,
+            EVENT_BIG_IMAGE = DEKORE,
         };
 
         public const int RETURN_BUTTON_X = 736;

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System;
-using nsDefine;
 using nsNet;
 using nsCommon;
-using nsArena;
 using nsCardParam2;
 
 namespace nsStronghold{
@@ -56,6 +54,7 @@ namespace nsStronghold{
 			MENU_DECK, MENU_CONSTRUCTION, MENU_GUILD, MENU_ITEM, MENU_RANKING, MENU_MAIL,
 			MENU_PROFILE,MENU_OPTION, MENU_HELP,
 			MENU_WORLDMAP, MENU_QUEST, MENU_TUTORIAL, MENU_COLLECTION, MENU_MENU,
+			MENU_FORMATION = MENU_DECK,
 		}
 				
 		/* Construction */
@@ -2724,6 +2723,31 @@ namespace nsStronghold{
 		{
 			get { return ComStronghold.mKeepSeq; }
 			set { ComStronghold.mKeepSeq = value; }
+		}
+
+		// プロフィールへ戻った後に開く画面（ReturnToProfileSubSequence、0 はなし）
+		public enum EReturnToProfileSubSquence
+		{
+			NONE = 0,
+			JOIN_PERMIT,
+			MEMBER_LIST,
+		}
+
+		// サーバーの結果コード（RecvResult）
+		public static class RECV_RES
+		{
+			public const int ID_ST_COM_NOERROR = 0;
+			public const int ID_ST_CH_ALREADY_END = 327;
+			public const int ID_ST_CH_EVENT_PERIOD_END_BEFORE_STOPPED = 328;
+			public const int ID_ST_CH_COMMENT_NUMBER_IS_OVER = 329;
+		}
+
+		// 購入数の上限が決まっているカードパックのID
+		public enum eCardPackType
+		{
+			NORMAL = 1,
+			GOLD,
+			FRIEND,
 		}
 	}
 }

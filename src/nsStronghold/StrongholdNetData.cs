@@ -1,4 +1,3 @@
-using nsGUIParam;
 using nsStronghold;
 using nsGUI;
 

@@ -1,24 +1,12 @@
 using UnityEngine;
 
 namespace nsWorldMapNet {
-	/// <summary>
-	/// Members are numbered by position and NUM gives their count, so new request kinds go before
-	/// NUM.
-	/// </summary>
-	public enum eWorldMapNetParamType { GET_AREA_LIST,		//	net.getAreaList							:	エリアリスト取得
-										GET_AREA_INFO,		//	net.getAreaInfo( int areaId )			:	エリア情報取得
-										GET_AREA_INFO_DETAIL, //	net.getAreaInfoDetail(int areaId)		:	エリア情報詳細取得
-										GET_AREA_BATTLE_RESULT, //	net.getAreaBattleResult( int areaId )	:	エリア戦闘結果取得
-										GET_WORLD_CHRONOLOGY,	//	net.getWorldChronology					:	世界征服年代記取得
-										GET_NEXT_BATTLE_AREA,	//	net.getNextBattleArea					:	次の戦闘エリアを取得する
-										SELECT_NEXT_BATTLE_AREA,//	net.selectNextBattleArea( areaId, deviceId, uiElemLis ) :	次の戦闘エリアを選択する
-		NUM };
-
 	public enum eWorldMapAreaLandType { HOME,				//本国
 										FORT,				//要塞
 										CANNON,				//砲台
 										SUPPLY,				//補給地
 										NORMAL,				//通常地
+										LIVING = HOME,		//住居
 	};
 
 	/// <summary>
@@ -30,7 +18,10 @@ namespace nsWorldMapNet {
 										END_BTL,			// 戦闘終了
 										IN_AGGREGATE,		// 集計中
 										FALL_HOME_READY,	// 本国陥落準備
-		NUM	};
+		NUM,
+										NO_BTL = NON_BTL,	// 戦況未定
+										BTL_AREA = IN_BTL,	// 戦闘可能
+	};
 
 	/// <summary>
 	/// The order gives reward codes 0 to 9, and NUM is 10.

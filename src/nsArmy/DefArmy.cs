@@ -1,0 +1,10 @@
+namespace nsArmy
+{
+	public static class DefArmy
+	{
+		public enum eBossCharaType
+		{
+			TYPE_NUM
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace nsBattle2
+{
+	public class Battle2Disp2dHud
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public enum eANM_ROOT
+{
+	BG,
+	BG2,
+	NOMAL,
+}

@@ -1,0 +1,7 @@
+namespace nsParam
+{
+	public enum eComOwnerCardParam
+	{
+		eCHARA_TEX0_ID,
+	}
+}

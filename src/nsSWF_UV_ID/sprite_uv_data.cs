@@ -1,0 +1,56 @@
+namespace	nsSWF_UV_ID
+{
+	/// <summary>
+	/// UV table of the sprite images, indexed by image id (0 .. eSWF_SpriteID.ID_NUM-1). List1 holds
+	/// the first corner, List2 the opposite corner (U,V in 0..1, counted from the top) and the image
+	/// size in pixels. The rows come from the Flash export, which is not part of this tree; they
+	/// start at zero and are filled by whoever supplies the export data.
+	/// </summary>
+	public static class sprite_uv_data
+	{
+	public static float[,] SpriteUVList1 = new float[(int)eSWF_SpriteID.ID_NUM, (int)eSpriteUVData1.SpriteUvData1Num];
+	public static float[,] SpriteUVList2 = new float[(int)eSWF_SpriteID.ID_NUM, (int)eSpriteUVData2.SpriteUvData2Num];
+
+	/// <summary>
+	/// The image ids that the code names.
+	/// </summary>
+	public enum eSPRITE_UV_DATA
+		{
+		UV_ID_MSTX_MAIL_BTN_DOT_00	= 2555,	// メール BUTTON_1 の点( MenuWindow_MailNew と同じ画像 )
+		UV_ID_MSTX_MAIL_BTN_DOT_01	= 1,
+		UV_ID_MSTX_MAIL_BTN_DOT_02	= 2,
+		UV_ID_MSTX_MAIL_BTN_DOT_03	= 3,
+		UV_ID_MSTX_MAIL_BTN_DOT_04	= 4,
+		UV_ID_MSTX_MAIL_BTN_DOT_05	= 5,
+		UV_ID_PRF_BS_DOT_00	= 6,
+		UV_ID_QST_DTL_STY_NUM0	= 7,
+		UV_ID_QST_DTL_STY_NUM1	= 8,
+		UV_ID_QST_DTL_STY_NUM2	= 9,
+		UV_ID_QST_DTL_STY_NUM3	= 10,
+		UV_ID_QST_DTL_STY_NUM4	= 11,
+		UV_ID_QST_DTL_STY_NUM5	= 12,
+		UV_ID_QST_DTL_STY_NUM6	= 13,
+		UV_ID_QST_DTL_STY_NUM7	= 14,
+		UV_ID_QST_DTL_STY_NUM8	= 15,
+		UV_ID_QST_DTL_STY_NUM9	= 16,
+		UV_ID_RNK_BS_DOT_00	= 17,
+		UV_ID_RNK_BS_DOT_01	= 18,
+		UV_ID_RNK_BS_DOT_03	= 19,
+		UV_ID_RNK_BS_WIN_DOT_00	= 20,
+		UV_ID_RNK_BS_WIN_DOT_01	= 21,
+		UV_ID_RNK_BS_WIN_DOT_02	= 22,
+		UV_ID_RNK_BS_WIN_DOT_03	= 23,
+		UV_ID_RNK_BS_WIN_DOT_04	= 24,
+		UV_ID_RNK_BS_WIN_DOT_05	= 25,
+		UV_ID_RNK_BS_WIN_DOT_06	= 26,
+		UV_ID_RNK_BS_WIN_DOT_07	= 27,
+		UV_ID_RNK_BS_WIN_DOT_08	= 28,
+		UV_ID_RNK_BS_WIN_DOT_09	= 29,
+		UV_ID_RNK_BS_WIN_DOT_15	= 30,
+		UV_ID_RNK_BS_WIN_DOT_16	= 31,
+		UV_ID_RNK_BS_WIN_DOT_17	= 32,
+		UV_ID_RNK_BS_WIN_DOT_18	= 33,
+		UV_ID_RNK_BS_WIN_DOT_19	= 34,
+		};
+	}
+}

@@ -1,0 +1,67 @@
+// Part of the plain engine stand-in (UnityEngine): application settings, level loading, data folders, platform.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+	public enum RuntimePlatform
+	{
+		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4,
+		WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8, Android = 11
+	}
+
+	public static class Application
+	{
+		internal static string s_LoadedLevelName = "";
+		static RuntimePlatform? s_Platform;
+
+		public static int targetFrameRate = -1;
+
+		public static string loadedLevelName { get { return s_LoadedLevelName; } }
+
+		// UNITY_STANDIN_PLATFORM (a RuntimePlatform name or number) overrides the default Android.
+		public static RuntimePlatform platform
+		{
+			get
+			{
+				if (s_Platform == null)
+				{
+					RuntimePlatform p;
+					string env = Environment.GetEnvironmentVariable("UNITY_STANDIN_PLATFORM");
+					s_Platform = !string.IsNullOrEmpty(env) && Enum.TryParse(env, true, out p) ? p : RuntimePlatform.Android;
+				}
+				return s_Platform.Value;
+			}
+		}
+
+		// Folders under the temp folder (or under UNITY_STANDIN_DATA), created on first use.
+		internal static string DataRoot
+		{
+			get
+			{
+				string env = Environment.GetEnvironmentVariable("UNITY_STANDIN_DATA");
+				return string.IsNullOrEmpty(env) ? Path.Combine(Path.GetTempPath(), "unity-standin") : env;
+			}
+		}
+		public static string persistentDataPath { get { return Folder("persistent"); } }
+		public static string temporaryCachePath { get { return Folder("cache"); } }
+		static string Folder(string name)
+		{
+			string path = Path.Combine(DataRoot, name);
+			Directory.CreateDirectory(path);
+			return path;
+		}
+
+		public static void LoadLevel(string name) { Engine.RequestLevel(name); }
+
+		public static void ExternalCall(string functionName, params object[] args)
+		{
+			Debug.Log("[Application] ExternalCall " + functionName + "(" + string.Join(", ", args) + ")");
+		}
+		public static void ExternalEval(string script) { Debug.Log("[Application] ExternalEval " + script); }
+		public static void OpenURL(string url) { Debug.Log("[Application] OpenURL " + url); }
+		public static void Quit() { Debug.Log("[Application] Quit"); }
+
+		internal static void Reset() { s_LoadedLevelName = ""; s_Platform = null; targetFrameRate = -1; }
+	}
+}

@@ -1,0 +1,52 @@
+// Part of the plain engine stand-in (UnityEngine): component attached to a game object, and Behaviour (enabled).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		internal GameObject m_GameObject;
+
+		public GameObject gameObject { get { return m_GameObject; } }
+		public Transform transform { get { return m_GameObject == null ? null : m_GameObject.transform; } }
+		public override string name
+		{
+			get { return m_GameObject == null ? base.name : m_GameObject.name; }
+			set { if (m_GameObject == null) base.name = value; else m_GameObject.name = value; }
+		}
+		public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
+
+		public Animation animation { get { return GetComponent<Animation>(); } }
+		public Camera camera { get { return GetComponent<Camera>(); } }
+
+		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
+		public T GetComponent<T>() where T : Component { return m_GameObject.GetComponent<T>(); }
+		public Component GetComponent(string type) { return m_GameObject.GetComponent(type); }
+		public T[] GetComponents<T>() where T : Component { return m_GameObject.GetComponents<T>(); }
+		public T[] GetComponentsInChildren<T>() where T : Component { return m_GameObject.GetComponentsInChildren<T>(); }
+
+		internal virtual Component CloneFor(GameObject owner)
+		{
+			Component c = (Component)CloneObject();
+			c.m_GameObject = owner;
+			return c;
+		}
+	}
+
+	public class Behaviour : Component
+	{
+		bool m_Enabled = true;
+
+		public bool enabled
+		{
+			get { return m_Enabled; }
+			set
+			{
+				if (m_Enabled == value) return;
+				m_Enabled = value;
+				if (this is MonoBehaviour) Engine.EnabledChanged((MonoBehaviour)this);
+			}
+		}
+	}
+}

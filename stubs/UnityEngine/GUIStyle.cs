@@ -1,0 +1,132 @@
+// Part of the plain engine stand-in (UnityEngine): GUI styles, skins and contents; they keep their fields.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAlignment { Left, Center, Right }
+	public enum ImagePosition { ImageLeft, ImageAbove, ImageOnly, TextOnly }
+
+	public class RectOffset
+	{
+		public int left, right, top, bottom;
+
+		public RectOffset() { }
+		public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
+
+		public int horizontal { get { return left + right; } }
+		public int vertical { get { return top + bottom; } }
+	}
+
+	public class GUIStyleState
+	{
+		public Texture2D background;
+		public Color textColor = Color.black;
+	}
+
+	public class GUIContent
+	{
+		public string text = "";
+		public Texture image;
+		public string tooltip = "";
+
+		public GUIContent() { }
+		public GUIContent(string text) { this.text = text; }
+		public GUIContent(Texture image) { this.image = image; }
+		public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }
+	}
+
+	public class GUIStyle
+	{
+		public string name = "";
+		public GUIStyleState normal = new GUIStyleState();
+		public GUIStyleState hover = new GUIStyleState();
+		public GUIStyleState active = new GUIStyleState();
+		public GUIStyleState focused = new GUIStyleState();
+		public RectOffset border = new RectOffset();
+		public RectOffset margin = new RectOffset();
+		public RectOffset padding = new RectOffset();
+		public Font font;
+		public int fontSize;
+		public TextAnchor alignment;
+		public bool wordWrap;
+		public bool stretchWidth = true;
+		public ImagePosition imagePosition;
+		public Vector2 contentOffset;
+
+		public GUIStyle() { }
+		public GUIStyle(GUIStyle other)
+		{
+			name = other.name;
+			normal = Copy(other.normal); hover = Copy(other.hover); active = Copy(other.active); focused = Copy(other.focused);
+			border = CopyOffset(other.border); margin = CopyOffset(other.margin); padding = CopyOffset(other.padding);
+			font = other.font; fontSize = other.fontSize; alignment = other.alignment;
+			wordWrap = other.wordWrap; stretchWidth = other.stretchWidth; imagePosition = other.imagePosition; contentOffset = other.contentOffset;
+		}
+		static GUIStyleState Copy(GUIStyleState s) { GUIStyleState c = new GUIStyleState(); c.background = s.background; c.textColor = s.textColor; return c; }
+		static RectOffset CopyOffset(RectOffset r) { return new RectOffset(r.left, r.right, r.top, r.bottom); }
+
+		public static GUIStyle none { get { return new GUIStyle(); } }
+
+		// text measured with a plain fixed advance: half the font size for narrow characters, the full size for wide ones
+		public Vector2 CalcSize(GUIContent content)
+		{
+			float size = fontSize > 0 ? fontSize : 14;
+			float w = 0f, maxW = 0f;
+			int lines = 1;
+			foreach (char ch in content.text ?? "")
+			{
+				if (ch == '\n') { lines++; w = 0f; continue; }
+				w += ch < 0x100 ? size * 0.5f : size;
+				if (w > maxW) maxW = w;
+			}
+			if (content.image != null) { maxW += content.image.width; }
+			return new Vector2(maxW + padding.horizontal, lines * size * 1.2f + padding.vertical);
+		}
+
+		public float CalcHeight(GUIContent content, float width)
+		{
+			Vector2 s = CalcSize(content);
+			float inner = width - padding.horizontal;
+			float textW = s.x - padding.horizontal;
+			float rows = wordWrap && inner > 0f ? Mathf.Max(1f, Mathf.Ceil(textW / inner)) : 1f;
+			return (s.y - padding.vertical) * rows + padding.vertical;
+		}
+	}
+
+	public sealed class GUISettings
+	{
+		public Color cursorColor = Color.white;
+	}
+
+	public sealed class GUISkin : ScriptableObject
+	{
+		public Font font;
+		public GUIStyle box = new GUIStyle();
+		public GUIStyle button = new GUIStyle();
+		public GUIStyle label = new GUIStyle();
+		public GUIStyle textField = new GUIStyle();
+		public GUIStyle textArea = new GUIStyle();
+		public GUIStyle toggle = new GUIStyle();
+		public GUIStyle verticalScrollbar = new GUIStyle();
+		public GUIStyle verticalScrollbarThumb = new GUIStyle();
+		public GUIStyle[] customStyles = new GUIStyle[0];
+		public GUISettings settings = new GUISettings();
+
+		public GUIStyle GetStyle(string styleName)
+		{
+			foreach (GUIStyle s in customStyles) if (s != null && s.name == styleName) return s;
+			switch (styleName)
+			{
+				case "box": return box;
+				case "button": return button;
+				case "label": return label;
+				case "textfield": return textField;
+				case "textarea": return textArea;
+				case "toggle": return toggle;
+			}
+			Debug.LogError("Unable to find style '" + styleName + "' in skin '" + name + "'");
+			return GUIStyle.none;
+		}
+	}
+}

@@ -1,0 +1,74 @@
+// Part of the plain engine stand-in (UnityEngine): Resources.Load reads files from the folder UNITY_STANDIN_RESOURCES (default ./Resources).
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+	public static class Resources
+	{
+		static string Folder
+		{
+			get
+			{
+				string env = Environment.GetEnvironmentVariable("UNITY_STANDIN_RESOURCES");
+				return string.IsNullOrEmpty(env) ? "Resources" : env;
+			}
+		}
+
+		// path without extension; the file may have any extension. A texture that is asked for by type and
+		// is not there comes back as a blank placeholder; anything else that is not there is what
+		// Engine.MissingResource gives for the path (by default null).
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			string file = FindFile(path);
+			string name = Path.GetFileName(path);
+			if (file == null)
+			{
+				if (typeof(Texture).IsAssignableFrom(systemTypeInstance)) return Texture2D.Placeholder(name);
+				Object fallback = Engine.MissingResource == null ? null : Engine.MissingResource(path);
+				return systemTypeInstance.IsInstanceOfType(fallback) ? fallback : null;
+			}
+			Object asset = AssetFromBytes(name, Path.GetExtension(file), File.ReadAllBytes(file), systemTypeInstance);
+			return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
+		}
+
+		static string FindFile(string path)
+		{
+			string full = Path.Combine(Folder, path);
+			string dir = Path.GetDirectoryName(full);
+			if (!Directory.Exists(dir)) return null;
+			string stem = Path.GetFileName(full);
+			foreach (string f in Directory.GetFiles(dir))
+				if (Path.GetFileNameWithoutExtension(f) == stem || Path.GetFileName(f) == stem) return f;
+			return null;
+		}
+
+		// an asset from a file's bytes, by the type asked for or else by the extension
+		internal static Object AssetFromBytes(string name, string ext, byte[] bytes, Type type)
+		{
+			ext = ext.ToLowerInvariant();
+			bool image = ext == ".png" || ext == ".jpg" || ext == ".jpeg" || ext == ".tga" || ext == ".psd";
+			bool audio = ext == ".wav" || ext == ".mp3" || ext == ".ogg";
+			if (typeof(Texture).IsAssignableFrom(type) || (type == typeof(Object) && image))
+			{
+				Texture2D t = Texture2D.Placeholder(name);
+				t.LoadImage(bytes);
+				return t;
+			}
+			if (typeof(AudioClip).IsAssignableFrom(type) || (type == typeof(Object) && audio))
+			{
+				AudioClip c = new AudioClip();
+				c.name = name;
+				return c;
+			}
+			if (type == typeof(GameObject) || (type == typeof(Object) && ext == ".prefab"))
+			{
+				return new GameObject(name, true);
+			}
+			return new TextAsset(name, bytes);
+		}
+
+		public static void UnloadUnusedAssets() { }
+	}
+}
