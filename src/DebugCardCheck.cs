@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using nsParam;
 using nsCommon;
 
 using nsNet;
@@ -259,13 +258,13 @@ public class DebugCardCheck : MonoBehaviour {
                 OldOwnerCard.SetParam( 0, m_CardDispNo );
                 OldOwnerCard.SetParamUpdate2();
 
-                m_ComCard.ComDisp2dCardSetCharaTexRelease( OldOwnerCard.GetParam( (int)nsParam.eComOwnerCardParam.eCHARA_TEX0_ID ) );
+                m_ComCard.ComDisp2dCardSetCharaTexRelease( OldOwnerCard.GetParam( nsCommon.Owner2Card.CHARA_NO ) );
 
                 m_OldCardDeleteFlg = false;
             }
 
-            m_ComCard.ComDisp2dCardInitCharaTex( 0, OwnerCard.GetParam( (int)nsParam.eComOwnerCardParam.eCHARA_TEX0_ID ) );
-            m_ComCard.ComDisp2dCardInitCharaTex( 1, OwnerCard.GetParam( (int)nsParam.eComOwnerCardParam.eCHARA_TEX0_ID ) );
+            m_ComCard.ComDisp2dCardInitCharaTex( 0, OwnerCard.GetParam( nsCommon.Owner2Card.CHARA_NO ) );
+            m_ComCard.ComDisp2dCardInitCharaTex( 1, OwnerCard.GetParam( nsCommon.Owner2Card.CHARA_NO ) );
 
             m_CardDispNo = m_CardDispReqNo;
             // Set after the first build so each later change releases the texture that was just
@@ -286,7 +285,7 @@ public class DebugCardCheck : MonoBehaviour {
 
             // Starts the per-frame wait for the character texture that feeds the bust-up image
             // below.
-            m_CharaTexRead = OwnerCard.GetParam( (int)nsParam.eComOwnerCardParam.eCHARA_TEX0_ID );
+            m_CharaTexRead = OwnerCard.GetParam( nsCommon.Owner2Card.CHARA_NO );
 
 
 

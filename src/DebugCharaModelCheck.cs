@@ -311,17 +311,17 @@ public class DebugCharaModelCheck : MonoBehaviour {
 				if ( bDrawVal ) {
 					if ( unitInfo.armType != (int)nsCommon.eUnitArm.eUNIT_ARM_TANK ) {
 						CharacterArmy armyChara = chara as CharacterArmy;
-						armyChara.SetActiveFlag( false );
+						armyChara.SetActiveFlag( false, false );
 					}
 					CharacterValkyria valChara = charaV as CharacterValkyria;
-					valChara.SetActiveFlag( true );
+					valChara.SetActiveFlag( true, false );
 				} else {
 					if ( unitInfo.armType != (int)nsCommon.eUnitArm.eUNIT_ARM_TANK ) {
 						CharacterArmy armyChara = chara as CharacterArmy;
-						armyChara.SetActiveFlag( true );
+						armyChara.SetActiveFlag( true, false );
 					}
 					CharacterValkyria valChara = charaV as CharacterValkyria;
-					valChara.SetActiveFlag( false );
+					valChara.SetActiveFlag( false, false );
 				}
 			}
 		}
@@ -337,11 +337,11 @@ public class DebugCharaModelCheck : MonoBehaviour {
 				CharacterValkyria opeChara = charaV as CharacterValkyria;
 
 				if ( bDrawVal ) {
-					normalChara.SetActiveFlag( false );
-					opeChara.SetActiveFlag( true );
+					normalChara.SetActiveFlag( false, false );
+					opeChara.SetActiveFlag( true, false );
 				} else {
-					normalChara.SetActiveFlag( true );
-					opeChara.SetActiveFlag( false );
+					normalChara.SetActiveFlag( true, false );
+					opeChara.SetActiveFlag( false, false );
 				}
 			}
 		}
@@ -628,7 +628,7 @@ public class DebugCharaModelCheck : MonoBehaviour {
 			bundleName += "a_";
 		} else if ( isCommonModel && enumName == "REBEL_SOL2" ) {
 			bundleName += "b_";
-		} else if ( ComCharaIdList.ComCharaTypeListGetMotionSex( charaId ) == (int)nsSex.TYPE.MALE ) {	// 性別付加
+		} else if ( ComCharaIdList.ComCharaTypeListGetMotionSex( charaId ) == (int)eMotionSex.eMOTION_SEX_M ) {	// 性別付加
 			bundleName += "M_";
 		} else {
 			bundleName += "W_";
@@ -735,7 +735,7 @@ public class DebugCharaModelCheck : MonoBehaviour {
 		// LoadStep_DownloadBundle requests the bundle by this name.
 		bundleName = nsArmy.DefArmy.belongNameList[belong] + "_";
 		bundleName = bundleName + "lk" + ComCharaIdList.ComCharaTypeListGetModNumber( charaId ) + "_";
-		if ( ComCharaIdList.ComCharaTypeListGetMotionSex( charaId ) == (int)nsSex.TYPE.MALE ) {
+		if ( ComCharaIdList.ComCharaTypeListGetMotionSex( charaId ) == (int)eMotionSex.eMOTION_SEX_M ) {
 			bundleName += "M_";
 		} else {
 			bundleName += "W_";
@@ -780,7 +780,7 @@ public class DebugCharaModelCheck : MonoBehaviour {
 			bundleName+="a_";
 		} else if ( isCommonModel && enumName == "REBEL_SOL2" ) {
 			bundleName+="b_";
-		} else if ( ComCharaIdList.ComCharaTypeListGetMotionSex( charaId ) == (int)nsSex.TYPE.MALE ) {	// 性別付加
+		} else if ( ComCharaIdList.ComCharaTypeListGetMotionSex( charaId ) == (int)eMotionSex.eMOTION_SEX_M ) {	// 性別付加
 			bundleName += "M_";
 		} else {
 			bundleName += "W_";
@@ -872,7 +872,7 @@ public class DebugCharaModelCheck : MonoBehaviour {
 
 		CharacterValkyria val = charaV as CharacterValkyria;
 		// Starts hidden; only the OnGUI toggle shows it and hides the normal model.
-		val.SetActiveFlag( false );
+		val.SetActiveFlag( false, false );
 	}
 
 	/// <summary>
@@ -891,7 +891,7 @@ public class DebugCharaModelCheck : MonoBehaviour {
 		charaV.SetShadow( val_shadow );
 
 		CharacterValkyria val = charaV as CharacterValkyria;
-		val.SetActiveFlag( false );
+		val.SetActiveFlag( false, false );
 	}
 
 

@@ -433,7 +433,7 @@ public class DivisionMemberList : DivisionMenuBase {
 		ComDivision.eDivState State = ComDivision.GetMyDivisionState();
 
 		//自軍団表示じゃない場合は自軍団情報を出さない
-		if (MyDivisionId != TgtDivisionId || State != ComDivision.eDivState.ESTABLISH) {
+		if (MyDivisionId != TgtDivisionId || State != ComDivision.eDivState.JOIN) {
 			return;
 		}
 
@@ -638,7 +638,7 @@ public class DivisionMemberList : DivisionMenuBase {
 		//メンバー一覧(通常)以外のときは応援できない
 		if (ComDivision.Seq != ComDivision.eDivSeq.MEMBER_LIST ) return false;
 		//自分が軍団に加入していない
-		if (ComDivision.GetMyDivisionState() != ComDivision.eDivState.ESTABLISH)
+		if (ComDivision.GetMyDivisionState() != ComDivision.eDivState.JOIN)
 			return false;
 		//所属軍団以外
 		if (ComDivision.GetMyDivisionId() != ComDivision.GetDivisionId())
@@ -849,9 +849,9 @@ public class DivisionMemberList : DivisionMenuBase {
 
 		//ダイアログを開いている場合応援結果処理(応援結果検査、更新)
 		if (m_IsOpenDialog) {
-			// NONE means the dialog is still open. Any other result closes it and re-enables
+			// NO_CHANGE means the dialog is still open. Any other result closes it and re-enables
 			// buttons.
-			if (DivisionCheerDialog.Result != DivisionCheerDialog.eResult.NONE) {
+			if (DivisionCheerDialog.Result != DivisionCheerDialog.eResult.NO_CHANGE) {
 
 				m_IsOpenDialog = false;
 				m_ButtonUI.SetButtonEnableAll(true);
@@ -934,7 +934,7 @@ public class DivisionMemberList : DivisionMenuBase {
 			if (ComDivision.Seq == ComDivision.eDivSeq.MEMBER_LIST_FOR_DISMISS) {
 				// The leader and deputy leader cannot be dismissed, so their names are greyed out
 				// and do nothing.
-				if (PostType == ((short)ComDivision.ePostType.DEPUTY_LEADER)
+				if (PostType == ((short)ComDivision.ePostType.SUB_LEADER)
 					|| PostType == ((short)ComDivision.ePostType.LEADER)) {
 
 					SetNonActiveGuiButtonColor();

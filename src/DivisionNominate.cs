@@ -51,9 +51,9 @@ public class DivisionNominate : DivisionMenuBase
 
     protected override void Start(){
 	    m_ScrGUI = new ScrollGUI();
-        // One entry per post type from 1 up to the one before MEMBER; entry i holds post type i +
-        // 1, so the member post itself gets no entry.
-        m_DivisionPostTypeNum = (int)ComDivision.ePostType.MEMBER - 1;
+        // One entry per post type from 1 up to the one before TERMINAL; entry i holds post type i +
+        // 1, so the general member post (NORMAL) gets no entry.
+        m_DivisionPostTypeNum = (int)ComDivision.ePostType.TERMINAL - 1;
         m_NominateList = new NominatePostData[m_DivisionPostTypeNum];
     	
 	    m_Anm = new int[(int)eAnmNo.NUM];

@@ -112,7 +112,7 @@ public class DivisionThreadList : DivisionMenuBase
         this.UpdateDisp();
         this.SetCreateThreadButtonEnable(IsHasAuthorityCreateThreadUser());
 
-        CommonUnityResources._Volatile volatileItem = Common.GetResources()
+        nsResource.UnityResourceBase volatileItem = Common.GetResources()
             .Container(UnityResources.eType.CARD_PACK_OPEN_INFO)
             .Data(7);
 

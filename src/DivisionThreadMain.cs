@@ -169,7 +169,7 @@ public class DivisionThreadMain : DivisionMenuBase {
         m_Anm = new int[(int)eAnmNo.NUM];
 
         // 描画順
-	    int[] anmId = new int[m_Anm.Length] {
+	    int[] anmId = new int[(int)eAnmNo.NUM] {
 	        2,
             4,
 	        7,
@@ -177,14 +177,14 @@ public class DivisionThreadMain : DivisionMenuBase {
         };
 
         // anmIndex
-        int[] anm = new int[m_Anm.Length] {
+        int[] anm = new int[(int)eAnmNo.NUM] {
             142,
             143,
             43,
             43,
         };
 
-        string[][] animeList = new string[m_Anm.Length][] {
+        string[][] animeList = new string[(int)eAnmNo.NUM][] {
             nsCOMMON.common_anm_data.AnmList,
             nsCOMMON.common_anm_data.AnmList,
             camp_community_anm_data.AnmList,

@@ -2296,7 +2296,7 @@ public class StrongholdQuest {
 
                 // The division help button is enabled only for a member of a division with more
                 // than one member.
-                if (ComDivision.GetMyDivisionJoinState() == ComDivision.eDivision.NOT && ComDivision.NetGetUserDivision.memberNum > 1)
+                if (ComDivision.GetMyDivisionJoinState() == ComDivision.eDivState.JOIN && ComDivision.NetGetUserDivision.memberNum > 1)
                 {
                     mFlashUI.ReplaceImageTex(mAnmList[(int)eAnm.ANM_EVENT_HELP_DIVISION]
                       , 4535

@@ -662,7 +662,7 @@ public partial class StrongholdQuestDetail {
                     ComStronghold.Button.SetButtonEnable(mAnmList[(int)eAnmList.QUES_ACTIVE2], 4548, true);
 
                     if (ComDivision.GetMyDivisionJoinState() ==
-                            eDivisionJoinState.JOINED &&
+                            ComDivision.eDivState.JOIN &&
                         ComDivision.NetGetUserDivision.memberNum > 1) {
 
                         mFlashUI.ReplaceImageTex(mAnmList[(int)eAnmList.QUES_ACTIVE], 4535, 4537);

@@ -113,7 +113,7 @@ namespace nsBattle2 {
 		/// </summary>
 		public void Battle2NetMatchingDisp2dMainContMain( )
 		{
-			Common.AddCount( ref m_CntMainStep );
+			Common.AddCount( ref m_CntMainStep, 1 );
 			if( m_BackButtonFlg )
 			{
 				Battle2NetMatchingDisp2dMainContBackButtonAfter( );

@@ -65,7 +65,6 @@ namespace nsCommon
 		private int[] m_PowerScore;
 		private int[] m_ValueScore;
 		private Owner2Card[] m_Card;
-		private eCardSize[] m_Size;
 		private int[] m_CharaId;
 		private int[] m_TexStep;			// 0:なし 1:要求 2:読込中 3:完了
 		private int[] m_EffFlg;
@@ -99,7 +98,7 @@ namespace nsCommon
 		private bool m_StatReadOnlyFlg;
 		private bool m_StatEventCostFlg;
 		private int m_StatVoiceIcon;
-		private int m_StatStockStep;		// 0:なし 1:確認 2:通信 3:結果
+		private int m_StatStockStep;		// 0:なし（保管移動の段階は ComDisp2dStatus2ContStock）
 		private bool m_StatStockCompFlg;
 
 		public ComDisp2dCard(FlashUI flashUI, int num)
@@ -111,7 +110,6 @@ namespace nsCommon
 			m_PowerScore = new int[num];
 			m_ValueScore = new int[num];
 			m_Card = new Owner2Card[num];
-			m_Size = new eCardSize[num];
 			m_CharaId = new int[num];
 			m_TexStep = new int[num];
 			m_EffFlg = new int[num];
@@ -297,7 +295,9 @@ namespace nsCommon
 				size = eCardSize.eSECRET;
 			}
 			m_Card[no] = card;
-			m_Size[no] = size;
+			// Clearing the replacements also unlinks the power score, so it is made again.
+			m_FlashUI.ClearScoreData(m_PowerScore[no]);
+			m_PowerScore[no] = -1;
 			m_FlashUI.ReplaceImageTexClear(m_CardParts[no]);
 			int rare = 0;
 			if (size != eCardSize.eSECRET) {
@@ -325,7 +325,6 @@ namespace nsCommon
 			}
 			m_FlashUI.PlayAnimeOnce(m_CardParts[no], (short)(ns_CARD._card_label_data.e_CARD_LABEL_DATA)label);
 			m_FlashUI.ReplaceImageHide(m_CardParts[no], IMG_CARD_SKILL, !m_SkillTypeFlg);
-			ComDisp2dCardSetDispUnitPower(no, eCardParamType.eCLEAR);
 		}
 
 		/// <summary>
@@ -566,6 +565,7 @@ namespace nsCommon
 			m_StatVoiceIcon = 0;
 			m_StatStockStep = 0;
 			m_StatStockCompFlg = false;
+			m_FlashUI.ReplaceImageTexClear(m_StatParts[(int)eStatParts.eBUST]);
 			if (m_StatTexFlg) {
 				m_FlashUI.ReplaceImageTex(m_StatParts[(int)eStatParts.eBUST], IMG_STAT_BUST, Common2dCharaData.ITEM_TEX_UV_CARD);
 			}

@@ -406,5 +406,12 @@ namespace nsCommon{
 			}
 			return new string(c);
 		}
+
+		/// <summary>
+		/// パラメータ番号の別名: CARD_ID is the character slot that the card display reads.
+		/// </summary>
+		public enum eOWN2_CARD_PARAM {
+			CARD_ID = CHARA_NO,
+		}
 	};
 };

@@ -441,7 +441,7 @@ namespace nsDivision
 			}
 			// Every request sets the error cue type to the CREATE_DIVISION value, whatever type is
 			// actually being sent.
-			ComDivision.NetRecv.ErrorCueType = (ErrorMessageRecvCue.eErrCueType)eDivisonNetParamType.CREATE_DIVISION;
+			ComDivision.NetRecv.ErrorCueType = eDivisonNetParamType.CREATE_DIVISION;
 			// 受信情報をクリア
 			m_RecvResult = RECV_RSL_INVALID;
 			//	データベース要求のキューイング

@@ -91,11 +91,11 @@ namespace nsNet {
 		/// Copies data, so later edits to the caller's array do not change the field names used for
 		/// sending.
 		/// </summary>
-		public ComNet2BaseSendParam(string adr, string[] data) {
+		public ComNet2BaseSendParam(string adr, params string[] data) {
 			m_Adress = adr;
 			m_Data = new string[data.Length];
 			data.CopyTo(m_Data, 0);
-		} // public ComNet2BaseSendParam(string adr, string[] data)
+		} // public ComNet2BaseSendParam(string adr, params string[] data)
 	} // struct ComNet2BaseSendParam
 
 	/// <summary>
@@ -151,7 +151,7 @@ namespace nsNet {
 		/// 通信スクリプトに要求したい内容を送る.<br />
 		/// 戻り値はリクエスト通ったかどうか
 		/// </remarks>
-		public bool SendRequest(int type,string[] param_data) {
+		public bool SendRequest(int type,params string[] param_data) {
 			// Takes the first NULL slot, so requests are served in slot order; returns false when
 			// all 64 slots are in use and the request is dropped.
 			for (int i = 0; i < DB_REQ_QUE_MAX; i++) {

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-
-	public enum EventType { MouseDown = 0, MouseUp = 1, MouseDrag = 3, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8, Used = 12 }
+	public enum EventType { MouseDown = 0, MouseUp = 1, Repaint = 7, Used = 12 }
 
 	public sealed class Event
 	{
 		public EventType type = EventType.Repaint;
-		public Vector2 mousePosition;
 
 		public static Event current = new Event();
 
@@ -24,6 +21,7 @@ namespace UnityEngine
 		static string s_NextControlName = "";
 		static string s_FocusedControl = "";
 		static readonly Stack<Rect> s_Groups = new Stack<Rect>();
+		static readonly Stack<Vector2> s_Offsets = new Stack<Vector2>();
 		static Vector2 s_Offset;
 		internal static string s_FedText;
 
@@ -47,9 +45,7 @@ namespace UnityEngine
 			s_Groups.Clear();
 			s_Offsets.Clear();
 			s_Offset = Vector2.zero;
-			Vector2 p = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 			Event.current = new Event();
-			Event.current.mousePosition = p;
 			Event.current.type = Input.Pressed ? EventType.MouseDown : (Input.Released ? EventType.MouseUp : EventType.Repaint);
 		}
 
@@ -80,11 +76,29 @@ namespace UnityEngine
 		}
 
 		public static bool Button(Rect position, string text) { return Clicked(position); }
+		public static bool Button(Rect position, string text, GUIStyle style) { return Clicked(position); }
 		public static bool Button(Rect position, Texture image) { return Clicked(position); }
 		public static bool Button(Rect position, GUIContent content) { return Clicked(position); }
-		public static bool Button(Rect position, string text, GUIStyle style) { return Clicked(position); }
 		public static bool Button(Rect position, Texture image, GUIStyle style) { return Clicked(position); }
 		public static bool Button(Rect position, GUIContent content, GUIStyle style) { return Clicked(position); }
+
+		public static void Label(Rect position, string text) { }
+		public static void Label(Rect position, string text, GUIStyle style) { }
+		public static void Box(Rect position, string text) { }
+		public static void Box(Rect position, string text, GUIStyle style) { }
+		public static void Box(Rect position, Texture image) { }
+		public static void Box(Rect position, GUIContent content) { }
+		public static void Box(Rect position, GUIContent content, GUIStyle style) { }
+
+		public static string TextField(Rect position, string text) { return Edit(position, text, -1); }
+		public static string TextField(Rect position, string text, int maxLength) { return Edit(position, text, maxLength); }
+		public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { return Edit(position, text, maxLength); }
+		public static string TextArea(Rect position, string text) { return Edit(position, text, -1); }
+		public static string TextArea(Rect position, string text, int maxLength) { return Edit(position, text, maxLength); }
+
+		public static void BeginGroup(Rect position) { PushGroup(position, Vector2.zero); }
+		public static void BeginGroup(Rect position, Texture image) { PushGroup(position, Vector2.zero); }
+		public static float VerticalScrollbar(Rect position, float value, float size, float topValue, float bottomValue) { return value; }
 
 		public static bool Toggle(Rect position, bool value, string text) { return Toggle(position, value, text, null); }
 		public static bool Toggle(Rect position, bool value, string text, GUIStyle style)
@@ -94,27 +108,12 @@ namespace UnityEngine
 			return !value;
 		}
 
-		public static void Label(Rect position, string text) { }
-		public static void Label(Rect position, Texture image) { }
-		public static void Label(Rect position, GUIContent content) { }
-		public static void Label(Rect position, string text, GUIStyle style) { }
-		public static void Label(Rect position, Texture image, GUIStyle style) { }
-		public static void Label(Rect position, GUIContent content, GUIStyle style) { }
-
-		public static void Box(Rect position, string text) { }
-		public static void Box(Rect position, Texture image) { }
-		public static void Box(Rect position, GUIContent content) { }
-		public static void Box(Rect position, string text, GUIStyle style) { }
-		public static void Box(Rect position, Texture image, GUIStyle style) { }
-		public static void Box(Rect position, GUIContent content, GUIStyle style) { }
-
 		public static void DrawTexture(Rect position, Texture image) { }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { }
 
 		// the fed text, once, to the next text field drawn
-		static string Edit(string text, int maxLength)
+		static string Edit(Rect position, string text, int maxLength)
 		{
+			if (enabled && Input.Released && PointerIn(position)) s_FocusedControl = s_NextControlName;
 			s_NextControlName = "";
 			if (s_FedText == null || !enabled) return text;
 			string t = s_FedText;
@@ -123,26 +122,14 @@ namespace UnityEngine
 			if (t != text) changed = true;
 			return t;
 		}
-		public static string TextField(Rect position, string text) { return Edit(text, -1); }
-		public static string TextField(Rect position, string text, int maxLength) { return Edit(text, maxLength); }
-		public static string TextField(Rect position, string text, GUIStyle style) { return Edit(text, -1); }
-		public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { return Edit(text, maxLength); }
-		public static string TextArea(Rect position, string text) { return Edit(text, -1); }
-		public static string TextArea(Rect position, string text, int maxLength) { return Edit(text, maxLength); }
-		public static string TextArea(Rect position, string text, GUIStyle style) { return Edit(text, -1); }
-		public static string TextArea(Rect position, string text, int maxLength, GUIStyle style) { return Edit(text, maxLength); }
 
 		public static void SetNextControlName(string name) { s_NextControlName = name; }
 		public static string GetNameOfFocusedControl() { return s_FocusedControl; }
 		public static void FocusControl(string name) { s_FocusedControl = name; }
 
-		public static float VerticalScrollbar(Rect position, float value, float size, float topValue, float bottomValue) { return value; }
-		public static float VerticalScrollbar(Rect position, float value, float size, float topValue, float bottomValue, GUIStyle style) { return value; }
 		public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue) { return value; }
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
 
-		public static void BeginGroup(Rect position) { PushGroup(position, Vector2.zero); }
-		public static void BeginGroup(Rect position, Texture image) { PushGroup(position, Vector2.zero); }
 		public static void EndGroup() { PopGroup(); }
 
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
@@ -152,7 +139,6 @@ namespace UnityEngine
 		}
 		public static void EndScrollView() { PopGroup(); }
 
-		static readonly Stack<Vector2> s_Offsets = new Stack<Vector2>();
 		static void PushGroup(Rect position, Vector2 scroll)
 		{
 			s_Offsets.Push(s_Offset);

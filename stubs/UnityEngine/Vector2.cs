@@ -12,7 +12,6 @@ namespace UnityEngine
 		public static Vector2 one { get { return new Vector2(1f, 1f); } }
 
 		internal float sqrMagnitude { get { return x * x + y * y; } }
-		public float SqrMagnitude() { return sqrMagnitude; }
 		public float magnitude { get { return Mathf.Sqrt(sqrMagnitude); } }
 		public Vector2 normalized
 		{

@@ -1,0 +1,7 @@
+/// <summary>
+/// 戻るボタン( fm_cmBt_rtn )の当たり ID
+/// </summary>
+public enum FLASH_ROOT_ANIME_TEXTURE_BUTTON_FOOTER_BACK_DRAW_NO
+{
+	BUTTON_BACK = (int)cnst_CAMP_EXTENDS_SOUSA.BTN_MODORU,
+}

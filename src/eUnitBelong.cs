@@ -1,0 +1,14 @@
+/// <summary>
+/// 所属( eCharaBelong の順。名前は DefArmy.belongNameList の頭文字 )
+/// </summary>
+public enum eUnitBelong
+{
+	eN,
+	eR,
+	eA,
+	eH,
+	eM,
+	eT,
+	eV,
+	eK,
+}

@@ -1,0 +1,10 @@
+namespace nsCommon
+{
+    /// <summary>
+    /// ComCharaIdList.ComCharaIdListGetComModel の値. COMMON は汎用モデル.
+    /// </summary>
+    public enum eCommonModel
+    {
+        COMMON
+    }
+}

@@ -1,6 +1,0 @@
-public enum eANM_ROOT
-{
-	BG,
-	BG2,
-	NOMAL,
-}

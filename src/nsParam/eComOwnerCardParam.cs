@@ -1,7 +1,0 @@
-namespace nsParam
-{
-	public enum eComOwnerCardParam
-	{
-		eCHARA_TEX0_ID,
-	}
-}
