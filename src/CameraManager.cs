@@ -651,4 +651,25 @@ public class CameraManager : MonoBehaviour
 		trsCamera.localEulerAngles	+= range;
 		shakeCount++;
 	}
+
+	// キャラ管理(CharacterManager)が使うカメラ番号( cameraList のインデックス )とモード.
+	public const int	BATTLE_DIRECTION_CAMERA_INDEX_00	= 0;
+	public const int	BATTLE_DIRECTION_CAMERA_INDEX_02	= 2;
+	public const int	BATTLE_DIRECTION_CAMERA_INDEX_03	= 3;
+	public const int	BATTLE_DIRECTION_CAMERA_INDEX_04	= 4;
+	public const int	BATTLE_DIRECTION_CAMERA_INDEX_15	= 15;
+	public const int	CAMERA_TYPE_BATTLE_START	= (int)eType.START;
+	public const int	CAMERA_TYPE_ORDER2			= (int)eType.SIDE;
+	public const int	CAMERA_TYPE_ORDER_B2		= (int)eType.SIDE_BOSS;
+	public const int	CAMERA_TYPE_VALKYRIA_A		= (int)eType.POTENTIAL;
+	public const int	CAMERA_TYPE_VALKYRIA_B		= (int)eType.POTE_BOSS_B0;	// ＋ボスの部位番号.
+	public const int	CAMERA_TYPE_POTENTIAL_A		= (int)eType.POTENTIAL;
+	public const int	CAMERA_TYPE_POTENTIAL_B		= (int)eType.POTE_BOSS_B0;	// ＋ボスの部位番号.
+	public const int	CAMERA_TYPE_ATTACK			= (int)eType.ATTACK;
+	public const int	CAMERA_TYPE_ATTACK_B		= (int)eType.ATTACK_BOSS;
+	public const int	CAMERA_TYPE_SUB_UNIT1		= (int)eType.SUB;
+	public const int	CAMERA_MODE_DIRECTION		= (int)eMode.LINER_INTER;	// 目標へ補間.
+	public const int	CAMERA_MODE_CUSTOMIZE		= (int)eMode.IDLE;			// アニメーションまかせ.
+	public const int	CAMERA_BIGBOSS_ANIM_INDEX_UNION		= 0;	// PlayAnimBigBoss の tp3.
+	public const int	CAMERA_BIGBOSS_ANIM_INDEX_OPPONENT	= 1;
 }

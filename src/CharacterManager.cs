@@ -841,7 +841,7 @@ public class CharacterManager : MonoBehaviour
 	{
 		int loadNum = 0;
 		// One sound object is loaded for every entry in eSeList.
-		int loadMax = (int)Battle2PlaySound.eSeList.TYPE_NUM;
+		int loadMax = (int)Battle2PlaySound.eSeList.eSE_LIST_NUM;
 		UnityResourceBase reources = Common.GetResources().Container(UnityResources.eType.BATTLE_SOUND);
 		string path = "Models/prefab/soundset/";
 		
@@ -2707,4 +2707,14 @@ public class CharacterManager : MonoBehaviour
 		return point;
 	}
 	//--------------------------------------------------------------------------
+	
+	// チーム( キャラの teamNo )
+	public enum eTeam
+	{
+		A,
+		B,
+	}
+	
+	// メインユニット数( これより後ろのカードはサブユニット )
+	public const int TEAM_MEMBER = ComCharaParam.ON_FIELED_CHAR_MAX;
 }

@@ -163,5 +163,15 @@ namespace nsBattle2
 		// PO発動タイプ(Ｃタイプのアニメーションを使用)
 		public const int POT_OPEN_FIRE_TYPE_C	=	131;
 		
+		// ヴァルキリー化で読む所持カード( Owner2Card )とポテンシャル( Param2Pot )のパラメータ番号
+		public const int ePotentialId				= nsCommon.Owner2Card.POTENTIAL_ID;
+		public const int eValType					= nsCommon.Owner2Card.POTENTIAL_LEVEL;
+		public const int eValOption1				= nsCommon.Owner2Card.ASSIST_ID;
+		public const int pPotentialEffCondition1	= nsCommon.Param2Pot.EFF_CONDITION1;
+		public const int pPotentialEffTypeStart		= nsCommon.Param2Pot.EFF_TYPE1;
+		public const int pPotentialEffSpecialType	= nsCommon.Param2Pot.EFF_CONDITION2;
+		public const int pPotentialEffPlusType		= nsCommon.Param2Pot.EFF_UNIT;
+		public const int pPotentialEffMaxPer		= nsCommon.Param2Pot.PER_LV10;
+		public const int pPotentialEffDataStart		= nsCommon.Param2Pot.DATA1_LV1;
 	}
 }

@@ -3,6 +3,7 @@ using UnityEngine;
 using nsResource;
 using nsWeapon;
 using nsEffect;
+using nsCommon;
 
 namespace nsCharacter
 {

@@ -12,13 +12,13 @@ namespace UnityEngine
 		public static Vector2 one { get { return new Vector2(1f, 1f); } }
 
 		internal float sqrMagnitude { get { return x * x + y * y; } }
+		public float SqrMagnitude() { return sqrMagnitude; }
 		public float magnitude { get { return Mathf.Sqrt(sqrMagnitude); } }
 		public Vector2 normalized
 		{
 			get { float m = magnitude; return m > 1E-05f ? this / m : zero; }
 		}
 
-		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
 		public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
 		{
 			t = Mathf.Clamp01(t);
