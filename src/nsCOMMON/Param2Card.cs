@@ -8,7 +8,7 @@ namespace nsCommon{
 	{
 		public int[] m_Param;
 
-		public const int PARAM_ITEM_NUM	= Owner2Card.PARAM_ITEM_NUM;	// デバッグ表示は Owner2Card の番号で読む
+		public const int PARAM_ITEM_NUM	= Owner2Card.PARAM_ITEM_NUM;	// 1レコードの項目数
 
 		public Param2Card() {
 			m_Param	= new int[PARAM_ITEM_NUM];

@@ -16,7 +16,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
 		// an asset (a prefab from Resources or a bundle) is in no scene until it is instantiated
 		internal GameObject(string name, bool asset)
