@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-	public enum AnimationPlayMode { Stop = 0, Queue = 1, Mix = 2 }
+	public enum AnimationPlayMode { Stop = 0, Mix = 2 }
 	public enum AnimationBlendMode { Blend = 0, Additive = 1 }
 
 	public class AnimationClip : Object { }
@@ -53,7 +53,7 @@ namespace UnityEngine
 			m_States[newName] = s;
 		}
 
-		public bool isPlaying { get { return m_Playing != null && Time.frameCount <= m_StartFrame; } }
+		internal bool isPlaying { get { return m_Playing != null && Time.frameCount <= m_StartFrame; } }
 		public bool IsPlaying(string name) { return isPlaying && m_Playing == name; }
 
 		bool Start(string name)

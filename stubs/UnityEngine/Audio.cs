@@ -18,6 +18,5 @@ namespace UnityEngine
 		public bool isPlaying { get { return m_Playing; } }
 		public void Play() { m_Playing = clip != null; }
 		public void Stop() { m_Playing = false; }
-		public void Pause() { m_Playing = false; }
 	}
 }

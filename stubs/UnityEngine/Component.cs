@@ -15,15 +15,11 @@ namespace UnityEngine
 			get { return m_GameObject == null ? base.name : m_GameObject.name; }
 			set { if (m_GameObject == null) base.name = value; else m_GameObject.name = value; }
 		}
-		public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
 
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
-		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return m_GameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return m_GameObject.GetComponent(type); }
-		public T[] GetComponents<T>() where T : Component { return m_GameObject.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return m_GameObject.GetComponentsInChildren<T>(); }
 
 		internal virtual Component CloneFor(GameObject owner)

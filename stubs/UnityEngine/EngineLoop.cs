@@ -22,6 +22,9 @@ namespace UnityEngine
 		// What Resources.Load gives for a path that has no file (a texture asked for by type is always a blank one).
 		public static Func<string, Object> MissingResource;
 
+		// A prefab: an asset object in no scene; its components wake only in the copies Instantiate makes.
+		public static GameObject CreatePrefab(string name) { return new GameObject(name, true); }
+
 		// Registers the factory that builds a scene's objects and components.
 		public static void RegisterScene(string name, Action build)
 		{

@@ -5,7 +5,7 @@ namespace UnityEngine
 {
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum TextAlignment { Left, Center, Right }
-	public enum ImagePosition { ImageLeft, ImageAbove, ImageOnly, TextOnly }
+	public enum ImagePosition { ImageLeft = 0, TextOnly = 3 }
 
 	public class RectOffset
 	{
@@ -14,8 +14,8 @@ namespace UnityEngine
 		public RectOffset() { }
 		public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
 
-		public int horizontal { get { return left + right; } }
-		public int vertical { get { return top + bottom; } }
+		internal int horizontal { get { return left + right; } }
+		internal int vertical { get { return top + bottom; } }
 	}
 
 	public class GUIStyleState
@@ -32,7 +32,6 @@ namespace UnityEngine
 
 		public GUIContent() { }
 		public GUIContent(string text) { this.text = text; }
-		public GUIContent(Texture image) { this.image = image; }
 		public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }
 	}
 
@@ -66,7 +65,7 @@ namespace UnityEngine
 		static GUIStyleState Copy(GUIStyleState s) { GUIStyleState c = new GUIStyleState(); c.background = s.background; c.textColor = s.textColor; return c; }
 		static RectOffset CopyOffset(RectOffset r) { return new RectOffset(r.left, r.right, r.top, r.bottom); }
 
-		public static GUIStyle none { get { return new GUIStyle(); } }
+		internal static GUIStyle none { get { return new GUIStyle(); } }
 
 		// text measured with a plain fixed advance: half the font size for narrow characters, the full size for wide ones
 		public Vector2 CalcSize(GUIContent content)

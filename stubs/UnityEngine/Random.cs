@@ -7,7 +7,6 @@ namespace UnityEngine
 
 		// max exclusive for ints, as the engine
 		public static int Range(int min, int max) { return max <= min ? min : s_Rand.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)s_Rand.NextDouble() * (max - min); }
 
 		public static Vector2 insideUnitCircle
 		{

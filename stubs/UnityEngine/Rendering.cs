@@ -83,7 +83,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+	public enum CameraClearFlags { Skybox = 1 }
 
 	public class GUIText : Behaviour
 	{
