@@ -5,7 +5,7 @@ using nsNet;
 /// </summary>
 public static class enDbResultCode
 {
-	public const int FAILED							= ComNetError.ERROR;				// データベース接続失敗
+	public const int FAILED							= ComNetError.ERR_ACCESS;			// データベース接続失敗（DbAccess が通信失敗に入れる値）
 	public const int REGISTER_COMPLETE				= ComNetError.ERR_UNREGISTERED;		// ワールド未登録（新規ゲーム）
 	public const int INVALID_PRIVILIX_ID			= ComNetError.ERR_ACCID_FAILED;		// ID異常
 	public const int INVALID_PRIVILIX_TICKET		= ComNetError.ERR_PRIVILIX_TICHET;	// チケット異常

@@ -1,0 +1,175 @@
+// The player: the engine's part of the game. In the engine a scene file holds the objects and the
+// engine runs them; here each scene name that the code loads is registered with a builder that
+// makes the scene's objects and their components. The player starts StartUp, runs the engine loop
+// for the frames given, feeds taps from a file and prints each scene change and the game's log.
+//   Player FRAMES [TAPS_FILE]      TAPS_FILE: lines "frame x y" (800x480 layout, y from the top)
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+
+namespace Player
+{
+	public static class Program
+	{
+		public const int ScreenWidth = 800;
+		public const int ScreenHeight = 480;
+
+		public static int Main(string[] args)
+		{
+			int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
+			Dictionary<int, Vector2> taps = ReadTaps(args.Length > 1 ? args[1] : null);
+			Engine.OnLog = line => Console.Out.WriteLine(Time.frameCount + " " + line);
+			Start();
+			for (int frame = 0; frame < frames; frame++)
+			{
+				Vector2 tap;
+				if (taps.TryGetValue(frame, out tap)) Tap(tap.x, tap.y);
+				Frame();
+			}
+			return 0;
+		}
+
+		// Registers the scenes and builds the first one, StartUp.
+		public static void Start()
+		{
+			Engine.SetScreenSize(ScreenWidth, ScreenHeight);
+			RegisterScenes();
+			Engine.LoadScene("StartUp");
+		}
+
+		// One frame. The game counts time in frames (30 a second) and polls its downloads, which run
+		// in real time, so each frame leaves them a little real time too.
+		public static void Frame()
+		{
+			Engine.RunFrame();
+			Thread.Sleep(5);
+		}
+
+		// A tap at a point of the 800x480 layout (y from the top), held for one frame.
+		public static void Tap(float x, float y)
+		{
+			Engine.OnLog("[Player] tap " + x + " " + y);
+			Engine.FeedTap(x, ScreenHeight - y);
+		}
+
+		static Dictionary<int, Vector2> ReadTaps(string file)
+		{
+			Dictionary<int, Vector2> taps = new Dictionary<int, Vector2>();
+			if (file == null) return taps;
+			foreach (string line in File.ReadAllLines(file))
+			{
+				string[] f = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+				if (f.Length < 3 || f[0].StartsWith("#")) continue;
+				taps[int.Parse(f[0])] = new Vector2(float.Parse(f[1]), float.Parse(f[2]));
+			}
+			return taps;
+		}
+
+		// Each scene that the code loads by name, with the objects that it holds.
+		public static void RegisterScenes()
+		{
+			Engine.MissingResource = Prefab;
+			Engine.RegisterScene("StartUp", () => Obj("StartUp", typeof(StartUp), typeof(DbAccess), typeof(WebPage)));
+			Engine.RegisterScene("Initialize", () =>
+			{
+				Obj("Initialize", typeof(Initialize));
+				// what lives through every later scene (each marks itself DontDestroyOnLoad)
+				GameObject common = Obj("CommonObject", typeof(DbAccess), typeof(TouchInput), typeof(ComGMenu), typeof(UnityResources),
+					typeof(FontObject), typeof(MainController), typeof(HGLPluginController), typeof(ComUpdate));
+				FontObject font = common.GetComponent<FontObject>();
+				font.m_FontSize00 = font.m_FontSize01 = 20;
+				font.m_FontPrefab = Prefab("FontPrefab", typeof(GUIText));
+				Obj("SysSoundObject").transform.parent = common.transform;
+				Obj("Camera2D", typeof(Camera), typeof(Camera2D), typeof(GUIFader), typeof(GUIBlackBorder)).tag = "MainCamera";
+				Obj("AssetBundleManager", typeof(AssetBundleManager));
+				Obj("HspPlugin", typeof(HSPUnityPluginController));
+				Obj("NoahHandler", typeof(NoahHandler));
+			});
+			Engine.RegisterScene("TitleWorldSelect", () => Obj("WorldScene", typeof(WorldScene)));
+			Engine.RegisterScene("UserRegist", () => Obj("UserRegistScene", typeof(UserRegistScene), typeof(DbAccess)));
+			Engine.RegisterScene("Logout", () => Obj("LogoutScene", typeof(LogoutScene)));
+			Engine.RegisterScene("Stronghold", () => Obj("StrongholdScene", typeof(StrongholdScene), typeof(DbAccess)));
+			Engine.RegisterScene("DeckManager", () => Obj("DeckManagerScene", typeof(DeckManagerScene), typeof(DbAccess)));
+			Engine.RegisterScene("Battle2NetMatching", () => Obj("Battle2NetMatchingScene", typeof(Battle2NetMatchingScene), typeof(DbAccess)));
+			Engine.RegisterScene("Battle", () =>
+			{
+				Obj("BattleScene", typeof(BgManager), typeof(CharacterManager), typeof(CharacterBossManager), typeof(EffectManager),
+					typeof(DbAccess), typeof(Battle2Main));
+				Obj("root_cam", typeof(Camera), typeof(CameraManager), typeof(AnimationControl), typeof(CameraModeFollow), typeof(CameraModeLookAt));
+				Obj("root_cam_boss");
+				Obj("UnitPoint", typeof(SetUnitPoint));
+				Obj("UnitPoint_BS01", typeof(SetUnitPoint));
+			});
+			Engine.RegisterScene("DebugStartMenu", () => Obj("DebugStartMenu", typeof(DebugStartMenu), typeof(DbAccess)));
+			Engine.RegisterScene("DebugPrivilixIdMake", () => Obj("DebugPrivilixIdMakeScene", typeof(DebugPrivilixIdMakeScene)));
+			Engine.RegisterScene("DebugCardCheck", () => Obj("DebugCardCheckScene", typeof(DebugCardCheck), typeof(DebugCharaModelCheck)));
+			Engine.RegisterScene("DebugBundleModelViewer", () => Obj("DebugCharaModelCheck", typeof(DebugCharaModelCheck)));
+			Engine.RegisterScene("DebugBgmViewer", () => Obj("DebugBgmViewer", typeof(DebugBgmViewer)));
+		}
+
+		// A scene object with its components, their art fields given blank placeholders.
+		static GameObject Obj(string name, params Type[] components)
+		{
+			GameObject go = new GameObject(name);
+			foreach (Type t in components) Blank(go.AddComponent(t));
+			return go;
+		}
+
+		// A prefab (in no scene until instantiated) that carries the components given.
+		static GameObject Prefab(string name, params Type[] components)
+		{
+			GameObject go = Engine.CreatePrefab(name);
+			foreach (Type t in components) Blank(go.AddComponent(t));
+			return go;
+		}
+
+		// Resources.Load of a path with no file: a prefab named after the component it carries
+		// (ScriptObject/World/preWorldTitle carries WorldTitle), else nothing.
+		static UnityEngine.Object Prefab(string path)
+		{
+			string name = Path.GetFileName(path);
+			Type type = typeof(StartUp).Assembly.GetType(name.StartsWith("pre") ? name.Substring(3) : name);
+			if (type == null || !typeof(MonoBehaviour).IsAssignableFrom(type)) return null;
+			return Prefab(name, type);
+		}
+
+		// The art is missing: each public texture, font, skin, style and material field gets a blank one.
+		static void Blank(Component c)
+		{
+			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				if (f.GetValue(c) != null) continue;
+				object blank = null;
+				if (f.FieldType == typeof(Texture) || f.FieldType == typeof(Texture2D)) blank = new Texture2D(4, 4) { name = f.Name };
+				else if (f.FieldType == typeof(Font)) blank = new Font();
+				else if (f.FieldType == typeof(GUIStyle)) blank = new GUIStyle();
+				else if (f.FieldType == typeof(Material)) blank = new Material(Shader.Find("Diffuse"));
+				else if (f.FieldType == typeof(GUISkin))
+				{
+					GUISkin skin = ScriptableObject.CreateInstance<GUISkin>();
+					skin.font = new Font();
+					skin.customStyles = new GUIStyle[64];
+					for (int i = 0; i < skin.customStyles.Length; i++) skin.customStyles[i] = new GUIStyle();
+					blank = skin;
+				}
+				if (blank != null) f.SetValue(c, blank);
+			}
+		}
+	}
+
+	// The web page that hosts a web player: StartUp asks it (ExternalCall "SendAccidDataToUnity")
+	// for the account id and the ticket, and waits for both. The page answers at once.
+	public class WebPage : MonoBehaviour
+	{
+		void Start()
+		{
+			if (Application.platform != RuntimePlatform.WindowsWebPlayer && Application.platform != RuntimePlatform.OSXWebPlayer) return;
+			StartUp startUp = GetComponent<StartUp>();
+			startUp.ConnectWebScriptSetAccid(Environment.GetEnvironmentVariable("GAME_ACCID") ?? "100001");
+			startUp.ConnectWebScriptSetTicket(Environment.GetEnvironmentVariable("GAME_TICKET") ?? "ticket");
+		}
+	}
+}

@@ -1,0 +1,487 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using nsNet;
+using UnityEngine;
+using Xunit;
+using Step = nsNet.ComNetMain.eAccessStep;
+
+namespace Game.Tests
+{
+	// What the core and ui-res tests share: the server stand-in on a free loopback port with a temp
+	// data folder, the engine reset with its settings pointing there (restored on Dispose), bounded
+	// frame loops, the shared objects of the Initialize scene, and the game's internal statics
+	// (Common, ComUser, ComOption, ComLoad, HttpAdrData) reached by name.
+	internal sealed class GameRig : IDisposable
+	{
+		public readonly string Data, Res;
+		readonly StringWriter m_Log = new StringWriter();
+		readonly GameServer.Server m_Server;
+		readonly Dictionary<string, string> m_Env = new Dictionary<string, string>();
+		readonly int m_SeVol, m_BgmVol;
+		int[] m_DataTbl;
+		bool m_CommonBuilt;
+
+		public GameRig(string platform = "Android")
+		{
+			string root = Path.Combine(Path.GetTempPath(), "core-test-" + Guid.NewGuid().ToString("N"));
+			Data = Path.Combine(root, "data");
+			Res = Path.Combine(root, "res");
+			Directory.CreateDirectory(Data);
+			Directory.CreateDirectory(Res);
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			m_Server = new GameServer.Server(port, Data, m_Log);
+			m_Server.Start();
+			new Thread(m_Server.Wait) { IsBackground = true }.Start();
+			Env("GAME_SERVER_URL", m_Server.Prefix);
+			Env("UNITY_STANDIN_PLATFORM", platform);
+			Env("UNITY_STANDIN_DATA", Path.Combine(root, "app"));
+			Env("UNITY_STANDIN_RESOURCES", Res);
+			Engine.Reset();
+			Engine.OnLog = line => { };
+			Engine.SetScreenSize(800, 480);
+			S("HttpAdrData.SetWorldUrl", "world.example");
+			m_SeVol = (int)S("nsCommon.ComOption.GetSeVol");
+			m_BgmVol = (int)S("nsCommon.ComOption.GetBgmVol");
+		}
+
+		void Env(string key, string value)
+		{
+			m_Env[key] = Environment.GetEnvironmentVariable(key);
+			Environment.SetEnvironmentVariable(key, value);
+		}
+
+		// Leaves the static settings the way a fresh install has them for the tests that follow.
+		public void Dispose()
+		{
+			m_Server.Stop();
+			S("nsCommon.ComOption.SetSeVol", m_SeVol);
+			S("nsCommon.ComOption.SetBgmVol", m_BgmVol);
+			S("nsCommon.ComOption.SetAssetVersionClear");
+			S("nsCommon.ComUser.ComUserSetSessionId", "");
+			if (m_CommonBuilt) nsAssetBundle.AssetBundleDef.m_DataTbl = m_DataTbl;
+			foreach (KeyValuePair<string, string> e in m_Env) Environment.SetEnvironmentVariable(e.Key, e.Value);
+			Engine.OnLog = line => Console.Out.WriteLine(line);
+		}
+
+		public void File(string root, string path, byte[] bytes)
+		{
+			string file = Path.Combine(root, path);
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			System.IO.File.WriteAllBytes(file, bytes);
+		}
+		public void Reply(string path, string json) { File(Data, path + ".json", Encoding.UTF8.GetBytes(json)); }
+		public string Log { get { lock (m_Log) return m_Log.ToString(); } }
+
+		// Frames until done holds, at most max; each frame leaves the local HTTP replies a little real time.
+		public static bool RunUntil(Func<bool> done, int max = 600)
+		{
+			for (int i = 0; i < max; i++)
+			{
+				if (done()) return true;
+				Engine.RunFrame();
+				Thread.Sleep(2);
+			}
+			return done();
+		}
+
+		public static GameObject Obj(string name, params Type[] components)
+		{
+			GameObject go = new GameObject(name);
+			foreach (Type t in components) go.AddComponent(t);
+			return go;
+		}
+		public static DbAccess Db() { return Obj("Net", typeof(DbAccess)).GetComponent<DbAccess>(); }
+
+		// The objects that Initialize leaves for every later scene (network, input, menu, font,
+		// sound, fader, the services ComUpdate registers, the 2D camera that owns the FlashUI),
+		// after its first frame. What StartUp leaves: an install list with no bundles (art and
+		// animations come from Resources) and the card table download.
+		public GameObject CommonObject()
+		{
+			if (!m_CommonBuilt) m_DataTbl = nsAssetBundle.AssetBundleDef.m_DataTbl;
+			m_CommonBuilt = true;
+			nsAssetBundle.AssetBundleDef.m_DataTbl = Enumerable.Repeat(-2, (int)nsAssetBundle.AssetBundleDef.eDataTbl.IMPORT_DATA + 1).ToArray();
+			S("nsCommon.ComLoad.m_WwwCardData2", Download("com/CardParam2Data2.bytes", new byte[8]));
+			GameObject common = Obj("CommonObject", typeof(DbAccess), typeof(TouchInput), typeof(ComGMenu), typeof(UnityResources), typeof(FontObject));
+			common.GetComponent<FontObject>().m_FontSize00 = 20;
+			common.AddComponent(typeof(ComUpdate));
+			Obj("SysSoundObject").transform.parent = common.transform;
+			Obj("Camera2D", typeof(Camera), typeof(Camera2D), typeof(GUIFader));
+			Engine.RunFrame();
+			return common;
+		}
+
+		// A download the way ComLoad keeps them (a finished WWW), here from the server stand-in.
+		public WWW Download(string path, byte[] bytes)
+		{
+			File(Data, path, bytes);
+			WWW www = new WWW("http://assets-server.example/" + path);
+			for (int i = 0; i < 500 && !www.isDone; i++) Thread.Sleep(2);
+			return www;
+		}
+
+		// The message table (MessageData): count, header table offset, 44-byte headers, then each
+		// text (UTF-8) followed by its 12-byte commands (id, param, byte offset) at a 4-byte boundary.
+		public static byte[] MessageTable(int count, Dictionary<int, (string text, int[][] cmds, int words)> msgs)
+		{
+			MemoryStream data = new MemoryStream();
+			BinaryWriter w = new BinaryWriter(data);
+			int headers = 8, body = headers + count * 44;
+			w.Write(count);
+			w.Write(headers);
+			data.SetLength(body);
+			for (int i = 0; i < count; i++)
+			{
+				(string text, int[][] cmds, int words) m;
+				if (!msgs.TryGetValue(i, out m)) m = ("", new int[0][], 1);
+				byte[] t = Encoding.UTF8.GetBytes(m.text);
+				int ofs = (int)data.Length;
+				data.Position = headers + i * 44;
+				foreach (int v in new[] { t.Length, ofs, 0, 1, 0, 4, 20, 0x102030, 2, m.cmds.Length, m.words }) w.Write(v);
+				data.Position = ofs;
+				w.Write(t);
+				data.Position = ofs + ((t.Length + 3) & ~3);
+				foreach (int[] c in m.cmds) foreach (int v in c) w.Write(v);
+				data.SetLength(Math.Max(data.Length, data.Position));
+			}
+			return data.ToArray();
+		}
+
+		// Loads a message table into the MessageLoader that ComUpdate registered, as ComLoad does.
+		public void LoadMessages(byte[] table)
+		{
+			S("nsCommon.ComLoad.m_WwwMessageData", Download("com/MessageData.bytes", table));
+			((MessageLoader)S("nsCommon.Common.GetMessageLoader")).Load(nsResource.MessageResources.eType.MSG_DATA_TEST);
+		}
+
+		// A static field (set when a value is given) or a static method of the game, by "Namespace.Type.Member".
+		public static object S(string path, params object[] args)
+		{
+			int dot = path.LastIndexOf('.');
+			Type type = typeof(DbAccess).Assembly.GetType(path.Substring(0, dot), true);
+			string name = path.Substring(dot + 1);
+			const BindingFlags F = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+			FieldInfo f = type.GetField(name, F);
+			if (f != null)
+			{
+				if (args.Length > 0) f.SetValue(null, args[0]);
+				return f.GetValue(null);
+			}
+			foreach (MethodInfo m in type.GetMethods(F))
+			{
+				ParameterInfo[] ps = m.GetParameters();
+				if (m.Name == name && ps.Length == args.Length && ps.Select((p, i) => args[i] == null ||
+					(p.ParameterType.IsByRef ? p.ParameterType.GetElementType() : p.ParameterType).IsInstanceOfType(args[i])).All(b => b))
+					return m.Invoke(null, args);
+			}
+			throw new MissingMemberException(path);
+		}
+	}
+
+	public class CoreTests
+	{
+		static object S(string path, params object[] args) { return GameRig.S(path, args); }
+		static string ExampleData([System.Runtime.CompilerServices.CallerFilePath] string self = "")
+		{
+			return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(self), "..", "..", "example", "data"));
+		}
+
+		// ComUpdate's order: the network step, then the caller asks again each frame.
+		static Step Pump(ComNetMain net, Func<Step> request)
+		{
+			Step step = Step.eWAIT;
+			GameRig.RunUntil(() => { net.ComNetMainContMain(); step = request(); return step != Step.eWAIT; });
+			return step;
+		}
+
+		[Fact]
+		public void UserDataRequestSendsUserAndSessionAndAppliesTheReply()
+		{
+			using GameRig rig = new GameRig();
+			rig.Reply("gallia_sh/user/basicInfo", "{\"result\":0,\"rankCategory\":3,\"honorPoint\":120,\"ducat\":5000,\"tp\":40,\"st\":12,\"cardNumber\":55,\"maxCardNumber\":200}");
+			S("nsCommon.ComUser.ComUserSetUserId", 7);
+			S("nsCommon.ComUser.ComUserSetSessionId", "s1");
+			ComNetMain net = new ComNetMain(GameRig.Db());
+			Assert.Equal(Step.eCOMP, Pump(net, () => net.ComNetSetUserDataDbAccessReq(true)));
+			Assert.Contains("POST /gallia_sh/user/basicInfo userId=7 sessionID=s1", rig.Log);
+			Assert.Equal(5000, S("nsCommon.ComUser.ComUserGetDCT"));
+			Assert.Equal(40, S("nsCommon.ComUser.ComUserGetTP"));
+			Assert.Equal(12, S("nsCommon.ComUser.ComUserGetST"));
+			Assert.Equal(120, S("nsCommon.ComUser.ComUserGetFamePoint"));
+			Assert.Equal(200, S("nsCommon.ComUser.ComUserGetCardMaxNum"));
+		}
+
+		[Theory]
+		[InlineData("{\"result\":0,\"maintenance\":0}", Step.eCOMP)]
+		[InlineData("{\"result\":0,\"maintenance\":1}", Step.eMAINTE)]
+		[InlineData("{\"result\":2,\"maintenance\":0}", Step.eMAINTE)]
+		[InlineData("{\"result\":-2,\"maintenance\":0}", Step.eFAILED)]
+		[InlineData("{\"result\":31,\"maintenance\":0}", Step.eERROR)]
+		[InlineData(null, Step.eFAILED)]
+		public void ResultCodeOfTheReplyChoosesTheEndStep(string reply, Step expected)
+		{
+			using GameRig rig = new GameRig();
+			if (reply != null) rig.Reply("gallia_login/world/maintenanceInfo", reply);
+			ComNetMain net = new ComNetMain(GameRig.Db());
+			Assert.Equal(expected, Pump(net, () => net.ComNetChkMente()));
+			Assert.Contains("POST /gallia_login/world/maintenanceInfo platform=2", rig.Log);
+		}
+
+		[Fact]
+		public void SessionIdGoesEncryptedWithACounterThatAnUnsentCancelledRequestWindsBack()
+		{
+			using GameRig rig = new GameRig();
+			rig.Reply("gallia_sh/user/basicInfo", "{\"result\":0}");
+			using RSA rsa = RSA.Create(1024);
+			RSAParameters key = rsa.ExportParameters(false);
+			S("nsCommon.ComUser.ComUserSetSessionId", "12_ab_" + Convert.ToBase64String(key.Exponent) + "_" + Convert.ToBase64String(key.Modulus));
+			ComNetMain net = new ComNetMain(GameRig.Db());
+			net.ComNetSetUserDataDbAccessReq(true);
+			net.SetCancelAll();
+			Pump(net, () => net.ComNetSetUserDataDbAccessReq(true));
+			Pump(net, () => net.ComNetSetUserDataDbAccessReq(true));
+			string[] sent = Regex.Matches(rig.Log, "sessionID=(\\S+)").Select(m =>
+				Encoding.UTF8.GetString(rsa.Decrypt(Convert.FromBase64String(m.Groups[1].Value), RSAEncryptionPadding.Pkcs1))).ToArray();
+			Assert.Equal(new[] { "12_ab_1", "12_ab_2" }, sent);
+		}
+
+		[Fact]
+		public void ComNetBaseSendsQueuedRequestsInTurnAndHandsEachReplyOnce()
+		{
+			using GameRig rig = new GameRig();
+			rig.Reply("gallia_sh/system/checkName", "{\"result\":0}");
+			rig.Reply("gallia_sh/system/warCondition", "{\"result\":0,\"country\":2,\"dct\":10,\"tp\":3}");
+			S("nsCommon.ComUser.ComUserSetAccId", "acc9");
+			nsWorldNet.WorldNetMain world = new nsWorldNet.WorldNetMain(GameRig.Db());
+			world.InitCue();	// as the world scene does before it starts: nothing left from earlier scenes
+			Assert.True(world.SendReqCheckName("Bob"));
+			Assert.True(world.SendReqWarCondition());
+			nsNetBase.ComNetBaseParam name = null, war = null;
+			bool ok;
+			Assert.True(GameRig.RunUntil(() => { world.Update(); return world.RecvDbAccessReq(out ok, ref name, nsWorldNet.eWorldNetParamType.CHECK_NAME); }));
+			Assert.DoesNotContain("warCondition", rig.Log);
+			Assert.False(world.RecvDbAccessReq(out ok, ref name, nsWorldNet.eWorldNetParamType.CHECK_NAME));
+			Assert.True(GameRig.RunUntil(() => { world.Update(); return world.RecvDbAccessReq(out ok, ref war, nsWorldNet.eWorldNetParamType.WAR_CONDITION); }));
+			Assert.Equal(2, ((nsWorldNet.WorldNetWarCondition)war).country);
+			Assert.Contains("POST /gallia_sh/system/checkName userName=Bob accid=acc9", rig.Log);
+			Assert.Contains("POST /gallia_sh/system/warCondition accid=acc9", rig.Log);
+		}
+
+		[Fact]
+		public void ComNet2MainSendsInTurnAndAnErrorResultLeavesTheReplyUnapplied()
+		{
+			using GameRig rig = new GameRig();
+			rig.Reply("gallia_sh/deck/getCost", "{\"result\":31,\"cost\":99}");
+			rig.Reply("gallia_sh/personalCard/getSynthesizePrice", "{\"result\":0,\"exp_up_magnification\":150,\"potential_up_magnification\":100,\"order_up_magnification\":100,\"rank_up_magnification\":100}");
+			S("nsCommon.ComUser.ComUserSetUserId", 7);
+			S("nsCommon.ComUser.ComUserSetSessionId", "s1");
+			S("nsCommon.ComUser.ComUserSetDeckCostMax", 40);
+			nsCommon.DeckManagerNet net = new nsCommon.DeckManagerNet(GameRig.Db());
+			var wait = nsCommon.DeckManagerNet.eAcStep.WAIT;
+			var cost = wait;
+			var param = wait;
+			net.DeckManagerNetSetDeckCostAccess();
+			net.DeckManagerNetSetCardServerDataAccess();
+			Assert.True(GameRig.RunUntil(() =>
+			{
+				net.DeckManagerNetContMain();
+				if (cost == wait) cost = net.DeckManagerNetSetDeckCostAccess();
+				if (param == wait) param = net.DeckManagerNetSetCardServerDataAccess();
+				return cost != wait && param != wait;
+			}));
+			Assert.Equal(nsCommon.DeckManagerNet.eAcStep.ERR_OTHER, cost);
+			Assert.Equal(nsCommon.DeckManagerNet.eAcStep.COMPLETE, param);
+			Assert.Equal(40, S("nsCommon.ComUser.ComUserGetDeckCostMax"));
+			int exp = 0, pot = 0, order = 0, rank = 0;
+			Assert.True(net.DeckManagerNetChkCompoPer(ref exp, ref pot, ref order, ref rank));
+			Assert.Equal(150, exp);
+			string log = rig.Log;
+			Assert.True(log.IndexOf("POST /gallia_sh/deck/getCost userId=7 sessionID=s1") < log.IndexOf("POST /gallia_sh/personalCard/getSynthesizePrice userId=7 sessionID=s1"));
+		}
+
+		[Theory]
+		[InlineData("{\"result\":0,\"userId\":7,\"worldNo\":3,\"userName\":\"Ann\",\"country\":1,\"strongholdId\":5,\"sessionID\":\"s9\"}", nsSystem.UserLoginMain.eLoginStat.eCOMPLETE_CONTINUE)]
+		[InlineData("{\"result\":11,\"worldNo\":3,\"sessionID\":\"s9\"}", nsSystem.UserLoginMain.eLoginStat.eCOMPLETE_NEW_GAME)]
+		[InlineData("{\"result\":12}", nsSystem.UserLoginMain.eLoginStat.eFAILED_PRIVILIX_ID)]
+		[InlineData("{\"result\":13}", nsSystem.UserLoginMain.eLoginStat.eFAILED_PRIVILIX_TICKET)]
+		[InlineData("{\"result\":14}", nsSystem.UserLoginMain.eLoginStat.eFAILED_WORLD)]
+		[InlineData(null, nsSystem.UserLoginMain.eLoginStat.eFAILED_OTHER)]
+		public void LoginSendsIdAndWorldAndMapsTheReply(string reply, nsSystem.UserLoginMain.eLoginStat expected)
+		{
+			using GameRig rig = new GameRig();
+			if (reply != null) rig.Reply("gallia_sh/system/login", reply);
+			S("nsCommon.ComUser.ComUserSetUserId", 0);
+			nsSystem.UserLoginMain login = new nsSystem.UserLoginMain(GameRig.Db());
+			nsSystem.UserLoginMain.eLoginStat stat = login.UserLoginMainSetLoginReq("pid5", 3);
+			Assert.Equal(nsSystem.UserLoginMain.eLoginStat.eWAIT, stat);
+			GameRig.RunUntil(() => (stat = login.UserLoginMainSetLoginReq("pid5", 3)) != nsSystem.UserLoginMain.eLoginStat.eWAIT);
+			Assert.Equal(expected, stat);
+			Assert.Contains("POST /gallia_sh/system/login accid=pid5 worldNo=3", rig.Log);
+			bool cont = expected == nsSystem.UserLoginMain.eLoginStat.eCOMPLETE_CONTINUE;
+			Assert.Equal(cont ? 7 : 0, S("nsCommon.ComUser.ComUserGetUserId"));
+			if (cont)
+			{
+				Assert.Equal("Ann", S("nsCommon.ComUser.ComUserGetUserName"));
+				Assert.Equal("s9", S("nsCommon.ComUser.ComUserGetSessionId"));
+				Assert.Equal(5, S("nsCommon.ComUser.ComUserGetStrongholdId"));
+			}
+		}
+
+		[Fact]
+		public void RegistSceneOkRegistersTheUserThenSavesTheSkippedTutorial()
+		{
+			using GameRig rig = new GameRig();
+			rig.Reply("gallia_sh/system/registerUser", "{\"result\":0,\"userId\":12,\"worldNo\":1,\"userName\":\"YourName\",\"country\":1,\"strongholdId\":4,\"sessionID\":\"s5\"}");
+			rig.Reply("gallia_sh/tutorial/setProgress", "{\"result\":0}");
+			S("nsCommon.ComUser.ComUserSetAccId", "acc3");
+			rig.CommonObject();
+			Engine.RegisterScene("UserRegist", () => GameRig.Obj("UserRegistScene", typeof(UserRegistScene), typeof(DbAccess)));
+			Engine.RegisterScene("DebugStartMenu", () => { });
+			Engine.LoadScene("UserRegist");
+			Engine.RunFrame();
+			Engine.FeedTap(350, 480 - 405);	// OK (GUI 300,380 100x50)
+			Assert.True(GameRig.RunUntil(() => Application.loadedLevelName == "DebugStartMenu"));
+			Assert.Contains("POST /gallia_sh/system/registerUser accid=acc3 userName=YourName country=" + (int)nsCommon.eNationality.RANDOM + " loginID=0 platform=2", rig.Log);
+			Assert.Contains("POST /gallia_sh/tutorial/setProgress userId=12 tutorialId=-1 sessionID=s5", rig.Log);
+			Assert.Equal(4, S("nsCommon.ComUser.ComUserGetStrongholdId"));
+		}
+
+		[Theory]
+		[InlineData(317, "Stronghold")]
+		[InlineData(2, "TitleWorldSelect")]
+		public void LogoutOkButtonReturnsToTheSceneTheErrorCodeNames(int code, string scene)
+		{
+			using GameRig rig = new GameRig();
+			rig.CommonObject();
+			rig.LoadMessages(GameRig.MessageTable(Enum.GetValues(typeof(nsMsgEnum.MsgEnumData.eMsgNum)).Cast<int>().Max() + 1,
+				new Dictionary<int, (string, int[][], int)>()));
+			GUISkin skin = ScriptableObject.CreateInstance<GUISkin>();
+			skin.customStyles = new[] { new GUIStyle(), new GUIStyle() };
+			Engine.RegisterScene("Logout", () =>
+			{
+				LogoutScene logout = GameRig.Obj("LogoutScene", typeof(LogoutScene), typeof(DbAccess)).GetComponent<LogoutScene>();
+				logout.m_GuiSkin = skin;
+				logout.TexBg = new Texture2D(4, 4);
+			});
+			Engine.RegisterScene(scene, () => { });
+			LogoutScene.SetLogoutType(0, code);
+			Engine.LoadScene("Logout");
+			GameRig.RunUntil(() => false, 20);
+			Engine.FeedTap(400, 480 - 300);	// OK (GUI 346,274 108x60)
+			Assert.True(GameRig.RunUntil(() => Application.loadedLevelName == scene, 120));
+		}
+
+		[Fact]
+		public void GpPaymentIsNotGrantedWhileBillingAnswersUnpaid()
+		{
+			using GameRig rig = new GameRig();
+			GameRig.Obj("HspPlugin", typeof(HSPUnityPluginController));
+			MainController main = GameRig.Obj("CommonObject", typeof(MainController)).GetComponent<MainController>();
+			Engine.RunFrame();
+			S("nsCommon.Common.SetGpPayment", 0);
+			Assert.True(main.GpPaymentContFlg);
+			Assert.Equal(MainController.ePaymentResult.CANCEL, main.ChkGpPayment());
+			Assert.False(main.GpPaymentContFlg);
+			HSPPayment.PurchaseSucceeds = true;
+			try
+			{
+				S("nsCommon.Common.SetGpPayment", 0);
+				Assert.Equal(MainController.ePaymentResult.SUCCESS, main.ChkGpPayment());
+			}
+			finally { HSPPayment.PurchaseSucceeds = false; }
+		}
+
+		[Fact]
+		public void StartUpInstallsTheBundlesOnceAndSkipsThemWhenTheSavedVersionMatches()
+		{
+			using GameRig rig = new GameRig();
+			string example = ExampleData();
+			foreach (string f in Directory.GetFiles(example, "*", SearchOption.AllDirectories))
+				rig.File(rig.Data, Path.GetRelativePath(example, f), System.IO.File.ReadAllBytes(f));
+			S("nsCommon.ComOption.SetAssetVersionClear");	// a fresh install
+			for (int run = 0; run < 2; run++)
+			{
+				Engine.Reset();
+				Engine.SetScreenSize(800, 480);
+				Engine.RegisterScene("StartUp", () => GameRig.Obj("StartUp", typeof(StartUp), typeof(DbAccess)));
+				Engine.RegisterScene("Initialize", () => { });
+				Engine.LoadScene("StartUp");
+				Assert.True(GameRig.RunUntil(() => Application.loadedLevelName == "Initialize", 2000));
+			}
+			Assert.Equal(2, Regex.Matches(rig.Log, "/gallia_login/world/maintenanceInfo").Count);
+			Assert.Single(Regex.Matches(rig.Log, "/assets/unity4/and/and_title.assetbundle"));
+			Assert.Equal(1, S("nsCommon.ComOption.GetAssetVersion", 0));
+		}
+
+		[Fact]
+		public void ParamTablesReadLittleEndianRecordsUpToTheEndMarker()
+		{
+			using GameRig rig = new GameRig();
+			S("nsCommon.ComLoad.m_DataTblNo", (short)0);	// the shared record cursor, as at the start of a table
+			byte[] units = new byte[3 * 20 * 4];
+			BitConverter.GetBytes(1).CopyTo(units, 0);
+			BitConverter.GetBytes(-5).CopyTo(units, 19 * 4);
+			BitConverter.GetBytes(2).CopyTo(units, 80);
+			BitConverter.GetBytes(70000).CopyTo(units, 80 + 2 * 4);
+			S("nsCommon.ComLoad.m_WwwUnitData", rig.Download("com/UnitParam2Data.bytes", units));
+			List<int> results = new List<int>();
+			List<nsCommon.Param2Unit> read = new List<nsCommon.Param2Unit>();
+			for (int i = 0; i < 5 && (results.Count == 0 || results[^1] == 0); i++)
+			{
+				read.Add(new nsCommon.Param2Unit());
+				results.Add((int)S("nsCommon.ComLoad.Param2UnitDataLoad", read[^1]));
+			}
+			Assert.Equal(new[] { 0, 0, 2 }, results);
+			Assert.Equal(new[] { 1, -5 }, new[] { read[0].GetParam(0), read[0].GetParam(19) });
+			Assert.Equal(new[] { 2, 70000 }, new[] { read[1].GetParam(0), read[1].GetParam(2) });
+
+			byte[] orders = new byte[2 * 40 * 2];
+			BitConverter.GetBytes((short)3).CopyTo(orders, 6 * 2);
+			BitConverter.GetBytes((short)1234).CopyTo(orders, 39 * 2);
+			S("nsCommon.ComLoad.m_WwwOrderData", rig.Download("com/OrderParam2Data.bytes", orders));
+			nsCommon.Param2Order order = new nsCommon.Param2Order();
+			Assert.Equal(0, S("nsCommon.ComLoad.Param2OrderDataLoad", order));
+			Assert.Equal(new[] { 3, 1234 }, new[] { order.Param2OrderGetParamAdr()[6], order.Param2OrderGetParamAdr()[39] });
+			Assert.Equal(2, S("nsCommon.ComLoad.Param2OrderDataLoad", new nsCommon.Param2Order()));
+		}
+
+		[Fact]
+		public void OptionsComeBackFromPlayerPrefsWithTheOnFlagsTakenFromTheVolumes()
+		{
+			using GameRig rig = new GameRig();
+			S("nsCommon.ComOption.SetSeVol", 0);
+			S("nsCommon.ComOption.SetBgmVol", 70);
+			S("nsCommon.ComOption.SetCardSortType", 2, 5, 1);
+			S("nsCommon.ComOption.SetAssetVersion", 3, 9);
+			S("nsCommon.ComOption.SetStrongholdMenu", 4, 2);
+			S("nsCommon.ComOption.SetPrivilixId", "pid7");
+			S("nsCommon.ComOption.ComOptionContSave");
+			S("nsCommon.Common.LocalDataWrite");
+			S("nsCommon.ComOption.SetSeVol", 30);
+			S("nsCommon.ComOption.SetCardSortType", 2, 0, 0);
+			S("nsCommon.ComOption.SetPrivilixId", "other");
+			Engine.Reset();	// the prefs in memory are dropped; the next read comes from the saved file
+			S("nsCommon.ComOption.ComOptionContLoad");
+			Assert.Equal(0, S("nsCommon.ComOption.GetSeVol"));
+			Assert.Equal(false, S("nsCommon.ComOption.GetSeOn"));
+			Assert.Equal(true, S("nsCommon.ComOption.GetBgmOn"));
+			Assert.Equal(70, S("nsCommon.ComOption.GetBgmVol"));
+			Assert.Equal(new object[] { 5, 1 }, new[] { S("nsCommon.ComOption.GetCardSortType1", 2), S("nsCommon.ComOption.GetCardSortType2", 2) });
+			Assert.Equal(9, S("nsCommon.ComOption.GetAssetVersion", 3));
+			Assert.Equal(2, S("nsCommon.ComOption.GetStrongholdMenu", 4));
+			Assert.Equal("pid7", S("nsCommon.ComOption.GetPrivilixId"));
+		}
+	}
+}
