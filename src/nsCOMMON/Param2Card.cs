@@ -2,7 +2,7 @@ namespace nsCommon{
 	/// <summary>
 	/// カードのマスターデータ（CardParam2Data の1レコード）。
 	/// 1:ユニットNo 2:キャラNo 3..11:命令・ポテンシャル・アシスト・フレンド 12:売却値(アイテムは負値)
-	/// 13:進化条件 14:ユニットNo(表示用)
+	/// 13:進化条件 14:公開済み(0は未公開のカード)
 	/// </summary>
 	public class Param2Card
 	{
