@@ -836,8 +836,6 @@ public class FlashUI  {
 
     // スコアの寄せ( SetScoreSide )
     public enum eSCORE_SIDE {
-        LEFT = ScoreDisp.POS_LEFT,
-        CENTER = ScoreDisp.POS_CENTER,
         RIGHT = ScoreDisp.POS_RIGHT,
     }
 

@@ -23,8 +23,7 @@ public class StrongholdResource
 		MSG_NUM,
 	}
 
-	// 物資の行の位置（RectData の各ラベル）。ポイントと未読の行はその下に続ける
-	private const int LINE_ADD_Y = 30;
+	// 未読の行の位置
 	private const int UNREAD_X = 80;
 	private const int UNREAD_Y = 460;
 	private const int UNREAD_ADD_X = 130;

@@ -3,12 +3,5 @@
 /// </summary>
 public enum eUnitBelong
 {
-	eN,
-	eR,
-	eA,
-	eH,
-	eM,
-	eT,
-	eV,
-	eK,
+	eR = 1,
 }

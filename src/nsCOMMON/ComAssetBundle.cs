@@ -33,9 +33,7 @@ namespace nsCommon
         // ComAssetBundleContReadReq の戻り値
         public enum eReadAssetBundle
         {
-            WAIT = LOAD_WAIT,
             SUCCESS = LOAD_SUCCESS,
-            FAILED = LOAD_FAILED,
         }
 
         public const int ASSETS_READ_MAX = 160;

@@ -2728,8 +2728,7 @@ namespace nsStronghold{
 		// プロフィールへ戻った後に開く画面（ReturnToProfileSubSequence、0 はなし）
 		public enum EReturnToProfileSubSquence
 		{
-			NONE = 0,
-			JOIN_PERMIT,
+			JOIN_PERMIT = 1,
 			MEMBER_LIST,
 		}
 

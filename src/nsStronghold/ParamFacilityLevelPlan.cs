@@ -10,7 +10,6 @@ namespace nsStronghold
 		private int mConstructionTime;
 		private int mParam0;
 		private int mParam1;
-		private int mParam2;
 
 		public ParamResource Resource{
 			get{return mResource;}
@@ -27,9 +26,6 @@ namespace nsStronghold
 		public int Param1{
 			get{return mParam1;}
 		}
-		public int Param2{
-			get{return mParam2;}
-		}
 
 		public void SetParam(int wood, int steel, int ragnite, int ducat, int constructionTime, int param0, int param1, int param2)
 		{
@@ -38,7 +34,6 @@ namespace nsStronghold
 			mConstructionTime = constructionTime;
 			mParam0 = param0;
 			mParam1 = param1;
-			mParam2 = param2;
 		}
 	}
 }

@@ -22,15 +22,7 @@ namespace nsTUTORIAL_TRLCOM
 		/// </summary>
 		public enum eTUTORIAL_TRLCOM_ANM_DATA : short
 		{
-			ANM_ID_TRL_COM_ARROW,		//!< trl_com_arrow
-			ANM_ID_TRL_COM_BLN,			//!< trl_com_bln
-			ANM_ID_TRL_COM_BTN,			//!< trl_com_btn
-			ANM_ID_TRL_COM_CHECK,		//!< trl_com_check
-			ANM_ID_TRL_COM_NV,			//!< trl_com_nv
-			ANM_ID_TRL_COM_NV_EFF,		//!< trl_com_nv_eff
-			ANM_ID_TRL_COM_SCRL,		//!< trl_com_scrl
-
-			ANM_ID_TERMINAL
+			ANM_ID_TRL_COM_NV = 4,		//!< trl_com_nv
 		};
 	}
 }
