@@ -167,9 +167,13 @@ namespace Player
 		void Start()
 		{
 			if (Application.platform != RuntimePlatform.WindowsWebPlayer && Application.platform != RuntimePlatform.OSXWebPlayer) return;
+			// the page hands on only the account that it is given
+			string accid = Environment.GetEnvironmentVariable("GAME_ACCID");
+			string ticket = Environment.GetEnvironmentVariable("GAME_TICKET");
+			if (accid == null || ticket == null) return;
 			StartUp startUp = GetComponent<StartUp>();
-			startUp.ConnectWebScriptSetAccid(Environment.GetEnvironmentVariable("GAME_ACCID") ?? "100001");
-			startUp.ConnectWebScriptSetTicket(Environment.GetEnvironmentVariable("GAME_TICKET") ?? "ticket");
+			startUp.ConnectWebScriptSetAccid(accid);
+			startUp.ConnectWebScriptSetTicket(ticket);
 		}
 	}
 }

@@ -83,32 +83,13 @@ namespace GameServer
 			res.Close();
 		}
 
-		// Form fields of a POST (urlencoded or multipart) and of the query string.
+		// Form fields of the query string and of a POST (urlencoded, as the engine stand-in sends them).
 		private static List<KeyValuePair<string, string>> ReadForm(HttpListenerRequest req)
 		{
 			var fields = new List<KeyValuePair<string, string>>();
 			AddPairs(fields, req.Url.Query.TrimStart('?'));
 			if (!req.HasEntityBody) return fields;
-			string body;
-			using (var r = new StreamReader(req.InputStream, Encoding.UTF8)) body = r.ReadToEnd();
-			string type = req.ContentType ?? "";
-			int b = type.IndexOf("boundary=", StringComparison.Ordinal);
-			if (b < 0)
-			{
-				AddPairs(fields, body);
-				return fields;
-			}
-			string boundary = "--" + type.Substring(b + 9).Trim('"');
-			foreach (string part in body.Split(boundary))
-			{
-				int n = part.IndexOf("name=\"", StringComparison.Ordinal);
-				int sep = part.IndexOf("\r\n\r\n", StringComparison.Ordinal);
-				if (n < 0 || sep < 0) continue;
-				string name = part.Substring(n + 6, part.IndexOf('"', n + 6) - n - 6);
-				string value = part.Substring(sep + 4);
-				if (value.EndsWith("\r\n")) value = value.Substring(0, value.Length - 2);
-				fields.Add(new KeyValuePair<string, string>(name, value));
-			}
+			using (var r = new StreamReader(req.InputStream, Encoding.UTF8)) AddPairs(fields, r.ReadToEnd());
 			return fields;
 		}
 

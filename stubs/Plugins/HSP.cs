@@ -67,13 +67,10 @@ public static class HSPPayment
 	}
 }
 
+// 配布するアイテムがないので、これは作られない
 public class HSPItemInfo
 {
-	private long m_ItemSequence;
-
-	public HSPItemInfo(long itemSequence) { m_ItemSequence = itemSequence; }
-
-	public long GetItemSequence() { return m_ItemSequence; }
+	public long GetItemSequence() { return 0; }
 }
 
 public static class HSPItemDelivery
@@ -92,17 +89,11 @@ public static class HSPItemDelivery
 
 public class HSPUiUri
 {
-	public string m_Name;
 }
 
 public static class HSPUiFactory
 {
-	public static HSPUiUri GetUiUri(string name)
-	{
-		HSPUiUri uri = new HSPUiUri();
-		uri.m_Name = name;
-		return uri;
-	}
+	public static HSPUiUri GetUiUri(string name) { return new HSPUiUri(); }
 }
 
 public class HSPUiLauncher

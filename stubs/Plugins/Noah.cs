@@ -25,8 +25,8 @@ namespace NoahUnity
 			ShopClose,
 		}
 
-		public enum BannerEffect { None, Random }
-		public enum BannerSize { Small, Large }
+		public enum BannerEffect { Random }
+		public enum BannerSize { Large }
 		public enum Orientation { None }
 
 		private static Noah m_Instance = new Noah();

@@ -33,22 +33,16 @@ namespace UnityEngine
 			}
 		}
 
-		// Folders under the temp folder (or under UNITY_STANDIN_DATA), created on first use.
-		internal static string DataRoot
+		// A folder under the temp folder (or under UNITY_STANDIN_DATA), created on first use.
+		public static string persistentDataPath
 		{
 			get
 			{
 				string env = Environment.GetEnvironmentVariable("UNITY_STANDIN_DATA");
-				return string.IsNullOrEmpty(env) ? Path.Combine(Path.GetTempPath(), "unity-standin") : env;
+				string path = Path.Combine(string.IsNullOrEmpty(env) ? Path.Combine(Path.GetTempPath(), "unity-standin") : env, "persistent");
+				Directory.CreateDirectory(path);
+				return path;
 			}
-		}
-		public static string persistentDataPath { get { return Folder("persistent"); } }
-		public static string temporaryCachePath { get { return Folder("cache"); } }
-		static string Folder(string name)
-		{
-			string path = Path.Combine(DataRoot, name);
-			Directory.CreateDirectory(path);
-			return path;
 		}
 
 		public static void LoadLevel(string name) { Engine.RequestLevel(name); }

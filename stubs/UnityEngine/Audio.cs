@@ -5,13 +5,11 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public float pan;
 		public int priority = 128;
 		public bool bypassEffects;
 		public float time;
 		public bool loop;
-		public bool mute;
 		public bool playOnAwake = true;
 		bool m_Playing;
 

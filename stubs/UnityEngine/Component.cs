@@ -10,11 +10,7 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return m_GameObject; } }
 		public Transform transform { get { return m_GameObject == null ? null : m_GameObject.transform; } }
-		public override string name
-		{
-			get { return m_GameObject == null ? base.name : m_GameObject.name; }
-			set { if (m_GameObject == null) base.name = value; else m_GameObject.name = value; }
-		}
+		public override string name { get { return m_GameObject == null ? base.name : m_GameObject.name; } }
 
 		public Animation animation { get { return GetComponent<Animation>(); } }
 

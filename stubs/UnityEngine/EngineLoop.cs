@@ -62,16 +62,16 @@ namespace UnityEngine
 					if (c is MonoBehaviour) list.Add((MonoBehaviour)c);
 
 			foreach (MonoBehaviour mb in list)
-				if (mb.m_Live && !mb.m_Started && !mb.m_Destroyed) { mb.m_Started = true; Call(mb, "Start", null); }
-			foreach (MonoBehaviour mb in list) if (mb.m_Live && mb.m_Started && !mb.m_Destroyed) Call(mb, "FixedUpdate", null);
-			foreach (MonoBehaviour mb in list) if (mb.m_Live && mb.m_Started && !mb.m_Destroyed) Call(mb, "Update", null);
+				if (mb.m_Live && !mb.m_Started && !mb.m_Destroyed) { mb.m_Started = true; Call(mb, "Start"); }
+			foreach (MonoBehaviour mb in list) if (mb.m_Live && mb.m_Started && !mb.m_Destroyed) Call(mb, "FixedUpdate");
+			foreach (MonoBehaviour mb in list) if (mb.m_Live && mb.m_Started && !mb.m_Destroyed) Call(mb, "Update");
 			foreach (MonoBehaviour mb in list) RunInvokes(mb);
 			foreach (MonoBehaviour mb in list) RunCoroutines(mb);
-			foreach (MonoBehaviour mb in list) if (mb.m_Live && mb.m_Started && !mb.m_Destroyed) Call(mb, "LateUpdate", null);
+			foreach (MonoBehaviour mb in list) if (mb.m_Live && mb.m_Started && !mb.m_Destroyed) Call(mb, "LateUpdate");
 			// scripts on a camera hear when it has rendered
 			foreach (MonoBehaviour mb in list)
-				if (mb.m_Live && mb.m_Started && !mb.m_Destroyed && mb.GetComponent<Camera>() != null && mb.GetComponent<Camera>().enabled) Call(mb, "OnPostRender", null);
-			foreach (MonoBehaviour mb in list) if (mb.m_Live && mb.m_Started && !mb.m_Destroyed) Call(mb, "OnGUI", null);
+				if (mb.m_Live && mb.m_Started && !mb.m_Destroyed && mb.GetComponent<Camera>() != null && mb.GetComponent<Camera>().enabled) Call(mb, "OnPostRender");
+			foreach (MonoBehaviour mb in list) if (mb.m_Live && mb.m_Started && !mb.m_Destroyed) Call(mb, "OnGUI");
 
 			foreach (KeyValuePair<Object, float> d in s_Destroys.ToArray())
 				if (d.Value <= Time.time) { s_Destroys.Remove(d); DestroyNow(d.Key); }
@@ -154,13 +154,13 @@ namespace UnityEngine
 		{
 			if (mb.m_Destroyed || mb.gameObject == null) return;
 			bool act = mb.gameObject.activeInHierarchy;
-			if (act && !mb.m_Awoken) { mb.m_Awoken = true; Call(mb, "Awake", null); }
+			if (act && !mb.m_Awoken) { mb.m_Awoken = true; Call(mb, "Awake"); }
 			if (mb.m_Destroyed) return;
 			bool live = act && mb.enabled;
 			if (live != mb.m_Live)
 			{
 				mb.m_Live = live;
-				Call(mb, live ? "OnEnable" : "OnDisable", null);
+				Call(mb, live ? "OnEnable" : "OnDisable");
 			}
 			if (!act) mb.StopAllCoroutines();
 		}
@@ -173,7 +173,7 @@ namespace UnityEngine
 				if (e.time > Time.time || !mb.m_Invokes.Contains(e)) continue;
 				if (e.rate > 0f) e.time += e.rate;
 				else mb.m_Invokes.Remove(e);
-				Call(mb, e.method, null);
+				Call(mb, e.method);
 			}
 		}
 
@@ -209,10 +209,10 @@ namespace UnityEngine
 			MonoBehaviour mb = obj as MonoBehaviour;
 			if (mb != null)
 			{
-				if (mb.m_Live) { mb.m_Live = false; Call(mb, "OnDisable", null); }
+				if (mb.m_Live) { mb.m_Live = false; Call(mb, "OnDisable"); }
 				mb.StopAllCoroutines();
 				mb.m_Invokes.Clear();
-				if (mb.m_Awoken) Call(mb, "OnDestroy", null);
+				if (mb.m_Awoken) Call(mb, "OnDestroy");
 			}
 			if (obj is Transform) return;
 			obj.m_Destroyed = true;
@@ -221,30 +221,28 @@ namespace UnityEngine
 		}
 
 		// A message (any visibility, declared on the type or a base) called with the frame going on after an exception.
-		internal static void Call(MonoBehaviour mb, string name, object[] args)
+		internal static void Call(MonoBehaviour mb, string name)
 		{
-			MethodInfo m = FindMethod(mb.GetType(), name, args == null ? 0 : args.Length);
+			MethodInfo m = FindMethod(mb.GetType(), name);
 			if (m == null) return;
 			try
 			{
-				object r = m.Invoke(mb, m.GetParameters().Length == 0 ? null : args);
+				object r = m.Invoke(mb, null);
 				if (r is IEnumerator) mb.StartCoroutine((IEnumerator)r);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
 			catch (Exception e) { Debug.LogException(e); }
 		}
 
-		internal static MethodInfo FindMethod(Type type, string name, int maxParams)
+		// the method of that name with no parameters (messages and coroutines started by name take none here)
+		internal static MethodInfo FindMethod(Type type, string name)
 		{
-			string key = type.FullName + ":" + name + ":" + maxParams;
+			string key = type.FullName + ":" + name;
 			MethodInfo found;
 			if (s_Methods.TryGetValue(key, out found)) return found;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (m.Name == name && m.GetParameters().Length <= maxParams && !m.IsGenericMethodDefinition)
-					{
-						if (found == null || m.GetParameters().Length == 0) found = m;
-					}
+					if (m.Name == name && m.GetParameters().Length == 0 && !m.IsGenericMethodDefinition) found = m;
 			s_Methods[key] = found;
 			return found;
 		}

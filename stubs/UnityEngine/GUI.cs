@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum EventType { MouseDown = 0, MouseUp = 1, Repaint = 7, Used = 12 }
+	public enum EventType { MouseDown = 0, Repaint = 7, Used = 12 }
 
 	public sealed class Event
 	{
@@ -46,7 +46,7 @@ namespace UnityEngine
 			s_Offsets.Clear();
 			s_Offset = Vector2.zero;
 			Event.current = new Event();
-			Event.current.type = Input.Pressed ? EventType.MouseDown : (Input.Released ? EventType.MouseUp : EventType.Repaint);
+			Event.current.type = Input.Pressed ? EventType.MouseDown : EventType.Repaint;
 		}
 
 		internal static void Reset()
@@ -87,7 +87,6 @@ namespace UnityEngine
 		public static void Box(Rect position, string text) { }
 		public static void Box(Rect position, string text, GUIStyle style) { }
 		public static void Box(Rect position, Texture image) { }
-		public static void Box(Rect position, GUIContent content) { }
 		public static void Box(Rect position, GUIContent content, GUIStyle style) { }
 
 		public static string TextField(Rect position, string text) { return Edit(position, text, -1); }

@@ -27,7 +27,6 @@ namespace UnityEngine
 	public class GUIContent
 	{
 		public string text = "";
-		public Texture image;
 		public string tooltip = "";
 
 		public GUIContent() { }
@@ -53,18 +52,6 @@ namespace UnityEngine
 		public ImagePosition imagePosition;
 		public Vector2 contentOffset;
 
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other)
-		{
-			name = other.name;
-			normal = Copy(other.normal); hover = Copy(other.hover); active = Copy(other.active); focused = Copy(other.focused);
-			border = CopyOffset(other.border); margin = CopyOffset(other.margin); padding = CopyOffset(other.padding);
-			font = other.font; fontSize = other.fontSize; alignment = other.alignment;
-			wordWrap = other.wordWrap; stretchWidth = other.stretchWidth; imagePosition = other.imagePosition; contentOffset = other.contentOffset;
-		}
-		static GUIStyleState Copy(GUIStyleState s) { GUIStyleState c = new GUIStyleState(); c.background = s.background; c.textColor = s.textColor; return c; }
-		static RectOffset CopyOffset(RectOffset r) { return new RectOffset(r.left, r.right, r.top, r.bottom); }
-
 		internal static GUIStyle none { get { return new GUIStyle(); } }
 
 		// text measured with a plain fixed advance: half the font size for narrow characters, the full size for wide ones
@@ -79,7 +66,6 @@ namespace UnityEngine
 				w += ch < 0x100 ? size * 0.5f : size;
 				if (w > maxW) maxW = w;
 			}
-			if (content.image != null) { maxW += content.image.width; }
 			return new Vector2(maxW + padding.horizontal, lines * size * 1.2f + padding.vertical);
 		}
 
@@ -106,24 +92,16 @@ namespace UnityEngine
 		public GUIStyle label = new GUIStyle();
 		public GUIStyle textField = new GUIStyle();
 		public GUIStyle textArea = new GUIStyle();
-		public GUIStyle toggle = new GUIStyle();
 		public GUIStyle verticalScrollbar = new GUIStyle();
 		public GUIStyle verticalScrollbarThumb = new GUIStyle();
 		public GUIStyle[] customStyles = new GUIStyle[0];
 		public GUISettings settings = new GUISettings();
 
+		// by name, as the engine without regard to case (callers ask only for "Button")
 		public GUIStyle GetStyle(string styleName)
 		{
-			foreach (GUIStyle s in customStyles) if (s != null && s.name == styleName) return s;
-			switch (styleName)
-			{
-				case "box": return box;
-				case "button": return button;
-				case "label": return label;
-				case "textfield": return textField;
-				case "textarea": return textArea;
-				case "toggle": return toggle;
-			}
+			foreach (GUIStyle s in customStyles) if (s != null && string.Equals(s.name, styleName, System.StringComparison.OrdinalIgnoreCase)) return s;
+			if (string.Equals(styleName, "button", System.StringComparison.OrdinalIgnoreCase)) return button;
 			Debug.LogError("Unable to find style '" + styleName + "' in skin '" + name + "'");
 			return GUIStyle.none;
 		}

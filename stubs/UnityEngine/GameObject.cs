@@ -101,17 +101,9 @@ namespace UnityEngine
 			foreach (Transform child in m_Transform.m_Children) child.gameObject.CollectInChildren(list, includeInactive);
 		}
 
-		// name, or a path "a/b/c" from a root
+		// an active object by name (callers give no paths)
 		public static GameObject Find(string name)
 		{
-			string[] parts = name.TrimStart('/').Split('/');
-			foreach (GameObject go in Engine.LiveObjects())
-			{
-				if (go.transform.parent != null || go.name != parts[0]) continue;
-				Transform t = parts.Length > 1 ? go.transform.Find(string.Join("/", parts, 1, parts.Length - 1)) : go.transform;
-				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-			}
-			if (parts.Length > 1 || name.StartsWith("/")) return null;
 			foreach (GameObject go in Engine.LiveObjects())
 				if (go.name == name && go.activeInHierarchy) return go;
 			return null;

@@ -22,13 +22,11 @@ namespace UnityEngine
 		}
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
+		public Coroutine StartCoroutine(string methodName)
 		{
-			MethodInfo m = Engine.FindMethod(GetType(), methodName, 1);
+			MethodInfo m = Engine.FindMethod(GetType(), methodName);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			object[] args = m.GetParameters().Length == 1 ? new object[] { value } : null;
-			return StartCoroutine((IEnumerator)m.Invoke(this, args), methodName);
+			return StartCoroutine((IEnumerator)m.Invoke(this, null), methodName);
 		}
 
 		Coroutine StartCoroutine(IEnumerator routine, string methodName)
@@ -61,8 +59,6 @@ namespace UnityEngine
 		}
 		public void CancelInvoke() { m_Invokes.Clear(); }
 		public void CancelInvoke(string methodName) { m_Invokes.RemoveAll(e => e.method == methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 
 		internal override Component CloneFor(GameObject owner)
 		{

@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public class BoxCollider : Component
 	{
-		public bool enabled = true;
 		public bool isTrigger;
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
@@ -11,8 +10,6 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Vector3 point;
-		public float distance;
 	}
 
 	public static class Physics

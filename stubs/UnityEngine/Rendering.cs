@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material material;
 	}
 

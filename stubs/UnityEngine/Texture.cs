@@ -19,7 +19,6 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		Color[] m_Pixels;
-		internal byte[] m_ImageBytes;
 
 		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true, false) { }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap, bool linear)
@@ -43,10 +42,9 @@ namespace UnityEngine
 			return true;
 		}
 
-		// keeps the bytes; a PNG gives its size
+		// a PNG gives its size
 		internal bool LoadImage(byte[] data)
 		{
-			m_ImageBytes = data;
 			if (data.Length >= 24 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
 				Resize((data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19], (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23]);
 			return true;

@@ -63,12 +63,7 @@ namespace UnityEngine
 				{
 					string key = h.Key.ToString(), value = Convert.ToString(h.Value);
 					if (key.Equals("Host", StringComparison.OrdinalIgnoreCase) && target != url) continue;
-					if (key.Equals("Content-Type", StringComparison.OrdinalIgnoreCase) && req.Content != null)
-					{
-						req.Content.Headers.Remove("Content-Type");
-						req.Content.Headers.TryAddWithoutValidation(key, value);
-					}
-					else if (!req.Headers.TryAddWithoutValidation(key, value) && req.Content != null)
+					if (!req.Headers.TryAddWithoutValidation(key, value) && req.Content != null)
 						req.Content.Headers.TryAddWithoutValidation(key, value);
 				}
 			Task.Run(() => Send(req));

@@ -54,6 +54,7 @@ namespace Game.Tests
 			nsAssetBundle.AssetBundleDef.m_DataTbl = Enumerable.Repeat(-100, 64).ToArray();
 			S("nsCommon.Common", "m_CardTextureNum", 32);
 			S("nsCommon.ComUser", "ComUserInitialize");
+			S("nsCommon.ComUser", "ComUserSetCardNum", 0);
 			S("nsCommon.Param2Common", "m_Card", (object)new Param2Card[32]);
 			S("nsCommon.Param2Common", "m_Unit", (object)new Param2Unit[32]);
 			S("nsCommon.Param2Common", "m_CardParamDataNum", 32);

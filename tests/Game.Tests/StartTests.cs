@@ -32,6 +32,8 @@ namespace Game.Tests
 			new Thread(server.Wait) { IsBackground = true }.Start();
 			Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Prefix);
 			Environment.SetEnvironmentVariable("UNITY_STANDIN_PLATFORM", "WindowsWebPlayer");
+			Environment.SetEnvironmentVariable("GAME_ACCID", "100001");
+			Environment.SetEnvironmentVariable("GAME_TICKET", "ticket");
 			Environment.SetEnvironmentVariable("UNITY_STANDIN_DATA", Path.Combine(Path.GetTempPath(), "start-test-" + Guid.NewGuid().ToString("N")));
 			List<string> scenes = new List<string>();
 			try
@@ -56,6 +58,8 @@ namespace Game.Tests
 				server.Stop();
 				Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
 				Environment.SetEnvironmentVariable("UNITY_STANDIN_PLATFORM", null);
+				Environment.SetEnvironmentVariable("GAME_ACCID", null);
+				Environment.SetEnvironmentVariable("GAME_TICKET", null);
 				Environment.SetEnvironmentVariable("UNITY_STANDIN_DATA", null);
 			}
 			string log = ServerLog(serverLog);

@@ -1,0 +1,234 @@
+using System;
+using nsStronghold;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Quests, card shop, box gacha, items, login bonus, tutorial and charge, on the hub of StrongholdBTests.
+	public class StrongholdATests
+	{
+		const string Resource = "gallia_sh/stronghold/resourceInfo";
+
+		// The card shop: a pack bought from the amount dialog takes its price off the TP at once, sends
+		// buyCardPack with the pack and the amount, and the shop waits for the reply's cards.
+		[Fact]
+		public void CardShopBuysAPackAndTakesTheCards()
+		{
+			using (StrongholdHub hub = new StrongholdHub(
+				"gallia_sh/personalCard/getCardPackList", "{\"result\":0,\"groupList\":[{\"id\":1,\"tab\":0,\"cardPackList\":[{\"id\":12,\"name\":\"p\",\"detail\":\"d\",\"detail2\":\"d\",\"termsName\":\"t\",\"termsType\":0,\"termsValue\":10,\"cardNumber\":1,\"remainPurchaseNumber\":-1}]}]}",
+				Resource, "{\"result\":0,\"tp\":30,\"maxCardNumber\":100}",
+				"gallia_sh/personalCard/poolCount", "{\"result\":0,\"count\":0,\"capacity\":50}",
+				"gallia_sh/personalCard/buyCardPack", "{\"result\":0,\"cardIdList\":[{\"id\":501,\"newFlg\":1}],\"poolFlg\":0}"))
+			{
+				ComStronghold.NetMain.SendNetResourceInfo();
+				ComStronghold.NetMain.SendNetPoolNum();
+				Assert.True(hub.RunQueue());
+				hub.OpenHubParts();
+				StrongholdCardShop shop = new StrongholdCardShop();
+				shop.OpenUI();
+				shop.OnPackBuyButton(0);
+				Engine.RunFrame();
+				MenuDialog_Base.Result = MenuDialog_Base.eResult.PRESS_BUY;
+				shop.Update();
+				Assert.Equal(20, StrongholdHub.Static("nsCommon.ComUser", "ComUserGetTP"));
+				Assert.True(hub.Run(() => { shop.Update(); return ComStronghold.GetCardList != null && ComStronghold.NetMain.GetQueCount() == 0; }));
+				Assert.Contains("POST /gallia_sh/personalCard/buyCardPack userId=7 cardPackId=12 number=1 sessionID=s1 platform=", hub.Log);
+				Assert.Equal(501L, (long)ComStronghold.GetCardList[0].id);
+				Assert.False(ComStronghold.GetCardPoolFlag);
+			}
+		}
+
+		// The login bonus window (its layout art is not in the data, so it is driven through the requests
+		// its buttons make): the hub holds the rewards from getLoginRewardInfo; a claim sends the reward
+		// id and whether it goes to the mail box; a reply saying the free stock is over marks the reward
+		// as over; a card pack gift is claimed the same way.
+		[Fact]
+		public void LoginBonusAndGiftClaimsSendTheIdAndKeepTheReceiveFlag()
+		{
+			using (StrongholdHub hub = new StrongholdHub(
+				"gallia_sh/system/getLoginRewardInfo", "{\"result\":0,\"rewardList\":[{\"id\":41,\"loginType\":1,\"rewardType\":1,\"rewardNumber\":500}]}",
+				"gallia_sh/system/getLoginReward", "{\"result\":0,\"receiveFlg\":2}",
+				"gallia_sh/personalCard/getCardPackGift", "{\"result\":0,\"receiveFlg\":1}"))
+			{
+				Assert.True(hub.RunQueue());
+				ComStronghold.IsRewardOver = false;
+				ComStronghold.NetMain.SendNetLoginRewardInfo();
+				Assert.True(hub.RunQueue());
+				Assert.True(ComStronghold.HasLoginReward());
+				ComStronghold.NetMain.SendNetLoginRewardGet((long)ComStronghold.LoginRewardInfo.rewardList[0].id, true);
+				ComStronghold.NetMain.SendNetCardPackGiftGet(21, false);
+				Assert.True(hub.RunQueue());
+				string log = hub.Log;
+				Assert.Contains("POST /gallia_sh/system/getLoginRewardInfo userId=7 sessionID=s1", log);
+				Assert.Contains("POST /gallia_sh/system/getLoginReward userId=7 type=1 id=41 platform=", log);
+				Assert.Contains("POST /gallia_sh/personalCard/getCardPackGift userId=7 type=0 id=21 platform=", log);
+				Assert.Equal(2, ComStronghold.LoginRewardGet.receiveFlg);
+				Assert.True(ComStronghold.IsRewardOver);
+				Assert.Equal(1, ComStronghold.CardPackGiftGetFlg);
+			}
+		}
+
+		const string BoxInfo = "{\"result\":0,\"boxGachaInfo\":{\"boxGachaId\":3,\"boxGachaName\":\"b\",\"boxGachaUser\":{\"boxGachaRank\":1,\"boxGachaPoint\":25},"
+			+ "\"cardPackList\":[{\"cardPackId\":61,\"cardPackUnitPrice\":10,\"cardPackMaxBuyNum\":5},{\"cardPackId\":62,\"cardPackUnitPrice\":30,\"cardPackMaxBuyNum\":5}]}}";
+
+		// The box gacha: a pack the points cover is bought (the platform always 1) and the box read again;
+		// one the points do not cover sends nothing. A reward with its win flag set is a win.
+		[Theory]
+		[InlineData(0, true)]
+		[InlineData(1, false)]
+		public void BoxGachaBuysOnlyWhatThePointsCover(int pack, bool bought)
+		{
+			using (StrongholdHub hub = new StrongholdHub("gallia_sh/boxGacha/getBoxGachaInfo", BoxInfo,
+				"gallia_sh/boxGacha/buyBoxGacha", "{\"result\":0,\"boxGachaRewardList\":[{\"boxGachaRewardDetailId\":8,\"boxGachaWinFlg\":0},{\"boxGachaRewardDetailId\":9,\"boxGachaWinFlg\":1}]}"))
+			{
+				ComStronghold.BoxGachaPackId = 60;
+				ComStronghold.NetMain.SendGetBoxGachaInfo(ComStronghold.BoxGachaPackId);
+				Assert.True(hub.RunQueue());
+				hub.OpenHubParts();
+				StrongholdBoxGacha gacha = new StrongholdBoxGacha();
+				gacha.OpenUI();
+				gacha.OpenDialog(pack);
+				Engine.RunFrame();
+				MenuDialog_Base.Result = MenuDialog_Base.eResult.PRESS_BUY;
+				gacha.Update();
+				Assert.True(hub.RunQueue());
+				string log = hub.Log;
+				Assert.Contains("POST /gallia_sh/boxGacha/getBoxGachaInfo sessionID=s1 userId=7 cardPackId=60", log);
+				Assert.Equal(bought, log.Contains("POST /gallia_sh/boxGacha/buyBoxGacha sessionID=s1 userId=7 platform=1 cardPackId=61 buyNum=1"));
+				Assert.Equal(bought ? 2 : 1, StrongholdHub.Count(log, "/getBoxGachaInfo "));
+				Assert.DoesNotContain("cardPackId=62", log);
+				if (bought) Assert.True(ComStronghold.IsWinBoxGacha());
+			}
+		}
+
+		// The ammo dialog (from the ammo gauge): with a refill item held it asks to use one and, on yes,
+		// sends useItem and reads the resources again; with the ammo full it only warns.
+		[Theory]
+		[InlineData(2, true)]
+		[InlineData(10, false)]
+		public void AmmoDialogUsesAHeldRefillItemUnlessTheAmmoIsFull(int ammo, bool used)
+		{
+			using (StrongholdHub hub = new StrongholdHub(Resource, "{\"result\":0,\"ammo\":" + ammo + ",\"maxAmmo\":10}",
+				"gallia_sh/item/getPersonalItemList", "{\"result\":0,\"personalItemList\":[{\"itemId\":2,\"possessionNum\":3}]}",
+				"gallia_sh/item/useItem", "{\"result\":0}"))
+			{
+				ComStronghold.NetMain.SendNetResourceInfo();
+				ComStronghold.NetMain.SendNetItemGetPersonalList();
+				Assert.True(hub.RunQueue());
+				hub.OpenHubParts();
+				ComStronghold.ItemDialog.OpenDialog(StrongholdItemDialog.eDialogType.AMMO);
+				Engine.RunFrame();
+				MenuDialog_Base.Result = MenuDialog_Base.eResult.PRESS_YES;
+				ComStronghold.ItemDialog.Update();
+				Assert.True(hub.RunQueue());
+				Assert.Equal(used, hub.Log.Contains("POST /gallia_sh/item/useItem userId=7 itemId=2 sellFlag=0 sessionID=s1"));
+				Assert.Equal(used ? 2 : 1, StrongholdHub.Count(hub.Log, "/resourceInfo "));
+			}
+		}
+
+		// Error results after an item or reward request: the codes with a dialog of their own open it
+		// (a product off sale also reads the shop tabs again); the others are left to the caller.
+		[Theory]
+		[InlineData(0, false, false)]
+		[InlineData(146, true, false)]
+		[InlineData(407, true, true)]
+		[InlineData(327, false, false)]
+		[InlineData(238, false, false)]
+		public void ItemErrorsOpenTheirDialog(int code, bool handled, bool tabsRead)
+		{
+			using (StrongholdHub hub = new StrongholdHub("gallia_sh/supply/getItemTabList", "{\"result\":0}"))
+			{
+				Assert.True(hub.RunQueue());
+				hub.OpenHubParts();
+				Assert.Equal(handled, ComStronghold.ItemDialog.OpenDialogError(code));
+				Assert.True(hub.RunQueue());
+				Assert.Equal(tabsRead, hub.Log.Contains("POST /gallia_sh/supply/getItemTabList userId=7 sessionID=s1"));
+				Assert.Equal(code == 238, ComStronghold.ItemDialog.OpenDialogRewardError(code));	// a reward error (card pool full)
+			}
+		}
+
+		// Quests: the quest list and the chance battles set the quest menu icon (a report waiting beats
+		// a new quest, a chance battle needing help beats both); reporting a quest sends its progress.
+		[Fact]
+		public void QuestListSetsTheMenuIconAndAReportSendsTheProgress()
+		{
+			using (StrongholdHub hub = new StrongholdHub(
+				"gallia_sh/quest/getQuestList", "{\"result\":0,\"normalQuestList\":[{\"questId\":5,\"questStatus\":1,\"readFlg\":0},{\"questId\":6,\"questStatus\":0}]}",
+				"gallia_bt/battle/getChanceBattleList", "{\"result\":0,\"battleList\":[]}",
+				"gallia_sh/quest/setProgress", "{\"result\":0}", Resource, "{\"result\":0}", "gallia_sh/user/getGP", "{\"result\":0,\"gp\":9}"))
+			{
+				ComStronghold.NetMain.SendNetGetQuestList();
+				ComStronghold.NetMain.SendNetChanceBattleList();
+				Assert.True(hub.RunQueue());
+				Assert.Equal(ComStronghold.eMissionStatus.NEW, ComStronghold.GetQuestMenuIconFlag());
+				QuestData[] quests = ComStronghold.QuestList;
+				quests[1].questStatus = 3;
+				Assert.Equal(ComStronghold.eMissionStatus.REWARD, ComStronghold.GetQuestMenuIconFlag());
+				ComStronghold.ChanceBattleList.battleList = new[] { new ChanceBattleData { flag = 2, status = 5 } };
+				Assert.Equal(ComStronghold.eMissionStatus.HELP, ComStronghold.GetQuestMenuIconFlag());
+				ComStronghold.NetMain.SendNetSetQuestProgress(quests[1].questId, 4);
+				ComStronghold.NetMain.SendNetResourceInfo();
+				ComStronghold.NetMain.SendNetGetGp();
+				Assert.True(hub.RunQueue());
+				Assert.Contains("POST /gallia_sh/quest/setProgress userId=7 questId=6 questSettingStatus=4 forceFlg=0 sessionID=s1 platform=", hub.Log);
+				Assert.Equal(9, StrongholdHub.Static("nsCommon.ComUser", "ComUserGetGP"));
+			}
+		}
+
+		// The tutorial: when a chapter ends, the tutorial number moves on and its reward step records the
+		// new number with setProgress. (The tutorial's pages need their art, so the chapter end is taken
+		// as StrongholdTutorial.ChangeNextStep takes it, and the request as its UpdateReward makes it.)
+		[Fact]
+		public void TutorialChapterEndRecordsTheNextNumber()
+		{
+			using (StrongholdHub hub = new StrongholdHub("gallia_sh/tutorial/setProgress", "{\"result\":0}"))
+			{
+				Assert.True(hub.RunQueue());
+				Type tutorial = StrongholdHub.Game.GetType("nsCommon.ComTutorial");
+				object before = StrongholdHub.Static("nsCommon.ComTutorial", "GetTutoNo");
+				try
+				{
+					StrongholdHub.Static("nsCommon.ComTutorial", "SetTutoNo", Enum.Parse(tutorial.GetNestedType("eTutoNo"), "eCARD_GET"));
+					StrongholdHub.Static("nsCommon.ComTutorial", "AddTutoNo");
+					object comNet = StrongholdHub.Static("nsCommon.Common", "GetComNet");
+					int step = 0;	// ComNetMain.eAccessStep: from 2 on the request is over, 2 itself is success
+					Assert.True(hub.Run(() => (step = (int)comNet.GetType().GetMethod("ComNetSetTutorialUpdateDbAccessReq").Invoke(comNet, null)) >= 2));
+					Assert.Equal(2, step);
+					Assert.Contains("POST /gallia_sh/tutorial/setProgress userId=7 tutorialId=3 sessionID=s1", hub.Log);
+				}
+				finally { StrongholdHub.Static("nsCommon.ComTutorial", "SetTutoNo", before); }
+			}
+		}
+
+		// The charge screen: a GP package tapped goes to the store (billing answers unpaid here), and only
+		// a purchase the store reports as paid goes on to the item receipt check at the server.
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void ChargeOnlyChecksTheReceiptOfAPaidPurchase(bool paid)
+		{
+			using (StrongholdHub hub = new StrongholdHub("gallia_login/privilix/reflectItem", "{\"result\":0}"))
+			{
+				Assert.True(hub.RunQueue());
+				hub.OpenHubParts();
+				StrongholdHub.Game.GetType("nsCommon.Common").GetField("m_AddGPCount").SetValue(null, 2);
+				StrongholdCharge.Load();
+				ComStronghold.ItemDialog.OpenDialogGpBuy();
+				Assert.NotNull(StrongholdCharge.GetComponent());
+				HSPPayment.PurchaseSucceeds = paid;
+				MainController.m_ResultPurchaseCB = null;
+				try
+				{
+					Engine.RunFrame();
+					Engine.FeedTap(StrongholdCharge.GP_BUTTON_X + 2, 480 - StrongholdCharge.GP_BUTTON_UNDER_ROW3_START_Y - 2);
+					hub.Run(() => hub.Log.Contains("/reflectItem"), 90);
+				}
+				finally { HSPPayment.PurchaseSucceeds = false; }
+				Assert.NotNull(MainController.m_ResultPurchaseCB);
+				Assert.Equal(paid, MainController.m_ResultPurchaseCB.IsSuccess());
+				Assert.Equal(paid, hub.Log.Contains("POST /gallia_login/privilix/reflectItem accid="));
+			}
+		}
+	}
+}
