@@ -1,0 +1,232 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using nsStory;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The world select's net class and receiver, the world map inside the hub, and the story player,
+	// over the common objects of MenuGame (MenuTests.cs).
+	public class WorldStoryTests
+	{
+		static object User(string method, params object[] args) { return MenuGame.Static("nsCommon.ComUser", method, args); }
+
+		// The world login: deciding on a world sends the account and login ids to that world's server;
+		// the reply becomes the logged-in user (id, name, stronghold, session) and its status the
+		// off-season flag.
+		[Fact]
+		public void WorldLoginGoesToTheChosenWorldAndTheReplySetsTheUser()
+		{
+			using (MenuGame game = new MenuGame("gallia_sh/system/worldLogin",
+				"{\"result\":0,\"userId\":41,\"userName\":\"Base\",\"country\":2,\"worldStatus\":1,\"strongholdId\":9,\"sessionID\":\"abc\"}"))
+			{
+				ComWorld.Initialize();
+				nsWorld.WorldNetReceive recv = new nsWorld.WorldNetReceive(game.Db);
+				ComWorld.NetMain.InitCue();
+				User("ComUserSetAccId", "1001");
+				User("ComUserSetTicketId", "t");
+				User("ComUserSetLoginId", "L5");
+				ComWorld.SelectWorldNetUrl = "world2.invalid";
+				Assert.True(ComWorld.NetMain.SendReqWorldLogin());
+				Assert.True(game.Run(() => ComWorld.NetWorldLoginData != null && ComWorld.NetWorldLoginData.userId == 41, recv.Update));
+				Assert.Contains("POST /gallia_sh/system/worldLogin accid=1001 loginID=L5 platform=", game.Log);
+				Assert.Equal("http://world2.invalid/", ComWorld.NetMain.LoginNetUrl);
+				Assert.Equal(41, User("ComUserGetUserId"));
+				Assert.Equal("Base", User("ComUserGetUserName"));
+				Assert.Equal(9, User("ComUserGetStrongholdId"));
+				Assert.Equal("abc", User("ComUserGetSessionId"));
+				Assert.Equal(true, User("ComUserGetSeasonOffFlg"));
+			}
+		}
+
+		// The user name input: the decide button (its hit area is art data, so its handler is called)
+		// checks the typed name: empty, an NG word or a space opens the matching info dialog and sends
+		// nothing; a good name asks the server to check it and for the war condition, and their replies
+		// keep the name and go on to the country select; a name the server refuses (16) opens a dialog.
+		[Theory]
+		[InlineData("", 0, false, false)]
+		[InlineData("xbadx", 0, false, false)]
+		[InlineData("a b", 0, false, false)]
+		[InlineData("Alice", 0, true, true)]
+		[InlineData("Alice", 16, true, false)]
+		public void NameInputChecksTheNameThenAsksTheServer(string name, int checkResult, bool sent, bool country)
+		{
+			using (MenuGame game = new MenuGame("gallia_sh/system/checkName", "{\"result\":" + checkResult + "}", "gallia_sh/system/warCondition", "{\"result\":0}"))
+			{
+				// the NG word list as Initialize downloads it: count, excluded count, table offset, (size, offset) per word, the words
+				byte[] word = Encoding.UTF8.GetBytes("bad");
+				MemoryStream ng = new MemoryStream();
+				using (BinaryWriter w = new BinaryWriter(ng)) { w.Write(1); w.Write(0); w.Write(12); w.Write(word.Length); w.Write(20); w.Write(word); }
+				game.Reply("assets/NgWordList.bytes", ng.ToArray());
+				WWW list = new WWW("http://assets.invalid/assets/NgWordList.bytes");
+				Assert.True(game.Run(() => list.isDone));
+				MenuGame.Game.GetType("nsCommon.ComLoad").GetField("m_WwwNgWordList").SetValue(null, list);
+				ComNGWord.Load();
+
+				game.LoadBlankMessages();
+				MenuDialog_Base.Load();	// as the title screen before it
+				ComWorld.Initialize();
+				ComWorld.TmpSaveRegistUserData.userName = null;
+				ComWorld.NextSeq = ComWorld.eSeq.NONE;
+				nsWorld.WorldNetReceive recv = new nsWorld.WorldNetReceive(game.Db);
+				ComWorld.NetMain.InitCue();
+				ComWorld.Sound = new WorldSound();
+				User("ComUserSetAccId", "1001");
+				WorldInputUserName input = new GameObject("WorldInputUserName").AddComponent<WorldInputUserName>();
+				recv.CurrentObj = input;
+				Engine.FeedText(name);
+				game.Run(() => false, null, 2);
+				typeof(WorldInputUserName).GetMethod("OnButton", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(input, null);
+				game.Run(() => ComWorld.NextSeq == ComWorld.eSeq.SEL_COUNTRY || MenuDialog_Base.IsOpened(), recv.Update);
+				Assert.Equal(sent, game.Log.Contains("POST /gallia_sh/system/checkName userName=" + name + " accid=1001"));
+				Assert.Equal(country, ComWorld.NextSeq == ComWorld.eSeq.SEL_COUNTRY);
+				Assert.Equal(country ? name : null, ComWorld.TmpSaveRegistUserData.userName);
+				Assert.Equal(!country, MenuDialog_Base.IsOpened());
+				if (country) Assert.Contains("POST /gallia_sh/system/warCondition accid=1001", game.Log);
+			}
+		}
+
+		// The country select (after the name): a country button registers the new player with the kept
+		// name and that country (once; a second tap sends nothing), and the reply becomes the logged-in user.
+		[Fact]
+		public void CountrySelectRegistersThePlayerOnceAndTheReplySetsTheUser()
+		{
+			using (MenuGame game = new MenuGame("gallia_sh/system/registerUser", "{\"result\":0,\"userId\":55,\"userName\":\"Alice\",\"country\":1,\"strongholdId\":6,\"sessionID\":\"xyz\"}"))
+			{
+				ComWorld.Initialize();
+				ComWorld.UseOldSeasonData = false;
+				ComWorld.TmpSaveRegistUserData.userName = "Alice";
+				nsWorld.WorldNetReceive recv = new nsWorld.WorldNetReceive(game.Db);
+				ComWorld.NetMain.InitCue();
+				User("ComUserSetAccId", "1001");
+				User("ComUserSetTicketId", "t");
+				User("ComUserSetLoginId", "L5");
+				WorldSelectCountry select = new GameObject("WorldSelectCountry").AddComponent<WorldSelectCountry>();
+				recv.CurrentObj = select;
+				game.Run(() => false, null, 2);
+				MethodInfo button = typeof(WorldSelectCountry).GetMethod("OnButton", BindingFlags.Instance | BindingFlags.NonPublic);
+				button.Invoke(select, new object[] { 1 });
+				button.Invoke(select, new object[] { 0 });
+				Assert.True(game.Run(() => (int)User("ComUserGetUserId") == 55, recv.Update));
+				Assert.Contains("POST /gallia_sh/system/registerUser accid=1001 userName=Alice country=1 loginID=L5 platform=", game.Log);
+				Assert.Equal(2, game.Log.Split("registerUser").Length);
+				Assert.Equal("xyz", User("ComUserGetSessionId"));
+				Assert.Equal(6, User("ComUserGetStrongholdId"));
+			}
+		}
+
+		// The world map from a battle report mail: it asks for the area's battle result and, once the
+		// fade-out and the reply are done, opens the area result screen with the reply; the area number
+		// is the server's 1-based id less one.
+		[Fact]
+		public void AreaResultFromAMailWaitsForTheReplyAndOpensTheResultScreen()
+		{
+			using (MenuGame game = new MenuGame("gallia_bt/area/getAreaBattleResult", "{\"result\":0,\"westPoints\":120,\"eastPoints\":80,\"mvp\":\"Ace\"}"))
+			{
+				ComWorldMap.Initialize();
+				ComWorldMap.Seq = ComWorldMap.NextSeq = ComWorldMap.eSeq.NONE;
+				nsWorldMap.WorldMapNetReceive recv = new nsWorldMap.WorldMapNetReceive(game.Db);
+				ComWorldMap.NetMain.InitCue();
+				nsMenu.MenuMain menu = new nsMenu.MenuMain();
+				menu.Initialize(game.Db);
+				WorldMapMain map = new WorldMapMain(game.Db, menu);
+				map.Open();
+				ComWorldMap.SendReqAreaResult(5);
+				Assert.Equal(4, ComWorldMap.LastSelectAreaNo);
+				Assert.True(game.Run(() => ComWorldMap.Seq == ComWorldMap.eSeq.AREA_RESULT_FROM_REPORT_MAIL, () => { recv.Update(); map.Update(); }));
+				Assert.Contains("POST /gallia_bt/area/getAreaBattleResult areaId=5 userId=7 sessionID=s1", game.Log);
+				Assert.Equal(120, ComWorldMap.NetGetAreaBattleResult.westPoints);
+				Assert.Equal("Ace", ComWorldMap.NetGetAreaBattleResult.mvp);
+				Assert.IsType<WorldMapAreaResult>(ComWorldMap.CurrentObj);
+				Assert.Equal(ComWorldMap.eSeq.NONE, ComWorldMap.NextSeq);
+			}
+		}
+
+		// The story event table (Resources Story/EventTbl): a count, then per entry its id, the title as
+		// a length and UTF-8 message name, and its (type, id) events. Its titles name the story missions.
+		[Fact]
+		public void EventTableIsReadAndNamesTheMissions()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "story-test-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(dir, "Story"));
+			using (BinaryWriter w = new BinaryWriter(File.Create(Path.Combine(dir, "Story", "EventTbl.bytes"))))
+			{
+				w.Write(2u);
+				foreach (object[] e in new[] { new object[] { 10u, "MSG_AREA_HEADQUATER", new uint[] { 1, 100, 0, 5 } }, new object[] { 11u, "MSG_ARENA_MY_RANK", new uint[0] } })
+				{
+					byte[] title = Encoding.UTF8.GetBytes((string)e[1]);
+					uint[] events = (uint[])e[2];
+					w.Write((uint)e[0]);
+					w.Write((uint)title.Length);
+					w.Write(title);
+					w.Write((uint)(events.Length / 2));
+					foreach (uint v in events) w.Write(v);
+				}
+			}
+			string old = Environment.GetEnvironmentVariable("UNITY_STANDIN_RESOURCES");
+			Environment.SetEnvironmentVariable("UNITY_STANDIN_RESOURCES", dir);
+			try
+			{
+				Engine.Reset();
+				ComStory.Initialize();
+				for (int i = 0; i < 10 && !ComStory.isReady; i++) ComStory.Update();
+				Assert.True(ComStory.isReady);
+				Assert.Equal((int)nsMsgEnum.MsgEnumData.eMsgNum.MSG_AREA_HEADQUATER, (int)ComStory.getStoryMissionTitleName(10));
+				Assert.Equal((int)nsMsgEnum.MsgEnumData.eMsgNum.MSG_ARENA_MY_RANK, (int)ComStory.getStoryMissionTitleName(11));
+				Assert.Equal((int)nsMsgEnum.MsgEnumData.eMsgNum.MSG_ARENA_MY_RANK + 1, (int)ComStory.getStoryMissionDescText(11));
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("UNITY_STANDIN_RESOURCES", old);
+				Directory.Delete(dir, true);
+			}
+		}
+
+		// Playing a story: the mission list and a mission's info come from the server; the boss shown is
+		// the first battle stop at or after the player's progress; playing the unread talk at the progress
+		// sends the progress (mission, stop number) and then returns to the hub, while replaying another
+		// stop sends nothing.
+		[Fact]
+		public void PlayingTheNextTalkSendsTheProgressAndReturnsToTheHub()
+		{
+			const string line = "{\"storylineNo\":NO,\"storylineType\":TY,\"storylineDetailid\":DE,\"storylineBossAreaid\":6}";
+			Func<int, int, int, string> stop = (no, type, detail) => line.Replace("NO", no.ToString()).Replace("TY", type.ToString()).Replace("DE", detail.ToString());
+			using (MenuGame game = new MenuGame(
+				"gallia_sh/storymission/getStorymissionList", "{\"result\":0,\"storymissionList\":[{\"storymissionId\":2},{\"storymissionId\":3,\"storylineProgress\":1}]}",
+				"gallia_sh/storymission/getStorymissionInfo", "{\"result\":0,\"storymissionInfo\":{\"storymissionId\":3,\"storylineProgress\":1,\"storylineList\":["
+					+ stop(1, 1, 50) + "," + stop(2, 0, 0) + "," + stop(3, 1, 55) + "," + stop(4, 1, 56) + "]}}",
+				"gallia_sh/storymission/setProgress", "{\"result\":0}"))
+			{
+				game.OpenFeature((int)nsProgressManager.eOpenNo.STORY);
+				StoryRecv recv = new StoryRecv(game.Db);
+				ComStory.NetMain.InitCue();
+				ComStory.Initialize();
+				ComStory.NetMain.SendNetStoryList();
+				ComStory.NetMain.SendNetStoryInfo(3);
+				Assert.True(game.Run(() => ComStory.NetMain.GetQueCount() == 0, recv.Update));
+				Assert.Contains("POST /gallia_sh/storymission/getStorymissionInfo userId=7 sessionID=s1 storymissionId=3", game.Log);
+				Assert.Equal(1, ComStory.getStoryNetMissionIdToIndex(3));
+
+				ComStory.SendNetBattleInfoData(1);
+				ComStory.Update();
+				StoryNetBattleInfo boss = ComStory.storyNetParamBattleInfo.storyBossInfo[0];
+				Assert.Equal(new short[] { 55, 6, 2, 3 }, new[] { boss.cur_boss_id, boss.cur_boss_areaid, boss.cur_boss_number, boss.storytotal_bossnumber });
+
+				ComStory.Play(1);
+				Assert.True(ComStory.isNextEvent);
+				Assert.True(game.Run(() => Application.loadedLevelName == "Stronghold", () => { recv.Update(); ComStory.ChangeNextEvent_Default(); }));
+				Assert.Contains("POST /gallia_sh/storymission/setProgress userId=7 sessionID=s1 storymissionId=3 storylineNo=2 forceFlg=0", game.Log);
+				Assert.False(ComStory.isNextEvent);
+
+				ComStory.PlayStory(1, 0);
+				ComStory.ChangeNextEvent_Default();
+				Assert.False(ComStory.isNextEvent);
+				game.Run(() => false, recv.Update, 20);
+				Assert.Equal(2, game.Log.Split("setProgress").Length);
+			}
+		}
+	}
+}
