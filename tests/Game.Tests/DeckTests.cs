@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using nsCommon;
@@ -109,13 +108,7 @@ namespace Game.Tests
 		protected void Serve(params string[] replies)
 		{
 			for (int i = 0; i < replies.Length; i += 2) Reply(replies[i], replies[i + 1]);
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			m_Server = new GameServer.Server(port, m_Dir, m_Log);
-			m_Server.Start();
-			new Thread(m_Server.Wait) { IsBackground = true }.Start();
+			m_Server = TestServer.Start(m_Dir, m_Log);
 			Environment.SetEnvironmentVariable("GAME_SERVER_URL", m_Server.Prefix);
 		}
 

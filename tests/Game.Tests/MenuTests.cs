@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using nsMenu;
@@ -29,13 +28,7 @@ namespace Game.Tests
 		public MenuGame(params string[] replies)
 		{
 			for (int i = 0; i < replies.Length; i += 2) Reply(replies[i], replies[i + 1]);
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			mServer = new GameServer.Server(port, mDir, mLog);
-			mServer.Start();
-			new Thread(mServer.Wait) { IsBackground = true }.Start();
+			mServer = TestServer.Start(mDir, mLog);
 			Environment.SetEnvironmentVariable("GAME_SERVER_URL", mServer.Prefix);
 
 			Engine.Reset();

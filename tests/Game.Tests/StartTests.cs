@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.Loader;
-using System.Threading;
 using Xunit;
 
 namespace Game.Tests
@@ -22,14 +19,8 @@ namespace Game.Tests
 		{
 			string data = SourceDir();
 			while (!Directory.Exists(Path.Combine(data, "example", "data"))) data = Path.GetDirectoryName(data);
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
 			StringWriter serverLog = new StringWriter();
-			GameServer.Server server = new GameServer.Server(port, Path.Combine(data, "example", "data"), serverLog);
-			server.Start();
-			new Thread(server.Wait) { IsBackground = true }.Start();
+			GameServer.Server server = TestServer.Start(Path.Combine(data, "example", "data"), serverLog);
 			Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Prefix);
 			Environment.SetEnvironmentVariable("UNITY_STANDIN_PLATFORM", "WindowsWebPlayer");
 			Environment.SetEnvironmentVariable("GAME_ACCID", "100001");

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using nsStronghold;
@@ -44,13 +43,7 @@ namespace Game.Tests
 				Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(mDir, f.Key)));
 				File.WriteAllText(Path.Combine(mDir, f.Key + ".json"), f.Value);
 			}
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			mServer = new GameServer.Server(port, mDir, mLog);
-			mServer.Start();
-			new Thread(mServer.Wait) { IsBackground = true }.Start();
+			mServer = TestServer.Start(mDir, mLog);
 			Environment.SetEnvironmentVariable("GAME_SERVER_URL", mServer.Prefix);
 
 			Engine.Reset();
