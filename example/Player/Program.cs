@@ -106,7 +106,6 @@ namespace Player
 			Engine.RegisterScene("DebugStartMenu", () => Obj("DebugStartMenu", typeof(DebugStartMenu), typeof(DbAccess)));
 			Engine.RegisterScene("DebugPrivilixIdMake", () => Obj("DebugPrivilixIdMakeScene", typeof(DebugPrivilixIdMakeScene)));
 			Engine.RegisterScene("DebugCardCheck", () => Obj("DebugCardCheckScene", typeof(DebugCardCheck), typeof(DebugCharaModelCheck)));
-			Engine.RegisterScene("DebugBundleModelViewer", () => Obj("DebugCharaModelCheck", typeof(DebugCharaModelCheck)));
 			Engine.RegisterScene("DebugBgmViewer", () => Obj("DebugBgmViewer", typeof(DebugBgmViewer)));
 		}
 
