@@ -54,7 +54,8 @@ namespace GameServer
 				HttpListenerContext ctx;
 				try { ctx = listener.GetContext(); }
 				catch (Exception) { break; }
-				Handle(ctx);
+				try { Handle(ctx); }
+				catch (Exception) when (!listener.IsListening) { } // cut off by Stop
 			}
 		}
 
