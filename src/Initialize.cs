@@ -112,6 +112,11 @@ public class Initialize : MonoBehaviour
 
 			case eDispStep.eFLASH_START:
 			{
+				// The flash data (the FLASH_BIN bundle) is read before the scenes that draw with it.
+				if (nsCommon.ComAssetBundle.ComAssetBundleContReadReq(nsAssetBundle.AssetBundleDef.GetTop(nsAssetBundle.AssetBundleDef.eDataTbl.FLASH_BIN)) != 1)
+				{
+					break;
+				}
 				//アンドロイド時、戻るボタン表示を開始
 				if (nsCommon.Common.CheckAndroid() == false)
 				{

@@ -4,12 +4,27 @@ namespace	nsSWF_UV_ID
 	/// UV table of the sprite images, indexed by image id (0 .. eSWF_SpriteID.ID_NUM-1). List1 holds
 	/// the first corner, List2 the opposite corner (U,V in 0..1, counted from the top) and the image
 	/// size in pixels. The rows come from the Flash export, which is not part of this tree; they
-	/// start at zero and are filled by whoever supplies the export data.
+	/// start at zero and are filled by whoever supplies the export data; the placeholder animations fill
+	/// the size of the images that they place.
 	/// </summary>
 	public static class sprite_uv_data
 	{
 	public static float[,] SpriteUVList1 = new float[(int)eSWF_SpriteID.ID_NUM, (int)eSpriteUVData1.SpriteUvData1Num];
 	public static float[,] SpriteUVList2 = new float[(int)eSWF_SpriteID.ID_NUM, (int)eSpriteUVData2.SpriteUvData2Num];
+
+	// The placeholder animations (example/flash/make_flash.py writes these two lines) place these
+	// images, blank, at this size in pixels; every other row stays zero.
+	static readonly int[] PlaceholderImageIds = {  };
+	static readonly float[] PlaceholderSize = { 36, 20 };
+
+	static sprite_uv_data()
+	{
+		foreach (int id in PlaceholderImageIds)
+		{
+			SpriteUVList2[id, (int)eSpriteUVData2.SpriteUvDataSizeX2] = PlaceholderSize[0];
+			SpriteUVList2[id, (int)eSpriteUVData2.SpriteUvDataSizeY2] = PlaceholderSize[1];
+		}
+	}
 
 	/// <summary>
 	/// The image ids that the code names.
