@@ -132,7 +132,15 @@ namespace Player
 			string name = Path.GetFileName(path);
 			Type type = typeof(StartUp).Assembly.GetType(name.StartsWith("pre") ? name.Substring(3) : name);
 			if (type == null || !typeof(MonoBehaviour).IsAssignableFrom(type)) return null;
-			return Prefab(name, type);
+			GameObject go = Prefab(name, type);
+			// the values that the scene files give in the inspector
+			WorldSelectMain worldSelect = go.GetComponent<WorldSelectMain>();
+			if (worldSelect != null)
+			{
+				worldSelect.m_InfoMsgStartPos = new Vector2(330, 330);
+				worldSelect.m_InfMsgOfsY = 30;
+			}
+			return go;
 		}
 
 		// The art is missing: each public texture, font, skin, style and material field gets a blank one.

@@ -67,26 +67,5 @@ namespace Game.Tests
 		{
 			lock (log) return log.ToString();
 		}
-
-		// Loads the game, the stand-ins and the player anew, with statics of their own.
-		sealed class FreshGame : AssemblyLoadContext
-		{
-			static readonly string[] s_Names = { "Game", "UnityEngine", "Plugins", "Player", "LitJSON" };
-
-			protected override Assembly Load(AssemblyName name)
-			{
-				return Array.IndexOf(s_Names, name.Name) < 0 ? null : LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name.Name + ".dll"));
-			}
-
-			public Type Type(string name)
-			{
-				return LoadFromAssemblyName(new AssemblyName(name.StartsWith("Player.") ? "Player" : "UnityEngine")).GetType(name, true);
-			}
-
-			public object Call(string type, string method, params object[] args)
-			{
-				return Type(type).GetMethod(method).Invoke(null, args.Length == 0 ? null : args);
-			}
-		}
 	}
 }
