@@ -66,6 +66,12 @@ namespace UnityEngine
 			c.m_Awoken = c.m_Started = c.m_Live = false;
 			c.m_Coroutines = new List<Coroutine>();
 			c.m_Invokes = new List<InvokeEntry>();
+			// as in the engine, the script's fields that it does not serialize (neither public nor
+			// [SerializeField]) take the script's own initial values, not the original's
+			object fresh = Activator.CreateInstance(GetType(), true);
+			for (Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) f.SetValue(c, f.GetValue(fresh));
 			return c;
 		}
 	}
