@@ -512,7 +512,7 @@ namespace nsCommon
 			if (m_EffParts[no] < 0 || (m_EffFlg[no] & EFF_CHECK_BOX) == 0) {
 				return false;
 			}
-			return m_FlashUI.CheckClickHitPos(m_EffParts[no], IMG_EFF_CHECK_BOX) == enHitState.eHIT_TOUCH;
+			return m_FlashUI.CheckClickHitPos2(m_EffParts[no], IMG_EFF_CHECK_BOX) == enHitState.eHIT_TOUCH;
 		}
 
 		//ステータス表示中の売却ダイアログ（表示中は入力を受けない）
