@@ -8,7 +8,7 @@ public class DebugStartMenu : MonoBehaviour {
 	// 定数・定義
 	//================================================================
 	
-	private const int m_TblListSt = 3;
+	private const int m_TblListSt = 2;
 
 	//================================================================
 	// メンバー
@@ -89,6 +89,10 @@ public class DebugStartMenu : MonoBehaviour {
 		if(Param2Common.Param2CommonContCommonParamLoad() == false) {
 			// Nothing below runs until the common parameters have loaded, including scene jumps
 			// and registration.
+			return;
+		}
+		// The flash data (the FLASH_BIN bundle) is read before the scenes that draw with it, as Initialize does.
+		if(ComAssetBundle.ComAssetBundleContReadReq(nsAssetBundle.AssetBundleDef.GetTop(nsAssetBundle.AssetBundleDef.eDataTbl.FLASH_BIN)) != 1) {
 			return;
 		}
 

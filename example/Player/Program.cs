@@ -2,7 +2,8 @@
 // engine runs them; here each scene name that the code loads is registered with a builder that
 // makes the scene's objects and their components. The player starts StartUp, runs the engine loop
 // for the frames given, feeds taps from a file and prints each scene change and the game's log.
-//   Player FRAMES [TAPS_FILE]      TAPS_FILE: lines "frame x y" (800x480 layout, y from the top)
+//   Player FRAMES [TAPS_FILE [FIRST_SCENE]]      TAPS_FILE: lines "frame x y" (800x480 layout, y from the top)
+//   FIRST_SCENE: the first scene of the game, after StartUp's install (a debug build's is DebugStartMenu)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,6 +23,7 @@ namespace Player
 			int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
 			Dictionary<int, Vector2> taps = ReadTaps(args.Length > 1 ? args[1] : null);
 			Engine.OnLog = line => Console.Out.WriteLine(Time.frameCount + " " + line);
+			if (args.Length > 2) s_FirstScene = args[2];
 			Start();
 			for (int frame = 0; frame < frames; frame++)
 			{
@@ -31,6 +33,11 @@ namespace Player
 			}
 			return 0;
 		}
+
+		// The game's tables, asset list and bundles come in only through StartUp's install, so a build
+		// whose first scene is another (a debug build: DebugStartMenu) has StartUp hand on to it in
+		// place of Initialize.
+		static string s_FirstScene;
 
 		// Registers the scenes and builds the first one, StartUp.
 		public static void Start()
@@ -75,18 +82,9 @@ namespace Player
 			Engine.RegisterScene("StartUp", () => Obj("StartUp", typeof(StartUp), typeof(DbAccess), typeof(WebPage)));
 			Engine.RegisterScene("Initialize", () =>
 			{
+				if (s_FirstScene != null) { Application.LoadLevel(s_FirstScene); s_FirstScene = null; return; }
 				Obj("Initialize", typeof(Initialize));
-				// what lives through every later scene (each marks itself DontDestroyOnLoad)
-				GameObject common = Obj("CommonObject", typeof(DbAccess), typeof(TouchInput), typeof(ComGMenu), typeof(UnityResources),
-					typeof(FontObject), typeof(MainController), typeof(HGLPluginController), typeof(ComUpdate));
-				FontObject font = common.GetComponent<FontObject>();
-				font.m_FontSize00 = font.m_FontSize01 = 20;
-				font.m_FontPrefab = Prefab("FontPrefab", typeof(GUIText));
-				Obj("SysSoundObject").transform.parent = common.transform;
-				Obj("Camera2D", typeof(Camera), typeof(Camera2D), typeof(GUIFader), typeof(GUIBlackBorder)).tag = "MainCamera";
-				Obj("AssetBundleManager", typeof(AssetBundleManager));
-				Obj("HspPlugin", typeof(HSPUnityPluginController));
-				Obj("NoahHandler", typeof(NoahHandler));
+				Common();
 			});
 			Engine.RegisterScene("TitleWorldSelect", () => Obj("WorldScene", typeof(WorldScene)));
 			Engine.RegisterScene("UserRegist", () => Obj("UserRegistScene", typeof(UserRegistScene), typeof(DbAccess)));
@@ -103,10 +101,25 @@ namespace Player
 				Obj("UnitPoint", typeof(SetUnitPoint));
 				Obj("UnitPoint_BS01", typeof(SetUnitPoint));
 			});
-			Engine.RegisterScene("DebugStartMenu", () => Obj("DebugStartMenu", typeof(DebugStartMenu), typeof(DbAccess)));
+			Engine.RegisterScene("DebugStartMenu", () => { if (GameObject.Find("CommonObject") == null) Common(); Obj("DebugStartMenu", typeof(DebugStartMenu), typeof(DbAccess)); });
 			Engine.RegisterScene("DebugPrivilixIdMake", () => Obj("DebugPrivilixIdMakeScene", typeof(DebugPrivilixIdMakeScene)));
 			Engine.RegisterScene("DebugCardCheck", () => Obj("DebugCardCheckScene", typeof(DebugCardCheck), typeof(DebugCharaModelCheck)));
 			Engine.RegisterScene("DebugBgmViewer", () => Obj("DebugBgmViewer", typeof(DebugBgmViewer)));
+		}
+
+		// The objects that live through every later scene (each marks itself DontDestroyOnLoad).
+		static void Common()
+		{
+			GameObject common = Obj("CommonObject", typeof(DbAccess), typeof(TouchInput), typeof(ComGMenu), typeof(UnityResources),
+				typeof(FontObject), typeof(MainController), typeof(HGLPluginController), typeof(ComUpdate));
+			FontObject font = common.GetComponent<FontObject>();
+			font.m_FontSize00 = font.m_FontSize01 = 20;
+			font.m_FontPrefab = Prefab("FontPrefab", typeof(GUIText));
+			Obj("SysSoundObject").transform.parent = common.transform;
+			Obj("Camera2D", typeof(Camera), typeof(Camera2D), typeof(GUIFader), typeof(GUIBlackBorder)).tag = "MainCamera";
+			Obj("AssetBundleManager", typeof(AssetBundleManager));
+			Obj("HspPlugin", typeof(HSPUnityPluginController));
+			Obj("NoahHandler", typeof(NoahHandler));
 		}
 
 		// A scene object with its components, their art fields given blank placeholders.
