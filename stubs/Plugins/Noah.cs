@@ -1,5 +1,5 @@
 // Stands in for the Noah ad SDK (namespace NoahUnity). It never connects, has no banner or offer
-// to show and never calls back.
+// to show and never calls back; it logs each call ("[Noah] Connect").
 namespace NoahUnity
 {
 	public interface NoahHandlerInterface
@@ -38,17 +38,19 @@ namespace NoahUnity
 			return (ResultState)result;
 		}
 
-		public void SetDebugMode(bool debug) { }
-		public void Connect(string consumerKey, string secretKey, string actionId) { }
-		public void SetGUID(string guid) { }
-		public void Suspend() { }
-		public void Resume() { }
-		public void Close() { }
-		public void CloseBanner() { }
-		public void SetBannerEffect(BannerEffect effect) { }
-		public void ShowBannerView(BannerSize size, int x, int y) { }
-		public void Offer(string userId, Orientation orientation) { }
-		public bool GetBannerFlag() { return false; }
-		public bool GetOfferFlag() { return false; }
+		public void SetDebugMode(bool debug) { Log("SetDebugMode " + debug); }
+		public void Connect(string consumerKey, string secretKey, string actionId) { Log("Connect"); }
+		public void SetGUID(string guid) { Log("SetGUID " + guid); }
+		public void Suspend() { Log("Suspend"); }
+		public void Resume() { Log("Resume"); }
+		public void Close() { Log("Close"); }
+		public void CloseBanner() { Log("CloseBanner"); }
+		public void SetBannerEffect(BannerEffect effect) { Log("SetBannerEffect " + effect); }
+		public void ShowBannerView(BannerSize size, int x, int y) { Log("ShowBannerView " + size + " " + x + "," + y); }
+		public void Offer(string userId, Orientation orientation) { Log("Offer " + userId); }
+		public bool GetBannerFlag() { Log("GetBannerFlag"); return false; }
+		public bool GetOfferFlag() { Log("GetOfferFlag"); return false; }
+
+		static void Log(string call) { UnityEngine.Debug.Log("[Noah] " + call); }
 	}
 }
