@@ -35,6 +35,9 @@ namespace Player
 		// Registers the scenes and builds the first one, StartUp.
 		public static void Start()
 		{
+			// the game's Resources (src/Resources, copied beside the player) unless a folder is given
+			if (Environment.GetEnvironmentVariable("UNITY_STANDIN_RESOURCES") == null)
+				Environment.SetEnvironmentVariable("UNITY_STANDIN_RESOURCES", Path.Combine(AppContext.BaseDirectory, "Resources"));
 			Engine.SetScreenSize(ScreenWidth, ScreenHeight);
 			RegisterScenes();
 			Engine.LoadScene("StartUp");
@@ -125,12 +128,27 @@ namespace Player
 			return go;
 		}
 
-		// Resources.Load of a path with no file: a prefab named after the component it carries
-		// (ScriptObject/World/preWorldTitle carries WorldTitle), else nothing.
+		// The prefabs whose script has another name than the prefab.
+		static readonly Dictionary<string, Type> s_PrefabScripts = new Dictionary<string, Type>
+		{
+			{ "preMenuDialogAreaSelect", typeof(StrongholdSelectDialogWindow) },
+			{ "preEventDialog", typeof(StrongholdEventDialog) },
+			{ "preCardPackOpenInfo", typeof(StrongholdCardPackOpenInfo) },
+			{ "preCharge", typeof(StrongholdCharge) },
+			{ "preQuestHelpDialog", typeof(StrongholdQuestHelpDialog) },
+			{ "preDeckManagerSort", typeof(DeckManagerSortDialog) },
+		};
+
+		// Resources.Load of a path with no file: the art (textures under 2D/GUITexture/ and 2D/TumePng/)
+		// is a blank texture, a sound (under Sounds/) a silent clip; else a prefab named after the component it carries
+		// (ScriptObject/World/preWorldTitle carries WorldTitle) or given in s_PrefabScripts, else nothing.
 		static UnityEngine.Object Prefab(string path)
 		{
 			string name = Path.GetFileName(path);
-			Type type = typeof(StartUp).Assembly.GetType(name.StartsWith("pre") ? name.Substring(3) : name);
+			if (path.StartsWith("2D/GUITexture/") || path.StartsWith("2D/TumePng/")) return new Texture2D(4, 4) { name = name };
+			if (path.StartsWith("Sounds/")) return new AudioClip { name = name };
+			Type type;
+			if (!s_PrefabScripts.TryGetValue(name, out type)) type = typeof(StartUp).Assembly.GetType(name.StartsWith("pre") ? name.Substring(3) : name);
 			if (type == null || !typeof(MonoBehaviour).IsAssignableFrom(type)) return null;
 			GameObject go = Prefab(name, type);
 			// the values that the scene files give in the inspector

@@ -61,6 +61,19 @@ namespace Game.Tests
 			Assert.Contains("POST /gallia_login/world/login accid=100001 ticket=ticket platform=1", log);
 		}
 
+		// The path into the hub (example/taps-hub.txt): the second world's row and decide send the world
+		// login to world 2, and a returning user goes on into the Stronghold scene and its opening requests.
+		[Fact]
+		public void TheSecondWorldTakesAReturningUserIntoTheHub()
+		{
+			JobRun run = JobRun.Run("example/taps-hub.txt", 700);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold" }, run.Scenes);
+			Assert.Contains("POST /gallia_sh/system/worldLogin accid=100001 loginID=login100001 platform=1", run.Server);
+			Assert.Contains("POST /gallia_sh/user/basicInfo userId=200001 ", run.Server);
+			Assert.Contains("POST /gallia_sh/stronghold/facilityList strongholdId=300001 userId=200001 ", run.Server);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
 		static string SourceDir([CallerFilePath] string file = "") { return Path.GetDirectoryName(file); }
 
 		static string ServerLog(StringWriter log)
