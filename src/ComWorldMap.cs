@@ -571,9 +571,9 @@ public static class ComWorldMap
 	// チュートリアルバトルクリアのチェック
 	public static eTutoBattle1State GetTutoBattle1State()
 	{
-		// Tutorial is treated as in progress when its number is at or below ePVE4 and is not
-		// eTUTO_END2; anything else counts as already cleared.
-		if(	ComTutorial.GetTutoNo() != ComTutorial.eTutoNo.eTUTO_END2
+		// Tutorial is treated as in progress when it has not ended (ChkTutoEnd: eNONE, a user with
+		// no tutorial, counts as ended) and its number is at or below ePVE4.
+		if(	!ComTutorial.ChkTutoEnd()
 		 && (int)ComTutorial.GetTutoNo() <= (int)ComTutorial.eTutoNo.ePVE4 )
 		{	//チュートリアルプレイ中
 			if(ComTutorial.ChkTutoClearFlg( ComTutorial.eTutoNo.eBATTLE1 ) )

@@ -18,6 +18,7 @@ public class WorldMapMainUI : WorldMapMenuBase
 	private int[]						m_AreaAnm;		// エリアのアイコン (エリア一覧の順)
 	private WorldMapAreaWindowTab		m_Tab;
 	private WorldMapAreaWindowButton	m_WindowButton;
+	private bool						m_IsClose;		// 拠点に戻る (ComWorldMap.Button はもう無い)
 
 	protected override void OnAwake()
 	{
@@ -89,12 +90,13 @@ public class WorldMapMainUI : WorldMapMenuBase
 		m_ButtonUI.AddButton(m_Anm[(int)eAnmNo.MENU], BTN_RECORD, OnRecordButton);
 	}
 
-	// エリアをタップ : エリア情報へ
+	// エリアをタップ : エリア情報へ (情報ウインドウは詳細の報酬も出す)
 	private void OnAreaButton(int hIndex)
 	{
 		nsStronghold.ComStronghold.Sound.PlaySeMenuOn();
 		ComWorldMap.LastSelectAreaNo = hIndex;
 		ComWorldMap.NetMain.SendReqGetAreaInfo(ComWorldMap.GetLastSelectNetAreaId());
+		ComWorldMap.NetMain.SendReqGetAreaInfoDetail(ComWorldMap.GetLastSelectNetAreaId());
 		SetNextSequence(ComWorldMap.eSeq.AREA_INFO, ComWorldMap.eChangeSeqFadeType.NOT_USE_FADE);
 	}
 
@@ -132,9 +134,18 @@ public class WorldMapMainUI : WorldMapMenuBase
 	// サブ画面が開く : タブとボタンを次の画面に合わせる
 	protected override void OnDisableUpdate()
 	{
+		if (m_IsClose)
+		{
+			return;
+		}
 		m_Tab.UpdateDisp();
 		m_WindowButton.UpdateDisp();
 		ComWorldMap.CloseBtnUI.Open();
+	}
+
+	public override void OnClose()
+	{
+		m_IsClose = true;
 	}
 
 	public override void OnNetRecvCompleteWithChangeSeq()
