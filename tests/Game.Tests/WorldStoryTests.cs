@@ -229,4 +229,29 @@ namespace Game.Tests
 			}
 		}
 	}
+
+	// The world map from the hub (example/taps-worldmap.txt): the area list reply's areas, an area's
+	// info (with its detail), the detail and ranking tabs, the close button back to the info and the
+	// map, the battle record, and the map's buttons to the quest screen, the hub and the sortie.
+	[Collection("Engine")]
+	public class WorldMapRunTests
+	{
+		[Fact]
+		public void TheMapOpensItsAreaWindowsAndLeadsToTheHubsScreens()
+		{
+			JobRun run = JobRun.Run("example/taps-worldmap.txt", 1660);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "Battle2NetMatching" }, run.Scenes.GetRange(0, 5));
+			string[] sent = { "area/getAreaList", "area/getAreaInfo areaId=1", "area/getAreaInfoDetail areaId=1",
+				"area/getAreaInfoDetail areaId=1", "area/getAreaInfo areaId=1", "area/getAreaList", "area/getWorldChronology",
+				"area/getAreaList", "area/getAreaInfo areaId=1", "quest/getQuestList", "area/getAreaList", "area/getAreaList",
+				"area/getAreaInfo areaId=1", "battle/getOppList" };
+			int at = 0;
+			foreach (string request in sent)
+			{
+				at = run.Server.IndexOf(request, at);
+				Assert.True(at >= 0, request);
+			}
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+	}
 }
