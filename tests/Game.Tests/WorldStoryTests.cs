@@ -254,4 +254,23 @@ namespace Game.Tests
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
 	}
+
+	// Ads on the web player (example/taps-hub.txt): the ad handler connects once through the ad
+	// stand-in, which logs the call and never calls back; the title's banner step and the charge
+	// screen's offer wall show only on a phone and once connected, so no banner or offer is asked
+	// for, and the game goes on into the hub.
+	[Collection("Engine")]
+	public class AdRunTests
+	{
+		[Fact]
+		public void TheAdSdkConnectsOnceAndTheGameGoesOnWithNoAd()
+		{
+			JobRun run = JobRun.Run("example/taps-hub.txt", 520);
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Game, @"\[Noah\] Connect"));
+			Assert.DoesNotContain("[Noah] ShowBannerView", run.Game);
+			Assert.DoesNotContain("[Noah] Offer", run.Game);
+			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+	}
 }
