@@ -229,4 +229,48 @@ namespace Game.Tests
 			}
 		}
 	}
+
+	// The world map from the hub (example/taps-worldmap.txt): the area list reply's areas, an area's
+	// info (with its detail), the detail and ranking tabs, the close button back to the info and the
+	// map, the battle record, and the map's buttons to the quest screen, the hub and the sortie.
+	[Collection("Engine")]
+	public class WorldMapRunTests
+	{
+		[Fact]
+		public void TheMapOpensItsAreaWindowsAndLeadsToTheHubsScreens()
+		{
+			JobRun run = JobRun.Run("example/taps-worldmap.txt", 1660);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "Battle2NetMatching" }, run.Scenes.GetRange(0, 5));
+			string[] sent = { "area/getAreaList", "area/getAreaInfo areaId=1", "area/getAreaInfoDetail areaId=1",
+				"area/getAreaInfoDetail areaId=1", "area/getAreaInfo areaId=1", "area/getAreaList", "area/getWorldChronology",
+				"area/getAreaList", "area/getAreaInfo areaId=1", "quest/getQuestList", "area/getAreaList", "area/getAreaList",
+				"area/getAreaInfo areaId=1", "battle/getOppList" };
+			int at = 0;
+			foreach (string request in sent)
+			{
+				at = run.Server.IndexOf(request, at);
+				Assert.True(at >= 0, request);
+			}
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+	}
+
+	// Ads on the web player (example/taps-hub.txt): the ad handler connects once through the ad
+	// stand-in, which logs the call and never calls back; the title's banner step and the charge
+	// screen's offer wall show only on a phone and once connected, so no banner or offer is asked
+	// for, and the game goes on into the hub.
+	[Collection("Engine")]
+	public class AdRunTests
+	{
+		[Fact]
+		public void TheAdSdkConnectsOnceAndTheGameGoesOnWithNoAd()
+		{
+			JobRun run = JobRun.Run("example/taps-hub.txt", 520);
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Game, @"\[Noah\] Connect"));
+			Assert.DoesNotContain("[Noah] ShowBannerView", run.Game);
+			Assert.DoesNotContain("[Noah] Offer", run.Game);
+			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+	}
 }
