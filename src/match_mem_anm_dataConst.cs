@@ -23,7 +23,8 @@ public static class match_mem_anm_dataConst
 	// 当たりの部品
 	public enum EN_matc_mem_anm_depend_hit
 	{
-		wk_hit_0,
+		// no source: ids of their own after the class images 4214-4227 (0 and 1 name other images)
+		wk_hit_0 = 4228,
 		wk_hit_1,
 	}
 
