@@ -99,7 +99,13 @@ namespace Player
 			{
 				Obj("BattleScene", typeof(BgManager), typeof(CharacterManager), typeof(CharacterBossManager), typeof(EffectManager),
 					typeof(DbAccess), typeof(Battle2Main));
-				Obj("root_cam", typeof(Camera), typeof(CameraManager), typeof(AnimationControl), typeof(CameraModeFollow), typeof(CameraModeLookAt));
+				GameObject cam = Obj("root_cam", typeof(Camera), typeof(Animation), typeof(CameraManager), typeof(AnimationControl), typeof(CameraModeFollow), typeof(CameraModeLookAt));
+				// the values that the scene file gives in the inspector: a preset camera for each camera type, the
+				// camera's animation (no clips: the art is missing), a blank prefab for each effect
+				cam.GetComponent<CameraManager>().cameraList = Array.ConvertAll(Enum.GetNames(typeof(CameraManager.eType)), n => Obj(n, typeof(Camera)).GetComponent<Camera>());
+				cam.GetComponent<AnimationControl>().animComponent = cam.GetComponent<Animation>();
+				cam.GetComponent<AnimationControl>().animClipList = new AnimationClip[0];
+				GameObject.Find("BattleScene").GetComponent<EffectManager>().resources = Array.ConvertAll(Enum.GetNames(typeof(EffectManager.eType)), n => new EffectManager.EffectResource { name = n, obj = Engine.CreatePrefab(n) });
 				Obj("root_cam_boss");
 				Obj("UnitPoint", typeof(SetUnitPoint));
 				Obj("UnitPoint_BS01", typeof(SetUnitPoint));

@@ -64,7 +64,7 @@ namespace nsResource
 				// assetData index.
 				if (!bRename)
 				{
-					for (int i = 0; i < nsCommon.ComAssetBundle.m_Import.m_NameTbl.Length; i++)
+					for (int i = 0; i < nsCommon.ComAssetBundle.m_Import.m_NameTbl.GetLength(0); i++)
 					{
 						if (nsCommon.ComAssetBundle.m_Import.m_NameTbl[i, 0] == this.fileName)
 						{
