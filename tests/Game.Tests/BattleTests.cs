@@ -186,4 +186,26 @@ namespace Game.Tests
 			cue(eBattle2PlayStep.eDIR_ORDER1, (int)CameraManager.eType.SIDE, CameraManager.eMode.LINER_INTER);
 		}
 	}
+
+	// Battle matching from the hub (example/taps-matching.txt): the world map's sortie sends getOppList, the reply's
+	// opponents stand on the panels (in an order the code shuffles), the first one's YES sends getBattleResult with its
+	// id, and the Battle scene opens.
+	[Collection("Engine")]
+	public class MatchingRunTests
+	{
+		[Fact]
+		public void TheSortieListsTheRepliesOpponentsAndTheChosenOneLeadsToBattle()
+		{
+			JobRun run = JobRun.Run("example/taps-matching.txt", 910);
+			Assert.Equal(new[] { "Stronghold", "Battle2NetMatching", "Battle" }, run.Scenes.GetRange(3, 3));
+			int at = run.Server.IndexOf("battle/getOppList userId=200001");
+			Assert.True(at >= 0);
+			Assert.Contains("areaId=1", run.Server.Substring(at));
+			at = run.Server.IndexOf("battle/getBattleResult userId=200001", at);
+			Assert.True(at >= 0);
+			// the code shuffles the panels: the first holds one of the reply's six opponents
+			Assert.Matches(@"areaId=1 oppId=30010[1-6]\b", run.Server.Substring(at));
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+	}
 }

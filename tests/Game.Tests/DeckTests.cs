@@ -459,4 +459,37 @@ namespace Game.Tests
 			Assert.Equal(nsCardParam2.UnitParam2Import.UnitParam2DataNum, nsCardParam2.UnitParam2Import.m_UnitNameStr.GetLength(0));
 		}
 	}
+
+	// The deck manager from the hub (example/taps-deck.txt): the replies' cards and deck; a card that would take the deck
+	// over its cost is refused with nothing sent, another put in, one taken out; the auto and assist dialogs; the card
+	// list's sort, sell, lock and compose; back to the hub.
+	[Collection("Engine")]
+	public class DeckRunTests
+	{
+		[Fact]
+		public void TheDeckIsEditedSavedAndItsCardsSoldLockedAndComposed()
+		{
+			JobRun run = JobRun.Run("example/taps-deck.txt", 2380);
+			Assert.Equal(new[] { "Stronghold", "DeckManager", "Stronghold" }, run.Scenes.GetRange(3, 3));
+			string[] sent = { "personalCard/getSynthesizePrice", "deck/getCost", "personalCard/count", "personalCard/cardIdList",
+				"personalCard/cardInfoList userId=200001 cardIdList=1001 cardIdList=1002 cardIdList=1003 cardIdList=1004 cardIdList=1005",
+				"deck/getDeckInfo userId=200001 deckNo=-1",
+				"leaderCardId=1001 cardIdList=1001 cardIdList=1002 cardIdList=1005 cardIdList=-1",
+				"leaderCardId=1001 cardIdList=1001 cardIdList=-1 cardIdList=1005 cardIdList=-1",
+				"leaderCardId=1002 cardIdList=1002 cardIdList=1004 cardIdList=-1",
+				"personalCard/deleteCard userId=200001 cardIdList=1005 ", "personalCard/gardCard userId=200001 ",
+				"id=1003 gard=0", "personalCard/synthesizeCard userId=200001 ", "baseCardId=1001 consumeCardIdList=1003 ",
+				"personalCard/cardInfoList userId=200001 cardIdList=1001 sessionID", "deck/setDeck" };
+			int at = 0;
+			foreach (string request in sent)
+			{
+				at = run.Server.IndexOf(request, at);
+				Assert.True(at >= 0, request);
+			}
+			// the card over the cost (1004) is refused: the first save holds the one put in after it
+			string firstSave = run.Server.Substring(run.Server.IndexOf("deck/setDeck"));
+			Assert.DoesNotContain("cardIdList=1004", firstSave.Substring(0, firstSave.IndexOf('\n')));
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+	}
 }
