@@ -17,7 +17,7 @@ import zipfile
 
 STEP_X, STEP_Y, PER_ROW = 40, 24, 10
 SIZE_X, SIZE_Y = 36, 20
-MESSAGES = 6191  # the highest number of MsgEnumData.eMsgNum, 6190, plus one
+MESSAGES = 7345  # the highest number the code shows, 7344 (the deck's assist texts: 7343 + assist id - 1), plus one
 
 
 def anime(labels, ids):
