@@ -255,6 +255,28 @@ namespace Game.Tests
 		}
 	}
 
+	// A story from the hub (example/taps-story.txt): the quest screen's story tab lists the story list
+	// reply's stories; the first (ordered) shows its info; its sortie, a fuel and yes play its next stop,
+	// a talk, whose progress is sent, and the hub loads anew (the code holds no page player).
+	[Collection("Engine")]
+	public class StoryRunTests
+	{
+		[Fact]
+		public void AChosenStoryPlaysItsNextTalkSendsTheProgressAndReturnsToTheHub()
+		{
+			JobRun run = JobRun.Run("example/taps-story.txt", 950);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "Stronghold" }, run.Scenes);
+			int at = 0;
+			foreach (string request in new[] { "storymission/getStorymissionList", "storymission/getStorymissionInfo",
+				"storymissionId=1", "storymission/setProgress", "storymissionId=1 storylineNo=2 forceFlg=0", "storymission/getStorymissionList" })
+			{
+				at = run.Server.IndexOf(request, at);
+				Assert.True(at >= 0, request);
+			}
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+	}
+
 	// Ads on the web player (example/taps-hub.txt): the ad handler connects once through the ad
 	// stand-in, which logs the call and never calls back; the title's banner step and the charge
 	// screen's offer wall show only on a phone and once connected, so no banner or offer is asked
