@@ -231,4 +231,52 @@ namespace Game.Tests
 			}
 		}
 	}
+	// Issue 18's jobs run from the start (example/taps-quest.txt, taps-card-shop.txt, taps-box-gacha.txt).
+	[Collection("Engine")]
+	public class StrongholdARunTests
+	{
+		static readonly string[] HubScenes = { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold" };
+
+		// Quest 1 is ordered and quest 2 reported; chance battle 5002's reward is taken; battle 5001's
+		// sortie with fuel 3 is refused (fuel 2): nothing is sent after its info and no battle starts.
+		[Fact]
+		public void QuestsAreOrderedReportedAndTheShortFuelRefusesTheSortie()
+		{
+			JobRun run = JobRun.Run("example/taps-quest.txt", 1560);
+			Assert.Equal(HubScenes, run.Scenes);
+			Assert.Contains("POST /gallia_sh/quest/setProgress userId=200001 questId=1 questSettingStatus=2 forceFlg=0 ", run.Server);
+			Assert.Contains("POST /gallia_sh/quest/setProgress userId=200001 questId=2 questSettingStatus=4 forceFlg=0 ", run.Server);
+			Assert.Contains("POST /gallia_bt/battle/getReward userId=200001 chanceBattleId=5002 ", run.Server);
+			string last = "POST /gallia_bt/battle/chanceBattleInfo userId=200001 chanceBattleId=5001 ";
+			Assert.Contains(last, run.Server);
+			Assert.DoesNotContain("POST /", run.Server.Substring(run.Server.LastIndexOf(last) + last.Length));
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
+		// The 50 TP pack is refused (10 TP) with nothing sent; the 5 TP pack is bought and the reply's
+		// two cards are fetched to be shown opened.
+		[Fact]
+		public void TheShortTpRefusesAPackAndABoughtPackOpensItsCards()
+		{
+			JobRun run = JobRun.Run("example/taps-card-shop.txt", 1050);
+			Assert.Equal(HubScenes, run.Scenes);
+			Assert.DoesNotContain("cardPackId=12", run.Server);
+			Assert.Contains("POST /gallia_sh/personalCard/buyCardPack userId=200001 cardPackId=11 number=1 ", run.Server);
+			Assert.Contains("POST /gallia_sh/personalCard/cardInfoList userId=200001 cardIdList=1001 cardIdList=1002 ", run.Server);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
+		// The box of the first box pack opens; a draw sends buyBoxGacha and asks for the box again.
+		[Fact]
+		public void TheBoxGachaDrawsAndAsksForTheBoxAgain()
+		{
+			JobRun run = JobRun.Run("example/taps-box-gacha.txt", 1100);
+			Assert.Equal(HubScenes, run.Scenes);
+			int buy = run.Server.IndexOf("POST /gallia_sh/boxGacha/buyBoxGacha ");
+			Assert.True(buy > run.Server.IndexOf("POST /gallia_sh/boxGacha/getBoxGachaInfo "));
+			Assert.Contains("userId=200001 platform=1 cardPackId=21 buyNum=1", run.Server.Substring(buy));
+			Assert.Contains("POST /gallia_sh/boxGacha/getBoxGachaInfo ", run.Server.Substring(buy));
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+	}
 }
