@@ -2,7 +2,8 @@
 // engine runs them; here each scene name that the code loads is registered with a builder that
 // makes the scene's objects and their components. The player starts StartUp, runs the engine loop
 // for the frames given, feeds taps from a file and prints each scene change and the game's log.
-//   Player FRAMES [TAPS_FILE]      TAPS_FILE: lines "frame x y" (800x480 layout, y from the top)
+//   Player FRAMES [TAPS_FILE]      TAPS_FILE: lines "frame x y" (800x480 layout, y from the top),
+//                                  or "frame text WORD": the word typed into the next text field drawn
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,13 +21,15 @@ namespace Player
 		public static int Main(string[] args)
 		{
 			int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
-			Dictionary<int, Vector2> taps = ReadTaps(args.Length > 1 ? args[1] : null);
+			Dictionary<int, string> texts = new Dictionary<int, string>();
+			Dictionary<int, Vector2> taps = ReadTaps(args.Length > 1 ? args[1] : null, texts);
 			Engine.OnLog = line => Console.Out.WriteLine(Time.frameCount + " " + line);
 			Start();
 			for (int frame = 0; frame < frames; frame++)
 			{
 				Vector2 tap;
 				if (taps.TryGetValue(frame, out tap)) Tap(tap.x, tap.y);
+				if (texts.ContainsKey(frame)) { Engine.OnLog("[Player] text " + texts[frame]); Engine.FeedText(texts[frame]); }
 				Frame();
 			}
 			return 0;
@@ -55,7 +58,7 @@ namespace Player
 			Engine.FeedTap(x, ScreenHeight - y);
 		}
 
-		static Dictionary<int, Vector2> ReadTaps(string file)
+		static Dictionary<int, Vector2> ReadTaps(string file, Dictionary<int, string> texts)
 		{
 			Dictionary<int, Vector2> taps = new Dictionary<int, Vector2>();
 			if (file == null) return taps;
@@ -63,6 +66,7 @@ namespace Player
 			{
 				string[] f = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 				if (f.Length < 3 || f[0].StartsWith("#")) continue;
+				if (f[1] == "text") { texts[int.Parse(f[0])] = f[2]; continue; }
 				taps[int.Parse(f[0])] = new Vector2(float.Parse(f[1]), float.Parse(f[2]));
 			}
 			return taps;
