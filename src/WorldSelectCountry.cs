@@ -205,6 +205,8 @@ public class WorldSelectCountry : WorldMenuBase
                         
             // ユーザー名生成
             NoahInterface.CreateNewUser = true;
+            // a new user starts the tutorial, as the registration of the debug build does
+            ComTutorial.SetTutoNo( ComTutorial.eTutoNo.eHELLO_WORLD );
             
             // ストロングシーンに遷移
             SetNextSequenceUseFade( ComWorld.eSeq.TO_STRONGHOLD  );

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.Loader;
@@ -71,6 +72,51 @@ namespace Game.Tests
 			Assert.Contains("POST /gallia_sh/system/worldLogin accid=100001 loginID=login100001 platform=1", run.Server);
 			Assert.Contains("POST /gallia_sh/user/basicInfo userId=200001 ", run.Server);
 			Assert.Contains("POST /gallia_sh/stronghold/facilityList strongholdId=300001 userId=200001 ", run.Server);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
+		// Title and world select (example/taps-world-select.txt): the login reply's notice opens (its
+		// list and its text), its down arrow fetches the next notice, the notice list opens and one of
+		// its notices; then the second world's row and decide send the world login to world 2 (root).
+		[Fact]
+		public void WorldSelectOpensTheNoticesAndLogsIntoTheSecondWorld()
+		{
+			JobRun run = JobRun.Run("example/taps-world-select.txt", 1060);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold" }, run.Scenes);
+			Assert.Contains("POST /gallia_login/world/infoList pageNum=1", run.Server);
+			Assert.Contains("POST /gallia_login/world/information infoId=1", run.Server);
+			Assert.Contains("POST /gallia_login/world/information infoId=2", run.Server);
+			Assert.Contains("POST /gallia_sh/system/worldLogin accid=100001 loginID=login100001 platform=1", run.Server);
+			Assert.DoesNotContain("/world1/", run.Server);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
+		// Country select and user name (example/taps-new-user.txt): world 1 answers that the user is not
+		// registered; decide with no name shows the code's dialog and sends nothing; the typed name is
+		// checked, the country chosen, the user registered, and the new user's hub opens on world 1.
+		[Fact]
+		public void ANewUserNamesItselfPicksACountryAndEntersTheHub()
+		{
+			JobRun run = JobRun.Run("example/taps-new-user.txt", 800);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold" }, run.Scenes);
+			Assert.Contains("POST /world1/gallia_sh/system/worldLogin accid=100001 loginID=login100001 platform=1", run.Server);
+			Assert.Single(run.Server.Split('\n'), l => l.Contains("/checkName "));
+			Assert.Contains("POST /world1/gallia_sh/system/checkName userName=Ash accid=100001", run.Server);
+			Assert.Contains("POST /world1/gallia_sh/system/warCondition accid=100001", run.Server);
+			Assert.Contains("POST /world1/gallia_sh/system/registerUser accid=100001 userName=Ash country=0 loginID=login100001 platform=1", run.Server);
+			Assert.Contains("POST /world1/gallia_sh/stronghold/facilityList strongholdId=300002 userId=200002 ", run.Server);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
+		// Logout and error exit (example/taps-logout.txt): the third world's login answers 2, which the
+		// code counts as critical: the game goes to Logout, whose OK leads back to the title.
+		[Fact]
+		public void ACriticalErrorResultGoesToLogoutAndBackToTheTitle()
+		{
+			JobRun run = JobRun.Run("example/taps-logout.txt", 720);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Logout", "TitleWorldSelect" }, run.Scenes);
+			Assert.Contains("POST /world3/gallia_sh/system/worldLogin accid=100001 loginID=login100001 platform=1", run.Server);
+			Assert.Equal(2, run.Server.Split('\n').Count(l => l.StartsWith("POST /gallia_login/world/login ")));
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
 
