@@ -560,6 +560,7 @@ namespace nsCommon
                         c_param[i].SetParamUpdate2();
                         ComUser.ComUserSetCardIdFlg(c_id[i]);
                         ComUser.ComUserGetComOwner2Card(i).ComOwner2CardSetLoadFlg(true);
+                        ComUser.ComUserGetComOwner2Card(i).ComOwner2CardSetCardId(c_id[i]);
                     }
                     return (LOAD_COMP);
                 }
