@@ -234,22 +234,23 @@ namespace Game.Tests
 
 	// The tutorial (example/taps-tutorial.txt): a new user of world 1 registers, and the hub runs the
 	// tutorial's chapters one after the other: the greeting, the card shop's tutorial pack, the two
-	// deck edits in the DeckManager scene; each chapter's end sends its tutorial update. It stops where
-	// the battle chapter points at the world map.
+	// deck edits in the DeckManager scene; each chapter's end sends its tutorial update. The battle
+	// chapter's pages on the world map then point at the tutorial's battle area, whose info opens.
 	[Collection("Engine")]
 	public class TutorialJobTests
 	{
 		[Fact]
 		public void ANewUsersHubRunsTheTutorialChapters()
 		{
-			JobRun run = JobRun.Run("example/taps-tutorial.txt", 3600);
+			JobRun run = JobRun.Run("example/taps-tutorial.txt", 4100);
 			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "DeckManager", "Stronghold", "DeckManager", "Stronghold" }, run.Scenes);
 			string log = run.Server;
 			int at = 0;
 			foreach (string request in new[] { "/world1/gallia_sh/system/registerUser ", "/tutorial/setProgress userId=200002 tutorialId=2 ",
 				"/personalCard/buyCardPack userId=200002 cardPackId=1 number=1 ", "/tutorial/setProgress userId=200002 tutorialId=3 ",
 				"/deck/setDeck userId=200002 deckNo=0 ", "/tutorial/setProgress userId=200002 tutorialId=4 ",
-				"/deck/setDeck userId=200002 deckNo=0 ", "/tutorial/setProgress userId=200002 tutorialId=5 " })
+				"/deck/setDeck userId=200002 deckNo=0 ", "/tutorial/setProgress userId=200002 tutorialId=5 ",
+				"/world1/gallia_bt/area/getAreaList ", "/world1/gallia_bt/area/getAreaInfo areaId=21 " })
 			{
 				at = log.IndexOf(request, at);
 				Assert.True(at >= 0, request);
