@@ -104,6 +104,8 @@ namespace nsCommon
 		public ComDisp2dCard(FlashUI flashUI, int num)
 		{
 			m_FlashUI = flashUI;
+			// at least slot 0, which stays empty: the login reward shows and hides slot 0 whatever its rewards are
+			num = System.Math.Max(num, 1);
 			m_CardNum = num;
 			m_CardParts = new int[num];
 			m_EffParts = new int[num];
