@@ -491,7 +491,7 @@ public abstract class StrongholdFacilityBase
                 break;
 
             case eSystemSequence.SYSSEQUENCE_DIALOG_DELETE:
-                if (MenuDialog_Base.Result != MenuDialog_Base.eResult.CLOSE)
+                if (MenuDialog_Base.Result != MenuDialog_Base.eResult.NO_CHANGE)
                 {
                     mSysSequence = eSystemSequence.SYSSEQUENCE_NONE;
                     // Any close other than YES, including NO, returns to NONE and enables the
@@ -518,7 +518,7 @@ public abstract class StrongholdFacilityBase
                 break;
 
             case eSystemSequence.SYSSEQUENCE_DIALOG_STORAGE:
-                if (MenuDialog_Base.Result != MenuDialog_Base.eResult.CLOSE)
+                if (MenuDialog_Base.Result != MenuDialog_Base.eResult.NO_CHANGE)
                 {
                     mSysSequence = eSystemSequence.SYSSEQUENCE_NONE;
                     if (MenuDialog_Base.Result == MenuDialog_Base.eResult.PRESS_YES)
@@ -543,7 +543,7 @@ public abstract class StrongholdFacilityBase
                 break;
 
             case eSystemSequence.SYSSEQUENCE_DIALOG_CANCEL:
-                if (MenuDialog_Base.Result != MenuDialog_Base.eResult.CLOSE)
+                if (MenuDialog_Base.Result != MenuDialog_Base.eResult.NO_CHANGE)
                 {
                     mSysSequence = eSystemSequence.SYSSEQUENCE_NONE;
                     ComStronghold.Button.SetButtonEnableAll(true);
