@@ -14,7 +14,7 @@ namespace	nsSWF_UV_ID
 
 	// The placeholder animations (example/flash/make_flash.py writes these two lines) place these
 	// images, blank, at this size in pixels; every other row stays zero.
-	static readonly int[] PlaceholderImageIds = { 0, 2, 3, 1092, 1093, 1094, 1095, 1096, 1097, 1098, 1099, 1134, 1148, 1153, 1600, 1951, 1954, 1955, 2090, 2104, 2105, 2280, 2283, 2295, 2296, 2297, 2381, 2410, 2418, 2419, 2421, 2434, 2548, 3021, 3093, 3094, 3095, 3096, 3097, 3098, 3099, 3100, 3101, 3318, 4951, 4952 };
+	static readonly int[] PlaceholderImageIds = { 0, 2, 3, 1092, 1093, 1094, 1095, 1096, 1097, 1098, 1099, 1134, 1148, 1153, 1600, 1951, 1954, 1955, 2090, 2104, 2105, 2280, 2283, 2295, 2296, 2297, 2381, 2410, 2418, 2419, 2421, 2434, 2548, 3021, 3093, 3094, 3095, 3096, 3097, 3098, 3099, 3100, 3101, 3318, 3964, 3965, 3989, 4077, 4951, 4952 };
 	static readonly float[] PlaceholderSize = { 36, 20 };
 
 	static sprite_uv_data()
