@@ -231,4 +231,44 @@ namespace Game.Tests
 			}
 		}
 	}
+
+	// The hub's items, login bonus and charge jobs, run from the start as the player runs them.
+	[Collection("Engine")]
+	public class StrongholdAJobTests
+	{
+		// example/taps-login-bonus.txt: the hub opens with the two rewards of getLoginRewardInfo, each
+		// received with its own request.
+		[Fact]
+		public void LoginBonusReceivesBothRewards()
+		{
+			JobRun run = JobRun.Run("example/taps-login-bonus.txt", 840);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold" }, run.Scenes);
+			Assert.Contains("POST /gallia_sh/system/getLoginReward userId=200001 type=0 id=1 ", run.Server);
+			Assert.Contains("POST /gallia_sh/system/getLoginReward userId=200001 type=0 id=2 ", run.Server);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
+		// example/taps-items.txt: one item used and one bought from the item screen's ammo gauge; the
+		// second item costs more GP than held, so its purchase sends nothing.
+		[Fact]
+		public void ItemsAreUsedAndBoughtButNotBeyondTheGp()
+		{
+			JobRun run = JobRun.Run("example/taps-items.txt", 1500);
+			Assert.Contains("POST /gallia_sh/item/useItem userId=200001 itemId=1 sellFlag=0 ", run.Server);
+			Assert.Contains("POST /gallia_sh/supply/buyItem userId=200001 itemId=1 itemNum=1 ", run.Server);
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Server, "supply/buyItem"));
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
+		// example/taps-charge.txt: the GP-short dialog's Buy points button takes the web player's charge
+		// path, the shop page of the host page; nothing is bought.
+		[Fact]
+		public void ChargeOnTheWebPlayerOpensTheShopPage()
+		{
+			JobRun run = JobRun.Run("example/taps-charge.txt", 1180);
+			Assert.Contains("[Application] ExternalEval window.open(", run.Game);
+			Assert.DoesNotContain("supply/buyItem", run.Server);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+	}
 }

@@ -415,4 +415,40 @@ namespace Game.Tests
 			}
 		}
 	}
+
+	// The hub's land and card pool jobs, run from the start as the player runs them (their taps files).
+	[Collection("Engine")]
+	public class StrongholdBJobTests
+	{
+		// example/taps-land.txt: the countdown of the training room under construction runs out and the
+		// lists are fetched again; the ammo depot is upgraded and removed, the signal room stored in the
+		// container, and a facility built on a free cell.
+		[Fact]
+		public void LandUpgradesRemovesStoresAndBuilds()
+		{
+			JobRun run = JobRun.Run("example/taps-land.txt", 2420);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold" }, run.Scenes);
+			int upgrade = run.Server.IndexOf("POST /gallia_sh/stronghold/upgradeFacility facilityId=3 ");
+			Assert.True(upgrade > 0);
+			// the countdown's refresh, before any action: the opening quest list and a second one
+			int quest = run.Server.IndexOf("POST /gallia_sh/quest/getQuestList ");
+			Assert.InRange(run.Server.IndexOf("POST /gallia_sh/quest/getQuestList ", quest + 1), quest + 1, upgrade);
+			Assert.Contains("POST /gallia_sh/stronghold/removeFacility facilityId=3 ", run.Server);
+			Assert.Contains("POST /gallia_sh/container/storageFacility containerId=5 facilityId=4 ", run.Server);
+			Assert.Contains("POST /gallia_sh/stronghold/buildFacility strongholdId=300001 type=2 positionX=5 positionY=5 rotation=0 ", run.Server);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
+		// example/taps-card-pool.txt: the card shop's stock button opens the pool, which fetches its
+		// count and cards; one checked card is taken out.
+		[Fact]
+		public void CardPoolListsTheCardsAndTakesOneOut()
+		{
+			JobRun run = JobRun.Run("example/taps-card-pool.txt", 1340);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold" }, run.Scenes);
+			Assert.Contains("POST /gallia_sh/personalCard/poolCardList userId=200001 ", run.Server);
+			Assert.Contains("POST /gallia_sh/personalCard/moveCard userId=200001 cardIdList=2002 ", run.Server);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+	}
 }
