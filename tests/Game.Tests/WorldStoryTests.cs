@@ -239,7 +239,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheMapOpensItsAreaWindowsAndLeadsToTheHubsScreens()
 		{
-			JobRun run = JobRun.Run("example/taps-worldmap.txt", 1660);
+			JobRun run = JobRun.Run("example/taps-worldmap.txt", 1960);
 			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "Battle2NetMatching" }, run.Scenes.GetRange(0, 5));
 			string[] sent = { "area/getAreaList", "area/getAreaInfo areaId=1", "area/getAreaInfoDetail areaId=1",
 				"area/getAreaInfoDetail areaId=1", "area/getAreaInfo areaId=1", "area/getAreaList", "area/getWorldChronology",
