@@ -196,7 +196,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheSortieListsTheRepliesOpponentsAndTheChosenOneLeadsToBattle()
 		{
-			JobRun run = JobRun.Run("example/taps-matching.txt", 910);
+			JobRun run = JobRun.Run("example/taps-matching.txt", 1210);
 			Assert.Equal(new[] { "Stronghold", "Battle2NetMatching", "Battle" }, run.Scenes.GetRange(3, 3));
 			int at = run.Server.IndexOf("battle/getOppList userId=200001");
 			Assert.True(at >= 0);

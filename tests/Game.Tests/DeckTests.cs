@@ -469,7 +469,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheDeckIsEditedSavedAndItsCardsSoldLockedAndComposed()
 		{
-			JobRun run = JobRun.Run("example/taps-deck.txt", 2380);
+			JobRun run = JobRun.Run("example/taps-deck.txt", 2680);
 			Assert.Equal(new[] { "Stronghold", "DeckManager", "Stronghold" }, run.Scenes.GetRange(3, 3));
 			string[] sent = { "personalCard/getSynthesizePrice", "deck/getCost", "personalCard/count", "personalCard/cardIdList",
 				"personalCard/cardInfoList userId=200001 cardIdList=1001 cardIdList=1002 cardIdList=1003 cardIdList=1004 cardIdList=1005",

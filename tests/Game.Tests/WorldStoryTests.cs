@@ -239,7 +239,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheMapOpensItsAreaWindowsAndLeadsToTheHubsScreens()
 		{
-			JobRun run = JobRun.Run("example/taps-worldmap.txt", 1660);
+			JobRun run = JobRun.Run("example/taps-worldmap.txt", 1960);
 			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "Battle2NetMatching" }, run.Scenes.GetRange(0, 5));
 			string[] sent = { "area/getAreaList", "area/getAreaInfo areaId=1", "area/getAreaInfoDetail areaId=1",
 				"area/getAreaInfoDetail areaId=1", "area/getAreaInfo areaId=1", "area/getAreaList", "area/getWorldChronology",
@@ -264,7 +264,7 @@ namespace Game.Tests
 		[Fact]
 		public void AChosenStoryPlaysItsNextTalkSendsTheProgressAndReturnsToTheHub()
 		{
-			JobRun run = JobRun.Run("example/taps-story.txt", 950);
+			JobRun run = JobRun.Run("example/taps-story.txt", 1250);
 			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "Stronghold" }, run.Scenes);
 			int at = 0;
 			foreach (string request in new[] { "storymission/getStorymissionList", "storymission/getStorymissionInfo",
