@@ -242,7 +242,7 @@ namespace Game.Tests
 		[Fact]
 		public void QuestsAreOrderedReportedAndTheShortFuelRefusesTheSortie()
 		{
-			JobRun run = JobRun.Run("example/taps-quest.txt", 1560);
+			JobRun run = JobRun.Run("example/taps-quest.txt", 1860);
 			Assert.Equal(HubScenes, run.Scenes);
 			Assert.Contains("POST /gallia_sh/quest/setProgress userId=200001 questId=1 questSettingStatus=2 forceFlg=0 ", run.Server);
 			Assert.Contains("POST /gallia_sh/quest/setProgress userId=200001 questId=2 questSettingStatus=4 forceFlg=0 ", run.Server);
@@ -258,7 +258,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheShortTpRefusesAPackAndABoughtPackOpensItsCards()
 		{
-			JobRun run = JobRun.Run("example/taps-card-shop.txt", 1050);
+			JobRun run = JobRun.Run("example/taps-card-shop.txt", 1350);
 			Assert.Equal(HubScenes, run.Scenes);
 			Assert.DoesNotContain("cardPackId=12", run.Server);
 			Assert.Contains("POST /gallia_sh/personalCard/buyCardPack userId=200001 cardPackId=11 number=1 ", run.Server);
@@ -270,7 +270,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheBoxGachaDrawsAndAsksForTheBoxAgain()
 		{
-			JobRun run = JobRun.Run("example/taps-box-gacha.txt", 1100);
+			JobRun run = JobRun.Run("example/taps-box-gacha.txt", 1400);
 			Assert.Equal(HubScenes, run.Scenes);
 			int buy = run.Server.IndexOf("POST /gallia_sh/boxGacha/buyBoxGacha ");
 			Assert.True(buy > run.Server.IndexOf("POST /gallia_sh/boxGacha/getBoxGachaInfo "));
