@@ -840,8 +840,8 @@ public class CharacterManager : MonoBehaviour
 	void LoadStep_SoundObj()
 	{
 		int loadNum = 0;
-		// One sound object is loaded for every entry in eSeList.
-		int loadMax = (int)Battle2PlaySound.eSeList.eSE_LIST_NUM;
+		// One sound object is loaded for each sound set.
+		int loadMax = (int)BattleSoundResource.eType.TYPE_NUM;
 		UnityResourceBase reources = Common.GetResources().Container(UnityResources.eType.BATTLE_SOUND);
 		string path = "Models/prefab/soundset/";
 		

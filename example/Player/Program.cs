@@ -101,19 +101,47 @@ namespace Player
 					typeof(DbAccess), typeof(Battle2Main));
 				GameObject cam = Obj("root_cam", typeof(Camera), typeof(Animation), typeof(CameraManager), typeof(AnimationControl), typeof(CameraModeFollow), typeof(CameraModeLookAt));
 				// the values that the scene file gives in the inspector: a preset camera for each camera type, the
-				// camera's animation (no clips: the art is missing), a blank prefab for each effect
+				// camera's animation (no clips: the art is missing)
 				cam.GetComponent<CameraManager>().cameraList = Array.ConvertAll(Enum.GetNames(typeof(CameraManager.eType)), n => Obj(n, typeof(Camera)).GetComponent<Camera>());
+				// (no source:) an interpolation that reaches its target at once
+				cam.GetComponent<CameraManager>().linerParam = new CameraManager.LinerParam { positionDamping = 30, rotationDamping = 30, fovDamping = 30 };
+				Obj("animobj", typeof(Animation)).transform.parent = cam.transform; // the stage animations' node, its first child
 				cam.GetComponent<AnimationControl>().animComponent = cam.GetComponent<Animation>();
 				cam.GetComponent<AnimationControl>().animClipList = new AnimationClip[0];
-				GameObject.Find("BattleScene").GetComponent<EffectManager>().resources = Array.ConvertAll(Enum.GetNames(typeof(EffectManager.eType)), n => new EffectManager.EffectResource { name = n, obj = Engine.CreatePrefab(n) });
+				// a blank prefab with its animation for each effect, and the parameters of each effect of the
+				// effect bundle
+				EffectManager effects = GameObject.Find("BattleScene").GetComponent<EffectManager>();
+				effects.resources = Array.ConvertAll(Enum.GetNames(typeof(EffectManager.eType)), n => new EffectManager.EffectResource { name = n, obj = Prefab(n, typeof(Animation)) });
+				effects.localizeEffectParams = Array.ConvertAll(Enum.GetNames(typeof(nsResource.LocalizeEffectResource.eType)), n => new EffectManager.LocalizeEffectParam { name = n });
 				Obj("root_cam_boss");
-				Obj("UnitPoint", typeof(SetUnitPoint));
+				// the unit points that the scene file places (no source: rows facing each other along z): six a team
+				// (a tank takes the sixth), nine in the second lines (a tank the ninth), four explosion points a team
+				SetUnitPoint points = Obj("UnitPoint", typeof(SetUnitPoint)).GetComponent<SetUnitPoint>();
+				points.worldCenter = Obj("worldCenter").transform;
+				points.teamA = Points(6, -30);
+				points.teamB = Points(6, 30);
+				points.teamASub = Points(9, -50);
+				points.teamBSub = Points(9, 50);
+				points.explosionA = Array.ConvertAll(Points(4, -20), p => p.point);
+				points.explosionB = Array.ConvertAll(Points(4, 20), p => p.point);
 				Obj("UnitPoint_BS01", typeof(SetUnitPoint));
 			});
 			Engine.RegisterScene("DebugStartMenu", () => { if (GameObject.Find("CommonObject") == null) Common(); Obj("DebugStartMenu", typeof(DebugStartMenu), typeof(DbAccess)); });
 			Engine.RegisterScene("DebugPrivilixIdMake", () => Obj("DebugPrivilixIdMakeScene", typeof(DebugPrivilixIdMakeScene)));
 			Engine.RegisterScene("DebugCardCheck", () => Obj("DebugCardCheckScene", typeof(DebugCardCheck), typeof(DebugCharaModelCheck)));
 			Engine.RegisterScene("DebugBgmViewer", () => Obj("DebugBgmViewer", typeof(DebugBgmViewer)));
+		}
+
+		// n points in a row across x, at z
+		static SetUnitPoint.pointParam[] Points(int n, float z)
+		{
+			SetUnitPoint.pointParam[] list = new SetUnitPoint.pointParam[n];
+			for (int i = 0; i < n; i++)
+			{
+				list[i] = new SetUnitPoint.pointParam { point = Obj("point").transform };
+				list[i].point.position = new Vector3(10 * i, 0, z);
+			}
+			return list;
 		}
 
 		// The objects that live through every later scene (each marks itself DontDestroyOnLoad).
@@ -159,13 +187,18 @@ namespace Player
 		};
 
 		// Resources.Load of a path with no file: the art (textures under 2D/GUITexture/ and 2D/TumePng/)
-		// is a blank texture, a sound (under Sounds/) a silent clip; else a prefab named after the component it carries
+		// is a blank texture, a sound (under Sounds/) a silent clip, a model (under Models/) a blank prefab;
+		// else a prefab named after the component it carries
 		// (ScriptObject/World/preWorldTitle carries WorldTitle) or given in s_PrefabScripts, else nothing.
 		static UnityEngine.Object Prefab(string path)
 		{
 			string name = Path.GetFileName(path);
 			if (path.StartsWith("2D/GUITexture/") || path.StartsWith("2D/TumePng/")) return new Texture2D(4, 4) { name = name };
 			if (path.StartsWith("Sounds/")) return new AudioClip { name = name };
+			// the battle's models from Resources (shadows, sound objects) are blank; a sound object carries the two
+			// audio channels that Sound.PlaySE plays on
+			if (path.StartsWith("Models/prefab/soundset/")) return Prefab(name, typeof(AudioSource), typeof(AudioSource));
+			if (path.StartsWith("Models/")) return Engine.CreatePrefab(name);
 			Type type;
 			if (!s_PrefabScripts.TryGetValue(name, out type)) type = typeof(StartUp).Assembly.GetType(name.StartsWith("pre") ? name.Substring(3) : name);
 			if (type == null || !typeof(MonoBehaviour).IsAssignableFrom(type)) return null;

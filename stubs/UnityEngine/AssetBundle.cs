@@ -1,4 +1,5 @@
-// Part of the plain engine stand-in (UnityEngine): an asset bundle is a zip whose entries are its assets by name.
+// Part of the plain engine stand-in (UnityEngine): an asset bundle is a zip whose entries are its assets by name
+// (a .prefab entry's bytes list the model's nodes: Resources.AddNode).
 using System;
 using System.Collections.Generic;
 using System.IO;

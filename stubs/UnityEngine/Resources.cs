@@ -1,6 +1,8 @@
 // Part of the plain engine stand-in (UnityEngine): Resources.Load reads files from the folder UNITY_STANDIN_RESOURCES (default ./Resources).
 using System;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Loader;
 
 namespace UnityEngine
 {
@@ -64,9 +66,33 @@ namespace UnityEngine
 			}
 			if (type == typeof(GameObject) || (type == typeof(Object) && ext == ".prefab"))
 			{
-				return new GameObject(name, true);
+				GameObject go = new GameObject(name, true);
+				if (ext == ".prefab")
+					foreach (string line in System.Text.Encoding.UTF8.GetString(bytes).Split('\n')) AddNode(go, line.Trim());
+				return go;
 			}
 			return new TextAsset(name, bytes);
+		}
+
+		// A line of a prefab's bytes: a child's path ("Waist1/Spine1/Neck1"), then, after a ':', a component of that
+		// node by its type's name (":AnimationControl" for the prefab itself). As the engine's serialization gives
+		// it, the component's public array fields hold empty arrays.
+		static void AddNode(GameObject go, string line)
+		{
+			string[] f = line.Split(':');
+			Transform t = go.transform;
+			foreach (string part in f[0].Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				Transform child = t.Find(part);
+				if (child == null) (child = new GameObject(part, true).transform).SetParent(t, false);
+				t = child;
+			}
+			if (f.Length < 2) return;
+			Type type = null;
+			foreach (Assembly a in AssemblyLoadContext.GetLoadContext(typeof(Resources).Assembly).Assemblies) if ((type = a.GetType(f[1])) != null) break;
+			Component c = t.gameObject.AddComponent(type);
+			foreach (FieldInfo fi in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
+				if (fi.FieldType.IsArray && fi.GetValue(c) == null) fi.SetValue(c, Array.CreateInstance(fi.FieldType.GetElementType(), 0));
 		}
 
 		public static void UnloadUnusedAssets() { }

@@ -208,4 +208,24 @@ namespace Game.Tests
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
 	}
+
+	// The battle from the hub (example/taps-battle.txt): it loads both sides' models, the weapons, effects,
+	// sounds and background from their bundles, plays its turns, sends its result request (getChanceBattleRise
+	// with the battle's id) and, once its result screens are touched, returns to the hub.
+	[Collection("Engine")]
+	public class BattleRunTests
+	{
+		[Fact]
+		public void TheBattleLoadsItsModelsPlaysToItsResultAndReturnsToTheHub()
+		{
+			JobRun run = JobRun.Run("example/taps-battle.txt", 1900);
+			Assert.Equal(new[] { "Stronghold", "Battle2NetMatching", "Battle", "Stronghold" }, run.Scenes.GetRange(3, 4));
+			int at = run.Server.IndexOf("battle/getBattleResult userId=200001");
+			Assert.True(at >= 0);
+			foreach (string bundle in new[] { "weapon", "effect", "unit0", "unit1", "r_lk000_m_head", "r_lk000_m_body_as", "r_lk000_m_body_ba", "bg_000", "sound" })
+				Assert.Contains("GET /assets/unity4/web/web_" + bundle + ".assetbundle", run.Server.Substring(at));
+			Assert.Contains("POST /gallia_bt/battle/getChanceBattleRise userId=200001 battleId=500001 ", run.Server.Substring(at));
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+	}
 }
