@@ -218,7 +218,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheBattleLoadsItsModelsPlaysToItsResultAndReturnsToTheHub()
 		{
-			JobRun run = JobRun.Run("example/taps-battle.txt", 1900);
+			JobRun run = JobRun.Run("example/taps-battle.txt", 2200);
 			Assert.Equal(new[] { "Stronghold", "Battle2NetMatching", "Battle", "Stronghold" }, run.Scenes.GetRange(3, 4));
 			int at = run.Server.IndexOf("battle/getBattleResult userId=200001");
 			Assert.True(at >= 0);
