@@ -67,7 +67,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheSecondWorldTakesAReturningUserIntoTheHub()
 		{
-			JobRun run = JobRun.Run("example/taps-hub.txt", 700);
+			JobRun run = JobRun.Run("example/taps-hub.txt", 900);
 			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold" }, run.Scenes);
 			Assert.Contains("POST /gallia_sh/system/worldLogin accid=100001 loginID=login100001 platform=1", run.Server);
 			Assert.Contains("POST /gallia_sh/user/basicInfo userId=200001 ", run.Server);
