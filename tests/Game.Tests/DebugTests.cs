@@ -50,16 +50,17 @@ namespace Game.Tests
 
 	// A debug build (example/taps-debug.txt, first scene DebugStartMenu): StartUp's install hands on to
 	// the debug menu, which loads the common tables and reads the flash data itself; the id maker
-	// opens from it and returns by both its buttons, then the menu's top button opens the title.
+	// opens from it and returns by both its buttons, Card Check opens and returns, then the menu's top
+	// button opens the title.
 	[Collection("Engine")]
 	public class DebugRunTests
 	{
 		[Fact]
 		public void TheDebugMenuOpensTheIdMakerAndTheTitle()
 		{
-			JobRun run = JobRun.Run("example/taps-debug.txt", 320, "DebugStartMenu");
+			JobRun run = JobRun.Run("example/taps-debug.txt", 420, "DebugStartMenu");
 			Assert.Equal(new[] { "StartUp", "Initialize", "DebugStartMenu", "DebugPrivilixIdMake", "DebugStartMenu",
-				"DebugPrivilixIdMake", "DebugStartMenu", "TitleWorldSelect" }, run.Scenes);
+				"DebugPrivilixIdMake", "DebugStartMenu", "DebugCardCheck", "DebugStartMenu", "TitleWorldSelect" }, run.Scenes);
 			// the flash bundle: once by the install, once by the menu
 			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.Server, "GET /assets/unity4/web/web_flash.assetbundle").Count);
 			Assert.DoesNotContain("[Exception]", run.Game);
