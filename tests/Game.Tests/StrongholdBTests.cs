@@ -450,5 +450,19 @@ namespace Game.Tests
 			Assert.Contains("POST /gallia_sh/personalCard/moveCard userId=200001 cardIdList=2002 ", run.Server);
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
+
+		// example/taps-events.txt: world 4's hub opens the event dialog of each of the two events of
+		// getValuePack, one after the other, each with its last image; each is closed.
+		[Fact]
+		public void EventDialogsOpenWithTheEventsImages()
+		{
+			JobRun run = JobRun.Run("example/taps-events.txt", 860);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold" }, run.Scenes);
+			Assert.Contains("POST /world4/gallia_sh/system/getValuePack userId=200001 ", run.Server);
+			int first = run.Server.IndexOf("GET /world4/event/page2.png");
+			Assert.True(first > 0);
+			Assert.True(run.Server.IndexOf("GET /world4/event/page1.png") > first);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
 	}
 }
