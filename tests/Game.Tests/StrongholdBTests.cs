@@ -464,5 +464,18 @@ namespace Game.Tests
 			Assert.True(run.Server.IndexOf("GET /world4/event/page1.png") > first);
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
+
+		// example/taps-report.txt: the report window's button (shown while the queue holds work) opens
+		// the build-time item select dialog; its held item is used and the queue fetched again.
+		[Fact]
+		public void ReportWindowButtonUsesABuildTimeItem()
+		{
+			JobRun run = JobRun.Run("example/taps-report.txt", 1100);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold" }, run.Scenes);
+			int use = run.Server.IndexOf("POST /world4/gallia_sh/item/useItem userId=200001 itemId=14 ");
+			Assert.True(use > 0);
+			Assert.True(run.Server.IndexOf("POST /world4/gallia_sh/stronghold/underConstList ", use) > use);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
 	}
 }
