@@ -183,7 +183,6 @@ public class WorldMapMain
 		{
 			nsCommon.Common.GetResources().Container(UnityResources.eType.WORLD_MAP).Data((short)i).Release();
 		}
-		ComWorldMap.Tutorial	= null;
 		ComWorldMap.SubMenuMain	= null;
 	}
 }

@@ -290,15 +290,16 @@ namespace Game.Tests
 		[Fact]
 		public void ANewUsersHubRunsTheTutorialChapters()
 		{
-			JobRun run = JobRun.Run("example/taps-tutorial.txt", 4100);
-			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "DeckManager", "Stronghold", "DeckManager", "Stronghold" }, run.Scenes);
+			JobRun run = JobRun.Run("example/taps-tutorial.txt", 5900);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "DeckManager", "Stronghold", "DeckManager", "Stronghold", "Battle2NetMatching", "Battle", "Stronghold" }, run.Scenes);
 			string log = run.Server;
 			int at = 0;
 			foreach (string request in new[] { "/world1/gallia_sh/system/registerUser ", "/tutorial/setProgress userId=200002 tutorialId=2 ",
 				"/personalCard/buyCardPack userId=200002 cardPackId=1 number=1 ", "/tutorial/setProgress userId=200002 tutorialId=3 ",
 				"/deck/setDeck userId=200002 deckNo=0 ", "/tutorial/setProgress userId=200002 tutorialId=4 ",
 				"/deck/setDeck userId=200002 deckNo=0 ", "/tutorial/setProgress userId=200002 tutorialId=5 ",
-				"/world1/gallia_bt/area/getAreaList ", "/world1/gallia_bt/area/getAreaInfo areaId=21 " })
+				"/world1/gallia_bt/area/getAreaList ", "/world1/gallia_bt/area/getAreaInfo areaId=21 ",
+				"/world1/gallia_bt/battle/getOppList ", "/world1/gallia_bt/battle/getBattleResult ", "/tutorial/setProgress userId=200002 tutorialId=6 " })
 			{
 				at = log.IndexOf(request, at);
 				Assert.True(at >= 0, request);
