@@ -290,8 +290,8 @@ namespace Game.Tests
 		[Fact]
 		public void ANewUsersHubRunsTheTutorialChapters()
 		{
-			JobRun run = JobRun.Run("example/taps-tutorial.txt", 5900);
-			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "DeckManager", "Stronghold", "DeckManager", "Stronghold", "Battle2NetMatching", "Battle", "Stronghold" }, run.Scenes);
+			JobRun run = JobRun.Run("example/taps-tutorial.txt", 6150);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "DeckManager", "Stronghold", "DeckManager", "Stronghold", "Battle2NetMatching", "Battle", "Stronghold", "DeckManager" }, run.Scenes);
 			string log = run.Server;
 			int at = 0;
 			foreach (string request in new[] { "/world1/gallia_sh/system/registerUser ", "/tutorial/setProgress userId=200002 tutorialId=2 ",
