@@ -3,7 +3,8 @@
 // makes the scene's objects and their components. The player starts StartUp, runs the engine loop
 // for the frames given, feeds taps from a file and prints each scene change and the game's log.
 //   Player FRAMES [TAPS_FILE [FIRST_SCENE]]      TAPS_FILE: lines "frame x y" (800x480 layout, y from the top),
-//   or "frame text WORD": the word typed into the next text field drawn
+//   or "frame text WORD": the word typed into the next text field drawn,
+//   or "frame drag X1 Y1 X2 Y2 N": press at (X1,Y1), move to (X2,Y2) over N frames, release
 //   FIRST_SCENE: the first scene of the game, after StartUp's install (a debug build's is DebugStartMenu)
 using System;
 using System.Collections.Generic;
@@ -23,7 +24,8 @@ namespace Player
 		{
 			int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
 			Dictionary<int, string> texts = new Dictionary<int, string>();
-			Dictionary<int, Vector2> taps = ReadTaps(args.Length > 1 ? args[1] : null, texts);
+			Dictionary<int, Vector3> drags = new Dictionary<int, Vector3>();
+			Dictionary<int, Vector2> taps = ReadTaps(args.Length > 1 ? args[1] : null, texts, drags);
 			Engine.OnLog = line => Console.Out.WriteLine(Time.frameCount + " " + line);
 			if (args.Length > 2) s_FirstScene = args[2];
 			Start();
@@ -31,6 +33,8 @@ namespace Player
 			{
 				Vector2 tap;
 				if (taps.TryGetValue(frame, out tap)) Tap(tap.x, tap.y);
+				Vector3 drag;
+				if (drags.TryGetValue(frame, out drag)) Engine.FeedMouse(drag.x, ScreenHeight - drag.y, drag.z > 0);
 				if (texts.ContainsKey(frame)) { Engine.OnLog("[Player] text " + texts[frame]); Engine.FeedText(texts[frame]); }
 				Frame();
 			}
@@ -68,7 +72,7 @@ namespace Player
 			Engine.FeedTap(x, ScreenHeight - y);
 		}
 
-		static Dictionary<int, Vector2> ReadTaps(string file, Dictionary<int, string> texts)
+		static Dictionary<int, Vector2> ReadTaps(string file, Dictionary<int, string> texts, Dictionary<int, Vector3> drags)
 		{
 			Dictionary<int, Vector2> taps = new Dictionary<int, Vector2>();
 			if (file == null) return taps;
@@ -77,6 +81,15 @@ namespace Player
 				string[] f = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 				if (f.Length < 3 || f[0].StartsWith("#")) continue;
 				if (f[1] == "text") { texts[int.Parse(f[0])] = f[2]; continue; }
+				if (f[1] == "drag")
+				{
+					// the mouse held from (X1,Y1) to (X2,Y2) over N frames, released in the frame after
+					int f0 = int.Parse(f[0]), n = int.Parse(f[6]);
+					float x1 = float.Parse(f[2]), y1 = float.Parse(f[3]), x2 = float.Parse(f[4]), y2 = float.Parse(f[5]);
+					for (int i = 0; i <= n; i++) drags[f0 + i] = new Vector3(x1 + (x2 - x1) * i / n, y1 + (y2 - y1) * i / n, 1);
+					drags[f0 + n + 1] = new Vector3(x2, y2, 0);
+					continue;
+				}
 				taps[int.Parse(f[0])] = new Vector2(float.Parse(f[1]), float.Parse(f[2]));
 			}
 			return taps;

@@ -834,6 +834,7 @@ public partial class DeckManagerDisp2dMain
 				m_DeckListDispSpeed = 0;
 			}
 			m_Scr2.SetScrollIndexPer( (float)m_DeckListDispPosY / (float)SCROLL_MAX );
+			m_DeckListScrollPer = m_DeckListDispPosY * 100 / SCROLL_MAX;
 			m_DeckListDispPosOldY = m_DeckListDispPosY;
 		}
 		for( int i = 0; i < m_CardDispMaxNum; i++ ){
