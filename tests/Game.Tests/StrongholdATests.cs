@@ -290,8 +290,8 @@ namespace Game.Tests
 		[Fact]
 		public void ANewUsersHubRunsTheTutorialChapters()
 		{
-			JobRun run = JobRun.Run("example/taps-tutorial.txt", 6150);
-			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "DeckManager", "Stronghold", "DeckManager", "Stronghold", "Battle2NetMatching", "Battle", "Stronghold", "DeckManager" }, run.Scenes);
+			JobRun run = JobRun.Run("example/taps-tutorial.txt", 7200);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "DeckManager", "Stronghold", "DeckManager", "Stronghold", "Battle2NetMatching", "Battle", "Stronghold", "DeckManager", "Stronghold" }, run.Scenes);
 			string log = run.Server;
 			int at = 0;
 			foreach (string request in new[] { "/world1/gallia_sh/system/registerUser ", "/tutorial/setProgress userId=200002 tutorialId=2 ",
@@ -299,7 +299,8 @@ namespace Game.Tests
 				"/deck/setDeck userId=200002 deckNo=0 ", "/tutorial/setProgress userId=200002 tutorialId=4 ",
 				"/deck/setDeck userId=200002 deckNo=0 ", "/tutorial/setProgress userId=200002 tutorialId=5 ",
 				"/world1/gallia_bt/area/getAreaList ", "/world1/gallia_bt/area/getAreaInfo areaId=21 ",
-				"/world1/gallia_bt/battle/getOppList ", "/world1/gallia_bt/battle/getBattleResult ", "/tutorial/setProgress userId=200002 tutorialId=6 " })
+				"/world1/gallia_bt/battle/getOppList ", "/world1/gallia_bt/battle/getBattleResult ", "/tutorial/setProgress userId=200002 tutorialId=6 ",
+				"/deck/setDeck userId=200002 deckNo=0 ", "/tutorial/setProgress userId=200002 tutorialId=7 " })
 			{
 				at = log.IndexOf(request, at);
 				Assert.True(at >= 0, request);
