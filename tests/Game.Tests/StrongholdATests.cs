@@ -290,7 +290,7 @@ namespace Game.Tests
 		[Fact]
 		public void ANewUsersHubRunsTheTutorialChapters()
 		{
-			JobRun run = JobRun.Run("example/taps-tutorial.txt", 7200);
+			JobRun run = JobRun.Run("example/taps-tutorial.txt", 7400);
 			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "DeckManager", "Stronghold", "DeckManager", "Stronghold", "Battle2NetMatching", "Battle", "Stronghold", "DeckManager", "Stronghold" }, run.Scenes);
 			string log = run.Server;
 			int at = 0;
