@@ -158,6 +158,21 @@ namespace Player
 				worldSelect.m_InfoMsgStartPos = new Vector2(330, 330);
 				worldSelect.m_InfMsgOfsY = 30;
 			}
+			// the mail box's layout: a list of 60-high rows from (40, 110), in screen coordinates
+			MenuWindow_Mail mail = go.GetComponent<MenuWindow_Mail>();
+			if (mail != null)
+			{
+				MenuWindow_Mail.MailListParam l = mail.mailListParam;
+				l.scrViewULX = 40; l.scrViewULY = 110; l.scrViewWidth = 600; l.scrViewHeight = 300; l.itemHeight = 60; l.保護メール最大件数 = 10;
+				l.保護チェック_X = 50; l.チェックBOX_X = 90; l.保護チェック_Y = l.チェックBOX_Y = 125; l.保護チェック_幅 = l.保護チェック_高さ = l.チェックBOX_幅 = l.チェックBOX_高さ = 30;
+				l.受信_件名_X = l.報告書_結果_X = l.送信_件名_X = l.BL_名前_X = 130; l.受信_件名_W = l.送信_件名_W = 250; l.報告書_結果_W = 60;
+				l.報告書_件名_X = 200; l.報告書_件名_W = 300; l.BL_名前_W = l.BL_師団名_W = 200; l.BL_師団名_X = 340;
+				l.受信_送信者_X = l.送信_送信先_X = 390; l.受信_送信者_W = l.送信_送信先_W = 130; l.受信_時間_X = l.報告書_時間_X = l.送信_時間_X = 530; l.受信_時間_W = l.報告書_時間_W = l.送信_時間_W = 80;
+				l.受信_件名_Y = l.受信_送信者_Y = l.受信_時間_Y = l.報告書_結果_Y = l.報告書_件名_Y = l.報告書_時間_Y = l.送信_件名_Y = l.送信_送信先_Y = l.送信_時間_Y = l.BL_名前_Y = l.BL_師団名_Y = 110;
+				MenuWindow_Mail.MailArticleParam a = mail.mailArticleParam;
+				a.送信者_X = a.件名_X = a.本文_X = 40; a.宛先_X = 260; a.日時_X = 460; a.送信者_Y = a.宛先_Y = 60; a.件名_Y = a.日時_Y = 95; a.本文_Y = 130;
+				a.送信者_幅 = a.宛先_幅 = 200; a.件名_幅 = 400; a.日時_幅 = 150; a.本文_幅 = 560; a.送信者_高さ = a.宛先_高さ = a.件名_高さ = a.日時_高さ = 30; a.本文_高さ = 250;
+			}
 			return go;
 		}
 

@@ -71,7 +71,8 @@ namespace UnityEngine
 			// scripts on a camera hear when it has rendered
 			foreach (MonoBehaviour mb in list)
 				if (mb.m_Live && mb.m_Started && !mb.m_Destroyed && mb.GetComponent<Camera>() != null && mb.GetComponent<Camera>().enabled) Call(mb, "OnPostRender");
-			foreach (MonoBehaviour mb in list) if (mb.m_Live && mb.m_Started && !mb.m_Destroyed) Call(mb, "OnGUI");
+			// each OnGUI starts with the controls enabled, as in the engine
+			foreach (MonoBehaviour mb in list) if (mb.m_Live && mb.m_Started && !mb.m_Destroyed) { GUI.enabled = true; Call(mb, "OnGUI"); }
 
 			foreach (KeyValuePair<Object, float> d in s_Destroys.ToArray())
 				if (d.Value <= Time.time) { s_Destroys.Remove(d); DestroyNow(d.Key); }

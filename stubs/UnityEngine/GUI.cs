@@ -133,7 +133,8 @@ namespace UnityEngine
 
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
 		{
-			PushGroup(position, scrollPosition);
+			// the view's content origin (viewRect's corner) stands at the view's corner
+			PushGroup(position, scrollPosition + new Vector2(viewRect.x, viewRect.y));
 			return scrollPosition;
 		}
 		public static void EndScrollView() { PopGroup(); }

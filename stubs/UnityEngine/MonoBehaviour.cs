@@ -66,6 +66,11 @@ namespace UnityEngine
 			c.m_Awoken = c.m_Started = c.m_Live = false;
 			c.m_Coroutines = new List<Coroutine>();
 			c.m_Invokes = new List<InvokeEntry>();
+			// the script's fields that the engine does not serialize (not public, no [SerializeField]) as a new instance holds them
+			object fresh = Activator.CreateInstance(GetType(), true);
+			for (Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsDefined(typeof(SerializeField), false)) f.SetValue(c, f.GetValue(fresh));
 			return c;
 		}
 	}
