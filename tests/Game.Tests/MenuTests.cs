@@ -319,4 +319,37 @@ namespace Game.Tests
 			}
 		}
 	}
+	// The menus run from the start as the player runs them (example/taps-*.txt), in the hub of world 2.
+	[Collection("Engine")]
+	public class MenuJobTests
+	{
+		// The global menu's tab opens it (it asks for its banners) and its division button opens the division.
+		[Fact]
+		public void GlobalMenuOpensFromTheHubAndOpensTheDivision()
+		{
+			JobRun run = JobRun.Run("example/taps-gmenu.txt", 760);
+			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /gallia_sh/system/getGlobalMenuList userId=200001", run.Server);
+			Assert.Contains("POST /gallia_sh/division/getApplyJoin userId=200001", run.Server);
+			Assert.Contains("POST /gallia_sh/division/getDivision divisionId=0 userId=200001", run.Server);
+		}
+
+		// Mail: the received list, one mail read (marked read), one protected, one deleted, a report's
+		// attachment received.
+		[Fact]
+		public void MailListReadProtectDeleteAndAttachment()
+		{
+			JobRun run = JobRun.Run("example/taps-mail.txt", 1280);
+			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /gallia_sh/mail/getMailList userId=200001 mailListType=0 pageNum=1", run.Server);
+			Assert.Contains("POST /gallia_sh/mail/getMailBody mailId=501 userId=200001", run.Server);
+			Assert.Contains("mailIdList=501 deleteFlgList=0 readFlgList=1 protectFlgList=0", run.Server);
+			Assert.Contains("mailIdList=502 deleteFlgList=0 readFlgList=1 protectFlgList=1", run.Server);
+			Assert.Contains("mailIdList=501 deleteFlgList=1", run.Server);
+			Assert.Contains("POST /gallia_sh/mail/getMailList userId=200001 mailListType=2 pageNum=1", run.Server);
+			Assert.Contains("POST /gallia_sh/mail/getLoginReward userId=200001 battleId=77 forceFlg=0", run.Server);
+		}
+	}
 }
