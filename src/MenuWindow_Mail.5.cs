@@ -311,12 +311,12 @@ public partial class MenuWindow_Mail : MenuWindow_Base {
         // reply target from there.
         nsMenu.MenuData.LastMailInfo = mailArticle.mailInfo;
         SetMailInfo(nsMenu.MenuData.LastMailInfo);
-        // bReply is set before switching to the SEND tab, so the new-mail window opens in reply
+        // bReply is set before switching to the NEW tab, so the new-mail window opens in reply
         // mode.
         mailNew.bReply = true;
 
         windowType = eWindowType.NEW;
-        DecideTabButton((int)eTabType.SEND, false);
+        DecideTabButton((int)eTabType.NEW, false);
     }
 
     /// <summary>

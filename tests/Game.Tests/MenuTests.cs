@@ -336,11 +336,11 @@ namespace Game.Tests
 		}
 
 		// Mail: the received list, one mail read (marked read), one protected, one deleted, a report's
-		// attachment received.
+		// attachment received, a reply written and sent.
 		[Fact]
 		public void MailListReadProtectDeleteAndAttachment()
 		{
-			JobRun run = JobRun.Run("example/taps-mail.txt", 1280);
+			JobRun run = JobRun.Run("example/taps-mail.txt", 1620);
 			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
 			Assert.DoesNotContain("[Exception]", run.Game);
 			Assert.Contains("POST /gallia_sh/mail/getMailList userId=200001 mailListType=0 pageNum=1", run.Server);
@@ -350,6 +350,7 @@ namespace Game.Tests
 			Assert.Contains("mailIdList=501 deleteFlgList=1", run.Server);
 			Assert.Contains("POST /gallia_sh/mail/getMailList userId=200001 mailListType=2 pageNum=1", run.Server);
 			Assert.Contains("POST /gallia_sh/mail/getLoginReward userId=200001 battleId=77 forceFlg=0", run.Server);
+			Assert.Contains("POST /gallia_sh/mail/send sendUserId=200001 mailType=1 receiveUserNameList=Bob subject=Re:Hello", run.Server);
 		}
 	}
 }
