@@ -173,6 +173,20 @@ namespace Player
 				a.送信者_X = a.件名_X = a.本文_X = 40; a.宛先_X = 260; a.日時_X = 460; a.送信者_Y = a.宛先_Y = 60; a.件名_Y = a.日時_Y = 95; a.本文_Y = 130;
 				a.送信者_幅 = a.宛先_幅 = 200; a.件名_幅 = 400; a.日時_幅 = 150; a.本文_幅 = 560; a.送信者_高さ = a.宛先_高さ = a.件名_高さ = a.日時_高さ = 30; a.本文_高さ = 250;
 			}
+			// the profile's medal icons: one blank texture for each of the 14 medals that its titles name
+			MenuWindow_Profile profile = go.GetComponent<MenuWindow_Profile>();
+			if (profile != null)
+			{
+				profile.勲章アイコンリスト = new Texture2D[14];
+				for (int i = 0; i < 14; i++) profile.勲章アイコンリスト[i] = new Texture2D(4, 4);
+			}
+			// the ranking sort dialog's list: rows 50 apart from (200, 100)
+			MenuDialogSortRanking sort = go.GetComponent<MenuDialogSortRanking>();
+			if (sort != null)
+			{
+				sort.スクロールエリアX = sort.項目ボタンX = 200; sort.スクロールエリアY = sort.項目ボタンY = 100;
+				sort.スクロールエリア幅 = 400; sort.スクロールエリア高さ = 350; sort.項目高さ = 50;
+			}
 			return go;
 		}
 

@@ -14,7 +14,7 @@ namespace	nsSWF_UV_ID
 
 	// The placeholder animations (example/flash/make_flash.py writes these two lines) place these
 	// images, blank, at this size in pixels; every other row stays zero.
-	static readonly int[] PlaceholderImageIds = { 1, 2, 3, 4, 5, 2381, 2410, 2418, 2419, 2421, 2434, 2495, 2496, 2498, 2500, 2501, 2503, 2509, 2511, 2528, 2537, 2538, 2548, 2549, 2551, 2555, 2594, 2604, 3093, 3094, 3095, 3096, 3097, 3098, 3099, 3100, 3101, 3318, 4951, 4952 };
+	static readonly int[] PlaceholderImageIds = { 1, 2, 3, 4, 5, 2381, 2410, 2418, 2419, 2421, 2434, 2495, 2496, 2498, 2500, 2501, 2503, 2509, 2511, 2528, 2537, 2538, 2548, 2549, 2551, 2555, 2594, 2604, 2611, 2616, 2617, 2618, 2625, 2632, 2658, 2662, 2664, 2713, 2715, 2716, 2717, 2718, 2719, 2767, 3093, 3094, 3095, 3096, 3097, 3098, 3099, 3100, 3101, 3318, 4951, 4952 };
 	static readonly float[] PlaceholderSize = { 36, 20 };
 
 	static sprite_uv_data()

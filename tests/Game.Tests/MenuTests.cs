@@ -352,5 +352,38 @@ namespace Game.Tests
 			Assert.Contains("POST /gallia_sh/mail/getLoginReward userId=200001 battleId=77 forceFlg=0", run.Server);
 			Assert.Contains("POST /gallia_sh/mail/send sendUserId=200001 mailType=1 receiveUserNameList=Bob subject=Re:Hello", run.Server);
 		}
+
+		// Profile: the player's profile and titles; the deck's openness set to all is saved with the
+		// battle record button, which opens the old titles.
+		[Fact]
+		public void ProfileSavesTheDeckOpennessAndOpensTheOldTitles()
+		{
+			JobRun run = JobRun.Run("example/taps-profile.txt", 900);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /gallia_sh/user/titles targetId=200001 userId=200001", run.Server);
+			Assert.Contains("POST /gallia_sh/user/editProfile userId=200001 profile= deckOpenStatus=2", run.Server);
+			Assert.Contains("POST /gallia_sh/user/oldTitles targetId=200001 userId=200001", run.Server);
+		}
+
+		// Ranking: the player's page; the sort dialog's second row asks for the division ranking; top 10.
+		[Fact]
+		public void RankingSortDialogAndTopTen()
+		{
+			JobRun run = JobRun.Run("example/taps-ranking.txt", 900);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /gallia_bt/ranking/getRanking rankingType=1 paramType=3 paramValue=200001", run.Server);
+			Assert.Contains("POST /gallia_bt/ranking/getDivisionRanking paramType=3 paramValue=200001", run.Server);
+			Assert.Contains("POST /gallia_bt/ranking/getDivisionRanking paramType=1 paramValue=1", run.Server);
+		}
+
+		// Options: the facility names and the sound bar change the saved options (no request is sent);
+		// the return goes back to the hub.
+		[Fact]
+		public void OptionsOpenAndReturnToTheHub()
+		{
+			JobRun run = JobRun.Run("example/taps-options.txt", 900);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
+		}
 	}
 }
