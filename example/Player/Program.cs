@@ -29,6 +29,8 @@ namespace Player
 			{
 				Vector2 tap;
 				if (taps.TryGetValue(frame, out tap)) Tap(tap.x, tap.y);
+				string text;
+				if (s_Texts.TryGetValue(frame, out text)) { Engine.OnLog("[Player] text " + text); Engine.FeedText(text); }
 				Frame();
 			}
 			return 0;
@@ -65,6 +67,8 @@ namespace Player
 			Engine.FeedTap(x, ScreenHeight - y);
 		}
 
+		static readonly Dictionary<int, string> s_Texts = new Dictionary<int, string>();
+
 		static Dictionary<int, Vector2> ReadTaps(string file)
 		{
 			Dictionary<int, Vector2> taps = new Dictionary<int, Vector2>();
@@ -73,6 +77,8 @@ namespace Player
 			{
 				string[] f = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 				if (f.Length < 3 || f[0].StartsWith("#")) continue;
+				// "frame text WORDS": the next text field drawn gets WORDS
+				if (f[1] == "text") { s_Texts[int.Parse(f[0])] = line.Substring(line.IndexOf("text") + 5).Trim(); continue; }
 				taps[int.Parse(f[0])] = new Vector2(float.Parse(f[1]), float.Parse(f[2]));
 			}
 			return taps;
@@ -199,6 +205,16 @@ namespace Player
 			{
 				sort.スクロールエリアX = sort.項目ボタンX = 200; sort.スクロールエリアY = sort.項目ボタンY = 100;
 				sort.スクロールエリア幅 = 400; sort.スクロールエリア高さ = 350; sort.項目高さ = 50;
+			}
+			// the division board: the thread list from (120, 80); a thread's text, its comments and the comment field
+			DivisionThreadList threads = go.GetComponent<DivisionThreadList>();
+			if (threads != null) { threads.m_ScrollRect = new Rect(120, 80, 600, 300); threads.m_StartPosY = 80; }
+			DivisionThreadMain thread = go.GetComponent<DivisionThreadMain>();
+			if (thread != null)
+			{
+				thread.m_ThreadDetailRect = new Rect(120, 60, 560, 100); thread.m_CommentListRect = new Rect(120, 170, 560, 150);
+				thread.m_CommentLetterRect = thread.m_CommentLetterOutlineRect = thread.m_EditCommentRect = new Rect(120, 330, 460, 40);
+				thread.m_DeleteThreadButton = new Rect(700, 60, 60, 30);
 			}
 			return go;
 		}

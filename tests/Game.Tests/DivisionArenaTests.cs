@@ -190,4 +190,24 @@ namespace Game.Tests
 			}
 		}
 	}
+	// The division run from the start as the player runs it (example/taps-division.txt), in the hub of world 2.
+	[Collection("Engine")]
+	public class DivisionJobTests
+	{
+		// The player's division from the global menu: members and a cheer, history, the board (a thread
+		// read and a comment written).
+		[Fact]
+		public void MembersCheerHistoryAndTheBoard()
+		{
+			JobRun run = JobRun.Run("example/taps-division.txt", 1440);
+			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /gallia_sh/division/getMemberList userId=200001 divisionId=0 sortType=1", run.Server);
+			Assert.Contains("POST /gallia_sh/division/cheerMember userId=200001 memberUserId=201 comment=", run.Server);
+			Assert.Contains("POST /gallia_sh/division/getDivisionHistory divisionId=0", run.Server);
+			Assert.Contains("POST /gallia_sh/division/getThreadList userId=200001 divisionId=0", run.Server);
+			Assert.Contains("POST /gallia_sh/division/getThread userId=200001 threadId=1", run.Server);
+			Assert.Contains("POST /gallia_sh/division/writeComment userId=200001 threadId=1 comment=Ready.", run.Server);
+		}
+	}
 }
