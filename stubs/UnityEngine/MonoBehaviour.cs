@@ -66,7 +66,7 @@ namespace UnityEngine
 			c.m_Awoken = c.m_Started = c.m_Live = false;
 			c.m_Coroutines = new List<Coroutine>();
 			c.m_Invokes = new List<InvokeEntry>();
-			// the script's fields that the engine does not serialize (not public, no [SerializeField]) as a new instance holds them
+			// as in the engine, the game's fields that it does not serialize (not public, no [SerializeField]) start as a new instance's
 			object fresh = Activator.CreateInstance(GetType(), true);
 			for (Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
