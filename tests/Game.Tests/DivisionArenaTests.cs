@@ -210,4 +210,23 @@ namespace Game.Tests
 			Assert.Contains("POST /gallia_sh/division/writeComment userId=200001 threadId=1 comment=Ready.", run.Server);
 		}
 	}
+	// The arena run from the start as the player runs it (example/taps-arena.txt), in the hub of world 2.
+	[Collection("Engine")]
+	public class ArenaJobTests
+	{
+		// The arena from the global menu: the list and the past arenas, one arena's detail, its record,
+		// reward and ranking, and the battle entry, which goes on to the matching scene.
+		[Fact]
+		public void ListDetailRecordRewardRankingAndBattleEntry()
+		{
+			JobRun run = JobRun.Run("example/taps-arena.txt", 1480);
+			Assert.Equal(new[] { "Stronghold", "Battle2NetMatching" }, run.Scenes.GetRange(run.Scenes.Count - 2, 2).ToArray());
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /gallia_sh/arena/getArenaList userId=200001", run.Server);
+			Assert.Contains("POST /gallia_sh/arena/getPastArenaList userId=200001", run.Server);
+			Assert.Contains("POST /gallia_sh/arena/getArenaInfo userId=200001", run.Server);
+			Assert.Contains("POST /gallia_bt/arena/getArenaRanking arenaId=1 rankingType=1 paramType=3 paramValue=200001", run.Server);
+			Assert.Contains("POST /gallia_bt/arena/getOppList userId=200001", run.Server);
+		}
+	}
 }
