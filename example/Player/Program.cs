@@ -222,6 +222,20 @@ namespace Player
 				thread.m_CommentLetterRect = thread.m_CommentLetterOutlineRect = thread.m_EditCommentRect = new Rect(120, 330, 460, 40);
 				thread.m_DeleteThreadButton = new Rect(700, 60, 60, 30);
 			}
+			// the join requests: rows 60 apart from (120, 90), the permit button at x 500, the reject button at x 600
+			DivisionJoinPermit permit = go.GetComponent<DivisionJoinPermit>();
+			if (permit != null)
+			{
+				permit.m_ScrollArea = new Rect(100, 80, 600, 320); permit.m_MsgOfsY = 60; permit.m_MsgStartPosY = permit.m_ButtonStartPosY = 90;
+				permit.m_NameMsgStartPoxX = 120; permit.m_LeftButtonPosX = 500; permit.m_RightButtonPosX = 600; permit.m_PermitButtonWid = 80; permit.m_ButtonHei = 40;
+			}
+			// the posts to nominate: rows 60 apart from (120, 100), their buttons at x 500
+			DivisionNominate nominate = go.GetComponent<DivisionNominate>();
+			if (nominate != null)
+			{
+				nominate.m_ScrollArea = new Rect(100, 80, 600, 300); nominate.m_PostMsgPosX = 120; nominate.m_PostUserNamePosX = 300; nominate.m_MsgPosY = 100;
+				nominate.m_ButtonStartPosX = 500; nominate.m_ButtonStartPosY = 100; nominate.m_ButtonWidth = 120; nominate.m_ButtonHeight = 40; nominate.m_ButtonOfsY = 60;
+			}
 			return go;
 		}
 

@@ -202,12 +202,24 @@ namespace Game.Tests
 			JobRun run = JobRun.Run("example/taps-division.txt", 1440);
 			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
 			Assert.DoesNotContain("[Exception]", run.Game);
-			Assert.Contains("POST /gallia_sh/division/getMemberList userId=200001 divisionId=0 sortType=1", run.Server);
+			Assert.Contains("POST /gallia_sh/division/getMemberList userId=200001 divisionId=12 sortType=1", run.Server);
 			Assert.Contains("POST /gallia_sh/division/cheerMember userId=200001 memberUserId=201 comment=", run.Server);
-			Assert.Contains("POST /gallia_sh/division/getDivisionHistory divisionId=0", run.Server);
-			Assert.Contains("POST /gallia_sh/division/getThreadList userId=200001 divisionId=0", run.Server);
+			Assert.Contains("POST /gallia_sh/division/getDivisionHistory divisionId=12", run.Server);
+			Assert.Contains("POST /gallia_sh/division/getThreadList userId=200001 divisionId=12", run.Server);
 			Assert.Contains("POST /gallia_sh/division/getThread userId=200001 threadId=1", run.Server);
 			Assert.Contains("POST /gallia_sh/division/writeComment userId=200001 threadId=1 comment=Ready.", run.Server);
+		}
+
+		// Management as the division's leader: a join request permitted (the permit mail, its subject
+		// typed), and a member nominated deputy from his profile.
+		[Fact]
+		public void PermitAJoinRequestAndNominateADeputy()
+		{
+			JobRun run = JobRun.Run("example/taps-division-manage.txt", 1630);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /gallia_sh/division/getApplyJoinList userId=200001 divisionId=12", run.Server);
+			Assert.Contains("POST /gallia_sh/division/applyJoinApprove userId=200001 divisionId=12 id=77 subject=Welcome body= approveFlg=1", run.Server);
+			Assert.Contains("POST /gallia_sh/division/appointPost userId=200001 divisionId=12 appointFlg=1 appointUserId=201 divisionPostType=2", run.Server);
 		}
 	}
 	// The arena run from the start as the player runs it (example/taps-arena.txt), in the hub of world 2.

@@ -332,7 +332,7 @@ namespace Game.Tests
 			Assert.DoesNotContain("[Exception]", run.Game);
 			Assert.Contains("POST /gallia_sh/system/getGlobalMenuList userId=200001", run.Server);
 			Assert.Contains("POST /gallia_sh/division/getApplyJoin userId=200001", run.Server);
-			Assert.Contains("POST /gallia_sh/division/getDivision divisionId=0 userId=200001", run.Server);
+			Assert.Contains("POST /gallia_sh/division/getDivision divisionId=12 userId=200001", run.Server);
 		}
 
 		// Mail: the received list, one mail read (marked read), one protected, one deleted, a report's
