@@ -1049,6 +1049,8 @@ public class Message {
 		for (tempIndex = 0; tempIndex < m_WordNum; tempIndex++) {
 			WordInfo tempSearchWord = m_WordList[tempIndex];
 			Vector2 tempWordPos = tempSearchWord.GetPos();
+			// the word's place is kept in viewport units (0..1, y up): in screen pixels, y down, as the pointer
+			tempWordPos = new Vector2(tempWordPos.x * Common.ScreenWidth, (1f - tempWordPos.y) * Common.ScreenHeight);
 			float tempStrWidth = tempSearchWord.StrWidth;
 			float tempDispSize = tempSearchWord.DispSize;
 

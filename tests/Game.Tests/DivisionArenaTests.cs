@@ -210,6 +210,16 @@ namespace Game.Tests
 			Assert.Contains("POST /gallia_sh/division/writeComment userId=200001 threadId=1 comment=Ready.", run.Server);
 		}
 
+		// The hub's cheer line opens the cheer list; a cheer back to Bob is sent.
+		[Fact]
+		public void CheerListFromTheHubAndACheerBack()
+		{
+			JobRun run = JobRun.Run("example/taps-cheer.txt", 860);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /gallia_sh/division/getCheerList userId=200001", run.Server);
+			Assert.Contains("POST /gallia_sh/division/cheerMember userId=200001 memberUserId=201 comment=", run.Server);
+		}
+
 		// Management as the division's leader: a join request permitted (the permit mail, its subject
 		// typed), and a member nominated deputy from his profile.
 		[Fact]
