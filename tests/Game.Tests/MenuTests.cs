@@ -327,7 +327,7 @@ namespace Game.Tests
 		[Fact]
 		public void GlobalMenuOpensFromTheHubAndOpensTheDivision()
 		{
-			JobRun run = JobRun.Run("example/taps-gmenu.txt", 760);
+			JobRun run = JobRun.Run("example/taps-gmenu.txt", 700);
 			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
 			Assert.DoesNotContain("[Exception]", run.Game);
 			Assert.Contains("POST /gallia_sh/system/getGlobalMenuList userId=200001", run.Server);
