@@ -231,4 +231,119 @@ namespace Game.Tests
 			}
 		}
 	}
+	// Issue 18's jobs run from the start (example/taps-quest.txt, taps-card-shop.txt, taps-box-gacha.txt).
+	[Collection("Engine")]
+	public class StrongholdARunTests
+	{
+		static readonly string[] HubScenes = { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold" };
+
+		// Quest 1 is ordered and quest 2 reported; chance battle 5002's reward is taken; battle 5001's
+		// sortie with fuel 3 is refused (fuel 2): nothing is sent after its info and no battle starts.
+		[Fact]
+		public void QuestsAreOrderedReportedAndTheShortFuelRefusesTheSortie()
+		{
+			JobRun run = JobRun.Run("example/taps-quest.txt", 1860);
+			Assert.Equal(HubScenes, run.Scenes);
+			Assert.Contains("POST /gallia_sh/quest/setProgress userId=200001 questId=1 questSettingStatus=2 forceFlg=0 ", run.Server);
+			Assert.Contains("POST /gallia_sh/quest/setProgress userId=200001 questId=2 questSettingStatus=4 forceFlg=0 ", run.Server);
+			Assert.Contains("POST /gallia_bt/battle/getReward userId=200001 chanceBattleId=5002 ", run.Server);
+			string last = "POST /gallia_bt/battle/chanceBattleInfo userId=200001 chanceBattleId=5001 ";
+			Assert.Contains(last, run.Server);
+			Assert.DoesNotContain("POST /", run.Server.Substring(run.Server.LastIndexOf(last) + last.Length));
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
+		// The 50 TP pack is refused (10 TP) with nothing sent; the 5 TP pack is bought and the reply's
+		// two cards are fetched to be shown opened.
+		[Fact]
+		public void TheShortTpRefusesAPackAndABoughtPackOpensItsCards()
+		{
+			JobRun run = JobRun.Run("example/taps-card-shop.txt", 1350);
+			Assert.Equal(HubScenes, run.Scenes);
+			Assert.DoesNotContain("cardPackId=12", run.Server);
+			Assert.Contains("POST /gallia_sh/personalCard/buyCardPack userId=200001 cardPackId=11 number=1 ", run.Server);
+			Assert.Contains("POST /gallia_sh/personalCard/cardInfoList userId=200001 cardIdList=1001 cardIdList=1002 ", run.Server);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
+		// The box of the first box pack opens; a draw sends buyBoxGacha and asks for the box again.
+		[Fact]
+		public void TheBoxGachaDrawsAndAsksForTheBoxAgain()
+		{
+			JobRun run = JobRun.Run("example/taps-box-gacha.txt", 1400);
+			Assert.Equal(HubScenes, run.Scenes);
+			int buy = run.Server.IndexOf("POST /gallia_sh/boxGacha/buyBoxGacha ");
+			Assert.True(buy > run.Server.IndexOf("POST /gallia_sh/boxGacha/getBoxGachaInfo "));
+			Assert.Contains("userId=200001 platform=1 cardPackId=21 buyNum=1", run.Server.Substring(buy));
+			Assert.Contains("POST /gallia_sh/boxGacha/getBoxGachaInfo ", run.Server.Substring(buy));
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+	}
+
+	// The tutorial (example/taps-tutorial.txt): a new user of world 1 registers, and the hub runs the
+	// tutorial's chapters one after the other: the greeting, the card shop's tutorial pack, the two
+	// deck edits in the DeckManager scene; each chapter's end sends its tutorial update. The battle
+	// chapter's pages on the world map then point at the tutorial's battle area, whose info opens.
+	[Collection("Engine")]
+	public class TutorialJobTests
+	{
+		[Fact]
+		public void ANewUsersHubRunsTheTutorialChapters()
+		{
+			JobRun run = JobRun.Run("example/taps-tutorial.txt", 4100);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "DeckManager", "Stronghold", "DeckManager", "Stronghold" }, run.Scenes);
+			string log = run.Server;
+			int at = 0;
+			foreach (string request in new[] { "/world1/gallia_sh/system/registerUser ", "/tutorial/setProgress userId=200002 tutorialId=2 ",
+				"/personalCard/buyCardPack userId=200002 cardPackId=1 number=1 ", "/tutorial/setProgress userId=200002 tutorialId=3 ",
+				"/deck/setDeck userId=200002 deckNo=0 ", "/tutorial/setProgress userId=200002 tutorialId=4 ",
+				"/deck/setDeck userId=200002 deckNo=0 ", "/tutorial/setProgress userId=200002 tutorialId=5 ",
+				"/world1/gallia_bt/area/getAreaList ", "/world1/gallia_bt/area/getAreaInfo areaId=21 " })
+			{
+				at = log.IndexOf(request, at);
+				Assert.True(at >= 0, request);
+			}
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+	}
+
+	// The hub's items, login bonus and charge jobs, run from the start as the player runs them.
+	[Collection("Engine")]
+	public class StrongholdAJobTests
+	{
+		// example/taps-login-bonus.txt: the hub opens with the two rewards of getLoginRewardInfo, each
+		// received with its own request.
+		[Fact]
+		public void LoginBonusReceivesBothRewards()
+		{
+			JobRun run = JobRun.Run("example/taps-login-bonus.txt", 840);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold" }, run.Scenes);
+			Assert.Contains("POST /gallia_sh/system/getLoginReward userId=200001 type=0 id=1 ", run.Server);
+			Assert.Contains("POST /gallia_sh/system/getLoginReward userId=200001 type=0 id=2 ", run.Server);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
+		// example/taps-items.txt: one item used and one bought from the item screen's ammo gauge; the
+		// second item costs more GP than held, so its purchase sends nothing.
+		[Fact]
+		public void ItemsAreUsedAndBoughtButNotBeyondTheGp()
+		{
+			JobRun run = JobRun.Run("example/taps-items.txt", 1500);
+			Assert.Contains("POST /gallia_sh/item/useItem userId=200001 itemId=1 sellFlag=0 ", run.Server);
+			Assert.Contains("POST /gallia_sh/supply/buyItem userId=200001 itemId=1 itemNum=1 ", run.Server);
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Server, "supply/buyItem"));
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
+		// example/taps-charge.txt: the GP-short dialog's Buy points button takes the web player's charge
+		// path, the shop page of the host page; nothing is bought.
+		[Fact]
+		public void ChargeOnTheWebPlayerOpensTheShopPage()
+		{
+			JobRun run = JobRun.Run("example/taps-charge.txt", 1180);
+			Assert.Contains("[Application] ExternalEval window.open(", run.Game);
+			Assert.DoesNotContain("supply/buyItem", run.Server);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+	}
 }
