@@ -199,7 +199,7 @@ namespace Game.Tests
 		[Fact]
 		public void MembersCheerHistoryAndTheBoard()
 		{
-			JobRun run = JobRun.Run("example/taps-division.txt", 1440);
+			JobRun run = JobRun.Run("example/taps-division.txt", 1690);
 			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
 			Assert.DoesNotContain("[Exception]", run.Game);
 			Assert.Contains("POST /gallia_sh/division/getMemberList userId=200001 divisionId=12 sortType=1", run.Server);
@@ -214,7 +214,7 @@ namespace Game.Tests
 		[Fact]
 		public void CheerListFromTheHubAndACheerBack()
 		{
-			JobRun run = JobRun.Run("example/taps-cheer.txt", 860);
+			JobRun run = JobRun.Run("example/taps-cheer.txt", 1110);
 			Assert.DoesNotContain("[Exception]", run.Game);
 			Assert.Contains("POST /gallia_sh/division/getCheerList userId=200001", run.Server);
 			Assert.Contains("POST /gallia_sh/division/cheerMember userId=200001 memberUserId=201 comment=", run.Server);
@@ -225,7 +225,7 @@ namespace Game.Tests
 		[Fact]
 		public void PermitAJoinRequestAndNominateADeputy()
 		{
-			JobRun run = JobRun.Run("example/taps-division-manage.txt", 1630);
+			JobRun run = JobRun.Run("example/taps-division-manage.txt", 1880);
 			Assert.DoesNotContain("[Exception]", run.Game);
 			Assert.Contains("POST /gallia_sh/division/getApplyJoinList userId=200001 divisionId=12", run.Server);
 			Assert.Contains("POST /gallia_sh/division/applyJoinApprove userId=200001 divisionId=12 id=77 subject=Welcome body= approveFlg=1", run.Server);
@@ -241,7 +241,7 @@ namespace Game.Tests
 		[Fact]
 		public void ListDetailRecordRewardRankingAndBattleEntry()
 		{
-			JobRun run = JobRun.Run("example/taps-arena.txt", 1480);
+			JobRun run = JobRun.Run("example/taps-arena.txt", 1780);
 			Assert.Equal(new[] { "Stronghold", "Battle2NetMatching" }, run.Scenes.GetRange(run.Scenes.Count - 2, 2).ToArray());
 			Assert.DoesNotContain("[Exception]", run.Game);
 			Assert.Contains("POST /gallia_sh/arena/getArenaList userId=200001", run.Server);

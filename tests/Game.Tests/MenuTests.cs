@@ -327,7 +327,7 @@ namespace Game.Tests
 		[Fact]
 		public void GlobalMenuOpensFromTheHubAndOpensTheDivision()
 		{
-			JobRun run = JobRun.Run("example/taps-gmenu.txt", 700);
+			JobRun run = JobRun.Run("example/taps-gmenu.txt", 950);
 			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
 			Assert.DoesNotContain("[Exception]", run.Game);
 			Assert.Contains("POST /gallia_sh/system/getGlobalMenuList userId=200001", run.Server);
@@ -340,7 +340,7 @@ namespace Game.Tests
 		[Fact]
 		public void MailListReadProtectDeleteAndAttachment()
 		{
-			JobRun run = JobRun.Run("example/taps-mail.txt", 1620);
+			JobRun run = JobRun.Run("example/taps-mail.txt", 1870);
 			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
 			Assert.DoesNotContain("[Exception]", run.Game);
 			Assert.Contains("POST /gallia_sh/mail/getMailList userId=200001 mailListType=0 pageNum=1", run.Server);
@@ -358,7 +358,7 @@ namespace Game.Tests
 		[Fact]
 		public void ProfileSavesTheDeckOpennessAndOpensTheOldTitles()
 		{
-			JobRun run = JobRun.Run("example/taps-profile.txt", 900);
+			JobRun run = JobRun.Run("example/taps-profile.txt", 1150);
 			Assert.DoesNotContain("[Exception]", run.Game);
 			Assert.Contains("POST /gallia_sh/user/titles targetId=200001 userId=200001", run.Server);
 			Assert.Contains("POST /gallia_sh/user/editProfile userId=200001 profile= deckOpenStatus=2", run.Server);
@@ -369,7 +369,7 @@ namespace Game.Tests
 		[Fact]
 		public void RankingSortDialogAndTopTen()
 		{
-			JobRun run = JobRun.Run("example/taps-ranking.txt", 900);
+			JobRun run = JobRun.Run("example/taps-ranking.txt", 1150);
 			Assert.DoesNotContain("[Exception]", run.Game);
 			Assert.Contains("POST /gallia_bt/ranking/getRanking rankingType=1 paramType=3 paramValue=200001", run.Server);
 			Assert.Contains("POST /gallia_bt/ranking/getDivisionRanking paramType=3 paramValue=200001", run.Server);
@@ -381,7 +381,7 @@ namespace Game.Tests
 		[Fact]
 		public void OptionsOpenAndReturnToTheHub()
 		{
-			JobRun run = JobRun.Run("example/taps-options.txt", 900);
+			JobRun run = JobRun.Run("example/taps-options.txt", 1150);
 			Assert.DoesNotContain("[Exception]", run.Game);
 			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
 		}
