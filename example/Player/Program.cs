@@ -227,6 +227,59 @@ namespace Player
 				worldSelect.m_InfoMsgStartPos = new Vector2(330, 330);
 				worldSelect.m_InfMsgOfsY = 30;
 			}
+			// the mail box's layout: a list of 60-high rows from (40, 110), in screen coordinates
+			MenuWindow_Mail mail = go.GetComponent<MenuWindow_Mail>();
+			if (mail != null)
+			{
+				MenuWindow_Mail.MailListParam l = mail.mailListParam;
+				l.scrViewULX = 40; l.scrViewULY = 110; l.scrViewWidth = 600; l.scrViewHeight = 300; l.itemHeight = 60; l.保護メール最大件数 = 10;
+				l.保護チェック_X = 50; l.チェックBOX_X = 90; l.保護チェック_Y = l.チェックBOX_Y = 125; l.保護チェック_幅 = l.保護チェック_高さ = l.チェックBOX_幅 = l.チェックBOX_高さ = 30;
+				l.受信_件名_X = l.報告書_結果_X = l.送信_件名_X = l.BL_名前_X = 130; l.受信_件名_W = l.送信_件名_W = 250; l.報告書_結果_W = 60;
+				l.報告書_件名_X = 200; l.報告書_件名_W = 300; l.BL_名前_W = l.BL_師団名_W = 200; l.BL_師団名_X = 340;
+				l.受信_送信者_X = l.送信_送信先_X = 390; l.受信_送信者_W = l.送信_送信先_W = 130; l.受信_時間_X = l.報告書_時間_X = l.送信_時間_X = 530; l.受信_時間_W = l.報告書_時間_W = l.送信_時間_W = 80;
+				l.受信_件名_Y = l.受信_送信者_Y = l.受信_時間_Y = l.報告書_結果_Y = l.報告書_件名_Y = l.報告書_時間_Y = l.送信_件名_Y = l.送信_送信先_Y = l.送信_時間_Y = l.BL_名前_Y = l.BL_師団名_Y = 110;
+				MenuWindow_Mail.MailArticleParam a = mail.mailArticleParam;
+				a.送信者_X = a.件名_X = a.本文_X = 40; a.宛先_X = 260; a.日時_X = 460; a.送信者_Y = a.宛先_Y = 60; a.件名_Y = a.日時_Y = 95; a.本文_Y = 130;
+				a.送信者_幅 = a.宛先_幅 = 200; a.件名_幅 = 400; a.日時_幅 = 150; a.本文_幅 = 560; a.送信者_高さ = a.宛先_高さ = a.件名_高さ = a.日時_高さ = 30; a.本文_高さ = 250;
+			}
+			// the profile's medal icons: one blank texture for each of the 14 medals that its titles name
+			MenuWindow_Profile profile = go.GetComponent<MenuWindow_Profile>();
+			if (profile != null)
+			{
+				profile.勲章アイコンリスト = new Texture2D[14];
+				for (int i = 0; i < 14; i++) profile.勲章アイコンリスト[i] = new Texture2D(4, 4);
+			}
+			// the ranking sort dialog's list: rows 50 apart from (200, 100)
+			MenuDialogSortRanking sort = go.GetComponent<MenuDialogSortRanking>();
+			if (sort != null)
+			{
+				sort.スクロールエリアX = sort.項目ボタンX = 200; sort.スクロールエリアY = sort.項目ボタンY = 100;
+				sort.スクロールエリア幅 = 400; sort.スクロールエリア高さ = 350; sort.項目高さ = 50;
+			}
+			// the division board: the thread list from (120, 80); a thread's text, its comments and the comment field
+			DivisionThreadList threads = go.GetComponent<DivisionThreadList>();
+			if (threads != null) { threads.m_ScrollRect = new Rect(120, 80, 600, 300); threads.m_StartPosY = 80; }
+			DivisionThreadMain thread = go.GetComponent<DivisionThreadMain>();
+			if (thread != null)
+			{
+				thread.m_ThreadDetailRect = new Rect(120, 60, 560, 100); thread.m_CommentListRect = new Rect(120, 170, 560, 150);
+				thread.m_CommentLetterRect = thread.m_CommentLetterOutlineRect = thread.m_EditCommentRect = new Rect(120, 330, 460, 40);
+				thread.m_DeleteThreadButton = new Rect(700, 60, 60, 30);
+			}
+			// the join requests: rows 60 apart from (120, 90), the permit button at x 500, the reject button at x 600
+			DivisionJoinPermit permit = go.GetComponent<DivisionJoinPermit>();
+			if (permit != null)
+			{
+				permit.m_ScrollArea = new Rect(100, 80, 600, 320); permit.m_MsgOfsY = 60; permit.m_MsgStartPosY = permit.m_ButtonStartPosY = 90;
+				permit.m_NameMsgStartPoxX = 120; permit.m_LeftButtonPosX = 500; permit.m_RightButtonPosX = 600; permit.m_PermitButtonWid = 80; permit.m_ButtonHei = 40;
+			}
+			// the posts to nominate: rows 60 apart from (120, 100), their buttons at x 500
+			DivisionNominate nominate = go.GetComponent<DivisionNominate>();
+			if (nominate != null)
+			{
+				nominate.m_ScrollArea = new Rect(100, 80, 600, 300); nominate.m_PostMsgPosX = 120; nominate.m_PostUserNamePosX = 300; nominate.m_MsgPosY = 100;
+				nominate.m_ButtonStartPosX = 500; nominate.m_ButtonStartPosY = 100; nominate.m_ButtonWidth = 120; nominate.m_ButtonHeight = 40; nominate.m_ButtonOfsY = 60;
+			}
 			return go;
 		}
 

@@ -190,4 +190,65 @@ namespace Game.Tests
 			}
 		}
 	}
+	// The division run from the start as the player runs it (example/taps-division.txt), in the hub of world 2.
+	[Collection("Engine")]
+	public class DivisionJobTests
+	{
+		// The player's division from the global menu: members and a cheer, history, the board (a thread
+		// read and a comment written).
+		[Fact]
+		public void MembersCheerHistoryAndTheBoard()
+		{
+			JobRun run = JobRun.Run("example/taps-division.txt", 1690);
+			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /gallia_sh/division/getMemberList userId=200001 divisionId=12 sortType=1", run.Server);
+			Assert.Contains("POST /gallia_sh/division/cheerMember userId=200001 memberUserId=201 comment=", run.Server);
+			Assert.Contains("POST /gallia_sh/division/getDivisionHistory divisionId=12", run.Server);
+			Assert.Contains("POST /gallia_sh/division/getThreadList userId=200001 divisionId=12", run.Server);
+			Assert.Contains("POST /gallia_sh/division/getThread userId=200001 threadId=1", run.Server);
+			Assert.Contains("POST /gallia_sh/division/writeComment userId=200001 threadId=1 comment=Ready.", run.Server);
+		}
+
+		// The hub's cheer line opens the cheer list; a cheer back to Bob is sent.
+		[Fact]
+		public void CheerListFromTheHubAndACheerBack()
+		{
+			JobRun run = JobRun.Run("example/taps-cheer.txt", 1110);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /gallia_sh/division/getCheerList userId=200001", run.Server);
+			Assert.Contains("POST /gallia_sh/division/cheerMember userId=200001 memberUserId=201 comment=", run.Server);
+		}
+
+		// Management as the division's leader: a join request permitted (the permit mail, its subject
+		// typed), and a member nominated deputy from his profile.
+		[Fact]
+		public void PermitAJoinRequestAndNominateADeputy()
+		{
+			JobRun run = JobRun.Run("example/taps-division-manage.txt", 1880);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /gallia_sh/division/getApplyJoinList userId=200001 divisionId=12", run.Server);
+			Assert.Contains("POST /gallia_sh/division/applyJoinApprove userId=200001 divisionId=12 id=77 subject=Welcome body= approveFlg=1", run.Server);
+			Assert.Contains("POST /gallia_sh/division/appointPost userId=200001 divisionId=12 appointFlg=1 appointUserId=201 divisionPostType=2", run.Server);
+		}
+	}
+	// The arena run from the start as the player runs it (example/taps-arena.txt), in the hub of world 2.
+	[Collection("Engine")]
+	public class ArenaJobTests
+	{
+		// The arena from the global menu: the list and the past arenas, one arena's detail, its record,
+		// reward and ranking, and the battle entry, which goes on to the matching scene.
+		[Fact]
+		public void ListDetailRecordRewardRankingAndBattleEntry()
+		{
+			JobRun run = JobRun.Run("example/taps-arena.txt", 1780);
+			Assert.Equal(new[] { "Stronghold", "Battle2NetMatching" }, run.Scenes.GetRange(run.Scenes.Count - 2, 2).ToArray());
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /gallia_sh/arena/getArenaList userId=200001", run.Server);
+			Assert.Contains("POST /gallia_sh/arena/getPastArenaList userId=200001", run.Server);
+			Assert.Contains("POST /gallia_sh/arena/getArenaInfo userId=200001", run.Server);
+			Assert.Contains("POST /gallia_bt/arena/getArenaRanking arenaId=1 rankingType=1 paramType=3 paramValue=200001", run.Server);
+			Assert.Contains("POST /gallia_bt/arena/getOppList userId=200001", run.Server);
+		}
+	}
 }

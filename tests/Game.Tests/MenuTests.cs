@@ -319,4 +319,71 @@ namespace Game.Tests
 			}
 		}
 	}
+	// The menus run from the start as the player runs them (example/taps-*.txt), in the hub of world 2.
+	[Collection("Engine")]
+	public class MenuJobTests
+	{
+		// The global menu's tab opens it (it asks for its banners) and its division button opens the division.
+		[Fact]
+		public void GlobalMenuOpensFromTheHubAndOpensTheDivision()
+		{
+			JobRun run = JobRun.Run("example/taps-gmenu.txt", 950);
+			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /gallia_sh/system/getGlobalMenuList userId=200001", run.Server);
+			Assert.Contains("POST /gallia_sh/division/getApplyJoin userId=200001", run.Server);
+			Assert.Contains("POST /gallia_sh/division/getDivision divisionId=12 userId=200001", run.Server);
+		}
+
+		// Mail: the received list, one mail read (marked read), one protected, one deleted, a report's
+		// attachment received, a reply written and sent.
+		[Fact]
+		public void MailListReadProtectDeleteAndAttachment()
+		{
+			JobRun run = JobRun.Run("example/taps-mail.txt", 1870);
+			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /gallia_sh/mail/getMailList userId=200001 mailListType=0 pageNum=1", run.Server);
+			Assert.Contains("POST /gallia_sh/mail/getMailBody mailId=501 userId=200001", run.Server);
+			Assert.Contains("mailIdList=501 deleteFlgList=0 readFlgList=1 protectFlgList=0", run.Server);
+			Assert.Contains("mailIdList=502 deleteFlgList=0 readFlgList=1 protectFlgList=1", run.Server);
+			Assert.Contains("mailIdList=501 deleteFlgList=1", run.Server);
+			Assert.Contains("POST /gallia_sh/mail/getMailList userId=200001 mailListType=2 pageNum=1", run.Server);
+			Assert.Contains("POST /gallia_sh/mail/getLoginReward userId=200001 battleId=77 forceFlg=0", run.Server);
+			Assert.Contains("POST /gallia_sh/mail/send sendUserId=200001 mailType=1 receiveUserNameList=Bob subject=Re:Hello", run.Server);
+		}
+
+		// Profile: the player's profile and titles; the deck's openness set to all is saved with the
+		// battle record button, which opens the old titles.
+		[Fact]
+		public void ProfileSavesTheDeckOpennessAndOpensTheOldTitles()
+		{
+			JobRun run = JobRun.Run("example/taps-profile.txt", 1150);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /gallia_sh/user/titles targetId=200001 userId=200001", run.Server);
+			Assert.Contains("POST /gallia_sh/user/editProfile userId=200001 profile= deckOpenStatus=2", run.Server);
+			Assert.Contains("POST /gallia_sh/user/oldTitles targetId=200001 userId=200001", run.Server);
+		}
+
+		// Ranking: the player's page; the sort dialog's second row asks for the division ranking; top 10.
+		[Fact]
+		public void RankingSortDialogAndTopTen()
+		{
+			JobRun run = JobRun.Run("example/taps-ranking.txt", 1150);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /gallia_bt/ranking/getRanking rankingType=1 paramType=3 paramValue=200001", run.Server);
+			Assert.Contains("POST /gallia_bt/ranking/getDivisionRanking paramType=3 paramValue=200001", run.Server);
+			Assert.Contains("POST /gallia_bt/ranking/getDivisionRanking paramType=1 paramValue=1", run.Server);
+		}
+
+		// Options: the facility names and the sound bar change the saved options (no request is sent);
+		// the return goes back to the hub.
+		[Fact]
+		public void OptionsOpenAndReturnToTheHub()
+		{
+			JobRun run = JobRun.Run("example/taps-options.txt", 1150);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
+		}
+	}
 }
