@@ -62,22 +62,10 @@ namespace Game.Tests
 			Assert.Contains("POST /gallia_login/world/login accid=100001 ticket=ticket platform=1", log);
 		}
 
-		// The path into the hub (example/taps-hub.txt): the second world's row and decide send the world
-		// login to world 2, and a returning user goes on into the Stronghold scene and its opening requests.
-		[Fact]
-		public void TheSecondWorldTakesAReturningUserIntoTheHub()
-		{
-			JobRun run = JobRun.Run("example/taps-hub.txt", 900);
-			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold" }, run.Scenes);
-			Assert.Contains("POST /gallia_sh/system/worldLogin accid=100001 loginID=login100001 platform=1", run.Server);
-			Assert.Contains("POST /gallia_sh/user/basicInfo userId=200001 ", run.Server);
-			Assert.Contains("POST /gallia_sh/stronghold/facilityList strongholdId=300001 userId=200001 ", run.Server);
-			Assert.DoesNotContain("[Exception]", run.Game);
-		}
-
 		// Title and world select (example/taps-world-select.txt): the login reply's notice opens (its
 		// list and its text), its down arrow fetches the next notice, the notice list opens and one of
-		// its notices; then the second world's row and decide send the world login to world 2 (root).
+		// its notices; then the second world's row and decide send the world login to world 2 (root), and
+		// the returning user goes on into the hub (the path of example/taps-hub.txt) and its opening requests.
 		[Fact]
 		public void WorldSelectOpensTheNoticesAndLogsIntoTheSecondWorld()
 		{
@@ -87,6 +75,8 @@ namespace Game.Tests
 			Assert.Contains("POST /gallia_login/world/information infoId=1", run.Server);
 			Assert.Contains("POST /gallia_login/world/information infoId=2", run.Server);
 			Assert.Contains("POST /gallia_sh/system/worldLogin accid=100001 loginID=login100001 platform=1", run.Server);
+			Assert.Contains("POST /gallia_sh/user/basicInfo userId=200001 ", run.Server);
+			Assert.Contains("POST /gallia_sh/stronghold/facilityList strongholdId=300001 userId=200001 ", run.Server);
 			Assert.DoesNotContain("/world1/", run.Server);
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
