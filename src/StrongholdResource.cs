@@ -93,6 +93,16 @@ public class StrongholdResource
 		{
 			ComStronghold.Sound.PlaySeButton();
 		}
+
+		// 物資の行を押すと、チュートリアルの物資タッチ（矢印が指す所）が済む
+		bool touchResource = mIsResourceDraw && mIsButtonEnable && ComStronghold.Button.GetButtonEnableAll() && Common.ChkTouch(true);
+		for (int i = (int)eMessage.MSG_WOOD; touchResource && i <= (int)eMessage.MSG_DUCAT; i++)
+		{
+			if (mMessageList[i].UpdateHitCheck() >= 0 && ComStronghold.Tutorial.Step == StrongholdTutorial.eTutorialStep.SH1_RESOURCE_TOUCH)
+			{
+				ComStronghold.Tutorial.IsClear = true;
+			}
+		}
 	}
 
 	private void SetLine(eMessage line, string text, Rect rect)
