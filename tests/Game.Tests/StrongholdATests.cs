@@ -282,16 +282,17 @@ namespace Game.Tests
 
 	// The tutorial (example/taps-tutorial.txt): a new user of world 1 registers, and the hub runs the
 	// tutorial's chapters one after the other: the greeting, the card shop's tutorial pack, the two
-	// deck edits in the DeckManager scene; each chapter's end sends its tutorial update. The battle
-	// chapter's pages on the world map then point at the tutorial's battle area, whose info opens.
+	// deck edits in the DeckManager scene, the battle, the facility chapters and the card level-up
+	// (synthesis in the DeckManager scene); each chapter's end sends its tutorial update, up to the
+	// completion's (tutorialId=14).
 	[Collection("Engine")]
 	public class TutorialJobTests
 	{
 		[Fact]
-		public void ANewUsersHubRunsTheTutorialChapters()
+		public void ANewUsersHubRunsTheTutorialToItsEnd()
 		{
-			JobRun run = JobRun.Run("example/taps-tutorial.txt", 7400);
-			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "DeckManager", "Stronghold", "DeckManager", "Stronghold", "Battle2NetMatching", "Battle", "Stronghold", "DeckManager", "Stronghold" }, run.Scenes);
+			JobRun run = JobRun.Run("example/taps-tutorial.txt", 10260);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "DeckManager", "Stronghold", "DeckManager", "Stronghold", "Battle2NetMatching", "Battle", "Stronghold", "DeckManager", "Stronghold", "DeckManager", "Stronghold" }, run.Scenes);
 			string log = run.Server;
 			int at = 0;
 			foreach (string request in new[] { "/world1/gallia_sh/system/registerUser ", "/tutorial/setProgress userId=200002 tutorialId=2 ",
@@ -300,7 +301,12 @@ namespace Game.Tests
 				"/deck/setDeck userId=200002 deckNo=0 ", "/tutorial/setProgress userId=200002 tutorialId=5 ",
 				"/world1/gallia_bt/area/getAreaList ", "/world1/gallia_bt/area/getAreaInfo areaId=21 ",
 				"/world1/gallia_bt/battle/getOppList ", "/world1/gallia_bt/battle/getBattleResult ", "/tutorial/setProgress userId=200002 tutorialId=6 ",
-				"/deck/setDeck userId=200002 deckNo=0 ", "/tutorial/setProgress userId=200002 tutorialId=7 " })
+				"/deck/setDeck userId=200002 deckNo=0 ", "/tutorial/setProgress userId=200002 tutorialId=7 ",
+				"/tutorial/setProgress userId=200002 tutorialId=8 ", "/tutorial/setProgress userId=200002 tutorialId=9 ",
+				"/tutorial/setProgress userId=200002 tutorialId=10 ", "/tutorial/setProgress userId=200002 tutorialId=11 ",
+				"/tutorial/setProgress userId=200002 tutorialId=12 ", "/stronghold/facilityDetail facilityId=5 ",
+				"/personalCard/synthesizeCard userId=200002 ", "/tutorial/setProgress userId=200002 tutorialId=13 ",
+				"/tutorial/setProgress userId=200002 tutorialId=14 " })
 			{
 				at = log.IndexOf(request, at);
 				Assert.True(at >= 0, request);
