@@ -1,6 +1,8 @@
 // Stands in for the HSP platform SDK (sign-in, billing, item delivery and its web views).
-// Sign-in answers "not signed in". Billing answers unpaid: Purchase reports failure unless a test
-// sets HSPPayment.PurchaseSucceeds. Item delivery has nothing to deliver. The web views show nothing.
+// Sign-in signs in the member number of GAME_MEMBER_NO (not signed in when it is unset) and gives
+// a new ticket for each sign-in. Billing answers unpaid: Purchase reports failure unless a test
+// sets HSPPayment.PurchaseSucceeds. Both log their calls ("[HSP] Purchase ID unpaid"). Item
+// delivery has nothing to deliver. The web views show nothing.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -39,10 +41,21 @@ public class HSPCore
 		return m_Instance;
 	}
 
-	// サインインは常に失敗（未ログイン）
+	private string m_Ticket;
+	private long m_MemberNo;
+
+	// GAME_MEMBER_NO の会員でサインインする（未設定なら未ログイン）
 	public void Login(bool manual, HSPLoginHandler handler)
 	{
-		if (handler != null) handler.OnLogin(new HSPResult(false));
+		long memberNo;
+		bool ok = long.TryParse(System.Environment.GetEnvironmentVariable("GAME_MEMBER_NO"), out memberNo) && memberNo > 0;
+		if (ok)
+		{
+			m_MemberNo = memberNo;
+			m_Ticket = System.Guid.NewGuid().ToString("N");
+		}
+		Debug.Log("[HSP] Login " + (ok ? "member " + memberNo : "not signed in"));
+		if (handler != null) handler.OnLogin(new HSPResult(ok));
 	}
 
 	public void Suspend(HSPSuspendHandler handler)
@@ -50,10 +63,10 @@ public class HSPCore
 		if (handler != null) handler.OnSuspend(new HSPResult(true));
 	}
 
-	// 未ログインなのでチケットも会員番号もない
-	public string GetTicket() { return null; }
+	// 未ログインならチケットも会員番号もない
+	public string GetTicket() { return m_Ticket; }
 
-	public long GetMemberNo() { return 0; }
+	public long GetMemberNo() { return m_MemberNo; }
 }
 
 public static class HSPPayment
@@ -63,6 +76,7 @@ public static class HSPPayment
 
 	public static void Purchase(string productId, HSPPurchaseHandler handler)
 	{
+		Debug.Log("[HSP] Purchase " + productId + (PurchaseSucceeds ? " paid" : " unpaid"));
 		if (handler != null) handler.OnPurchase(new HSPResult(PurchaseSucceeds));
 	}
 }

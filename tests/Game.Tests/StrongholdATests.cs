@@ -347,5 +347,18 @@ namespace Game.Tests
 			Assert.DoesNotContain("supply/buyItem", run.Server);
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
+
+		// example/taps-charge-phone.txt: on the phone the same button opens the charge screen; a GP
+		// amount asks the billing stand-in, which answers unpaid, and nothing is bought.
+		[Fact]
+		public void ChargeOnThePhoneAsksTheBillingStandIn()
+		{
+			JobRun run = JobRun.RunOnPhone("example/taps-charge-phone.txt", 1340);
+			Assert.Contains("privilix/snoToAccid sno=5550001", run.Server);
+			Assert.Contains("[HSP] Purchase a_10104_100gp unpaid", run.Game);
+			Assert.DoesNotContain("[Application] ExternalEval", run.Game);
+			Assert.DoesNotContain("reflectItem accid=100001 userId=200001", run.Server);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
 	}
 }

@@ -64,10 +64,21 @@ namespace Game.Tests
 		// taps: a taps file under example/ (its path from the repository root); more: the player's further arguments
 		public static JobRun Run(string taps, int frames, params string[] more)
 		{
+			return Run(taps, frames, "WindowsWebPlayer", more);
+		}
+
+		// The same on the phone, signed in (the sign-in stand-in's GAME_MEMBER_NO)
+		public static JobRun RunOnPhone(string taps, int frames)
+		{
+			return Run(taps, frames, "Android", new string[0]);
+		}
+
+		static JobRun Run(string taps, int frames, string platform, string[] more)
+		{
 			JobRun run = new JobRun();
 			StringWriter serverLog = new StringWriter(), gameLog = new StringWriter();
 			GameServer.Server server = TestServer.Start(Path.Combine(Root(), "example", "data"), serverLog);
-			string[] settings = { "GAME_SERVER_URL", server.Prefix, "UNITY_STANDIN_PLATFORM", "WindowsWebPlayer", "GAME_ACCID", "100001",
+			string[] settings = { "GAME_SERVER_URL", server.Prefix, "UNITY_STANDIN_PLATFORM", platform, "GAME_MEMBER_NO", platform == "Android" ? "5550001" : null, "GAME_ACCID", "100001",
 				"GAME_TICKET", "ticket", "UNITY_STANDIN_DATA", Path.Combine(Path.GetTempPath(), "job-test-" + Guid.NewGuid().ToString("N")) };
 			for (int i = 0; i < settings.Length; i += 2) Environment.SetEnvironmentVariable(settings[i], settings[i + 1]);
 			TextWriter console = Console.Out;
