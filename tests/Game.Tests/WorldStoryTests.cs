@@ -253,6 +253,23 @@ namespace Game.Tests
 			}
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
+
+		// World 4's area info says the battle has ended (example/taps-worldmap-result.txt): the info
+		// offers the result tab, whose screen's close sends the info again.
+		[Fact]
+		public void AnEndedAreasResultTabOpensTheResultAndItsCloseTheInfo()
+		{
+			JobRun run = JobRun.Run("example/taps-worldmap-result.txt", 1200);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold" }, run.Scenes);
+			int at = 0;
+			foreach (string request in new[] { "/world4/gallia_bt/area/getAreaList", "area/getAreaInfo areaId=1",
+				"area/getAreaBattleResult areaId=1", "area/getAreaInfo areaId=1", "area/getAreaList" })
+			{
+				at = run.Server.IndexOf(request, at);
+				Assert.True(at >= 0, request);
+			}
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
 	}
 
 	// A story from the hub (example/taps-story.txt): the quest screen's story tab lists the story list
