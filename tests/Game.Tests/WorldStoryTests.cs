@@ -292,6 +292,20 @@ namespace Game.Tests
 			}
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
+
+		// World 4's story info says cleared (example/taps-story-replay.txt): the detail's button opens
+		// the story select dialog; a talk chosen there plays, sends no progress and the hub loads anew.
+		[Fact]
+		public void AClearedStorysSelectDialogReplaysATalkAndReturnsToTheHub()
+		{
+			JobRun run = JobRun.Run("example/taps-story-replay.txt", 1230);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "Stronghold" }, run.Scenes);
+			int at = run.Server.IndexOf("/world4/gallia_sh/storymission/getStorymissionInfo");
+			Assert.True(at >= 0);
+			Assert.Contains("storymissionId=2", run.Server.Substring(at));
+			Assert.DoesNotContain("setProgress", run.Server);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
 	}
 
 	// Ads on the web player (example/taps-hub.txt): the ad handler connects once through the ad
