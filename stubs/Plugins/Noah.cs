@@ -1,5 +1,9 @@
-// Stands in for the Noah ad SDK (namespace NoahUnity). It never connects, has no banner or offer
-// to show and never calls back; it logs each call ("[Noah] Connect").
+// Stands in for the Noah ad SDK (namespace NoahUnity). It logs each call but the flag queries
+// ("[Noah] Connect").
+// Connect answers the handler (the object that implements NoahHandlerInterface, by method name as
+// the engine's messages go) that it is connected, then that the player came from no ad (commit
+// failure); SetGUID answers registered. It has a banner and an offer wall to show, and never calls
+// back from them.
 namespace NoahUnity
 {
 	public interface NoahHandlerInterface
@@ -39,8 +43,13 @@ namespace NoahUnity
 		}
 
 		public void SetDebugMode(bool debug) { Log("SetDebugMode " + debug); }
-		public void Connect(string consumerKey, string secretKey, string actionId) { Log("Connect"); }
-		public void SetGUID(string guid) { Log("SetGUID " + guid); }
+		public void Connect(string consumerKey, string secretKey, string actionId)
+		{
+			Log("Connect");
+			Answer("OnConnect", ResultState.Success);
+			Answer("OnCommit", ResultState.Failure);
+		}
+		public void SetGUID(string guid) { Log("SetGUID " + guid); Answer("OnGUID", ResultState.Success); }
 		public void Suspend() { Log("Suspend"); }
 		public void Resume() { Log("Resume"); }
 		public void Close() { Log("Close"); }
@@ -48,9 +57,15 @@ namespace NoahUnity
 		public void SetBannerEffect(BannerEffect effect) { Log("SetBannerEffect " + effect); }
 		public void ShowBannerView(BannerSize size, int x, int y) { Log("ShowBannerView " + size + " " + x + "," + y); }
 		public void Offer(string userId, Orientation orientation) { Log("Offer " + userId); }
-		public bool GetBannerFlag() { Log("GetBannerFlag"); return false; }
-		public bool GetOfferFlag() { Log("GetOfferFlag"); return false; }
+		public bool GetBannerFlag() { return true; }
+		public bool GetOfferFlag() { return true; }
 
 		static void Log(string call) { UnityEngine.Debug.Log("[Noah] " + call); }
+
+		static void Answer(string method, ResultState result)
+		{
+			object handler = UnityEngine.Object.FindObjectOfType(typeof(NoahHandlerInterface));
+			if (handler != null) handler.GetType().GetMethod(method).Invoke(handler, new object[] { "{\"result\":" + (int)result + "}" });
+		}
 	}
 }

@@ -349,13 +349,15 @@ namespace Game.Tests
 		}
 
 		// example/taps-charge-phone.txt: on the phone the same button opens the charge screen; a GP
-		// amount asks the billing stand-in, which answers unpaid, and nothing is bought.
+		// amount asks the billing stand-in, which answers unpaid, and nothing is bought; its offer wall
+		// button asks the ad stand-in.
 		[Fact]
 		public void ChargeOnThePhoneAsksTheBillingStandIn()
 		{
 			JobRun run = JobRun.RunOnPhone("example/taps-charge-phone.txt", 1340);
 			Assert.Contains("privilix/snoToAccid sno=5550001", run.Server);
 			Assert.Contains("[HSP] Purchase a_10104_100gp unpaid", run.Game);
+			Assert.Contains("[Noah] Offer 100001", run.Game);
 			Assert.DoesNotContain("[Application] ExternalEval", run.Game);
 			Assert.DoesNotContain("reflectItem accid=100001 userId=200001", run.Server);
 			Assert.DoesNotContain("[Exception]", run.Game);

@@ -308,20 +308,19 @@ namespace Game.Tests
 		}
 	}
 
-	// Ads on the web player (example/taps-hub.txt): the ad handler connects once through the ad
-	// stand-in, which logs the call and never calls back; the title's banner step and the charge
-	// screen's offer wall show only on a phone and once connected, so no banner or offer is asked
-	// for, and the game goes on into the hub.
+	// Ads on the phone (example/taps-hub.txt): the ad handler connects once through the ad stand-in;
+	// the title's banner step asks for the banner, which never calls back, so it is never closed, and
+	// the game goes on into the hub. The charge screen's offer wall: ChargeOnThePhoneAsksTheBillingStandIn.
 	[Collection("Engine")]
 	public class AdRunTests
 	{
 		[Fact]
-		public void TheAdSdkConnectsOnceAndTheGameGoesOnWithNoAd()
+		public void TheTitleShowsTheBannerAndTheGameGoesOnWithNoAnswer()
 		{
-			JobRun run = JobRun.Run("example/taps-hub.txt", 520);
+			JobRun run = JobRun.RunOnPhone("example/taps-hub.txt", 520);
 			Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Game, @"\[Noah\] Connect"));
-			Assert.DoesNotContain("[Noah] ShowBannerView", run.Game);
-			Assert.DoesNotContain("[Noah] Offer", run.Game);
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Game, @"\[Noah\] ShowBannerView"));
+			Assert.DoesNotContain("[Noah] CloseBanner", run.Game);
 			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
