@@ -3,7 +3,7 @@
 // makes the scene's objects and their components. The player starts StartUp, runs the engine loop
 // for the frames given, feeds taps from a file and prints each scene change and the game's log.
 //   Player FRAMES [TAPS_FILE [FIRST_SCENE]]      TAPS_FILE: lines "frame x y" (800x480 layout, y from the top),
-//   or "frame text WORD": the word typed into the next text field drawn,
+//   or "frame text WORD": the word typed into the focused text field (the named one last tapped), else the next one drawn,
 //   or "frame drag X1 Y1 X2 Y2 N": press at (X1,Y1), move to (X2,Y2) over N frames, release
 //   FIRST_SCENE: the first scene of the game, after StartUp's install (a debug build's is DebugStartMenu)
 using System;
@@ -265,6 +265,14 @@ namespace Player
 				thread.m_ThreadDetailRect = new Rect(120, 60, 560, 100); thread.m_CommentListRect = new Rect(120, 170, 560, 150);
 				thread.m_CommentLetterRect = thread.m_CommentLetterOutlineRect = thread.m_EditCommentRect = new Rect(120, 330, 460, 40);
 				thread.m_DeleteThreadButton = new Rect(700, 60, 60, 30);
+			}
+			// a new thread: its title field, its letter area below, the create button at the bottom right
+			DivisionCreateThread newThread = go.GetComponent<DivisionCreateThread>();
+			if (newThread != null)
+			{
+				newThread.m_TitleRect = newThread.m_TitleTextRect = new Rect(120, 70, 400, 40);
+				newThread.m_ScrollRect = newThread.m_LetterRect = new Rect(120, 130, 560, 200);
+				newThread.m_ButtonPos = new Vector2(600, 400); newThread.m_ThreadLetterLineMax = 5;
 			}
 			// the join requests: rows 60 apart from (120, 90), the permit button at x 500, the reject button at x 600
 			DivisionJoinPermit permit = go.GetComponent<DivisionJoinPermit>();

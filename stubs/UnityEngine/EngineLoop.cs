@@ -94,7 +94,7 @@ namespace UnityEngine
 		}
 		public static void FeedMouse(float x, float y, bool down) { Input.Feed(x, y, down); }
 		public static void FeedKey(KeyCode key, bool down) { Input.FeedKey(key, down); }
-		// The next GUI.TextField/TextArea drawn returns this text.
+		// The focused GUI.TextField/TextArea (else the next one drawn) returns this text.
 		public static void FeedText(string text) { GUI.s_FedText = text; }
 
 		public static void SetScreenSize(int width, int height) { Screen.s_Width = width; Screen.s_Height = height; }

@@ -109,12 +109,13 @@ namespace UnityEngine
 
 		public static void DrawTexture(Rect position, Texture image) { }
 
-		// the fed text, once, to the next text field drawn
+		// the fed text, once, to the focused text field (a named field that a tap focused), else to the next one drawn
 		static string Edit(Rect position, string text, int maxLength)
 		{
-			if (enabled && Input.Released && PointerIn(position)) s_FocusedControl = s_NextControlName;
+			string name = s_NextControlName;
+			if (enabled && Input.Released && PointerIn(position)) s_FocusedControl = name;
 			s_NextControlName = "";
-			if (s_FedText == null || !enabled) return text;
+			if (s_FedText == null || !enabled || (s_FocusedControl != "" && name != s_FocusedControl)) return text;
 			string t = s_FedText;
 			s_FedText = null;
 			if (maxLength >= 0 && t.Length > maxLength) t = t.Substring(0, maxLength);

@@ -231,6 +231,54 @@ namespace Game.Tests
 			Assert.Contains("POST /gallia_sh/division/applyJoinApprove userId=200001 divisionId=12 id=77 subject=Welcome body= approveFlg=1", run.Server);
 			Assert.Contains("POST /gallia_sh/division/appointPost userId=200001 divisionId=12 appointFlg=1 appointUserId=201 divisionPostType=2", run.Server);
 		}
+
+		// World 4's user, in no division, creates one: OK with no name gets the code's own dialog and
+		// sends nothing; with a name typed, createDivision, then the user's division again.
+		[Fact]
+		public void CreateADivisionOnceWithNoName()
+		{
+			JobRun run = JobRun.Run("example/taps-division-create.txt", 1290);
+			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			int create = run.Server.IndexOf("POST /world4/gallia_sh/division/createDivision ");
+			Assert.True(create > 0);
+			Assert.Equal(create, run.Server.IndexOf("POST /world4/gallia_sh/division/createDivision userId=200001 divisionName=Hawks "));
+			Assert.Equal(create, run.Server.LastIndexOf("POST /world4/gallia_sh/division/createDivision "));
+			Assert.True(run.Server.IndexOf("POST /world4/gallia_sh/division/getUserDivision", create) > create);
+		}
+
+		// The division ranking of a user in no division: its first division's name opens that division.
+		[Fact]
+		public void RankingOpensADivision()
+		{
+			JobRun run = JobRun.Run("example/taps-division-ranking.txt", 1180);
+			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /world4/gallia_bt/ranking/getDivisionRanking paramType=2 paramValue=1 userId=200001", run.Server);
+			Assert.Contains("POST /world4/gallia_sh/division/getDivision divisionId=3 userId=200001", run.Server);
+		}
+
+		// A ranked division's join button: the join request mail, its subject typed, sent.
+		[Fact]
+		public void ApplyToJoinADivision()
+		{
+			JobRun run = JobRun.Run("example/taps-division-join.txt", 1480);
+			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /world4/gallia_sh/division/applyJoin userId=200001 divisionId=3 subject=Hello body=", run.Server);
+		}
+
+		// A new thread: the title typed into the first field, the letter into the area tapped, created.
+		[Fact]
+		public void NewThreadWithATitleAndALetter()
+		{
+			JobRun run = JobRun.Run("example/taps-division-thread.txt", 1330);
+			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			int create = run.Server.IndexOf("POST /gallia_sh/division/createThread userId=200001 divisionId=12 threadTitle=Orders threadDetail=Dawn. ");
+			Assert.True(create > 0);
+			Assert.True(run.Server.IndexOf("POST /gallia_sh/division/getThreadList", create) > create);
+		}
 	}
 	// The arena run from the start as the player runs it (example/taps-arena.txt), in the hub of world 2.
 	[Collection("Engine")]
