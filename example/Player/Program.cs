@@ -210,6 +210,9 @@ namespace Player
 		static UnityEngine.Object Prefab(string path)
 		{
 			string name = Path.GetFileName(path);
+			// the card list's bar is as wide as the list (its scroll area, 474, less the bar's margin of 10 at each side) and
+			// as high as a row (54): a tap on it past its check box opens the card
+			if (name == "cd_shop_mlt_bar_b") return new Texture2D(454, 54) { name = name };
 			if (path.StartsWith("2D/GUITexture/") || path.StartsWith("2D/TumePng/")) return new Texture2D(4, 4) { name = name };
 			if (path.StartsWith("Sounds/")) return new AudioClip { name = name };
 			// the battle's models from Resources (shadows, sound objects) are blank; a sound object carries the two

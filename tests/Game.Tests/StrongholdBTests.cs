@@ -451,6 +451,19 @@ namespace Game.Tests
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
 
+		// example/taps-card-detail.txt: a card's bar opens its page, the card its detail; the detail's
+		// lock and sell send the changed lock and then the sale, and the pool is fetched again.
+		[Fact]
+		public void CardPoolDetailLocksOneCardAndSellsAnother()
+		{
+			JobRun run = JobRun.Run("example/taps-card-detail.txt", 1420);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold" }, run.Scenes);
+			int sell = run.Server.IndexOf("POST /gallia_sh/personalCard/deleteCard userId=200001 cardIdList=2001 ");
+			Assert.InRange(run.Server.IndexOf("POST /gallia_sh/personalCard/gardCardList userId=200001 cardIdList=2002 gardFlgList=1 "), 0, sell);
+			Assert.True(run.Server.IndexOf("POST /gallia_sh/personalCard/poolCardList ", sell) > sell);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
 		// example/taps-events.txt: world 4's hub opens the event dialog of each of the two events of
 		// getValuePack, one after the other, each with its last image; each is closed.
 		[Fact]
