@@ -490,5 +490,20 @@ namespace Game.Tests
 			Assert.True(run.Server.IndexOf("POST /world4/gallia_sh/stronghold/underConstList ", use) > use);
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
+
+		// example/taps-warning.txt, on the phone (its version line holds the progress bit 262144): the
+		// hub's huge boss notice has warningFlag 1, so the return from a battle opens the warning, not
+		// the world map; once played it opens the quests, whose return button goes back to the hub.
+		[Fact]
+		public void HugeBossWarningOpensOnTheReturnFromABattle()
+		{
+			JobRun run = JobRun.RunOnPhone("example/taps-warning.txt", 2330);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "Battle2NetMatching", "Battle", "Stronghold" }, run.Scenes);
+			Assert.Contains("POST /gallia_sh/hugeBoss/getHugeBossAppearNotice ", run.Server);
+			int rise = run.Server.IndexOf("POST /gallia_bt/battle/getChanceBattleRise ");
+			Assert.True(run.Server.IndexOf("POST /gallia_bt/battle/getChanceBattleList ", rise) > rise);
+			Assert.Equal(-1, run.Server.IndexOf("POST /gallia_bt/area/getAreaList ", rise));
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
 	}
 }
