@@ -451,6 +451,19 @@ namespace Game.Tests
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
 
+		// example/taps-card-detail.txt: a card's bar opens its page, the card its detail; the detail's
+		// lock and sell send the changed lock and then the sale, and the pool is fetched again.
+		[Fact]
+		public void CardPoolDetailLocksOneCardAndSellsAnother()
+		{
+			JobRun run = JobRun.Run("example/taps-card-detail.txt", 1420);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold" }, run.Scenes);
+			int sell = run.Server.IndexOf("POST /gallia_sh/personalCard/deleteCard userId=200001 cardIdList=2001 ");
+			Assert.InRange(run.Server.IndexOf("POST /gallia_sh/personalCard/gardCardList userId=200001 cardIdList=2002 gardFlgList=1 "), 0, sell);
+			Assert.True(run.Server.IndexOf("POST /gallia_sh/personalCard/poolCardList ", sell) > sell);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
 		// example/taps-events.txt: world 4's hub opens the event dialog of each of the two events of
 		// getValuePack, one after the other, each with its last image; each is closed.
 		[Fact]
@@ -475,6 +488,21 @@ namespace Game.Tests
 			int use = run.Server.IndexOf("POST /world4/gallia_sh/item/useItem userId=200001 itemId=14 ");
 			Assert.True(use > 0);
 			Assert.True(run.Server.IndexOf("POST /world4/gallia_sh/stronghold/underConstList ", use) > use);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
+		// example/taps-warning.txt, on the phone (its version line holds the progress bit 262144): the
+		// hub's huge boss notice has warningFlag 1, so the return from a battle opens the warning, not
+		// the world map; once played it opens the quests, whose return button goes back to the hub.
+		[Fact]
+		public void HugeBossWarningOpensOnTheReturnFromABattle()
+		{
+			JobRun run = JobRun.RunOnPhone("example/taps-warning.txt", 2330);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "Battle2NetMatching", "Battle", "Stronghold" }, run.Scenes);
+			Assert.Contains("POST /gallia_sh/hugeBoss/getHugeBossAppearNotice ", run.Server);
+			int rise = run.Server.IndexOf("POST /gallia_bt/battle/getChanceBattleRise ");
+			Assert.True(run.Server.IndexOf("POST /gallia_bt/battle/getChanceBattleList ", rise) > rise);
+			Assert.Equal(-1, run.Server.IndexOf("POST /gallia_bt/area/getAreaList ", rise));
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
 	}

@@ -253,6 +253,23 @@ namespace Game.Tests
 			}
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
+
+		// World 4's area info says the battle has ended (example/taps-worldmap-result.txt): the info
+		// offers the result tab, whose screen's close sends the info again.
+		[Fact]
+		public void AnEndedAreasResultTabOpensTheResultAndItsCloseTheInfo()
+		{
+			JobRun run = JobRun.Run("example/taps-worldmap-result.txt", 1200);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold" }, run.Scenes);
+			int at = 0;
+			foreach (string request in new[] { "/world4/gallia_bt/area/getAreaList", "area/getAreaInfo areaId=1",
+				"area/getAreaBattleResult areaId=1", "area/getAreaInfo areaId=1", "area/getAreaList" })
+			{
+				at = run.Server.IndexOf(request, at);
+				Assert.True(at >= 0, request);
+			}
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
 	}
 
 	// A story from the hub (example/taps-story.txt): the quest screen's story tab lists the story list
@@ -275,22 +292,35 @@ namespace Game.Tests
 			}
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
+
+		// World 4's story info says cleared (example/taps-story-replay.txt): the detail's button opens
+		// the story select dialog; a talk chosen there plays, sends no progress and the hub loads anew.
+		[Fact]
+		public void AClearedStorysSelectDialogReplaysATalkAndReturnsToTheHub()
+		{
+			JobRun run = JobRun.Run("example/taps-story-replay.txt", 1230);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "Stronghold" }, run.Scenes);
+			int at = run.Server.IndexOf("/world4/gallia_sh/storymission/getStorymissionInfo");
+			Assert.True(at >= 0);
+			Assert.Contains("storymissionId=2", run.Server.Substring(at));
+			Assert.DoesNotContain("setProgress", run.Server);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
 	}
 
-	// Ads on the web player (example/taps-hub.txt): the ad handler connects once through the ad
-	// stand-in, which logs the call and never calls back; the title's banner step and the charge
-	// screen's offer wall show only on a phone and once connected, so no banner or offer is asked
-	// for, and the game goes on into the hub.
+	// Ads on the phone (example/taps-hub.txt): the ad handler connects once through the ad stand-in;
+	// the title's banner step asks for the banner, which never calls back, so it is never closed, and
+	// the game goes on into the hub. The charge screen's offer wall: ChargeOnThePhoneAsksTheBillingStandIn.
 	[Collection("Engine")]
 	public class AdRunTests
 	{
 		[Fact]
-		public void TheAdSdkConnectsOnceAndTheGameGoesOnWithNoAd()
+		public void TheTitleShowsTheBannerAndTheGameGoesOnWithNoAnswer()
 		{
-			JobRun run = JobRun.Run("example/taps-hub.txt", 520);
+			JobRun run = JobRun.RunOnPhone("example/taps-hub.txt", 520);
 			Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Game, @"\[Noah\] Connect"));
-			Assert.DoesNotContain("[Noah] ShowBannerView", run.Game);
-			Assert.DoesNotContain("[Noah] Offer", run.Game);
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Game, @"\[Noah\] ShowBannerView"));
+			Assert.DoesNotContain("[Noah] CloseBanner", run.Game);
 			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
