@@ -6,7 +6,6 @@ using Xunit;
 namespace Game.Tests
 {
 	// Quests, card shop, box gacha, items, login bonus, tutorial and charge, on the hub of StrongholdBTests.
-	[Collection("Engine")]
 	public class StrongholdATests
 	{
 		const string Resource = "gallia_sh/stronghold/resourceInfo";

@@ -190,7 +190,6 @@ namespace Game.Tests
 		}
 	}
 
-	[Collection("Engine")]
 	public class StrongholdBTests
 	{
 		// The hub's load: Awake asks for the value pack, item images, card packs and gifts (with the
