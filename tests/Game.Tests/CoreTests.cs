@@ -25,7 +25,7 @@ namespace Game.Tests
 		readonly StringWriter m_Log = new StringWriter();
 		readonly GameServer.Server m_Server;
 		readonly Dictionary<string, string> m_Env = new Dictionary<string, string>();
-		readonly int m_SeVol, m_BgmVol;
+		readonly int m_SeVol, m_BgmVol, m_ProgOpenNo;
 		int[] m_DataTbl;
 		bool m_CommonBuilt;
 
@@ -47,6 +47,7 @@ namespace Game.Tests
 			S("HttpAdrData.SetWorldUrl", "world.example");
 			m_SeVol = (int)S("nsCommon.ComOption.GetSeVol");
 			m_BgmVol = (int)S("nsCommon.ComOption.GetBgmVol");
+			m_ProgOpenNo = (int)S("nsCommon.Common.m_ProgOpenNo");	// StartUp sets it from the version file's line of the platform
 		}
 
 		void Env(string key, string value)
@@ -61,6 +62,7 @@ namespace Game.Tests
 			m_Server.Stop();
 			S("nsCommon.ComOption.SetSeVol", m_SeVol);
 			S("nsCommon.ComOption.SetBgmVol", m_BgmVol);
+			S("nsCommon.Common.m_ProgOpenNo", m_ProgOpenNo);
 			S("nsCommon.ComOption.SetAssetVersionClear");
 			S("nsCommon.ComUser.ComUserSetSessionId", "");
 			if (m_CommonBuilt) nsAssetBundle.AssetBundleDef.m_DataTbl = m_DataTbl;
