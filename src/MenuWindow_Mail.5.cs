@@ -576,7 +576,7 @@ public partial class MenuWindow_Mail : MenuWindow_Base {
         mailNew.bReEdit = true;
 
         windowType = eWindowType.NEW;
-        DecideTabButton((int)eTabType.SEND, false);
+        DecideTabButton((int)eTabType.NEW, false);
     }
 
     /// <summary>

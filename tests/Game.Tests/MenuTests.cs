@@ -353,6 +353,18 @@ namespace Game.Tests
 			Assert.Contains("POST /gallia_sh/mail/send sendUserId=200001 mailType=1 receiveUserNameList=Bob subject=Re:Hello", run.Server);
 		}
 
+		// Mail re-edit: a sent mail's re-edit opens the editor with its address, subject and body, and
+		// sends it again.
+		[Fact]
+		public void ASentMailIsReEditedAndSent()
+		{
+			JobRun run = JobRun.Run("example/taps-mail-reedit.txt", 1400);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /gallia_sh/mail/getSendMailList userId=200001 pageNum=1", run.Server);
+			Assert.Contains("POST /gallia_sh/mail/getMailBody mailId=601 userId=200001", run.Server);
+			Assert.Contains("POST /gallia_sh/mail/send sendUserId=200001 mailType=1 receiveUserNameList=Bob subject=Orders body=See you at the front.", run.Server);
+		}
+
 		// Profile: the player's profile and titles; the deck's openness set to all is saved with the
 		// battle record button, which opens the old titles.
 		[Fact]
