@@ -253,6 +253,36 @@ namespace Game.Tests
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
 
+		// Chance battle 5001 with fuel 1 (of 2) is fought: getChanceBattleResult, the Battle scene, and
+		// back in the hub the quest screen asks for the battle's info again.
+		[Fact]
+		public void AChanceBattleIsFoughtAndTheQuestsReopenOnIt()
+		{
+			JobRun run = JobRun.Run("example/taps-chance-battle.txt", 2600);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "Battle2NetMatching", "Battle", "Stronghold" }, run.Scenes);
+			int result = run.Server.IndexOf("POST /gallia_bt/battle/getChanceBattleResult userId=200001 ");
+			Assert.Contains("chanceBattleId=5001 ammo=1", run.Server.Substring(result));
+			Assert.True(run.Server.IndexOf("POST /gallia_bt/battle/chanceBattleInfo userId=200001 chanceBattleId=5001 ", result) > result);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
+		// World 5's huge boss event on the phone: the card shop asks for the box gacha's contents; the
+		// boss's detail refuses the sortie with fuel 3 (fuel 2): nothing is sent after the event tab's
+		// requests (the read marks, the notice) up to getHugeBossBattleResult.
+		[Fact]
+		public void TheHugeBossEventSortiesAfterTheShortFuelRefusal()
+		{
+			JobRun run = JobRun.RunOnPhone("example/taps-huge-boss.txt", 1400);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "Battle2NetMatching" }, run.Scenes);
+			Assert.Contains("POST /world5/gallia_sh/boxGacha/getBoxGachaContents ", run.Server);
+			int read = run.Server.IndexOf("POST /world5/gallia_sh/hugeBoss/setHugeBossWarningRead ");
+			int result = run.Server.IndexOf("POST /world5/gallia_bt/battle/getHugeBossBattleResult userId=200001 ");
+			Assert.True(read > 0 && result > read);
+			Assert.Contains("hugeBossBattleId=700001 ammo=1", run.Server.Substring(result));
+			Assert.Equal(4, run.Server.Substring(read).Split("POST /").Length);
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
 		// The 50 TP pack is refused (10 TP) with nothing sent; the 5 TP pack is bought and the reply's
 		// two cards are fetched to be shown opened.
 		[Fact]
