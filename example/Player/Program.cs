@@ -1,7 +1,8 @@
 // The player: the engine's part of the game. In the engine a scene file holds the objects and the
 // engine runs them; here each scene name that the code loads is registered with a builder that
 // makes the scene's objects and their components. The player starts StartUp, runs the engine loop
-// for the frames given, feeds taps from a file and prints each scene change and the game's log.
+// for the frames given (or until Application.Quit), feeds taps from a file and prints each scene
+// change and the game's log; then the application quits, which saves the PlayerPrefs.
 //   Player FRAMES [TAPS_FILE [FIRST_SCENE]]      TAPS_FILE: lines "frame x y" (800x480 layout, y from the top),
 //   or "frame text WORD": the word typed into the focused text field (the named one last tapped), else the next one drawn,
 //   or "frame drag X1 Y1 X2 Y2 N": press at (X1,Y1), move to (X2,Y2) over N frames, release
@@ -29,7 +30,7 @@ namespace Player
 			Engine.OnLog = line => Console.Out.WriteLine(Time.frameCount + " " + line);
 			if (args.Length > 2) s_FirstScene = args[2];
 			Start();
-			for (int frame = 0; frame < frames; frame++)
+			for (int frame = 0; frame < frames && !Engine.QuitRequested; frame++)
 			{
 				Vector2 tap;
 				if (taps.TryGetValue(frame, out tap)) Tap(tap.x, tap.y);
@@ -38,6 +39,7 @@ namespace Player
 				if (texts.ContainsKey(frame)) { Engine.OnLog("[Player] text " + texts[frame]); Engine.FeedText(texts[frame]); }
 				Frame();
 			}
+			Engine.Quit();
 			return 0;
 		}
 

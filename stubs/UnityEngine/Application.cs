@@ -1,4 +1,4 @@
-// Part of the plain engine stand-in (UnityEngine): application settings, level loading, data folders, platform.
+// Part of the plain engine stand-in (UnityEngine): application settings, level loading, quit, data folders, platform.
 using System;
 using System.IO;
 
@@ -13,6 +13,7 @@ namespace UnityEngine
 	{
 		internal static string s_LoadedLevelName = "";
 		static RuntimePlatform? s_Platform;
+		internal static bool s_Quit;
 
 		public static int targetFrameRate = -1;
 
@@ -53,8 +54,9 @@ namespace UnityEngine
 		}
 		public static void ExternalEval(string script) { Debug.Log("[Application] ExternalEval " + script); }
 		public static void OpenURL(string url) { Debug.Log("[Application] OpenURL " + url); }
-		public static void Quit() { Debug.Log("[Application] Quit"); }
+		// ends the run after this frame (Engine.QuitRequested), which saves the PlayerPrefs
+		public static void Quit() { Debug.Log("[Application] Quit"); s_Quit = true; }
 
-		internal static void Reset() { s_LoadedLevelName = ""; s_Platform = null; targetFrameRate = -1; }
+		internal static void Reset() { s_LoadedLevelName = ""; s_Platform = null; targetFrameRate = -1; s_Quit = false; }
 	}
 }

@@ -32,13 +32,14 @@ namespace UnityEngine
 		}
 
 		// Builds a scene now (the first scene; later ones come from Application.LoadLevel).
+		// A name that no scene has keeps the current scene, with the error logged.
 		public static void LoadScene(string name)
 		{
+			Action build;
+			if (!s_Scenes.TryGetValue(name, out build)) { Debug.LogError("Level '" + name + "' couldn't be loaded: no scene registered by that name"); return; }
 			foreach (GameObject go in s_Objects.ToArray())
 				if (!go.m_Destroyed && go.transform.parent == null && !go.m_DontDestroy) DestroyNow(go);
 			Application.s_LoadedLevelName = name;
-			Action build;
-			if (!s_Scenes.TryGetValue(name, out build)) { Debug.LogError("Level '" + name + "' couldn't be loaded: no scene registered by that name"); return; }
 			OnLog("[Engine] scene: " + name);
 			s_PendingAwake = new List<MonoBehaviour>();
 			try { build(); }
@@ -49,6 +50,12 @@ namespace UnityEngine
 		}
 
 		internal static void RequestLevel(string name) { s_PendingLevel = name; }
+
+		// Application.Quit was called: the run ends after the frame that called it.
+		public static bool QuitRequested { get { return Application.s_Quit; } }
+
+		// The application quits (at the end of the run): the PlayerPrefs are written to their file, as the engine writes them.
+		public static void Quit() { PlayerPrefs.Save(); }
 
 		// Runs one frame: Start, Update, invokes, coroutines, LateUpdate, OnGUI, then destroys and a pending level load.
 		public static void RunFrame()

@@ -1,4 +1,4 @@
-// Part of the plain engine stand-in (UnityEngine): preferences kept in a file under the data folder.
+// Part of the plain engine stand-in (UnityEngine): preferences kept in a file under the data folder, written by Save and when the application quits (Engine.Quit).
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;

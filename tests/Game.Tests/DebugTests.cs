@@ -50,8 +50,8 @@ namespace Game.Tests
 
 	// A debug build (example/taps-debug.txt, first scene DebugStartMenu): StartUp's install hands on to
 	// the debug menu, which loads the common tables and reads the flash data itself; the id maker
-	// opens from it and returns by both its buttons, Card Check opens and returns, then the menu's top
-	// button opens the title.
+	// opens from it and returns by both its buttons, Card Check opens and returns; BundleModelViewer,
+	// a scene that nothing registers, logs the error and keeps the menu, whose top button opens the title.
 	[Collection("Engine")]
 	public class DebugRunTests
 	{
@@ -63,6 +63,7 @@ namespace Game.Tests
 				"DebugPrivilixIdMake", "DebugStartMenu", "DebugCardCheck", "DebugStartMenu", "TitleWorldSelect" }, run.Scenes);
 			// the flash bundle: once by the install, once by the menu
 			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.Server, "GET /assets/unity4/web/web_flash.assetbundle").Count);
+			Assert.Contains("[Error] Level 'DebugBundleModelViewer' couldn't be loaded", run.Game);
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
 	}

@@ -61,6 +61,9 @@ namespace Game.Tests
 				new GameObject("CommonObject", typeof(DbAccess), typeof(TouchInput), typeof(ComGMenu), typeof(UnityResources), typeof(FontObject), typeof(ComUpdate));
 				new GameObject("Camera2D", typeof(Camera), typeof(Camera2D), typeof(GUIFader));
 			});
+			// the scenes that the code goes on to, empty: a test sees the one loaded in Application.loadedLevelName
+			foreach (string scene in new[] { "Logout", "Stronghold", "TitleWorldSelect", "DebugPrivilixIdMake", "DebugCardCheck", "DebugBundleModelViewer" })
+				Engine.RegisterScene(scene, () => { });
 			Engine.LoadScene("Common");
 			Engine.RunFrame();
 			Db = GameObject.Find("CommonObject").GetComponent<DbAccess>();
@@ -376,14 +379,21 @@ namespace Game.Tests
 			Assert.Contains("POST /gallia_bt/ranking/getDivisionRanking paramType=1 paramValue=1", run.Server);
 		}
 
-		// Options: the facility names and the sound bar change the saved options (no request is sent);
-		// the return goes back to the hub.
+		// Options: the facility names and the sound bar change the options (no request is sent), which
+		// reach the data folder's file at the end of the run; the return goes back to the hub. A second
+		// run on that folder opens the options with the names off, so the same button turns them on.
 		[Fact]
-		public void OptionsOpenAndReturnToTheHub()
+		public void OptionsAreKeptForTheNextRun()
 		{
-			JobRun run = JobRun.Run("example/taps-options.txt", 1150);
-			Assert.DoesNotContain("[Exception]", run.Game);
+			string data = Path.Combine(Path.GetTempPath(), "job-test-" + Guid.NewGuid().ToString("N"));
+			string prefs = Path.Combine(data, "persistent", "playerprefs.json");
+			JobRun run = JobRun.RunIn(data, "example/taps-options.txt", 1150);
 			Assert.Equal("Stronghold", run.Scenes[run.Scenes.Count - 1]);
+			Assert.Contains("\"m_SeVol\":\"0\"", File.ReadAllText(prefs));
+			Assert.Contains("\"m_FaciNameOn\":\"0\"", File.ReadAllText(prefs));
+			run = JobRun.RunIn(data, "example/taps-options.txt", 1150);
+			Assert.Contains("\"m_FaciNameOn\":\"1\"", File.ReadAllText(prefs));
+			Assert.DoesNotContain("[Exception]", run.Game);
 		}
 	}
 }

@@ -73,13 +73,19 @@ namespace Game.Tests
 			return Run(taps, frames, "Android", new string[0]);
 		}
 
-		static JobRun Run(string taps, int frames, string platform, string[] more)
+		// The same in the data folder given (a later run on it finds what an earlier one kept)
+		public static JobRun RunIn(string data, string taps, int frames)
+		{
+			return Run(taps, frames, "WindowsWebPlayer", new string[0], data);
+		}
+
+		static JobRun Run(string taps, int frames, string platform, string[] more, string data = null)
 		{
 			JobRun run = new JobRun();
 			StringWriter serverLog = new StringWriter(), gameLog = new StringWriter();
 			GameServer.Server server = TestServer.Start(Path.Combine(Root(), "example", "data"), serverLog);
 			string[] settings = { "GAME_SERVER_URL", server.Prefix, "UNITY_STANDIN_PLATFORM", platform, "GAME_MEMBER_NO", platform == "Android" ? "5550001" : null, "GAME_ACCID", "100001",
-				"GAME_TICKET", "ticket", "UNITY_STANDIN_DATA", Path.Combine(Path.GetTempPath(), "job-test-" + Guid.NewGuid().ToString("N")) };
+				"GAME_TICKET", "ticket", "UNITY_STANDIN_DATA", data ?? Path.Combine(Path.GetTempPath(), "job-test-" + Guid.NewGuid().ToString("N")) };
 			for (int i = 0; i < settings.Length; i += 2) Environment.SetEnvironmentVariable(settings[i], settings[i + 1]);
 			TextWriter console = Console.Out;
 			try
