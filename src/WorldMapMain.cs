@@ -110,6 +110,12 @@ public class WorldMapMain
 		{
 			ComWorldMap.Button.Update();
 		}
+		WorldMapMainUI mainUI = ComWorldMap.MainUIObj as WorldMapMainUI;
+		if (mainUI != null)
+		{
+			mainUI.UpdateWindowButton();
+		}
+		ComWorldMap.Tutorial.Update();
 		CheckChangeSequence();
 	}
 
@@ -156,7 +162,11 @@ public class WorldMapMain
 		ComWorldMap.CurrentObj = menu;
 
 		ComWorldMap.Seq = nextSeq;
-		ComWorldMap.NextSeq = ComWorldMap.eSeq.NONE;
+		WorldMapMainUI mainUI = ComWorldMap.MainUIObj as WorldMapMainUI;
+		if (mainUI != null)
+		{
+			mainUI.UpdateWindow();
+		}
 
 		if (fadeType == ComWorldMap.eChangeSeqFadeType.USE_FADE_IN || fadeType == ComWorldMap.eChangeSeqFadeType.USE_FADE_OUT_IN)
 		{
@@ -169,6 +179,8 @@ public class WorldMapMain
 		{
 			menu.OnNetRecvCompleteWithChangeSeq();
 		}
+		// 次の画面のシーケンスは読まれた後に消す
+		ComWorldMap.NextSeq = ComWorldMap.eSeq.NONE;
 	}
 
 	// 各画面は自分の OnGUI で描く

@@ -18,7 +18,6 @@ public class WorldMapMainUI : WorldMapMenuBase
 	private int[]						m_AreaAnm;		// エリアのアイコン (エリア一覧の順)
 	private WorldMapAreaWindowTab		m_Tab;
 	private WorldMapAreaWindowButton	m_WindowButton;
-	private bool						m_IsClose;		// 拠点に戻る (ComWorldMap.Button はもう無い)
 
 	protected override void OnAwake()
 	{
@@ -40,6 +39,10 @@ public class WorldMapMainUI : WorldMapMenuBase
 		ComWorldMap.CloseBtnUI.SetPri(WORLDMAP_FLASH.PRI_BALLOON_TPOUCH_COMMAND);
 		ComWorldMap.CloseBtnUI.SetOnTouchButtonFunc(OnCloseButton);
 		ComWorldMap.CloseBtnUI.Close();
+
+		// 弾薬・燃料ゲージ (拠点がワールドマップの位置に置いたもの)
+		nsStronghold.ComStronghold.AmmoGage.OpenUI();
+		nsStronghold.ComStronghold.FuelGage.OpenUI();
 	}
 
 	// エリア一覧でエリアを並べる
@@ -123,29 +126,25 @@ public class WorldMapMainUI : WorldMapMenuBase
 		}
 	}
 
-	// メイン画面に戻った : ウインドウの部品を閉じる
-	protected override void OnEnableUpdate()
+	// 画面が変わる (NextSeq が次の画面の間) : タブとボタンを次の画面に合わせ、サブ画面では閉じるボタンを出す
+	public void UpdateWindow()
 	{
 		m_Tab.UpdateDisp();
 		m_WindowButton.UpdateDisp();
-		ComWorldMap.CloseBtnUI.Close();
-	}
-
-	// サブ画面が開く : タブとボタンを次の画面に合わせる
-	protected override void OnDisableUpdate()
-	{
-		if (m_IsClose)
+		if (enabled)
 		{
-			return;
+			ComWorldMap.CloseBtnUI.Close();
 		}
-		m_Tab.UpdateDisp();
-		m_WindowButton.UpdateDisp();
-		ComWorldMap.CloseBtnUI.Open();
+		else
+		{
+			ComWorldMap.CloseBtnUI.Open();
+		}
 	}
 
-	public override void OnClose()
+	// 毎フレーム : 弾薬警告ダイアログの結果を見る
+	public void UpdateWindowButton()
 	{
-		m_IsClose = true;
+		m_WindowButton.Update();
 	}
 
 	public override void OnNetRecvCompleteWithChangeSeq()

@@ -145,6 +145,30 @@ namespace Game.Tests
 			}
 		}
 
+		// The battle record (here from the all ranking) reads the step being entered (NextSeq) for its
+		// title: the change of screen clears it only after the new screen has read it.
+		[Fact]
+		public void TheBattleRecordShowsItsTitle()
+		{
+			using (MenuGame game = new MenuGame("gallia_bt/area/getWorldChronology", "{\"result\":0,\"world\":1,\"season\":2}",
+				"gallia_bt/area/getAreaList", "{\"result\":0,\"areaList\":[{\"id\":1,\"country\":1},{\"id\":2,\"country\":2}]}"))
+			{
+				game.LoadBlankMessages();
+				ComWorldMap.Initialize();
+				nsWorldMap.WorldMapNetReceive recv = new nsWorldMap.WorldMapNetReceive(game.Db);
+				ComWorldMap.NetMain.InitCue();
+				nsMenu.MenuMain menu = new nsMenu.MenuMain();
+				menu.Initialize(game.Db);
+				WorldMapMain map = new WorldMapMain(game.Db, menu);
+				map.Open();
+				ComWorldMap.SendReqWorldChronology();
+				Assert.True(game.Run(() => ComWorldMap.Seq == ComWorldMap.eSeq.BATTLE_RECORD_FROM_ALL_RANK, () => { recv.Update(); map.Update(); }));
+				Message[] msg = (Message[])typeof(WorldMapMenuBase).GetField("m_Msg", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ComWorldMap.CurrentObj);
+				Assert.True(msg[0].GetDrawFlag());
+				Assert.Equal(ComWorldMap.eSeq.NONE, ComWorldMap.NextSeq);
+			}
+		}
+
 		// The story event table (Resources Story/EventTbl): a count, then per entry its id, the title as
 		// a length and UTF-8 message name, and its (type, id) events. Its titles name the story missions.
 		[Fact]
@@ -231,24 +255,44 @@ namespace Game.Tests
 	}
 
 	// The world map from the hub (example/taps-worldmap.txt): the area list reply's areas, an area's
-	// info (with its detail), the detail and ranking tabs, the close button back to the info and the
-	// map, the battle record, and the map's buttons to the quest screen, the hub and the sortie.
+	// info (with its detail), the detail and ranking tabs, each followed by the info tab, the close
+	// button back to the info and the map, the battle record, and the map's buttons to the quest
+	// screen, the hub and the sortie.
 	[Collection("Engine")]
 	public class WorldMapRunTests
 	{
 		[Fact]
 		public void TheMapOpensItsAreaWindowsAndLeadsToTheHubsScreens()
 		{
-			JobRun run = JobRun.Run("example/taps-worldmap.txt", 1960);
+			JobRun run = JobRun.Run("example/taps-worldmap.txt", 2140);
 			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "Battle2NetMatching" }, run.Scenes.GetRange(0, 5));
 			string[] sent = { "area/getAreaList", "area/getAreaInfo areaId=1", "area/getAreaInfoDetail areaId=1",
-				"area/getAreaInfoDetail areaId=1", "area/getAreaInfo areaId=1", "area/getAreaList", "area/getWorldChronology",
+				"area/getAreaInfoDetail areaId=1", "area/getAreaInfo areaId=1", "area/getAreaInfo areaId=1",
+				"area/getAreaInfo areaId=1", "area/getAreaList", "area/getWorldChronology",
 				"area/getAreaList", "area/getAreaInfo areaId=1", "quest/getQuestList", "area/getAreaList", "area/getAreaList",
 				"area/getAreaInfo areaId=1", "battle/getOppList" };
 			int at = 0;
 			foreach (string request in sent)
 			{
-				at = run.Server.IndexOf(request, at);
+				at = run.Server.IndexOf(request, at + 1);
+				Assert.True(at >= 0, request);
+			}
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
+
+		// World 5's area asks more ammo than held (example/taps-worldmap-ammo.txt): the sortie opens the
+		// ammo warning; after its cancel the ammo gauge's recovery button answers (an item used), and an
+		// item used from the warning sends the sortie.
+		[Fact]
+		public void TheAmmoWarningsCancelFreesTheGaugesAndItsItemSendsTheSortie()
+		{
+			JobRun run = JobRun.Run("example/taps-worldmap-ammo.txt", 1600);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "Battle2NetMatching" }, run.Scenes);
+			int at = 0;
+			foreach (string request in new[] { "/world5/gallia_bt/area/getAreaInfo areaId=1", "item/useItem userId=200001 itemId=1",
+				"item/useItem userId=200001 itemId=1", "/world5/gallia_bt/battle/getOppList" })
+			{
+				at = run.Server.IndexOf(request, at + 1);
 				Assert.True(at >= 0, request);
 			}
 			Assert.DoesNotContain("[Exception]", run.Game);
