@@ -280,7 +280,7 @@ namespace Game.Tests
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
 
-		// World 5's area asks more ammo than held (example/taps-worldmap-ammo.txt): the sortie opens the
+		// World 6's area asks more ammo than held (example/taps-worldmap-ammo.txt): the sortie opens the
 		// ammo warning; after its cancel the ammo gauge's recovery button answers (an item used), and an
 		// item used from the warning sends the sortie.
 		[Fact]
@@ -289,8 +289,8 @@ namespace Game.Tests
 			JobRun run = JobRun.Run("example/taps-worldmap-ammo.txt", 1600);
 			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "Battle2NetMatching" }, run.Scenes);
 			int at = 0;
-			foreach (string request in new[] { "/world5/gallia_bt/area/getAreaInfo areaId=1", "item/useItem userId=200001 itemId=1",
-				"item/useItem userId=200001 itemId=1", "/world5/gallia_bt/battle/getOppList" })
+			foreach (string request in new[] { "/world6/gallia_bt/area/getAreaInfo areaId=1", "item/useItem userId=200001 itemId=1",
+				"item/useItem userId=200001 itemId=1", "/world6/gallia_bt/battle/getOppList" })
 			{
 				at = run.Server.IndexOf(request, at + 1);
 				Assert.True(at >= 0, request);
