@@ -132,16 +132,20 @@ namespace Player
 				effects.localizeEffectParams = Array.ConvertAll(Enum.GetNames(typeof(nsResource.LocalizeEffectResource.eType)), n => new EffectManager.LocalizeEffectParam { name = n });
 				Obj("root_cam_boss");
 				// the unit points that the scene file places (no source: rows facing each other along z): six a team
-				// (a tank takes the sixth), nine in the second lines (a tank the ninth), four explosion points a team
-				SetUnitPoint points = Obj("UnitPoint", typeof(SetUnitPoint)).GetComponent<SetUnitPoint>();
-				points.worldCenter = Obj("worldCenter").transform;
-				points.teamA = Points(6, -30);
-				points.teamB = Points(6, 30);
-				points.teamASub = Points(9, -50);
-				points.teamBSub = Points(9, 50);
-				points.explosionA = Array.ConvertAll(Points(4, -20), p => p.point);
-				points.explosionB = Array.ConvertAll(Points(4, 20), p => p.point);
-				Obj("UnitPoint_BS01", typeof(SetUnitPoint));
+				// (a tank takes the sixth), nine in the second lines (a tank the ninth), four explosion points a team;
+				// the huge boss stage's (UnitPoint_BS01) the same, and five explosion points on each of the boss's four parts
+				foreach (string name in new[] { "UnitPoint", "UnitPoint_BS01" })
+				{
+					SetUnitPoint points = Obj(name, typeof(SetUnitPoint)).GetComponent<SetUnitPoint>();
+					points.worldCenter = Obj("worldCenter").transform;
+					points.teamA = Points(6, -30);
+					points.teamB = Points(6, 30);
+					points.teamASub = Points(9, -50);
+					points.teamBSub = Points(9, 50);
+					points.explosionA = Array.ConvertAll(Points(4, -20), p => p.point);
+					points.explosionB = Array.ConvertAll(Points(4, 20), p => p.point);
+					points.explossionBBs01_00 = points.explossionBBs01_01 = points.explossionBBs01_02 = points.explossionBBs01_03 = Array.ConvertAll(Points(5, 40), p => p.point);
+				}
 			});
 			Engine.RegisterScene("DebugStartMenu", () => { if (GameObject.Find("CommonObject") == null) Common(); Obj("DebugStartMenu", typeof(DebugStartMenu), typeof(DbAccess)); });
 			Engine.RegisterScene("DebugPrivilixIdMake", () => Obj("DebugPrivilixIdMakeScene", typeof(DebugPrivilixIdMakeScene)));
