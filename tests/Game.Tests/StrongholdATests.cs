@@ -268,18 +268,24 @@ namespace Game.Tests
 
 		// World 5's huge boss event on the phone: the card shop asks for the box gacha's contents; the
 		// boss's detail refuses the sortie with fuel 3 (fuel 2): nothing is sent after the event tab's
-		// requests (the read marks, the notice) up to getHugeBossBattleResult.
+		// requests (the read marks, the notice) up to getHugeBossBattleResult; the boss is fought (its
+		// body's bundle), and a chance battle fought after it asks getHugeBossBattleRise.
 		[Fact]
-		public void TheHugeBossEventSortiesAfterTheShortFuelRefusal()
+		public void TheHugeBossIsFoughtAndAChanceBattleAsksWhetherABossRises()
 		{
-			JobRun run = JobRun.RunOnPhone("example/taps-huge-boss.txt", 1400);
-			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "Battle2NetMatching" }, run.Scenes);
+			JobRun run = JobRun.RunOnPhone("example/taps-huge-boss.txt", 4100);
+			Assert.Equal(new[] { "StartUp", "Initialize", "TitleWorldSelect", "Stronghold", "Battle2NetMatching", "Battle", "Stronghold", "Battle2NetMatching", "Battle", "Stronghold" }, run.Scenes);
 			Assert.Contains("POST /world5/gallia_sh/boxGacha/getBoxGachaContents ", run.Server);
 			int read = run.Server.IndexOf("POST /world5/gallia_sh/hugeBoss/setHugeBossWarningRead ");
 			int result = run.Server.IndexOf("POST /world5/gallia_bt/battle/getHugeBossBattleResult userId=200001 ");
 			Assert.True(read > 0 && result > read);
+			Assert.Equal(3, run.Server.Substring(read, result - read).Split("POST /").Length);
 			Assert.Contains("hugeBossBattleId=700001 ammo=1", run.Server.Substring(result));
-			Assert.Equal(4, run.Server.Substring(read).Split("POST /").Length);
+			int boss = run.Server.IndexOf("GET /assets/unity4/and/and_bs01_body_0.assetbundle", result);
+			int chance = run.Server.IndexOf("POST /world5/gallia_bt/battle/getChanceBattleResult userId=200001 ", boss);
+			Assert.True(boss > result && chance > boss);
+			Assert.Contains("chanceBattleId=5001 ammo=1", run.Server.Substring(chance));
+			Assert.True(run.Server.IndexOf("POST /world5/gallia_bt/battle/getHugeBossBattleRise userId=200001 chanceBattleId=5001 ", chance) > chance);
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
 
