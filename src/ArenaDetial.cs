@@ -677,7 +677,7 @@ public class ArenaDetial : ArenaBase
     private string getRegistrationRewardStr(ArenaFormatData arenaData)
     {
         string infoRewardStr = string.Empty;
-        if (arenaData.arenaPreregRewardList == null)
+        if (arenaData.arenaPreregRewardList == null || arenaData.arenaPreregRewardList.Length <= 0)
         {
             return Common.GetMessageLoader().GetMessage(eMsgNum.MSG_ARENA_REGISTRATION_REWARD_NO);
         }
