@@ -580,7 +580,7 @@ public class ArenaReward
     {
       // When the content is shorter than the view, this limit is negative and the list is pinned
       // at 0.
-      m_CardListDispPosY  = mScrollUI.ContentsCount - 48000;
+      m_CardListDispPosY  = Math.Max( 0, mScrollUI.ContentsCount - 48000 );
     }
 
     //リストの移動
