@@ -61,7 +61,7 @@ public class ArenaRecord : ArenaBase
     mScrollUI.SetPri(nsShader.DrawOrder.ElementBasic.TEX_WINDOW);
 
     // アリーナ履歴の数
-    int arenaRecordNum = nsStronghold.ComArena.getArenaRecordNum(1);
+    int arenaRecordNum = Mathf.Max(nsStronghold.ComArena.getArenaRecordNum(1), ANM_NEW.Length);
 
     // アリーナのメッセージ分
     mMessage = new Message[arenaRecordNum * ((int)eMsg.MSG_NUM)];
@@ -246,8 +246,8 @@ public class ArenaRecord : ArenaBase
   //-------------------------------------------------------------------------
   private void setArenaMsg(int index, string arenaName, int _x, int _param, int _colorIndex)
   {
-    // Block size is the record count; for example, with 3 records the rank message for row 1 is at
-    // 1 + 3 × 2 = 7.
+    // Block size is the record count, never less than the visible rows; for example, with 5 records
+    // the rank message for row 1 is at 1 + 5 × 2 = 11.
     int i = mMessage.Length / (int)eMsg.MSG_NUM;
     i = index + i * _param;
     // Rows are 58 apart starting at y 154, so row 3 sits at y 328.

@@ -120,7 +120,7 @@ public class ArenaTop : ArenaBase
         mScrollUI.SetScrollIndex(nsStronghold.ComArena.ScrollIndex);
 
         // メッセージ
-        int num = nsStronghold.ComArena.getArenaListNum(1);
+        int num = Mathf.Max(nsStronghold.ComArena.getArenaListNum(1), TOP_LIST_HIT.Length);
         // Layout is grouped by field: names first, then periods, then ranks, each group num long;
         // setArenaMsg relies on this to compute its index.
         mMessage = new Message[num * (int)eMsg.MSG_NUM];
@@ -649,8 +649,8 @@ public class ArenaTop : ArenaBase
     /// </summary>
     private void setArenaMsg(int index, string _str, int _x, int _param, int _colorIndex)
     {
-        // num is the arena count used at allocation, so index stays under it only while the list
-        // has not grown since Start.
+        // num is the group size used at allocation, never less than the visible row count, so
+        // index always stays under it.
         int num = mMessage.Length / (int)eMsg.MSG_NUM;
         int id = index + (num * _param);
 
