@@ -180,7 +180,7 @@ class AssetBundleRequest
             mDidPer(mWWW.progress);
         }
 
-        if (true == brake_flg)
+        if (true == brake_flg && mDidFailure != null)
         {
             mDidFailure(null);
         }
@@ -289,11 +289,14 @@ public class AssetBundleManager : MonoBehaviour
     {
         AssetBundleRequest req = null;
 
-        // A path already known replays its result at once, using the first request's callbacks and
-        // buffer number, not the ones passed now.
+        // A path already known and finished replays its result at once, using the first request's
+        // callbacks and buffer number, not the ones passed now.
         if (true == mAssetDic.TryGetValue(path, out req))
         {
-            req.Result();
+            if (true == req.IsLoaded())
+            {
+                req.Result();
+            }
             return;
         }
 
