@@ -56,6 +56,8 @@ public class BgManager : MonoBehaviour
 		bLoad		= false;
 		bRename		= false;
 		stageId		= eBattleStageID.eFOREST;
+		resourceBG		= null;
+		resourceOption	= null;
 
 		if (objRoot == null)
 		{
