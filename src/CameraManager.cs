@@ -400,7 +400,7 @@ public class CameraManager : MonoBehaviour
 		};
 
 		Camera.main.transform.position			= Vector3.zero;
-		Camera.main.transform.localScale		= Vector3.zero;
+		Camera.main.transform.localScale		= Vector3.one;
 		Camera.main.transform.rotation			= Quaternion.identity;
 
 		this.transform.GetChild( 0 ).animation.Stop();
@@ -639,7 +639,7 @@ public class CameraManager : MonoBehaviour
 		// カメラを1秒間でdisの距離移動させる
 		trsCamera.position = Vector3.Lerp(	trsCamera.position, 
 											target.position,
-											dis / translateSpeedSec );
+											dis * Time.deltaTime / translateSpeedSec );
 	}
 	
 	// 振動.
