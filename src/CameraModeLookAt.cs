@@ -57,9 +57,9 @@ public class CameraModeLookAt : MonoBehaviour
 			{
 				Vector3 pos	= target.position;
 
-				// Aims at the target's point at ground height 0, so the camera tilts toward y = 0
-				// rather than staying level.
-				pos.y		= 0;
+				// Aims at the target's point at the camera's own height, so the camera turns about
+				// the y axis and stays level.
+				pos.y		= Camera.main.transform.position.y;
 				
 				Camera.main.transform.LookAt( pos );
 			}
