@@ -440,7 +440,8 @@ public class CardPackBanner
     /// <summary>
     /// This uses the buy button, the detail button, its disable image and the name from setup.
     /// Banner mode sets no detail button, and the disable image is set only when its texture
-    /// loaded. Banner layout sets no pack name. So this runs only after setup has created these.
+    /// loaded. Banner layout sets no pack name. A detail button or pack name that setup did not
+    /// create is skipped.
     /// </summary>
     void UpdateButtonEnable()
     {
@@ -451,20 +452,26 @@ public class CardPackBanner
         //詳細ボタンの有効化
         if( m_bDetailButtonEnable )
         {
-            m_PackDetailButton.isVisible = true;
-            m_PackDetailButton.isEnable = true;
-            m_PackDetailDisable.isVisible = false;
+            if( m_PackDetailButton != null )
+            {
+                m_PackDetailButton.isVisible = true;
+                m_PackDetailButton.isEnable = true;
+                m_PackDetailDisable.isVisible = false;
+            }
 
             // The name colour follows the detail state: black when enabled, brown when disabled.
-            m_PackName.GetMessage().SetMsgColor( 0, 0, 0 );
+            if( m_PackName != null ) m_PackName.GetMessage().SetMsgColor( 0, 0, 0 );
         }
         else
         {
-            m_PackDetailButton.isVisible = false;
-            m_PackDetailButton.isEnable = false;
-            m_PackDetailDisable.isVisible = true;
+            if( m_PackDetailButton != null )
+            {
+                m_PackDetailButton.isVisible = false;
+                m_PackDetailButton.isEnable = false;
+                m_PackDetailDisable.isVisible = true;
+            }
 
-            m_PackName.GetMessage().SetMsgColor( 186, 141, 94 );
+            if( m_PackName != null ) m_PackName.GetMessage().SetMsgColor( 186, 141, 94 );
         }
     }
 
