@@ -355,6 +355,10 @@ public class CharacterBossManager : MonoBehaviour
 					++count;
 				}
 			}
+			else
+			{
+				++count;
+			}
 
 			// Checked inside the loop, so if totalUnitNum is 0 the step advances on the first live
 			// unit; if every slot is skipped it never advances.
