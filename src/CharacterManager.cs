@@ -161,9 +161,9 @@ public class CharacterManager : MonoBehaviour
 		
 		if (valkyriaFocusUnitNoList == null)
 		{
-			// The row length is ON_FIELED_CHAR_MAX, but Exec writes by card index up to
+			// The row length is ON_FIELED_CHAR_MAX_EX, because Exec writes by card index up to
 			// ON_FIELED_CHAR_MAX_EX.
-			valkyriaFocusUnitNoList = new int[2, ComCharaParam.ON_FIELED_CHAR_MAX];
+			valkyriaFocusUnitNoList = new int[2, ComCharaParam.ON_FIELED_CHAR_MAX_EX];
 		}
 	}
 	//--------------------------------------------------------------------------
@@ -1218,7 +1218,7 @@ public class CharacterManager : MonoBehaviour
 		if (bodyType == ArmyResource.eType.TYPE_NUM)
 		{
 			Common.DebugLogWarning(typeStrTemp + "は定義されていません！代わりに汎用モデルを生成します.");
-			bodyType = (ArmyResource.eType)((int)ArmyResource.eType.LK302_M_NORMAL_ATT + (int)bodyType - 1);
+			bodyType = (ArmyResource.eType)((int)ArmyResource.eType.LK302_M_NORMAL_ATT + armType - 1);
 		}
 	}
 	//--------------------------------------------------------------------------
@@ -1352,6 +1352,11 @@ public class CharacterManager : MonoBehaviour
 		int comCharaId = ComCharaIdList.ComCharaIdListGetCharaId(charaNo);																				// ユニットNo
 		string typeStr = ComCharaIdList.ComCharaTypeListGetEnumName(charaId);																			// 指定名
 		
+		if (comCharaId == 40 && armType == ( int )eUnitArm.eEX )
+		{
+			strModelNo = "642" ;
+		}
+		
 		// The body bundle name must match the name GetArmyBodyType builds, or the downloaded
 		// bundle will not be the one loaded.
 		bundleName = DefArmy.belongNameList[belong] + "_";
@@ -1392,8 +1397,15 @@ public class CharacterManager : MonoBehaviour
 			}
 		}
 		
-		bundleName = bundleName + "body_";
-		bundleName = bundleName + DefArmy.armyBundleNameList[armType];
+		if (comCharaId == 40 && armType == ( int )eUnitArm.eEX )
+		{
+			bundleName += "body_EX";
+		}
+		else
+		{
+			bundleName = bundleName + "body_";
+			bundleName = bundleName + DefArmy.armyBundleNameList[armType];
+		}
 	}
 	//--------------------------------------------------------------------------
 	
