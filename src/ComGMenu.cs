@@ -390,8 +390,11 @@ public class ComGMenu : MonoBehaviour
 		
 		for(i=0; i<BANNER_MAX; i++) {
 			m_BannerData[i, (int)eBannerData.TYPE1]	=	0;
-			// Loaders from an earlier opening were destroyed by EndAll or left alone here. Only
+			// Loaders from an earlier opening that EndAll did not release are destroyed here. Only
 			// TYPE1 is cleared, which hides old banners until SetBannerData refills them.
+			if(m_ImageLoader[i] != null) {
+				m_ImageLoader[i].Destroy();
+			}
 			m_ImageLoader[i]	=	null;
 		}
 
@@ -577,8 +580,8 @@ public class ComGMenu : MonoBehaviour
 				// Button m of the ten-slot grid maps to scene BASE_CAMP + m, so the grid order
 				// must match the eScene order. Slot 4 (j=0, i=4) is BUTTON_9 and gives ARENA_TOP;
 				// slot 9 is BUTTON_10 and gives CARD_LIST.
-				m_NextScene = (eScene)((int)eScene.BASE_CAMP + m);
-				// The target is recorded even when the press is ignored. Input is refused while
+				if(m_StepMain == eStepMain.CONT_MAIN) m_NextScene = (eScene)((int)eScene.BASE_CAMP + m);
+				// The target is recorded only while the main step is active. Input is refused while
 				// the close tab is being dragged or after a close on this frame.
 				if(m_CloseTabDragFlg || finFlg) continue;
 				
