@@ -646,7 +646,8 @@ public static class ComWorldMap
 	{
 		if( (int)ComWorldMap.GetTutoBattle1State() > (int)eTutoBattle1State.NOW_BATTLE1_CLEAR )
 		{	//チュートリアルが終了している
-			// Unlike GetBattleAreaIndex there is no null check here, so a null battle list throws.
+			// As in GetBattleAreaIndex, a null battle list yields -1.
+			if( NetGetAreaList.battleAreaList == null ) return -1;
 			foreach( var battleArea in NetGetAreaList.battleAreaList )
 			{
 				if (  battleArea.eventFlg == 0 ) continue;
