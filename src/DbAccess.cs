@@ -173,9 +173,11 @@ public class DbAccess: MonoBehaviour
 			return(true);
 		}
 		
+		try
+		{
 		if (string.IsNullOrEmpty(m_sWwwAdr.error))
 		{
-			// A reply that does not match TYPE1 throws here, before the URL is cleared.
+			// A reply that does not match TYPE1 throws here; the URL is still cleared below.
 			data = LitJson.JsonMapper.ToObject<TYPE1>(m_sWwwAdr.text);
 		}
 		else
@@ -183,9 +185,13 @@ public class DbAccess: MonoBehaviour
 			Common.SetServerAccessErrorFlg( true );
 		}
 		
-		m_sWebWriteAdress = null;
-		m_sWwwAdr.Dispose();
-        m_sWwwAdr = null;
+		}
+		finally
+		{
+			m_sWebWriteAdress = null;
+			m_sWwwAdr.Dispose();
+			m_sWwwAdr = null;
+		}
 		return (true);
 	}
 
@@ -194,6 +200,17 @@ public class DbAccess: MonoBehaviour
 	/// </summary>
 	public void DbAccessSetCancelAll()
 	{
+		StopAllCoroutines();
+		if (m_sWwwAdr != null)
+		{
+			m_sWwwAdr.Dispose();
+			m_sWwwAdr = null;
+		}
+		if (m_bAccessFlg)
+		{
+			DbAccessSetAccessFlg( false );
+		}
+		m_bWriteAccessCompFlg = false;
 		m_sWebWriteAdress = null;
 	}
 }

@@ -42,7 +42,7 @@ namespace UnityEngine
 			foreach (Coroutine co in m_Coroutines) if (co.m_MethodName == methodName) co.m_Done = true;
 		}
 
-		internal void StopAllCoroutines()
+		public void StopAllCoroutines()
 		{
 			foreach (Coroutine co in m_Coroutines) co.m_Done = true;
 			m_Coroutines.Clear();
