@@ -572,7 +572,10 @@ public class DebugCardCheck : MonoBehaviour {
             msg += "\n";
             msg += OwnerCard.GetParam( (int)eProfile_Param.eColde_Charactor_ID );
             msg += " : ";
-            msg += CardData2Import.m_CardNameStr[ OwnerCard.GetParam( (int)eProfile_Param.eColde_Charactor_ID ), 0 ];
+            if( OwnerCard.GetParam( (int)eProfile_Param.eColde_Charactor_ID ) < 1375 )
+            {
+                msg += CardData2Import.m_CardNameStr[ OwnerCard.GetParam( (int)eProfile_Param.eColde_Charactor_ID ), 0 ];
+            }
             msg += "\n";
             msg += "LEVEL : ";
             msg += OwnerCard.GetParam( (int)eProfile_Param.eColde_Charactor_Exp_Lv );
