@@ -301,7 +301,7 @@ public class DebugCharaModelCheck : MonoBehaviour {
 	private void OnGUI()
 	{
 		// ヴァルキリーボタン
-		if ( bValkyria ) {
+		if ( bValkyria && bLoad ) {
 			// Anchored to the bottom-right corner: with a 200 by 80 button on a 1280 by 720 screen
 			// the rect starts at (1080, 640).
 			Rect button = new Rect( nsCommon.Common.ScreenWidth - buttonV_Width, nsCommon.Common.ScreenHeight - buttonV_Height, buttonV_Width, buttonV_Height );
@@ -326,7 +326,7 @@ public class DebugCharaModelCheck : MonoBehaviour {
 			}
 		}
 		// オーウェンボタン
-		if ( bOpenFire ) {
+		if ( bOpenFire && bLoad ) {
 			// Uses the same rect as the Valkyria button and the same bDrawVal, so when both flags
 			// are set the two buttons overlap and toggle one shared state.
 			Rect button = new Rect( nsCommon.Common.ScreenWidth - buttonV_Width, nsCommon.Common.ScreenHeight - buttonV_Height, buttonV_Width, buttonV_Height );
@@ -654,7 +654,7 @@ public class DebugCharaModelCheck : MonoBehaviour {
 		bodyType = ArmyResource.eType.TYPE_NUM;
 		if ( bodyType == ArmyResource.eType.TYPE_NUM ) {
 			Debug.LogWarning( bundleName + "は定義されていません！代わりに汎用モデルを生成します." );
-			bodyType = ArmyResource.eType.BATTLE_ARMY_KUZUKAGO_M_BODY_0 + (int)bodyType - 1;
+			bodyType = ArmyResource.eType.BATTLE_ARMY_KUZUKAGO_M_BODY_0 + armType - 1;
 		}
 	}
 	
