@@ -358,15 +358,16 @@ public class DeckManagerSortDialog : MonoBehaviour {
             }
             item_num++;
 
-            // These checks test the raw table value, while the draw loop tests the key after
-            // GetSort1's remap, so the two counts can differ when the remap applies.
-            if ( Common.GetProgOpenNo((int)Common.ePGOPND.eCARD_HAKKOU) == false && mSortSet[type_set, i] == 26 ) {
+            // These checks test the key after GetSort1's remap, the same as the draw loop, so
+            // both loops count the same rows.
+            type = GetSort1(mSortSetType1, i);
+            if ( Common.GetProgOpenNo((int)Common.ePGOPND.eCARD_HAKKOU) == false && type == 26 ) {
                 continue;
             }
-            if ( Common.GetProgOpenNo((int)Common.ePGOPND.eCARD_VERUP) == false && mSortSet[type_set, i] == 27 ) {
+            if ( Common.GetProgOpenNo((int)Common.ePGOPND.eCARD_VERUP) == false && type == 27 ) {
                 continue;
             }
-            if ( Common.GetProgOpenNo((int)Common.ePGOPND.eCARD_V2K) == false && mSortSet[type_set, i] == 28 ) {
+            if ( Common.GetProgOpenNo((int)Common.ePGOPND.eCARD_V2K) == false && type == 28 ) {
                 continue;
             }
             disp_num++;
