@@ -86,6 +86,8 @@ public class DivisionCheerList : DivisionMenuBase {
         for(int i = 0; i < (int)LIST_VIEW; ++i) {
             // Every row button is disabled first, so rows with no entry stay unclickable.
             m_ButtonUI.SetButtonEnable(m_Anm[(int)eAnm.CHEER_BUTTON_1 + i], 876, false);
+            m_Msg[(int)eMsg.DATE_1 + i].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.COM_ARG, 321, 146 + (80 * i), "");
+            m_Msg[(int)eMsg.COMMENT_1 + i].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.COM_ARG, 321, 176 + (80 * i), "");
         }
         for (int i = mScrollUI.ScrollIndex; i < list_view; ++i) {
             var index = i - mScrollUI.ScrollIndex;
@@ -164,6 +166,7 @@ public class DivisionCheerList : DivisionMenuBase {
     }
 
     protected override void OnGUIUpdate() {
+        if (ComDivision.NetCheerList == null || ComDivision.NetCheerList.cheerList == null) { return; }
         bool backupEnable = UnityEngine.GUI.enabled;
         if(mIsOpenDialog || nsCommon.Common.ChkGMenu()) {
             UnityEngine.GUI.enabled = false;
@@ -171,8 +174,7 @@ public class DivisionCheerList : DivisionMenuBase {
             UnityEngine.GUI.enabled = true;
         }
 
-        // Same visible-range clamp as in UpdateList. Unlike UpdateList, this does not check for a
-        // null list.
+        // Same visible-range clamp as in UpdateList.
         int list_view = mScrollUI.ScrollIndex + LIST_VIEW;
         if(ComDivision.NetCheerList.cheerList.Length < list_view) {
             list_view = ComDivision.NetCheerList.cheerList.Length;
