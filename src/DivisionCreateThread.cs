@@ -393,13 +393,13 @@ public class DivisionCreateThread : DivisionMenuBase
       if( dlgType == ComInfoDialog.eType.DIV_CANT_EDIT_THREAD_NOT_HAVE_POST )  {
         SetNextSequence(ComDivision.eDivSeq.THREAD_LIST, ComDivision.eChangeSeqFadeType.USE_FADE_OUT_IN);
         nsCommon.Common.InfoDialog.PrevOpenDialogType = ComInfoDialog.eType.NONE;
+        m_FocusStep = 1;
       }
       else if( dlgType == ComInfoDialog.eType.NONE )
       {
         SetNextSequence(ComDivision.eDivSeq.THREAD_LIST, ComDivision.eChangeSeqFadeType.USE_FADE_OUT_IN);
+        m_FocusStep = 1;
       }
-
-      m_FocusStep = 1;
     }
     else if ( hType == nsDivision.eDivisonNetParamType.CREATE_THREAD )
     {
