@@ -229,6 +229,9 @@ public class DivisionJoinPermit : DivisionMenuBase {
 		
 		///枠作業///
 		m_InvitingNum = 0;
+		if (ComDivision.NetGetApplyJoinList.applyJoinList == null) {
+			return;
+		}
 		foreach (DivisionApplyJoinData data in ComDivision.NetGetApplyJoinList.applyJoinList)
 		{
 			if (data.applyType == 1)
@@ -348,10 +351,9 @@ nsCommon.Common.DebugLog("--------------------------------------------------");
 		}
 		int ScrMaxTmp = m_ScrCurrent + DISP_MAX + 6;
 		
-		// m_ScrMax is recomputed only when the start row moves; a list length change alone does
-		// not update it.
+		// m_ScrMax is recomputed every frame so a list length change is picked up too.
+		m_ScrMax = (ScrMaxTmp < m_ListLen) ? ScrMaxTmp : m_ListLen;
 		if( m_OldScrCur != m_ScrCurrent ) {
-			m_ScrMax = (ScrMaxTmp < m_ListLen) ? ScrMaxTmp : m_ListLen;
 			m_OldScrCur = m_ScrCurrent;
 		}
 
@@ -422,6 +424,11 @@ nsCommon.Common.DebugLog("--------------------------------------------------");
 		}
 
 		DebugFont.DrawFont(0, 440, "ScrCurrent:" + m_ScrCurrent + "\nScrMax:" + m_ScrMax);
+		for (i = 0; i < m_ScrCurrent && i < m_ListLen; ++i) {
+			if (ComDivision.NetGetApplyJoinList.applyJoinList[i].applyType == 0) {
+				noMemberButtonIndex++;
+			}
+		}
 		// 申請中
 		for (i = m_ScrCurrent; i < m_ScrMax; ++i) {
 			DivisionApplyJoinData divisonData = ComDivision.NetGetApplyJoinList.applyJoinList[i];
@@ -466,7 +473,7 @@ nsCommon.Common.DebugLog("--------------------------------------------------");
 				}
 				else {
 					//騎士団人数制限
-					m_NoEmptyMsgList[noMemberButtonIndex + m_ScrCurrent].DrawGuiMsg();
+					m_NoEmptyMsgList[noMemberButtonIndex].DrawGuiMsg();
 					noMemberButtonIndex++;
 				}
 
