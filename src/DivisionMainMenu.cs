@@ -1336,7 +1336,7 @@ public class DivisionMainMenu : DivisionMenuBase
 
         for(int i = 0; i < AnmIndex; ++i)
         {
-            m_ButtonUI.SetButtonEnable(Anm, ButtonId[i], hEnable);
+            m_ButtonUI.SetButtonEnable(Anm, ButtonId[i], hEnable && !(m_IsMyDivisionProfile && i == 0 && !IsSelectableManagementButton()));
         }
 
         ButtonId = null;
