@@ -840,7 +840,7 @@ public class EffectManager : MonoBehaviour {
 		
 		//. ターゲットに向けるため、回転を外す.
 		rootObjTran.parent.rotation	= Quaternion.identity;
-		rootObjTran.position		= initPose.position;
+		rootObjTran.localPosition	= Vector3.zero;
 		rootObjTran.rotation		= initPose.rotation;
 		
 		resource.obj.SetActiveRecursively( true );
