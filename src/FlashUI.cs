@@ -71,10 +71,11 @@ public class FlashUI  {
                     anmDisp.NextLabelSt = -1;
                     anmDisp.NextLabelEd = -1;
                 } else if (anmDisp.NextOff) {
-                    // IsDisp is changed here without clearing m_IsPriSorted, so the hidden slot
-                    // stays in the sorted draw list until something else forces a re-sort.
+                    // IsDisp is changed here, so m_IsPriSorted is cleared to drop the hidden slot
+                    // from the sorted draw list on the next draw.
                     anmDisp.IsDisp = false;
                     anmDisp.NextOff = false;
+                    m_IsPriSorted = false;
                 }
             }
             anmDisp.Anime.UpdateFastTest();
