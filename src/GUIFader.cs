@@ -42,6 +42,7 @@ public class GUIFader : MonoBehaviour
 
 	public	static float	delaySecFadeIn				= 0.5f;
 	private static float	delayFadeSec;
+	private static int		fadeOutCount;
 
 	public GUIFader()
 	{
@@ -91,6 +92,7 @@ public class GUIFader : MonoBehaviour
 	}
 	public static	void StartFadeOut(float fadeSecond)
 	{
+		fadeOutCount++;
 		mode = eMode.FADE_OUT;
 		fadeSec = fadeSecond;
 	}
@@ -208,9 +210,11 @@ public class GUIFader : MonoBehaviour
 
 	private		IEnumerator	StartFadeInDelay_Wait(){
 		// Waits in real coroutine time, then uses the default 0.3 s fade-in.
+		int count = fadeOutCount;
 		yield return	new WaitForSeconds(delayFadeSec);
 
-		StartFadeIn();
+		if (count == fadeOutCount)
+			StartFadeIn();
 	}
 
 }
