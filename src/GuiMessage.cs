@@ -114,10 +114,10 @@ public class GuiMessage
 	}
 	
 	/// <summary>
-	/// Resolved once when the class is first touched and reused by every instance; the constructor
+	/// Resolved by the first instance constructed and reused by every later instance; the constructor
 	/// looks it up again only if the cached component was destroyed or is missing.
 	/// </summary>
-	public static FontObject sm_FontObj = (FontObject)GameObject.Find("CommonObject").GetComponent("FontObject");
+	public static FontObject sm_FontObj = null;
 
     //=====================================================================
 	// : 初期化
@@ -273,8 +273,8 @@ public class GuiMessage
 		);
 		
 		UpdateNoCommandWordList();
-		// The total width is the widest line. With no commands the height ignores line spacing
-		// here, unlike the template path, which adds it per line.
+		// The total width is the widest line. The height counts the font size per line only;
+		// line spacing is added where the height is used.
 		m_TotalWidth = m_LargestMsgWidth;
 		m_TotalHeight = m_FontSize * m_LineSplitWordsLen;
 		
@@ -664,7 +664,7 @@ public class GuiMessage
 		}
 		
 		m_TotalWidth = m_LargestMsgWidth;
-		m_TotalHeight = (m_FontSize + m_LineSpace) * m_LineSplitWordsLen;
+		m_TotalHeight = m_FontSize * m_LineSplitWordsLen;
 		SetMsgPos(m_BasePos.x, m_BasePos.y);
 	}
 	
@@ -741,9 +741,8 @@ public class GuiMessage
 			if (((int)m_TextAnchorId / 3) == 0) {
 			    _anchorMove.y = 0;
 			} else if (((int)m_TextAnchorId / 3) == 1) {
-			    // Line spacing is added again here although the template path's total height
-			    // already includes it per line, so middle and lower anchors shift by the spacing
-			    // more than once.
+			    // Line spacing is added here between lines only, since the total height counts
+			    // the font size per line.
 			    _anchorMove.y = -(m_TotalHeight + m_LineSpace*(m_LineSplitWordsLen -1)) / 2;
 			} else {
 			    _anchorMove.y = -(m_TotalHeight + m_LineSpace*(m_LineSplitWordsLen -1));
@@ -862,9 +861,9 @@ public class GuiMessage
 	        = _fontsize;
 	    
 		float _linewid = 0;
+		m_LargestMsgWidth = 0;
 		for (int k = 0; k < m_LineMsgWidthList.Count; k++) {
-			// Rescales from the base widths. The largest width is never reduced, so shrinking the
-			// font leaves the total width at its earlier, larger value.
+			// Rescales from the base widths; the largest width is recomputed from them.
 			_linewid = m_BaseLineMsgWidthList[k] * FontScale;
 		    AddLineMsgWidthList(k, _linewid);
 			if (_linewid > m_LargestMsgWidth) {
@@ -876,7 +875,7 @@ public class GuiMessage
 		    AddLargestLineMsgHeightList(l, m_FontSize);
 		}
 		m_TotalWidth = m_LargestMsgWidth;
-		m_TotalHeight = (m_FontSize + m_LineSpace) * m_LineSplitWordsLen;
+		m_TotalHeight = m_FontSize * m_LineSplitWordsLen;
 		if ((-1 == m_MsgId) || (0 == m_RefMsgParam.HeaderData.m_CommandNum)) {
 			UpdateNoCommandMsgPos();
 		} else {
@@ -1055,10 +1054,10 @@ public class GuiMessage
 			if (m_bChangeFontSize) {
 			    
 			    // Positions already include the font scale, so they are divided by it here because
-			    // the GUI matrix scales them again. For example, at size 38 the rate is 0.5, and
-			    // the matrix scale is doubled.
-			    const float _originFontSize
-			        = (float)DEFAULT_FONT_SIZE;
+			    // the GUI matrix scales them again. For example, at twice the base size the rate
+			    // is 0.5, and the matrix scale is doubled.
+			    float _originFontSize
+			        = (float)m_FontDefaultDispSize;
 			    float _drawRate
 			        = (_originFontSize / (float)FontSize);
 				m_MsgRect.x
