@@ -509,7 +509,7 @@ public class MenuDialogItemAmount : MenuDialog_Base {
 				}
 				if (GuiUtil.EnableButton(MAX_BUTTON_X, MAX_BUTTON_Y, mTextureList[11], mTextureList[12], mTextureList[13], maxButton)) {
 					// 最大値クリック
-					mItemAmount = mItemAmountLimit;
+					mItemAmount = Math.Max(mItemAmount, mItemAmountLimit);
 					if (mMode == eMode.CARD_PACK_BUY) {
 						if (mItemAmountMax > 0) {
 							// 購入可能数保持可能数は０以上の場合は購入数ケースへ
