@@ -623,6 +623,12 @@ public class MenuDialogQuestScroll : MenuDialog_Base
 			message[i].DrawGuiMsg();
 		}
 		
+		// 獲得済の表記もスクロールと一緒に動かす
+		if(mDialogMode == eDialogMode.BOX_GACHA_PACK_DETAIL)
+		{
+		    PackDetailDrawTexture();
+		}
+		
 		scrollGUI.End();
 		
 		// OKボタン
@@ -658,9 +664,7 @@ public class MenuDialogQuestScroll : MenuDialog_Base
 		else if(mDialogMode == eDialogMode.BOX_GACHA_PACK_DETAIL)
 		{			
 		    messageTitle.DrawGuiMsg();
-		    // The stamps are drawn after End, outside the scroll area, so they stay at fixed spots
-		    // while the rows scroll.
-		    PackDetailDrawTexture();
+		    // The stamps are drawn between Begin and End above, so they move with the rows.
 		}
 		
 	}
