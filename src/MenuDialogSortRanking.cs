@@ -81,9 +81,8 @@ public class MenuDialogSortRanking : MenuDialog_Base
 		// on: index 2 gives value 3, index 6 gives value 8.
 		if(selectItemNo >= 6)
 		{
-			// This changes the stored selectItemNo, so each call from index 6 upward adds one
-			// more.
-			selectItemNo++;
+			// Skips one value without changing the stored selectItemNo.
+			return (nsMenu.MenuData.eRankingType)( selectItemNo + 2 );
 		}
 		return (nsMenu.MenuData.eRankingType)( selectItemNo + 1 );
 	}
