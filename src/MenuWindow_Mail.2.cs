@@ -109,7 +109,7 @@ public partial class MenuWindow_Mail : MenuWindow_Base
 			{
 				GUI.Label( new Rect( mailArticleParam.送信者_X, mailArticleParam.送信者_Y, mailArticleParam.送信者_幅, mailArticleParam.送信者_高さ ), MenuData.TO_DIVISION_ALL, guiSkin.customStyles[8] );	// VIEWFIT
 			}
-			else if( null == mailArticle.mailInfo.listReceiveUserData || mailArticle.mailInfo.listReceiveUserData.Count == 1 )
+			else if( null != mailArticle.mailInfo.listReceiveUserData && mailArticle.mailInfo.listReceiveUserData.Count == 1 )
 			{
 				string strWindowText = MenuData.IsOverViewRect( mailArticle.mailInfo.listReceiveUserData[ 0 ].receiveUserName, new Rect( mailArticleParam.送信者_X, mailArticleParam.送信者_Y, mailArticleParam.送信者_幅, mailArticleParam.送信者_高さ ), guiSkin.GetStyle( "Button" ), false );
 				if( GUI.Button( new Rect( mailArticleParam.送信者_X, mailArticleParam.送信者_Y, mailArticleParam.送信者_幅, mailArticleParam.送信者_高さ ), strWindowText ) )
@@ -121,7 +121,7 @@ public partial class MenuWindow_Mail : MenuWindow_Base
 					MenuData.lastProfileUserId = mailArticle.mailInfo.listReceiveUserData[ 0 ].receiveUserId;
 				}
 			}
-			else if( mailArticle.mailInfo.listReceiveUserData.Count > 1 )
+			else if( null != mailArticle.mailInfo.listReceiveUserData && mailArticle.mailInfo.listReceiveUserData.Count > 1 )
 			{
 				string strWindowText = string.Empty;
 				for( int i = 0; i < mailArticle.mailInfo.listReceiveUserData.Count; i++ )

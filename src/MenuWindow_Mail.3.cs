@@ -147,7 +147,7 @@ public partial class MenuWindow_Mail : MenuWindow_Base
 			}
 			// With a single recipient, the name opens that user's profile, unless it is the
 			// division-wide marker, which is shown only as a label.
-			if (menuNetMailSendListData.receiveUserList.Length == 1)
+			if (menuNetMailSendListData.receiveUserList != null && menuNetMailSendListData.receiveUserList.Length == 1)
 			{
 				MenuNetMailUserData menuNetMailUserData = menuNetMailSendListData.receiveUserList[0];
 				if (menuNetMailUserData.receiveUserName == MenuData.TO_DIVISION_ALL)
@@ -167,7 +167,7 @@ public partial class MenuWindow_Mail : MenuWindow_Base
 					}
 				}
 			}
-			else
+			else if (menuNetMailSendListData.receiveUserList != null)
 			{
 				// With several recipients, only the first name is shown, trimmed. The last
 				// argument is true only here, and clicking opens the full recipient list.
@@ -219,7 +219,7 @@ public partial class MenuWindow_Mail : MenuWindow_Base
 			MenuNetMailSendListData menuNetMailSendListData = this.refMenuMain.MailSendList[mailIndexNo];
 			MenuData.MailInfo lastMailInfo = default(MenuData.MailInfo);
 			lastMailInfo.listReceiveUserData = new List<MenuNetMailUserData>();
-			for (int i = 0; i < menuNetMailSendListData.receiveUserList.Length; i++)
+			for (int i = 0; menuNetMailSendListData.receiveUserList != null && i < menuNetMailSendListData.receiveUserList.Length; i++)
 			{
 				lastMailInfo.listReceiveUserData.Add(menuNetMailSendListData.receiveUserList[i]);
 			}
