@@ -133,6 +133,7 @@ public class MenuWindow_OldTitle : MenuWindow_Base
     public void OnDestroy()
     {
         if (msg != null) { msg.Release(); msg = null; }
+        ReleaseMessages();
         if (msgHistoryList != null)
         {
             msgHistoryList.Clear();
@@ -182,10 +183,18 @@ public class MenuWindow_OldTitle : MenuWindow_Base
         }
     }
 
+    private void ReleaseMessages()
+    {
+        for (int i = 0; i < msgHistoryList.Count; ++i) msgHistoryList[i].Release();
+        for (int i = 0; i < msgTitleList.Count; ++i)
+            for (int k = 0; k < msgTitleList[i].Count; ++k) msgTitleList[i][k].Release();
+    }
+
     private void MakeTitleListString()
     {
         // The list is rebuilt from scratch each time the titles reply is handled, so a repeated
         // reply never doubles the entries.
+        ReleaseMessages();
         msgHistoryList.Clear();
         msgHistoryList.Capacity = 0;
 
