@@ -2216,6 +2216,7 @@ public class MenuWindow_Profile : MenuWindow_Base
         if (MenuDialog_Base.Result == MenuDialog_Base.eResult.PRESS_OK)
         {
             this.StartCoroutine(this.WaitDivisionBelongCheck_UserDivInfoRecvWait());
+            return true;
         }
         return false;
     }
