@@ -133,7 +133,8 @@ public class MenuWindow_RankingArea : MenuWindow_Base
         }
 
         // The influence keys are replaced in place by their display text. The array is a field, so
-        // calling Initialize again would treat that text as message keys.
+        // it is set back to the keys before each translation.
+        strInfluenceIdList = new string[] { "MSG_INFLUENCE_WEST", "MSG_INFLUENCE_EAST" };
         GuiMessage guiMessage = new GuiMessage();
         for (int i = 0; i < strInfluenceIdList.Length; i++ )
         {
@@ -592,9 +593,10 @@ public class MenuWindow_RankingArea : MenuWindow_Base
             // 検索結果：該当しない.
             else if(ComDivision.NetMain.RecvResult == 168)
             {
-                // When the division is not found, the dialog opens but m_State is not reset from
-                // END, so list taps stay blocked.
+                // When the division is not found, the dialog opens and m_State is set back from
+                // END to IDOL, so list taps work again.
                 nsCommon.Common.InfoDialog.OpenDialog(ComInfoDialog.eType.DIV_RNK_SEARCH_NOT_FOUND);
+                m_State = eStatus.IDOL;
                 yield break;
             }
             yield return null;
