@@ -439,7 +439,7 @@ public partial class MenuWindow_Mail : MenuWindow_Base {
         ComDivision.NetMain.SendReqGetDivision(divisionId);
 
         // The coroutine polls RecvResult once per frame. While it equals -100000 it keeps waiting.
-        // It leaves only on RESULT_ALL_OK or 168, and any other value keeps it polling.
+        // Any other value ends it; only RESULT_ALL_OK changes the scene.
         while (true)
         {
             if (ComDivision.NetMain.RecvResult == -100000)
@@ -476,6 +476,7 @@ public partial class MenuWindow_Mail : MenuWindow_Base {
                     refMenuMain.SetCommonDialogMsg(nsMsgEnum.MsgEnumData.eMsgNum.MSG_MESSAGE_DIVISION_NOT_INVITE_REPLY);
                     yield break;
                 }
+                yield break;
             }
             yield return null;
         }
@@ -519,7 +520,7 @@ public partial class MenuWindow_Mail : MenuWindow_Base {
         ComDivision.NetMain.SendReqGetDivision(divisionId);
 
         // This uses the same polling rule as ChangeWindow_ApprovalMail: it waits while the result
-        // is -100000 and exits only on RESULT_ALL_OK or 168.
+        // is -100000 and ends on any other value.
         while (true)
         {
             if (ComDivision.NetMain.RecvResult == -100000)
@@ -553,6 +554,7 @@ public partial class MenuWindow_Mail : MenuWindow_Base {
                     refMenuMain.SetCommonDialogMsg(nsMsgEnum.MsgEnumData.eMsgNum.MSG_MESSAGE_DIVISION_NOT_INVITE_REPLY);
                     yield break;
                 }
+                yield break;
             }
 
             yield return null;

@@ -567,8 +567,8 @@ public class MenuWindow_RankingArea : MenuWindow_Base
 
     /// <summary>
     /// This polls RecvResult once per frame. -100000 means the request is still running, 0 means
-    /// success, and 168 means the division was not found. For any other code the loop keeps waiting
-    /// with no timeout, and the state stays at END.
+    /// success, and 168 means the division was not found. Any other code ends the loop and sets the
+    /// state back to IDOL.
     /// </summary>
     IEnumerator ChangeDivisionWindow( int divisionId )
     {
@@ -596,6 +596,11 @@ public class MenuWindow_RankingArea : MenuWindow_Base
                 // When the division is not found, the dialog opens and m_State is set back from
                 // END to IDOL, so list taps work again.
                 nsCommon.Common.InfoDialog.OpenDialog(ComInfoDialog.eType.DIV_RNK_SEARCH_NOT_FOUND);
+                m_State = eStatus.IDOL;
+                yield break;
+            }
+            else
+            {
                 m_State = eStatus.IDOL;
                 yield break;
             }

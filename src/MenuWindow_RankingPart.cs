@@ -843,7 +843,7 @@ public class MenuWindow_RankingPart : MenuWindow_Base
 	private System.Collections.IEnumerator changeDivisionWindow(int divisionId)
     {
         // RecvResult stays -100000 until the response arrives. 0 opens the team screen and 168
-        // shows "not found". Any other result keeps the coroutine polling every frame.
+        // shows "not found". Any other result ends the coroutine without changing scene.
         ComDivision.NetMain.SendReqGetDivision(divisionId);
         while(true)
         {
@@ -882,6 +882,7 @@ public class MenuWindow_RankingPart : MenuWindow_Base
                     nsCommon.Common.InfoDialog.OpenDialog(ComInfoDialog.eType.DIV_RNK_SEARCH_NOT_FOUND);
                     yield break;
                 }
+                yield break;
             }
             yield return null;
         }
