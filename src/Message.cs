@@ -515,7 +515,9 @@ public class Message {
 		hWord.UpdateLocalScale();
 		
 		// 行数を更新
-		AddLargestLineMsgHeightList(hLine, hWord.DispSize);
+		if (m_LargestLineMsgHeightList.Count <= hLine || m_LargestLineMsgHeightList[hLine] < hWord.DispSize) {
+			AddLargestLineMsgHeightList(hLine, hWord.DispSize);
+		}
 		// 縦幅最大値即更新
 		if (m_LargestLineMsgHeightList[hLine] < hWord.DispSize) {
 			m_LargestLineMsgHeightList[hLine] = hWord.DispSize;
@@ -537,7 +539,9 @@ public class Message {
 		hWord.UpdateLocalScale();
 		
 		// 行数を更新
-		AddLargestLineMsgHeightList(hLine, hWord.DispSize);
+		if (m_LargestLineMsgHeightList.Count <= hLine || m_LargestLineMsgHeightList[hLine] < hWord.DispSize) {
+			AddLargestLineMsgHeightList(hLine, hWord.DispSize);
+		}
 		// 縦幅最大値即更新
 		if (m_LargestLineMsgHeightList[hLine] < hWord.DispSize) {
 			m_LargestLineMsgHeightList[hLine] = hWord.DispSize;
