@@ -45,8 +45,8 @@ public class NoahHandler : MonoBehaviour, NoahHandlerInterface
     static bool reconnect = false;
 
     /// <summary>
-    /// One-shot request flags, each cleared once its step is issued. Only req_setguid is re-armed,
-    /// by a reconnect.
+    /// One-shot request flags, each cleared once its step is issued. req_setguid is re-armed by a
+    /// reconnect, req_connect by a resume before any successful connect.
     /// </summary>
     static bool req_connect = true;
     static bool req_setguid = true;
@@ -92,8 +92,9 @@ public class NoahHandler : MonoBehaviour, NoahHandlerInterface
 
         var noah = Noah.Instance;
 
-        // IsReqConnect always returns true, so connect is sent on the first Update only; every
-        // later connect comes from OnApplicationPause.
+        // IsReqConnect always returns true, so connect is sent on the first Update, and again after
+        // a resume that comes before any successful connect; other later connects come from
+        // OnApplicationPause.
         if (req_connect == true && NoahInterface.IsReqConnect() == true)
         {
             req_connect = false;
@@ -118,9 +119,9 @@ public class NoahHandler : MonoBehaviour, NoahHandlerInterface
             }
         }
 
-        // from_noah is read when CreateNewUser first becomes true. A non-referred player finishes
-        // at once; a referred player is retried every frame until SendNoahCommitInfo returns true.
-        if (req_noahuser == true && NoahInterface.CreateNewUser == true)
+        // from_noah is read once CreateNewUser and CommitEnd are both true. A non-referred player
+        // finishes at once; a referred player is retried every frame until SendNoahCommitInfo returns true.
+        if (req_noahuser == true && NoahInterface.CreateNewUser == true && NoahInterface.CommitEnd == true)
         {
             if (from_noah == true)
             {
@@ -158,13 +159,17 @@ public class NoahHandler : MonoBehaviour, NoahHandlerInterface
             var noah = Noah.Instance;
             noah.Resume();
             NoahInterface.DebugLog("[NOAH] OnPause(resume)");
-            // Only after an earlier successful connect. Re-arming req_setguid lets Update send
-            // SetGUID again once CommitEnd is true.
+            // Only after an earlier successful connect; otherwise Update is asked to connect again.
+            // Re-arming req_setguid lets Update send SetGUID again once CommitEnd is true.
             if (reconnect == true)
             {
                 req_setguid = true;
                 noah.Connect(consumer_key, secret_key, action_id);
                 NoahInterface.DebugLog("[NOAH] Reconnect");
+            }
+            else
+            {
+                req_connect = true;
             }
         }
     }
