@@ -537,7 +537,7 @@ public class ScoreDisp
 			draw.UpdateTS(m_Mtx);
 			
 			if(( hAdd == ADD_POINT_1 ) ||
-				( hAdd == ADD_POW_1 ))
+				(( hAdd == ADD_POW_1 )&&( m_Score % 10 != 0 )))
 			{
 				if(i==0)
 				{
