@@ -414,6 +414,7 @@ class ScrollUI2
 		case ScrollUI2.eScrollType.SCROLL_QUEST_NORMAL:
 			this.mContentsViewCount = 6;
 			this.mRelativeScrollBoxPos = new Vector2(0f, 0f);
+			this.mScrollBoxHeight = 163f;
 			this.SetPos(714f, 201f);
 			break;
 		case ScrollUI2.eScrollType.SCROLL_WORLD_SEL:
