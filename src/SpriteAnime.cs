@@ -1157,8 +1157,10 @@ public class SpriteAnime {
         bool lLoopFlg = false;
 
         Color lMeshOfsColor;
-        // This assumes at least one sprite exists. With zero images in the frame, m_Sprite[0] or
-        // the first pass of the loop would be out of range.
+        // A frame with zero images builds no mesh, so nothing is drawn for it.
+        if ( m_Contents[m_CurrentFrame].Image == 0 ) {
+            return 0;
+        }
         Color lOfsColor = m_Sprite[lImageCount].GetOffsetColor();
         Color lBaseColor;
 
