@@ -1061,11 +1061,11 @@ public class StartUp : MonoBehaviour
 						// The folder name is the asset file number padded to three digits.
 						// Example: 5 gives "005/" and 42 gives "042/". Otherwise a positive number
 						// becomes a "_N" file suffix instead of a folder.
-						if(Common.m_AssetFileNo > 100){
+						if(Common.m_AssetFileNo >= 100){
 							folder = Common.m_AssetFileNo.ToString();
 							folder += "/";
 						}
-						else if(Common.m_AssetFileNo > 10){
+						else if(Common.m_AssetFileNo >= 10){
 							folder = "0";
 							folder += Common.m_AssetFileNo.ToString();
 							folder += "/";
