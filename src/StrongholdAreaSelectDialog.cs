@@ -162,6 +162,7 @@ public class StrongholdAreaSelectDialog
 
     public void Open()
     {
+        m_SelectAreaId = -1;
         m_DialogWindow.Open();
     }
 
