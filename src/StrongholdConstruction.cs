@@ -525,10 +525,9 @@ public class StrongholdConstruction
 			if(mFacilityAnmList[mScrollUI.SelectIndex] == 0)
 			{
 				int packId    = nsStronghold.FacilityAnm.GetPackId(mConstructionSelectType,0);
-				// A pack id of 0 is treated as "not ready" and marks the load pending, and the
-				// poll above never completes it, so such a facility shows no preview until the
-				// cursor moves.
-				if(packId == 0 || nsCommon.ComAssetBundle.ComAssetBundleContReadReq(nsSWF_SPRITE_ID.sprite_data.SpriteList[packId]) != 1)
+				// A pack id of 0 has nothing to load, so the animation is created at once;
+				// otherwise an unread bundle marks the load pending for the poll above.
+				if(packId != 0 && nsCommon.ComAssetBundle.ComAssetBundleContReadReq(nsSWF_SPRITE_ID.sprite_data.SpriteList[packId]) != 1)
 				{
 					mAssetBundleLoad = true;
 				}
