@@ -143,6 +143,7 @@ public class StrongholdEventInfo
     public void Start()
     {
         mNextUISequence = eNextUISequence.INVALID;
+        mUseImage = false;
         
         string imageURL = nsStronghold.ComStronghold.EventBattleDetail.imageURL;
         nsCommon.ComDebugLog.Log("EventInfoLogImageURL:" + imageURL);
@@ -223,7 +224,7 @@ public class StrongholdEventInfo
             scrollMessageCnt += 2;
             cardCnt = 0;
         }
-        else if (nsStronghold.ComStronghold.EventBattleDetail.cardList != null)
+        else if (nsStronghold.ComStronghold.EventBattleDetail.cardList != null && nsStronghold.ComStronghold.EventBattleDetail.cardList.Length > 0)
         {
             cardCnt = nsStronghold.ComStronghold.EventBattleDetail.cardList.Length;
             // This is the number of rows of three cards, rounded up. For example, 7 cards give 3
