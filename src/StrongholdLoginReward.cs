@@ -373,12 +373,13 @@ public class StrongholdLoginReward
             case eSequence.RECV_WAIT:
                 if (nsStronghold.ComStronghold.NetMain.GetQueCount() == 0)
                 {
-                    // When the login claim brings back no result, the popup ends without a dialog,
-                    // and CloseUI is not called here.
+                    // When the login claim brings back no result, the popup ends without a dialog
+                    // and closes here.
                     if ((mUIMode == eUIMode.DEFAULT)
                             && (nsStronghold.ComStronghold.LoginRewardGet == null))
                     {
                         mSequence = eSequence.END;
+                        CloseUI();
                         break;
                     }
 
@@ -1014,7 +1015,13 @@ public class StrongholdLoginReward
         // Same batch range as the get button, but it always sends login reward ids with the mail
         // flag off, so it only fits the login bonus list.
         int rewardSum = mRewardIndex - mRewardNum;
-        for (int i = rewardSum; i < mRewardIndex; ++i)
+        int rewardEnd = mRewardIndex;
+        if (!nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_LOGIN_REWARD))
+        {
+            rewardSum = mRewardIndex;
+            rewardEnd = mRewardIndex + 1;
+        }
+        for (int i = rewardSum; i < rewardEnd; ++i)
         {
             nsStronghold.ComStronghold.NetMain.SendNetLoginRewardGet((long)nsStronghold.ComStronghold.LoginRewardInfo.rewardList[i].id, false);
         }
