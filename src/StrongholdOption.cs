@@ -104,9 +104,9 @@ public class StrongholdOption
 		else if (mBgmDragFlag) {
 			short lPosX, lPosY;
 			nsCommon.Common.GetTouchPos2d(out lPosX, out lPosY);
-			// A touch X of 458 gives (458 - 308) / 300 = 0.5, which is stored as 50. There is no
-			// upper clamp here, so X past 608 gives a value over 1.
-			mBgmVolume = Mathf.Max((lPosX - VOLUME_X) / VOLUME_WIDTH, 0f);
+			// A touch X of 458 gives (458 - 308) / 300 = 0.5, which is stored as 50. X past 608
+			// is held at 1.
+			mBgmVolume = Mathf.Clamp01((lPosX - VOLUME_X) / VOLUME_WIDTH);
 			mFlashUI.PlayPerFrameFromLabel(mAnmList[(int)eAnm.ANM_VOLUME_BGM], 0, 1, mBgmVolume);
 			nsCommon.ComOption.SetBgmVolOnly((int)(mBgmVolume * VOLUME_DIV));
 			nsCommon.Common.GetComSound().SetBGMVolume();
@@ -129,7 +129,7 @@ public class StrongholdOption
 		else if (mSeDragFlag) {
 			short lPosX, lPosY;
 			nsCommon.Common.GetTouchPos2d(out lPosX, out lPosY);
-			mSeVolume = Mathf.Max((lPosX - VOLUME_X) / VOLUME_WIDTH, 0f);
+			mSeVolume = Mathf.Clamp01((lPosX - VOLUME_X) / VOLUME_WIDTH);
 			mFlashUI.PlayPerFrameFromLabel(mAnmList[(int)eAnm.ANM_VOLUME_SE], 0, 1, mSeVolume);
 			nsCommon.ComOption.SetSeVol((int)(mSeVolume * VOLUME_DIV));
 			
@@ -151,7 +151,7 @@ public class StrongholdOption
 			else if (mVoiceDragFlag) {
 				short lPosX, lPosY;
 				nsCommon.Common.GetTouchPos2d(out lPosX, out lPosY);
-				mVoiceVolume = Mathf.Max((lPosX - VOLUME_X) / VOLUME_WIDTH, 0f);
+				mVoiceVolume = Mathf.Clamp01((lPosX - VOLUME_X) / VOLUME_WIDTH);
 				mFlashUI.PlayPerFrameFromLabel(mAnmList[(int)eAnm.ANM_VOLUME_VOICE], 0, 1, mVoiceVolume);
 				nsCommon.ComOption.SetVoiceVol((int)(mVoiceVolume * VOLUME_DIV));
 				
