@@ -643,11 +643,14 @@ public class StrongholdPoolCardCtrl
 			// 移動とロックがある場合は、ロックと削除を送信してから処理。
 			/////////////////////////////////////////////////////
 			// 送信用データ入れる
-			_SendTakeOutCard(_idList);
-			// ロックが変わっていたら送信
-			mSequence = eSequence.SEQUENCE_LOCKRECVWAIT_TAKEOUT;
-			
-			return true;
+			if (_SendTakeOutCard(_idList))
+			{
+				// ロックが変わっていたら送信
+				mSequence = eSequence.SEQUENCE_LOCKRECVWAIT_TAKEOUT;
+				return true;
+			}
+			mSequence = eSequence.SEQUENCE_LOCKRECVWAIT;
+			return false;
 		}
 		/////////////////////////////////////////////////////////////////
 		// 移動のみ
@@ -727,10 +730,14 @@ public class StrongholdPoolCardCtrl
 		// 送信前チェック
 		if (_SendLockCard())
 		{
-			_SendSellCard(_idList);
-			// ロックが変わっていたら送信
-			mSequence = eSequence.SEQUENCE_LOCKRECVWAIT_SELL;
-			return true;
+			if (_SendSellCard(_idList))
+			{
+				// ロックが変わっていたら送信
+				mSequence = eSequence.SEQUENCE_LOCKRECVWAIT_SELL;
+				return true;
+			}
+			mSequence = eSequence.SEQUENCE_LOCKRECVWAIT;
+			return false;
 		}
 		if (_SendSellCard(_idList))
 		{
