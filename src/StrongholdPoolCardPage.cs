@@ -102,7 +102,7 @@ public class StrongholdPoolCardPage
     }
     /// <summary>
     /// When anim_base_id is not -1, that id is stored as ANM_SHOP_BASE as is and SetData loading
-    /// starts at index 3 (ANM_RETURN), so the entries below 3 are not built by the loop.
+    /// starts at index 1 (ANM_PREV), so only the base entry is not built by the loop.
     /// </summary>
     public void Start(int anim_base_id, StrongholdPoolCardCtrl _cardCtrl)
     {
@@ -115,7 +115,7 @@ public class StrongholdPoolCardPage
         if (anim_base_id != -1)
         {
             mAnmList[(int)eAnm.ANM_SHOP_BASE] = anim_base_id;
-            ix = 3;
+            ix = 1;
         }
         for (int i = ix; i < (int)eAnm.ANM_NUM; i++)
         {
