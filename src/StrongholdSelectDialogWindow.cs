@@ -64,10 +64,10 @@ public class StrongholdSelectDialogWindow : MonoBehaviour
 		{
 			return this.m_window;
 		}
-		// Setting the same size again does not reload the window texture.
+		// Setting the same size again does not reload a window texture already loaded.
 		set
 		{
-			if (this.m_window == value)
+			if (this.m_window == value && this.m_WindowTexture != null)
 			{
 				return;
 			}
