@@ -294,10 +294,10 @@ public class StrongholdTutorial
 
         mTutorialReminder = false;
 
-        // When an object is created mid-chapter (step moved past start), the current step's arrows
-        // and text are rebuilt. This is skipped when the step is still the start step, which is
-        // also true for NONE.
-        if (mStartStep != mStep)
+        // When an object is created mid-chapter (step moved past start, or the start step already
+        // shown in the main sequence), the current step's arrows and text are rebuilt. It is skipped
+        // for a start step not yet shown, which is also true for NONE.
+        if (mStartStep != mStep || eSequence.SEQUENCE_MAIN == mSequence)
         {
             UpdateInit();
         }
