@@ -149,8 +149,11 @@ public class UIBase
 		if (m_child.Contains (_ui)) {
 			return;
 		}
-		// A node already under another parent is not removed from that parent's list, so it would
-		// be linked from both.
+		// A node already under another parent is removed from that parent's list first, so it is
+		// linked from only one.
+		if (_ui.m_parent != null) {
+			_ui.m_parent.RemoveChild (_ui);
+		}
 		_ui.SetParent (this);
 		m_child.Add(_ui);
 		_ui.UpdateReq();
