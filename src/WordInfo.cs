@@ -69,7 +69,7 @@ public class WordInfo : WordInfoBase
 		// The base call stores the string first; CreatePrefab then reuses the existing object and
 		// only changes its text.
 		CreatePrefab(hText);
-		SetPos (m_Pos.x, m_Pos.y);
+		m_TransForm.position = new Vector3( m_Pos.x , m_Pos.y , 0 );
 	}
 
 	/// <summary>
