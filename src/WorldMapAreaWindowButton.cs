@@ -126,7 +126,7 @@ public class WorldMapAreaWindowButton
 	private void SetEnableButton(eBtnIdx hIdx, ulong hEnableBit, bool hFlag) {
 		
 		// This is indexed by eBtnIdx and holds five entries for four buttons.
-		int[] hBtnFrame					= new int[]{ 2105, 2105, 2105, 2104, 2104 };
+		int[] hBtnFrame					= new int[]{ 2105, 2105, 2104, 2104, 2104 };
 		int hBtnBoneResID				= 2280;
 		// The on and off tables hold only two entries, so REPLACE works only for BTN_DECK_EDIT and
 		// BTN_MISSION. Any other index throws IndexOutOfRangeException.
