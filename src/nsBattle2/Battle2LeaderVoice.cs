@@ -297,9 +297,9 @@ namespace nsBattle2
                 }
 
                 m_SeAssetNo[voiceNo] = assetNo;
-                // The step counter rises only for rows that load. Rows skipped with -1 don't
-                // count, so a resume can begin before an already loaded row.
-                m_SeAssetLoadStep++;
+                // The step counter moves past each row that loads, so a resume begins after the
+                // last loaded row.
+                m_SeAssetLoadStep = voiceNo + 1;
 
                 if(m_LeaderVoiceTbl[voiceNo, (int)eTable.SE_NO] >= 100){
                     // Pads the number to 3 digits. Example: 7 gives "vo007_0", and clip names
