@@ -305,9 +305,9 @@ namespace nsBattle2
                         break;
 
                     case eChanceStep.eSEND:
-                        // The default battle type uses the chance-battle reply format. Any other
-                        // type, including CHANCE, reads the big-boss reply.
-                        if (this.m_BattleType == default(nsCommon.eBattleType))
+                        // A chance battle reads the big-boss reply format. Any other type reads
+                        // the chance-battle reply, matching the request sent in the start step.
+                        if (this.m_BattleType != nsCommon.eBattleType.CHANCE)
                         {
                             this.Battle2NetBattleMainContChanceStepSend();
                         }
