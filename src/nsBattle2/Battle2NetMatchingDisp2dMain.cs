@@ -617,7 +617,7 @@ namespace nsBattle2 {
 			{
 				// y counts down once for each open entry in the group, so the entry picked is the
 				// (y+1)-th open candidate in index order.
-				y = UnityEngine.Random.Range( 0, x - 1 );
+				y = UnityEngine.Random.Range( 0, x );
 				for( i = 0; i < 6; i++ )
 				{
 					if( tmpList[ i ] >= 0 )
@@ -648,7 +648,7 @@ namespace nsBattle2 {
 			}
 			if( x > 0 )
 			{
-				y = UnityEngine.Random.Range( 0, x - 1 );
+				y = UnityEngine.Random.Range( 0, x );
 				j = 6;
 				for( i = 0; i < 6; i++ )
 				{
@@ -685,7 +685,7 @@ namespace nsBattle2 {
 			{
 				if( x > 0 )
 				{
-					y = UnityEngine.Random.Range( 0, x - 1 );
+					y = UnityEngine.Random.Range( 0, x );
 					j = 12;
 					for( i = 0; i < 9; i++ )
 					{
@@ -748,7 +748,7 @@ namespace nsBattle2 {
 				}
 				if( x > 0 )
 				{
-					y = UnityEngine.Random.Range( 0, x - 1 );
+					y = UnityEngine.Random.Range( 0, x );
 					for( i = 0; i < 6; i++ )
 					{
 						if( tmpList[ i ] >= 0 )
@@ -781,7 +781,7 @@ namespace nsBattle2 {
 				}
 				if( x > 0 )
 				{
-					y = UnityEngine.Random.Range( 0, x - 1 );
+					y = UnityEngine.Random.Range( 0, x );
 					j = 6;
 					for( i = 0; i < 6; i++ )
 					{
@@ -820,7 +820,7 @@ namespace nsBattle2 {
 			{
 				if( m_EnDataList[ k ] < 0 && x > 0 )
 				{
-					y = UnityEngine.Random.Range( 0, x - 1 );
+					y = UnityEngine.Random.Range( 0, x );
 					j = 12;
 					for( i = 0; i < 9; i++ )
 					{
@@ -854,7 +854,7 @@ namespace nsBattle2 {
 				//入替
 				for( i = 0; i < takuNum; i++ )
 				{
-					x = UnityEngine.Random.Range( 0, takuNum - 1 );
+					x = UnityEngine.Random.Range( 0, takuNum );
 					y = m_EnDataList[ x ];
 					m_EnDataList[ x ] = m_EnDataList[ i ];
 					m_EnDataList[ i ] = y;
@@ -918,7 +918,7 @@ namespace nsBattle2 {
 			}
 			if( x > 0 )
 			{
-				y = UnityEngine.Random.Range( 0, x - 1 );
+				y = UnityEngine.Random.Range( 0, x );
 				for( i = 0; i < 6; i++ )
 				{
 					if( tmpList[ i ] >= 0 )
@@ -949,7 +949,7 @@ namespace nsBattle2 {
 			}
 			if( x > 0 )
 			{
-				y = UnityEngine.Random.Range( 0, x - 1 );
+				y = UnityEngine.Random.Range( 0, x );
 				j = 6;
 				for( i = 0; i < 6; i++ )
 				{
@@ -982,7 +982,7 @@ namespace nsBattle2 {
 			}
 			if( x > 0 )
 			{
-				y = UnityEngine.Random.Range( 0, x - 1 );
+				y = UnityEngine.Random.Range( 0, x );
 				j = 12;
 				for( i = 0; i < 6; i++ )
 				{
@@ -1015,7 +1015,7 @@ namespace nsBattle2 {
 			}
 			if( x > 0 )
 			{
-				y = UnityEngine.Random.Range( 0, x - 1 );
+				y = UnityEngine.Random.Range( 0, x );
 				j = 18;
 				for( i = 0; i < 6; i++ )
 				{
@@ -1075,7 +1075,7 @@ namespace nsBattle2 {
 				}
 				if( x > 0 )
 				{
-					y = UnityEngine.Random.Range( 0, x - 1 );
+					y = UnityEngine.Random.Range( 0, x );
 					for( i = 0; i < 6; i++ )
 					{
 						if( tmpList[ i ] >= 0 )
@@ -1108,7 +1108,7 @@ namespace nsBattle2 {
 				}
 				if( x > 0 )
 				{
-					y = UnityEngine.Random.Range( 0, x - 1 );
+					y = UnityEngine.Random.Range( 0, x );
 					j = 6;
 					for( i = 0; i < 6; i++ )
 					{
@@ -1143,7 +1143,7 @@ namespace nsBattle2 {
 			// lower group fills any empty slot.
 			if( m_EnDataList[ 2 ] < 0 && x > 0 )
 			{
-				y = UnityEngine.Random.Range( 0, x - 1 );
+				y = UnityEngine.Random.Range( 0, x );
 				j = 12;
 				for( i = 0; i < 6; i++ )
 				{
@@ -1176,7 +1176,7 @@ namespace nsBattle2 {
 			}
 			if( m_EnDataList[ 3 ] < 0 && x > 0 )
 			{
-				y = UnityEngine.Random.Range( 0, x - 1 );
+				y = UnityEngine.Random.Range( 0, x );
 				j = 18;
 				for( i = 0; i < 6; i++ )
 				{
@@ -1207,7 +1207,7 @@ namespace nsBattle2 {
 				//入替
 				for( i = 0; i < takuNum; i++ )
 				{
-					x = UnityEngine.Random.Range( 0, takuNum - 1 );
+					x = UnityEngine.Random.Range( 0, takuNum );
 					y = m_EnDataList[ x ];
 					m_EnDataList[ x ] = m_EnDataList[ i ];
 					m_EnDataList[ i ] = y;
