@@ -979,14 +979,14 @@ namespace nsCommon
         public static bool ComLoadGetWwwToData(ref short[] adr, WWW www, DbReqTbl list, int level)
         {
             int max, pos;
-            pos = (level) * list.m_ParamNum * 4;
+            pos = (level) * list.m_ParamNum * 2;
             if (pos >= www.size)
                 return (false);
             for (max = 0; max < list.m_ParamNum; max++)
             {
                 adr[max] = (short)(www.bytes[pos]);
                 adr[max] += (short)(www.bytes[pos + 1] << 8);
-                pos += 4;
+                pos += 2;
             }
             return (true);
         }
