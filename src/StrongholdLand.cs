@@ -453,8 +453,8 @@ public class StrongholdLand
             Vector2 posDiff = touchInput.GetDragDiff();
             // The drag distance is converted from device pixels to the 800x480 virtual screen that
             // every other coordinate here uses.
-            posDiff.x = posDiff.x * 800f / Common.ScreenWidth;
-            posDiff.y = posDiff.y * 480f / Common.ScreenHeight;
+            posDiff.x = posDiff.x / Common.ResolScaleRatio;
+            posDiff.y = posDiff.y / Common.ResolScaleRatio;
 
             // スクロール更新を監視するために
             Vector2 oldBgScrollPos = new Vector2(this.mBgScrollPos.x, this.mBgScrollPos.y);

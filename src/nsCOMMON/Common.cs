@@ -1355,8 +1355,8 @@ namespace nsCommon
       Vector2 ipt = GetTouchInput().GetPosition();
       ipt.y = Screen.height - ipt.y;
       
-			ipt.x = ipt.x * RESOL_2D_BASE_WID / ScreenWidth;
-			ipt.y = ipt.y * RESOL_2D_BASE_HEI / ScreenHeight;
+			ipt.x = (ipt.x - m_ResolPosOffset.x) / m_ResolScaleRatio;
+			ipt.y = (ipt.y - m_ResolPosOffset.y) / m_ResolScaleRatio;
 			
       x1 = (short)(ipt.x);
       y1 = (short)(ipt.y);
