@@ -193,7 +193,7 @@ namespace nsCommon
                 {
                     if( m_SortList[ cnt, SORT_LIST_DATA ] == ( -1 ) ) continue;
 
-                    long ltmp2 = Param2Common.Param2CommonGetParamCard( cnt ).GetParam( 0 );
+                    long ltmp2 = m_CollectionFlg ? Param2Common.Param2CommonGetParamCard( cnt ).GetParam( 0 ) : ComUser.ComUserGetOwner2Card( (int)m_SortList[ cnt, SORT_LIST_CARD_NO ] ).GetMasterCard().GetParam( 0 );
                     long ltmp3;
 
                     if( sort_num1 == 1 )
