@@ -616,7 +616,7 @@ namespace nsCommon {
                 }
                 else {
                     if( Common.GetProgOpenNo( 1 ) ) {
-                        m_Message[ 0 ].SetMessage( ComGame.GetAssistName( num6, owner.GetParam( 6 ) ), 494, 145 );
+                        m_Message[ 0 ].SetMessage( ComGame.GetAssistName( num6, owner.GetParam( 7 ) ), 494, 145 );
                     }
                     else {
                         m_Message[ 0 ].SetMessage( ComGame.GetAssistName( num6 ), 494, 145 );
