@@ -90,7 +90,7 @@ namespace nsCommon
 				// キャラ重複禁止
 				if( arena_data.GetCharaForbid() )
 				{
-					if( deck_no <= 0 )
+					if( deck_no < 0 )
 					{
 						for( int i = 0; i < COMP_LIST_MAX_NUM; i++ )
 						{
