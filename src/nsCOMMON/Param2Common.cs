@@ -517,14 +517,13 @@ namespace nsCommon
                 int num3 = 0;
                 while (num3 < num2)
                 {
-                    // Only the first m_LoadEvLeaderMax batch positions are stored; any later
-                    // record goes into a scratch array and is thrown away. The store index is the
-                    // position within the batch, not the running counter, so a second batch writes
-                    // over the first one's slots.
-                    if (num3 < m_LoadEvLeaderMax)
+                    // Only the first m_LoadEvLeaderMax records are stored; any later record goes
+                    // into a scratch array and is thrown away. The store index is the running
+                    // counter, so each batch carries on where the previous one stopped.
+                    if (m_LoadEvLeaderNum < m_LoadEvLeaderMax)
                     {
-                        m_EvLeaderData[num3] = new int[5];
-                        num = ComLoad.EventLeaderDataLoad(ref m_EvLeaderData[num3], m_LoadEvLeaderNum + 1);
+                        m_EvLeaderData[m_LoadEvLeaderNum] = new int[5];
+                        num = ComLoad.EventLeaderDataLoad(ref m_EvLeaderData[m_LoadEvLeaderNum], m_LoadEvLeaderNum + 1);
                     }
                     else
                     {
