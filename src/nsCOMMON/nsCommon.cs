@@ -717,11 +717,11 @@ internal static class HttpAdrData
         // ネイティブアプリ
         if( Common.CheckIos() )
         {
-            Application.OpenURL( m_PrivilixMoneyUrl[(int)RaillessData.m_SelectServerNo] );
+            Application.OpenURL( m_PrivilixMoneyUrl[Math.Min( (int)RaillessData.m_SelectServerNo, m_PrivilixMoneyUrl.Length - 1 )] );
         }
         else if( Common.CheckPhone() )
         {
-            Application.OpenURL( m_PrivilixMoneyUrl[(int)RaillessData.m_SelectServerNo] );
+            Application.OpenURL( m_PrivilixMoneyUrl[Math.Min( (int)RaillessData.m_SelectServerNo, m_PrivilixMoneyUrl.Length - 1 )] );
         }
         // UnityWebPlayer版
         else
@@ -739,15 +739,15 @@ internal static class HttpAdrData
         // ネイティブアプリ
         if( Common.CheckIos() )
         {
-            Application.OpenURL( m_PrivilixHelpUrl[(int)RaillessData.m_SelectServerNo] );
+            Application.OpenURL( m_PrivilixHelpUrl[Math.Min( (int)RaillessData.m_SelectServerNo, m_PrivilixHelpUrl.Length - 1 )] );
         }
         else if( Common.CheckPhone() )
         {
-            Application.OpenURL( m_PrivilixHelpUrl[(int)RaillessData.m_SelectServerNo] );
+            Application.OpenURL( m_PrivilixHelpUrl[Math.Min( (int)RaillessData.m_SelectServerNo, m_PrivilixHelpUrl.Length - 1 )] );
         }
         else if( Common.CheckWindows() )
         {
-            Application.OpenURL( m_PrivilixHelpUrl[(int)RaillessData.m_SelectServerNo] );
+            Application.OpenURL( m_PrivilixHelpUrl[Math.Min( (int)RaillessData.m_SelectServerNo, m_PrivilixHelpUrl.Length - 1 )] );
         }
         // UnityWebPlayer版
         else
