@@ -738,10 +738,13 @@ namespace nsCharacter
             //ヴァルキリーチェンジ
             if (playFrame == 0)
             {
-                cbStepSkip = ChangeSkipValkyria;
                 // The activation value read at frame 0 decides whether this unit changes form; any
                 // value other than NONE sets changeFormFlg on the same frame.
                 changeFormType = (eChangeForm)playMain.Battle2PlayMainGetValkyriaActivation(team_no, card_index);
+                if (changeFormType != eChangeForm.NONE)
+                {
+                    cbStepSkip = ChangeSkipValkyria;
+                }
             }
 
             //ヴァルキリー状態確認
