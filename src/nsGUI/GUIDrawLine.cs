@@ -27,12 +27,15 @@ namespace nsGUI
         /// <param name="thickness">太さ</param>
         public static void DrawColorLine(Vector2 start, Vector2 end, Color color, int thickness)
         {
-            // The texture is rebuilt only when the colour changes; alternating colours creates a
-            // new texture on every call.
+            // The texture is recoloured only when the colour changes; one texture is created
+            // and reused for every colour.
             if ((null == lineTexture) || (lineColor != color))
             {
                 lineColor = color;
-                lineTexture = new Texture2D(1, 1);
+                if (null == lineTexture)
+                {
+                    lineTexture = new Texture2D(1, 1);
+                }
                 lineTexture.SetPixel(0, 0, lineColor);
 
                 lineTexture.wrapMode = TextureWrapMode.Repeat;
