@@ -100,7 +100,7 @@ namespace nsMath
 
             m[0, 0] = cosZ; m[0, 1] = -sinZ; m[0, 2] = 0; m[0, 3] = 0;
             m[1, 0] = sinZ; m[1, 1] = cosZ; m[1, 2] = 0; m[1, 3] = 0;
-            m[2, 0] = 0; m[2, 1] = 0; m[2, 2] = 0; m[2, 3] = 0;
+            m[2, 0] = 0; m[2, 1] = 0; m[2, 2] = 1; m[2, 3] = 0;
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace nsMath
 
             m[0, 0] = cosZ * hScl.x; m[0, 1] = -sinZ * hScl.y; m[0, 2] = 0;
             m[1, 0] = sinZ * hScl.x; m[1, 1] = cosZ * hScl.y; m[1, 2] = 0;
-            m[2, 0] = 0; m[2, 1] = 0; m[2, 2] = 0;
+            m[2, 0] = 0; m[2, 1] = 0; m[2, 2] = 1;
 
             m[0, 3] = hTrs.x;
             m[1, 3] = hTrs.y;
