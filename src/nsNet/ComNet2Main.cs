@@ -48,6 +48,7 @@ namespace nsNet {
 			m_ParamType = param_type;
 			// A null array leaves the previous request's values in place; an array longer than
 			// SEND_DATA_MAX (16) throws.
+			System.Array.Clear(m_SendParamList, 0, m_SendParamList.Length);
 			if(send_data!=null)
 				send_data.CopyTo(m_SendParamData, 0);
 		} // public void SetCueRequest()

@@ -47,6 +47,7 @@ public class ComNetBaseQue{
 		id = mNextId ++;
 		state = eState.WAIT;
 		this.paramType = paramType;
+		Array.Clear( this.sendParamList, 0, this.sendParamList.Length );
 		
 		if( sendParamData != null ){
 			// Copies into the fixed 16-entry buffer, so more than 16 values throws; entries past
