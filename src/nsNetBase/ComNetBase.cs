@@ -97,11 +97,12 @@ public abstract class ComNetBase{
 			}
 
 			if( mAccessQue.state == ComNetBaseQue.eState.COMPLETE ){
-				// Shifts every slot down one and recycles slot 0 at the end, assuming the
-				// completed request sat at the head.
-				ComNetBaseQue temp = mCue[ 0 ];
+				// Shifts every slot after the completed one down one and recycles the completed
+				// slot at the end.
+				int idx = Array.IndexOf( mCue, mAccessQue );
+				ComNetBaseQue temp = mCue[ idx ];
 				
-				for( int j = 0; j < DB_REQUEST_MAX - 1; j ++ ){
+				for( int j = idx; j < DB_REQUEST_MAX - 1; j ++ ){
 					mCue[ j ] = mCue[ j + 1 ];
 				}
 				mCue[ DB_REQUEST_MAX - 1 ] = temp;
@@ -138,7 +139,7 @@ public abstract class ComNetBase{
 
             // Validation
             // 終わってないのにIDが進みすぎたら警告してNULL化
-            if (mCue[no1].id < mNextSendId && mCue[no1].state != ComNetBaseQue.eState.COMPLETE)
+            if (mCue[no1].id < mNextSendId && mCue[no1].state != ComNetBaseQue.eState.COMPLETE && mCue[no1].state != ComNetBaseQue.eState.UPDATE)
             {
                 if (mCue[no1].state == ComNetBaseQue.eState.UPDATE)
                 {
