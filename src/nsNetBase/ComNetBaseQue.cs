@@ -61,12 +61,14 @@ public class ComNetBaseQue{
 		state = eState.WAIT;
 		this.paramType = paramType;
 		
-		// Lists are only cleared when the first slot holds one, on the assumption that all slots
-		// are filled together.
+		// Lists are only cleared when the first slot holds one; empty slots and lists passed in
+		// again are skipped.
 		if( this.sendParamList[ 0 ] != null ){
 			for( int no1 = 0; no1 < this.sendParamList.Length; no1 ++ ){
-				this.sendParamList[ no1 ].Clear();
-				this.sendParamList[ no1 ].Capacity = 0;
+				if( this.sendParamList[ no1 ] != null && Array.IndexOf( sendParamList, this.sendParamList[ no1 ] ) < 0 ){
+					this.sendParamList[ no1 ].Clear();
+					this.sendParamList[ no1 ].Capacity = 0;
+				}
 			}
 		}
 		// Copies the caller's list references, not the lists, so the caller and this slot share
