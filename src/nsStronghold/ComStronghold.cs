@@ -1469,7 +1469,7 @@ namespace nsStronghold{
 		//アイテムイメージ番号を取得
 		public static StrongholdNetParamItemImageData.stItemImageData GetItemImageData(int itemId){
 			for(int loop = 0; loop < mImageItemList.itemList.Length; loop++){
-				if(mImageItemList.productList[loop].id == itemId){
+				if(mImageItemList.itemList[loop].id == itemId){
 					return mImageItemList.itemList[loop];
 				}
 			}
