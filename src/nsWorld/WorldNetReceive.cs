@@ -62,7 +62,7 @@ public class WorldNetReceive {
 		if( hErrCode == 4 || hErrCode == 5 || hErrCode == 11 || hErrCode == 31 
 			 || hErrCode == 33 || hErrCode == 29 || hErrCode == 16 
 			 || hErrCode == 405 
-			 || hErrCode == 406 ) {
+			 || hErrCode == 406 || hErrCode == 1 || hErrCode == 44 ) {
 			
 			return false;		// ログアウトシーンに行かない
 		}
