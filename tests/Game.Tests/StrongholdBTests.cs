@@ -505,5 +505,18 @@ namespace Game.Tests
 			Assert.Equal(-1, run.Server.IndexOf("POST /gallia_bt/area/getAreaList ", rise));
 			Assert.DoesNotContain("[Exception]", run.Game);
 		}
+
+		// example/taps-options.txt with the sound effects bar dragged past its right end: the volume
+		// stops at 100.
+		[Fact]
+		public void OptionsSoundBarDraggedPastItsEndKeepsTheFullVolume()
+		{
+			string taps = Path.Combine(Path.GetTempPath(), "taps-options-" + Guid.NewGuid().ToString("N") + ".txt");
+			File.WriteAllText(taps, File.ReadAllText(Path.Combine(JobRun.Root(), "example", "taps-options.txt")).Replace("1050 58 10", "1050 drag 58 10 700 10 5"));
+			string data = Path.Combine(Path.GetTempPath(), "job-test-" + Guid.NewGuid().ToString("N"));
+			JobRun run = JobRun.RunIn(data, taps, 1150);
+			Assert.Contains("\"m_SeVol\":\"100\"", File.ReadAllText(Path.Combine(data, "persistent", "playerprefs.json")));
+			Assert.DoesNotContain("[Exception]", run.Game);
+		}
 	}
 }
