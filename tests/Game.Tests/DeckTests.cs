@@ -393,6 +393,37 @@ namespace Game.Tests
 			Assert.True(rule("Leader", 0));
 		}
 
+		// An arena that forbids a character twice: the leader (slot 0) may move to another slot, a second card of
+		// its character may not come in.
+		[Fact]
+		public void TheArenaCharaRuleLetsTheLeaderMoveAndRefusesASecondOfItsCharacter()
+		{
+			Cards();
+			int prog = (int)S("nsCommon.Common", "m_ProgOpenNo");
+			S("nsCommon.Common", "m_ProgOpenNo", prog | 1024);
+			object ids = S("ComCharaIdList", "m_IdData"), arena = nsStronghold.ComArena.ArenaInfo;
+			S("ComCharaIdList", "m_IdData", Array.CreateInstance(G.GetType("ComCharaIdData"), 1));	// one character for all cards
+			nsStronghold.ComArena.ArenaInfo = new nsStronghold.StrongholdNetParamArenaInfo { arenaInfo = new nsStronghold.ArenaFormatData {
+				arenaJoinDeckConList = new[] { new nsStronghold.LimitData { joinDeckConType = 6, joinDeckConParamList = new int[0] } } } };
+			try
+			{
+				DeckManagerDisp2dMain d = Screen(new DeckManagerNet(m_Db), DeckManagerScene.eSceneType.eDECK_ARENA);
+				I(d, "DeckManagerDisp2dMainSetDeckCard", 0, 0, false);
+				S("nsCommon.ComOption", "SetCardSortType", 0, 0, 1);
+				List(d).DeckManagerDisp2dCardListContSort();
+				Func<int, int> at = card => Enumerable.Range(0, 7).First(n => List(d).DeckManagerDisp2dCardListGetSortCardNo(n) == card);
+				I(d, "m_DeckListSelectNo", 2);
+				Assert.False((bool)I(d, "DeckManagerDisp2dMainChkDispCardArena", at(0)));
+				Assert.True((bool)I(d, "DeckManagerDisp2dMainChkDispCardArena", at(1)));
+			}
+			finally
+			{
+				S("nsCommon.Common", "m_ProgOpenNo", prog);
+				S("ComCharaIdList", "m_IdData", ids);
+				nsStronghold.ComArena.ArenaInfo = (nsStronghold.StrongholdNetParamArenaInfo)arena;
+			}
+		}
+
 		[Fact]
 		public void TheSortDialogsChoiceOrdersAndFiltersTheCardList()
 		{
