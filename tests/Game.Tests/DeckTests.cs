@@ -329,6 +329,33 @@ namespace Game.Tests
 			Assert.Equal(480, card.GetTotalPower());	// rebuilt from the new master card
 		}
 
+		// A base card with an assist and no order: the compose screen names the assist with its level.
+		[Fact]
+		public void TheComposeBaseCardsAssistIsNamedWithItsLevel()
+		{
+			Cards();
+			Owner2Card card = (Owner2Card)S("nsCommon.ComUser", "ComUserGetOwner2Card", 0);
+			card.m_Param[Owner2Card.ASSIST_ID] = 2;
+			card.m_Param[Owner2Card.ASSIST_LEVEL] = 3;
+			int prog = (int)S("nsCommon.Common", "m_ProgOpenNo");
+			object assist = S("nsCommon.Param2Common", "m_Assist");
+			S("nsCommon.Common", "m_ProgOpenNo", prog | 1);
+			S("nsCommon.Param2Common", "m_Assist", (object)Enumerable.Range(0, 4).Select(i => new Param2Assist()).ToArray());
+			I(S("nsCommon.Common", "GetMessageLoader"), "m_MsgParam", (object)Enumerable.Range(0, 8000).Select(i => new MessageLoader.MessageParam()).ToArray());	// the assist's detail text
+			try
+			{
+				DeckManagerDisp2dMain d = Screen(new DeckManagerNet(m_Db), DeckManagerScene.eSceneType.eCARD_COMPO);
+				d.DeckManagerDisp2dMainSetCompoCardNo(0, 0);
+				I(d, "DeckManagerDisp2dMainSetDispCompoOrderStatusDisp");
+				Assert.EndsWith("3", (string)I(((Array)I(d, "m_Message")).GetValue(0), "m_Message"));
+			}
+			finally
+			{
+				S("nsCommon.Common", "m_ProgOpenNo", prog);
+				S("nsCommon.Param2Common", "m_Assist", assist);
+			}
+		}
+
 		[Fact]
 		public void LockSendsGardCardAndAFailedReplyKeepsItsCodeAndIsSentAgain()
 		{
