@@ -321,6 +321,31 @@ namespace Game.Tests
 				Assert.Equal(scene != ComGMenu.eScene.BASE_CAMP, menu.ChkNextSceneWait());
 			}
 		}
+
+		// A second scene button pressed while the fade-out for the first runs leaves the chosen scene.
+		[Fact]
+		public void GlobalMenuKeepsTheSceneChosenFirst()
+		{
+			using (MenuGame game = new MenuGame("gallia_sh/system/getGlobalMenuList",
+				"{\"result\":0,\"bannerList\":[{\"type1\":0,\"type1str\":\"News\",\"type2\":0,\"webAdr\":\"http://news.invalid\"}]}"))
+			{
+				game.OpenFeature(128);
+				ComGMenu menu = GameObject.Find("CommonObject").GetComponent<ComGMenu>();
+				menu.m_GuiSkin = ScriptableObject.CreateInstance<GUISkin>();
+				menu.m_GuiSkin.customStyles = new GUIStyle[64];
+				for (int i = 0; i < 64; i++) menu.m_GuiSkin.customStyles[i] = new GUIStyle();
+				menu.SetUseSceneFlg(true, ComGMenu.eScene.BASE_CAMP);
+				game.Run(() => false, null, 10);
+				Engine.FeedTap(10, 480 - 240);
+				Assert.True(game.Run(() => game.Log.Contains("POST /gallia_sh/system/getGlobalMenuList")));
+				game.Run(() => false, null, 20);
+				Engine.FeedTap(450, 480 - 300);
+				game.Run(() => false, null, 2);
+				Engine.FeedTap(655, 480 - 148);
+				Assert.True(game.Run(menu.ChkNextSceneWait));
+				Assert.Equal(ComGMenu.eScene.DIVISION, menu.GetNextScene());
+			}
+		}
 	}
 	// The menus run from the start as the player runs them (example/taps-*.txt), in the hub of world 2.
 	[Collection("Engine")]
