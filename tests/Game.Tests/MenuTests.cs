@@ -393,6 +393,15 @@ namespace Game.Tests
 			Assert.Contains("POST /gallia_sh/mail/send sendUserId=200001 mailType=1 receiveUserNameList=Bob subject=Orders body=See you at the front.", run.Server);
 		}
 
+		// A sent mail whose recipient list is null (the third of the sent list): the list and the mail open.
+		[Fact]
+		public void ASentMailWithNoRecipientListOpens()
+		{
+			JobRun run = JobRun.Run("example/taps-mail-sent.txt", 1150);
+			Assert.DoesNotContain("[Exception]", run.Game);
+			Assert.Contains("POST /gallia_sh/mail/getMailBody mailId=603 userId=200001", run.Server);
+		}
+
 		// Profile: the player's profile and titles; the deck's openness set to all is saved with the
 		// battle record button, which opens the old titles.
 		[Fact]
