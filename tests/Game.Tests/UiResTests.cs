@@ -93,6 +93,42 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void FlashUiPlaysAnAnimeWhoseFrameHoldsNoImage()
+		{
+			Anime("tst_blank", 1);
+			m_Rig.CommonObject();
+			FlashUI fla = (FlashUI)S("nsCommon.Common.RefFlashUI");
+			int no = fla.SetData(0, new[] { "tst_blank" }, 0, true);
+			fla.PlayAnimeLoop(no);
+			fla.Update();
+			fla.Draw(Matrix4x4.identity);
+		}
+
+		[Fact]
+		public void GuiFaderFadeOutDuringADelayedFadeInEndsOpaque()
+		{
+			m_Rig.CommonObject();
+			GUIFader.StartFadeInDelay(0.5f);
+			for (int i = 0; i < 10; i++) Engine.RunFrame();	// the 15-frame wait has begun
+			GUIFader.StartFadeOut();
+			for (int i = 0; i < 30; i++) Engine.RunFrame();
+			Assert.True(GUIFader.IsEndFadeOut());
+			GUIFader.SetAlpha(0);
+		}
+
+		[Fact]
+		public void UiNodeMovedToAnotherParentIsUpdatedFromThatParentOnly()
+		{
+			UIBase a = new UIBase(), b = new UIBase(), c = new UIBase();
+			a.Initialize(); b.Initialize(); c.Initialize();
+			a.AddChild(c);
+			b.AddChild(c);
+			Assert.Empty(a.ChildUIList);
+			c.Destroy();
+			a.Update();
+		}
+
+		[Fact]
 		public void ScrollUiTapSelectsARowAndHoldingTheTrackScrollsTowardTheFinger()
 		{
 			var parts = Enumerable.Range(0, 6).Select(i => (3108 + i, new float[] { 1, 0, 0, 1, 0, 58 * i })).ToList();
