@@ -48,6 +48,15 @@ namespace Game.Tests
 			Assert.Contains("POST /gallia_bt/battle/getOppList userId=7 sessionID=s1 areaId=4", Log);
 			Assert.Equal(new[] { 51, 52, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, 77, -1 }, Enumerable.Range(0, 14).Select(i => main.Battle2NetMatchingMainGetEnemyData(i).id).ToArray());
 			Assert.Equal("A", main.Battle2NetMatchingMainGetEnemyData(0).name);
+			// the panels offer each open opponent of a list: the second of the first list (52) too
+			object disp = I(matching, "m_Disp2dMain");
+			bool second = false;
+			for (int n = 0; n < 40 && !second; n++)
+			{
+				I(disp, "Battle2NetMatchingDisp2dMainGetEnemyData");
+				second = ((int[])I(disp, "m_EnDataList")).Contains(1);
+			}
+			Assert.True(second);
 
 			Battle2SettingMain.Battle2SettingMainSetEnUserId(52);	// the opponent the screen's dialog confirmed
 			main.Battle2NetMatchingMainAddJoinStat();
