@@ -136,6 +136,20 @@ namespace Game.Tests
 			if (userId < 0) Assert.Equal(win, Battle2SettingMain.Battle2SettingMainGetWinTeamNo());
 		}
 
+		// A boss team's units other than the boss tank (arm 9) count as loaded, so the boss's load goes on.
+		[Fact]
+		public void TheBossLoadGoesOnPastTheBossTeamsOtherUnits()
+		{
+			Simu(500, 700, Troopers, Troopers);
+			S("ComCharaIdList", "m_IdData", (object)new[] { new ComCharaIdData { m_CharaId = 1 } });
+			CharacterBossManager boss = new GameObject("BattleScene").AddComponent<CharacterBossManager>();
+			I(boss, "playMain", new Battle2PlayMain());
+			I(boss, "LoadStep_Init");
+			I(boss, "loadStep", "DOWNLOAD");
+			I(boss, "LoadStep_Chara");
+			Assert.Equal("CHARA", I(boss, "loadStep").ToString());
+		}
+
 		static int Enum(string type, string name) { return (int)System.Enum.Parse(G.GetType(type), name); }
 
 		[Theory]
