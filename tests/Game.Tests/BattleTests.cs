@@ -190,6 +190,12 @@ namespace Game.Tests
 			Assert.Equal(nsResource.WeaponResource.eType.GALLIAN_2, chara.GetUnitArmyTypeToWeaponType(eUnitArm.eTROOPER, nsResource.ArmyResource.eType.A_GALLIAN_SOL_BA, (int)nsCardParam2.WeaponDataImport.eWeaponId.eWEAPON_ID_GALLIAN_02));
 			Assert.True(nsArmy.DefArmy.IsTank(nsResource.ArmyResource.eType.TANK_MAX - 1) && !nsArmy.DefArmy.IsTank(nsResource.ArmyResource.eType.A_GALLIAN_SOL_HEAD));
 			Assert.True(nsArmy.DefArmy.IsBossCharacter(nsResource.ArmyResource.eType.N_IMCA_DS) && !nsArmy.DefArmy.IsBossCharacter(nsResource.ArmyResource.eType.T_SELVARIA_VAL));
+			// unit 40's EX body is downloaded under the name that GetArmyBodyType loads: model 642, body_EX
+			S("ComCharaIdList", "m_IdData", (object)new[] { new ComCharaIdData(), new ComCharaIdData { m_CharaId = 40, m_ComModel = 1 } });
+			S("ComCharaIdList", "m_CharaTypeDataNum", 0);
+			object[] body = { 0, 0, 1, (int)eUnitArm.eEX, null };
+			typeof(CharacterManager).GetMethod("GetArmyBodyBundleName", All).Invoke(chara, body);
+			Assert.Matches("^N_lk642_[MW]_body_EX$", (string)body[4]);
 
 			GameObject root = new GameObject("root_cam", typeof(Camera));
 			CameraManager cam = root.AddComponent<CameraManager>();
