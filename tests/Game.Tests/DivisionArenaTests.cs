@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using nsDivision;
 using nsMenu;
 using nsStronghold;
@@ -187,6 +189,40 @@ namespace Game.Tests
 				ComStronghold.NetMain.SendNetArenaList();
 				Assert.True(game.Run(() => ComStronghold.NetMain.GetQueCount() == 0, recv.Update));
 				Assert.True(ComArena.isJoinArena(5));
+			}
+		}
+
+		// The arena's screens on the example replies: the list grows by a refresh after the top screen was
+		// made, and the detail of an arena in its registration period whose pre-registration reward list is
+		// empty. Both screens run their frame without an exception.
+		[Fact]
+		public void TopTakesAGrownListAndDetailAnEmptyRegistrationReward()
+		{
+			string dir = Path.Combine(JobRun.Root(), "example", "data", "gallia_sh", "arena");
+			string list = File.ReadAllText(Path.Combine(dir, "getArenaList.json"));
+			string info = File.ReadAllText(Path.Combine(dir, "getArenaInfo.json"));
+			using (MenuGame game = new MenuGame(
+				"gallia_sh/arena/getArenaList", list.Substring(0, list.IndexOf(",{\"arenaId\":2")) + "]}",
+				"gallia_sh/arena/getArenaInfo", Regex.Replace(info.Replace("\"arenaStatus\":2", "\"arenaStatus\":1"), "\"arenaPreregRewardList\":\\[[^\\]]*\\]", "\"arenaPreregRewardList\":[]")))
+			{
+				game.LoadBlankMessages();
+				game.OpenFeature(1024);
+				FontObject font = GameObject.Find("CommonObject").GetComponent<FontObject>();
+				font.m_FontPrefab = Engine.CreatePrefab("FontPrefab");
+				font.m_FontPrefab.AddComponent<GUIText>();
+				ComStronghold.Button = new StrongholdButton();
+				StrongholdRecv recv = new StrongholdRecv(game.Db);
+				ComStronghold.NetMain.InitCue();
+				ComStronghold.NetMain.SendNetArenaList();
+				ComStronghold.NetMain.SendNetArenaInfo(1);
+				Assert.True(game.Run(() => ComStronghold.NetMain.GetQueCount() == 0, recv.Update));
+				ArenaTop top = new ArenaTop();
+				game.Reply("gallia_sh/arena/getArenaList", list);
+				ComStronghold.NetMain.SendNetArenaList();
+				Assert.True(game.Run(() => ComStronghold.NetMain.GetQueCount() == 0, recv.Update));
+				Assert.Equal(2, ComArena.getArenaListNum(0));
+				top.setParamString();
+				new ArenaDetial().Update();
 			}
 		}
 	}
