@@ -192,8 +192,8 @@ namespace Game.Tests
 			}
 		}
 
-		// The arena's screens on the example replies: the list grows by a refresh after the top screen was
-		// made, and the detail of an arena in its registration period whose pre-registration reward list is
+		// The arena's screens on the example replies: the list and the past list grow by a refresh after the
+		// top and record screens were made, and the detail of an arena in its registration period whose pre-registration reward list is
 		// empty. Both screens run their frame without an exception.
 		[Fact]
 		public void TopTakesAGrownListAndDetailAnEmptyRegistrationReward()
@@ -201,8 +201,10 @@ namespace Game.Tests
 			string dir = Path.Combine(JobRun.Root(), "example", "data", "gallia_sh", "arena");
 			string list = File.ReadAllText(Path.Combine(dir, "getArenaList.json"));
 			string info = File.ReadAllText(Path.Combine(dir, "getArenaInfo.json"));
+			string past = File.ReadAllText(Path.Combine(dir, "getPastArenaList.json"));
 			using (MenuGame game = new MenuGame(
 				"gallia_sh/arena/getArenaList", list.Substring(0, list.IndexOf(",{\"arenaId\":2")) + "]}",
+				"gallia_sh/arena/getPastArenaList", past.Substring(0, past.IndexOf(",{\"arenaId\":12")) + "]}",
 				"gallia_sh/arena/getArenaInfo", Regex.Replace(info.Replace("\"arenaStatus\":2", "\"arenaStatus\":1"), "\"arenaPreregRewardList\":\\[[^\\]]*\\]", "\"arenaPreregRewardList\":[]")))
 			{
 				game.LoadBlankMessages();
@@ -215,13 +217,19 @@ namespace Game.Tests
 				ComStronghold.NetMain.InitCue();
 				ComStronghold.NetMain.SendNetArenaList();
 				ComStronghold.NetMain.SendNetArenaInfo(1);
+				ComStronghold.NetMain.SendNetArenaRecord();
 				Assert.True(game.Run(() => ComStronghold.NetMain.GetQueCount() == 0, recv.Update));
 				ArenaTop top = new ArenaTop();
+				ArenaRecord record = new ArenaRecord();
 				game.Reply("gallia_sh/arena/getArenaList", list);
+				game.Reply("gallia_sh/arena/getPastArenaList", past);
 				ComStronghold.NetMain.SendNetArenaList();
+				ComStronghold.NetMain.SendNetArenaRecord();
 				Assert.True(game.Run(() => ComStronghold.NetMain.GetQueCount() == 0, recv.Update));
 				Assert.Equal(2, ComArena.getArenaListNum(0));
+				Assert.Equal(2, ComArena.getArenaRecordNum(0));
 				top.setParamString();
+				record.setParamString();
 				new ArenaDetial().Update();
 			}
 		}
