@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using nsStronghold;
 using UnityEngine;
 using Xunit;
@@ -66,6 +67,52 @@ namespace Game.Tests
 				Assert.Equal(2, ComStronghold.LoginRewardGet.receiveFlg);
 				Assert.True(ComStronghold.IsRewardOver);
 				Assert.Equal(1, ComStronghold.CardPackGiftGetFlg);
+			}
+		}
+
+		// The login bonus window with the expanded layout off (its animations are the placeholders of the
+		// flash bundle; the buttons' handlers are called): the close button of the special reward type
+		// claims the reward on screen before the window closes, and a claim whose reply brings no result
+		// still closes the window.
+		[Fact]
+		public void LoginBonusCloseClaimsTheShownRewardAndAFailedClaimCloses()
+		{
+			string res = Path.Combine(Path.GetTempPath(), "login-bonus-test-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(res, "2D", "FlashBin"));
+			using (System.IO.Compression.ZipArchive flash = System.IO.Compression.ZipFile.OpenRead(Path.Combine(JobRun.Root(), "example/data/assets/unity4/web/web_flash.assetbundle")))
+				foreach (string anm in new[] { "lgbs_win", "trl_com_nv", "com_black" })
+					System.IO.Compression.ZipFileExtensions.ExtractToFile(flash.GetEntry(anm + ".bytes"), Path.Combine(res, "2D", "FlashBin", anm + ".bytes"));
+			string oldRes = Environment.GetEnvironmentVariable("UNITY_STANDIN_RESOURCES");
+			using (StrongholdHub hub = new StrongholdHub(
+				"gallia_sh/system/getLoginRewardInfo", "{\"result\":0,\"rewardList\":[{\"id\":41,\"loginType\":58,\"rewardType\":1,\"rewardNumber\":500}]}",
+				"gallia_sh/system/getLoginReward", "{\"result\":102}"))
+			{
+				System.Reflection.FieldInfo progOpen = StrongholdHub.Game.GetType("nsCommon.Common").GetField("m_ProgOpenNo");
+				int open = (int)progOpen.GetValue(null);
+				try
+				{
+					Environment.SetEnvironmentVariable("UNITY_STANDIN_RESOURCES", res);
+					progOpen.SetValue(null, open & ~0x4000000);	// PROG_OPEN_NEW_LOGIN_REWARD off
+					ComStronghold.NetMain.SendNetLoginRewardInfo();
+					Assert.True(hub.RunQueue());
+					hub.OpenHubParts();
+					ComStronghold.LoginRewardGet = null;
+					StrongholdLoginReward reward = new StrongholdLoginReward();
+					reward.OpenUI();
+					reward.OnCloseButton();
+					Assert.True(hub.Run(() => { reward.Update(); return reward.IsClose(); }));
+					Assert.Contains("POST /gallia_sh/system/getLoginReward userId=7 type=0 id=41 ", hub.Log);
+					reward.OpenUI();
+					reward.OnGetButton();
+					Assert.True(hub.Run(() => { reward.Update(); return reward.IsClose(); }));
+					Assert.Equal(2, StrongholdHub.Count(hub.Log, "getLoginReward userId=7 type=0 id=41 "));
+				}
+				finally
+				{
+					progOpen.SetValue(null, open);
+					Environment.SetEnvironmentVariable("UNITY_STANDIN_RESOURCES", oldRes);
+					Directory.Delete(res, true);
+				}
 			}
 		}
 
