@@ -42,6 +42,29 @@ namespace Game.Tests
 			}
 		}
 
+		// A world reply saying the game is out of date (result 1) opens the version dialog on the current
+		// screen instead of going to the logout scene.
+		[Fact]
+		public void AnOutOfDateVersionOpensItsDialogWithoutLoggingOut()
+		{
+			using (MenuGame game = new MenuGame("gallia_sh/system/worldLogin", "{\"result\":1}"))
+			{
+				game.LoadBlankMessages();
+				MenuDialog_Base.Load();
+				ComWorld.Initialize();
+				nsWorld.WorldNetReceive recv = new nsWorld.WorldNetReceive(game.Db);
+				ComWorld.NetMain.InitCue();
+				recv.CurrentObj = new GameObject("WorldSelectMain").AddComponent<WorldMenuBase>();
+				User("ComUserSetAccId", "1001");
+				User("ComUserSetLoginId", "L5");
+				ComWorld.SelectWorldNetUrl = "world2.invalid";
+				Assert.True(ComWorld.NetMain.SendReqWorldLogin());
+				Assert.True(game.Run(() => MenuDialog_Base.IsOpened() || Application.loadedLevelName == "Logout", recv.Update));
+				Assert.True(MenuDialog_Base.IsOpened());
+				Assert.NotEqual("Logout", Application.loadedLevelName);
+			}
+		}
+
 		// The user name input: the decide button (its hit area is art data, so its handler is called)
 		// checks the typed name: empty, an NG word or a space opens the matching info dialog and sends
 		// nothing; a good name asks the server to check it and for the war condition, and their replies
