@@ -566,14 +566,14 @@ namespace nsCommon
 			this.DeckManagerDisp2dMainCardNumRefresh(cardNum, cardMax);
 			if (this.m_DispType == DeckManagerDisp2dMain.eDispType.eCARD_STATUS)
 			{
-				int stockNum;
 				int stockMax;
-				ComUser.ComUserGetCardStockData(out stockNum, out stockMax);
-				// On the status screen the stored storage maximum goes up by one, and the new
-				// value is written back before it is shown.
-				stockMax++;
-				ComUser.ComUserSetCardStockData(stockNum, stockMax);
-				this.DeckManagerDisp2dMainStockNumRefresh(stockNum, stockMax);
+				int stockNum;
+				ComUser.ComUserGetCardStockData(out stockMax, out stockNum);
+				// On the status screen the stored card count goes up by one, and the new value
+				// is written back before it is shown.
+				stockNum++;
+				ComUser.ComUserSetCardStockData(stockMax, stockNum);
+				this.DeckManagerDisp2dMainStockNumRefresh(stockMax, stockNum);
 			}
 			this.m_CardList.DeckManagerDisp2dCardListSetCardSell(card_no);
 		}

@@ -437,12 +437,12 @@ namespace nsCommon
                         if (Common.GetProgOpenNo(4096))
                         {
 
-                            int worldStockNum;
                             int worldStockMax;
+                            int worldStockNum;
 
-                            ComUser.ComUserGetCardStockData(out worldStockNum, out worldStockMax);
+                            ComUser.ComUserGetCardStockData(out worldStockMax, out worldStockNum);
 
-                            if (worldStockNum <= worldStockMax)
+                            if (worldStockMax <= worldStockNum)
                             {
                                 DeckManagerDisp2dMainSetCommonDialog(eComDialogType.eCARD_STOCK_MOVE_FULL1);
                             }
