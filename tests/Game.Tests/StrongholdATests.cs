@@ -278,7 +278,7 @@ namespace Game.Tests
 			}
 		}
 	}
-	// Issue 18's jobs run from the start (example/taps-quest.txt, taps-card-shop.txt, taps-box-gacha.txt).
+	// The quests', card shop's and box gacha's jobs run from the start (example/taps-quest.txt, taps-card-shop.txt, taps-box-gacha.txt).
 	[Collection("Engine")]
 	public class StrongholdARunTests
 	{
