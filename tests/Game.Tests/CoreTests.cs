@@ -275,6 +275,39 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ComNetBaseKeepsAnUnreadReplyAndSendsTheValuesOfASlotReusedAfterTheQueueIsCleared()
+		{
+			using GameRig rig = new GameRig();
+			rig.Reply("gallia_sh/system/checkName", "{\"result\":0}");
+			rig.Reply("gallia_sh/system/warCondition", "{\"result\":0,\"country\":2,\"dct\":10,\"tp\":3}");
+			S("nsCommon.ComUser.ComUserSetAccId", "acc7");
+			var check = nsWorldNet.eWorldNetParamType.CHECK_NAME;
+			nsWorldNet.WorldNetMain world = new nsWorldNet.WorldNetMain(GameRig.Db());
+			world.InitCue();
+			List<string>[] lists = { new List<string> { "Ann" }, new List<string> { "acc9" } };
+			Assert.True(world.SendDbAccessReqList(check, lists));
+			world.InitCue();	// an error drops the queue; the caller fills its lists again
+			lists[0][0] = "Cid";
+			Assert.True(world.SendDbAccessReqList(check, lists));
+			Assert.True(world.SendReqWarCondition());
+			nsNetBase.ComNetBaseParam name = null, war = null;
+			bool ok;
+			// Both replies arrive before either is read; reading and freeing the later one keeps the first.
+			Assert.True(GameRig.RunUntil(() => { world.Update(); return world.RecvDbAccessReq(out ok, ref war, nsWorldNet.eWorldNetParamType.WAR_CONDITION); }));
+			Assert.False(world.RecvDbAccessReq(out ok, ref war, nsWorldNet.eWorldNetParamType.WAR_CONDITION));
+			Assert.True(world.RecvDbAccessReq(out ok, ref name, check));
+			Assert.IsType<nsWorldNet.WorldNetCheckName>(name);
+			Assert.Contains("POST /gallia_sh/system/checkName userName=Cid accid=acc9", rig.Log);
+			// A slot that held lists, then a plain request.
+			world.InitCue();
+			Assert.True(world.SendDbAccessReqList(check, lists));
+			world.InitCue();
+			Assert.True(world.SendReqCheckName("Bob"));
+			Assert.True(GameRig.RunUntil(() => { world.Update(); return world.RecvDbAccessReq(out ok, ref name, check); }));
+			Assert.Contains("POST /gallia_sh/system/checkName userName=Bob accid=acc7", rig.Log);
+		}
+
+		[Fact]
 		public void ComNet2MainSendsInTurnAndAnErrorResultLeavesTheReplyUnapplied()
 		{
 			using GameRig rig = new GameRig();
