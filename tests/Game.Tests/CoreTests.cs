@@ -454,6 +454,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void StartUpReadsTheAssetListFromTheThreeDigitFolderOfFileNumberTen()
+		{
+			using GameRig rig = new GameRig();
+			string example = ExampleData();
+			foreach (string f in Directory.GetFiles(example, "*", SearchOption.AllDirectories))
+				rig.File(rig.Data, Path.GetRelativePath(example, f), System.IO.File.ReadAllBytes(f));
+			rig.Reply("gallia_login/world/getAssetFileNoTitleScreen", "{\"result\":0,\"webVersion\":0,\"andVersion\":0,\"iosVersion\":0,\"assetVersion\":1,\"assetFileNo\":10}");
+			string com = Path.Combine(example, "assets", "unity4", "com");
+			rig.File(rig.Data, "assets/unity4/com/apri_master_ver_10.bytes", System.IO.File.ReadAllBytes(Path.Combine(com, "apri_master_ver.bytes")));
+			string[] ver = System.IO.File.ReadAllLines(Path.Combine(com, "apri_ver.bytes"));
+			ver[9] = (int.Parse(ver[9]) | 0x80000).ToString();	// the phone's line of program flags: asset files in folders
+			rig.File(rig.Data, "assets/unity4/com/apri_ver_10.bytes", Encoding.UTF8.GetBytes(string.Join("\n", ver) + "\n"));
+			Engine.RegisterScene("StartUp", () => GameRig.Obj("StartUp", typeof(StartUp), typeof(DbAccess)));
+			Engine.LoadScene("StartUp");
+			GameRig.RunUntil(() => rig.Log.Contains("assets_list"), 2000);
+			S("nsCommon.Common.m_AssetFileNo", 0);
+			Assert.Contains("POST /assets/unity4/com/010/assets_list.bytes", rig.Log);
+		}
+
+		[Fact]
 		public void ParamTablesReadLittleEndianRecordsUpToTheEndMarker()
 		{
 			using GameRig rig = new GameRig();
