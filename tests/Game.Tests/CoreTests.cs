@@ -506,6 +506,29 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void EventLeaderTableLongerThanOneBatchKeepsEveryEntry()
+		{
+			using GameRig rig = new GameRig();	// a phone: 90 records a call
+			const int n = 91;
+			byte[] table = new byte[(n + 1) * 5 * 2];	// record 0 holds the count, then n records of five shorts
+			BitConverter.GetBytes((short)n).CopyTo(table, 0);
+			for (int i = 1; i <= n; i++) BitConverter.GetBytes((short)i).CopyTo(table, i * 10);
+			S("nsCommon.ComLoad.m_WwwEventLeaderData", rig.Download("com/BattleEventUpLeader.bytes", table));
+			string[] fields = { "m_LoadTextNum", "m_LoadCardNum", "m_LoadCard2Num", "m_LoadUnitNum", "m_LoadOrderNum", "m_LoadAssistNum",
+				"m_LoadPotentialNum", "m_LoadCardPackNum", "m_LoadCardPack2Num", "m_LoadEvCardNum", "m_LoadEvLeaderNum", "m_LoadEvLeaderMax", "m_ParamLoad1Flg", "m_ParamLoad2Flg" };
+			object[] saved = fields.Select(f => S("nsCommon.Param2Common." + f)).ToArray();
+			foreach (string f in fields.Take(10)) S("nsCommon.Param2Common." + f, -1);	// only the event leader stage is left
+			S("nsCommon.Param2Common.m_LoadEvLeaderNum", 0);
+			S("nsCommon.Param2Common.m_LoadEvLeaderMax", 0);
+			S("nsCommon.Param2Common.m_ParamLoad1Flg", true);
+			S("nsCommon.Param2Common.m_ParamLoad2Flg", false);
+			for (int i = 0; i < 5 && !(bool)S("nsCommon.Param2Common.Param2CommonContCommonParamLoad", 0, 0); i++) { }
+			int[][] data = (int[][])S("nsCommon.Param2Common.m_EvLeaderData");
+			for (int i = 0; i < fields.Length; i++) S("nsCommon.Param2Common." + fields[i], saved[i]);
+			Assert.Equal(Enumerable.Range(1, n), data.Select(d => d == null ? 0 : d[0]));
+		}
+
+		[Fact]
 		public void OptionsComeBackFromPlayerPrefsWithTheOnFlagsTakenFromTheVolumes()
 		{
 			using GameRig rig = new GameRig();
