@@ -308,6 +308,28 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ARequestStartedAfterACancelIsFollowedOnlyByItsOwnRun()
+		{
+			using GameRig rig = new GameRig();
+			rig.Reply("a", "{\"result\":1}");
+			rig.Reply("b", "{\"result\":2}");
+			List<string> log = new List<string>();
+			Engine.OnLog = line => log.Add(line);
+			DbAccess db = GameRig.Db();
+			Assert.True(db.DbAccessSetStart("http://game-server.example/a"));
+			Engine.RunFrame();
+			Engine.RunFrame();
+			db.DbAccessSetCancelAll();
+			Assert.True(db.DbAccessSetStart("http://game-server.example/b"));
+			Thread.Sleep(300);	// b's reply is in before the next poll
+			nsNet.ComNetResult res = null;
+			Assert.True(GameRig.RunUntil(() => db.DbAccessGetResData(ref res), 30));
+			GameRig.RunUntil(() => false, 10);
+			Assert.Equal(2, res.result);
+			Assert.DoesNotContain(log, line => line.Contains("[Exception]"));
+		}
+
+		[Fact]
 		public void ComNet2MainSendsInTurnAndAnErrorResultLeavesTheReplyUnapplied()
 		{
 			using GameRig rig = new GameRig();
