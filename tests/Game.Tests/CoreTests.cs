@@ -528,6 +528,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void CardPackTable2ReadsItsThirtyShorts()
+		{
+			using GameRig rig = new GameRig();
+			S("nsCommon.ComLoad.m_DataTblNo", (short)0);
+			byte[] packs = new byte[30 * 2];
+			BitConverter.GetBytes((short)5).CopyTo(packs, 0);
+			BitConverter.GetBytes((short)7).CopyTo(packs, 29 * 2);
+			S("nsCommon.ComLoad.m_WwwCardPackData2", rig.Download("com/CardPackData2.bytes", packs));
+			int[] adr = new int[30];
+			Assert.Equal(2, S("nsCommon.ComLoad.CardPackDataLoad2", adr));
+			Assert.Equal(new[] { 5, 7 }, new[] { adr[0], adr[29] });
+		}
+
+		[Fact]
 		public void EventLeaderTableLongerThanOneBatchKeepsEveryEntry()
 		{
 			using GameRig rig = new GameRig();	// a phone: 90 records a call
