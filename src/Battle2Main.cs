@@ -150,7 +150,7 @@ public class Battle2Main : MonoBehaviour
         m_CharaBossMgr.Exec();
 
         // ＤＢ管理(必ず最後に処理する事)
-        if(nsCommon.Common.GetProgOpenNo(262144) == true){// チャンスタイム対戦が開放している
+        if(nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_BIG_BOSS) == true){// チャンスタイム対戦が開放している
             // Net battle processing is skipped entirely while the chance battle check flag is set.
             // Chance type is used only when that progress flag is open.
             if(Battle2SettingMain.Battle2SettingMainGetChanceBattleChkFlg() == false){
@@ -240,7 +240,7 @@ public class Battle2Main : MonoBehaviour
             GUIFader.StartFadeIn();
             nsCommon.Common.ChangeScene("Battle2DebugMenu");
         }
-        else if(nsCommon.Common.GetProgOpenNo(16777216) == true){
+        else if(nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_BATTLE_TO_MATCHING) == true){
             // 対戦/ボス挑戦/チャンス時間が行われていない
             bool tmpF2 = false;
             // A value of 0 or more counts as pending, so any new chance or boss battle, or an

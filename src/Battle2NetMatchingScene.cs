@@ -22,7 +22,7 @@ public class Battle2NetMatchingScene : MonoBehaviour
 
 		// The flag is read once here, so it picks the send-parameter list for the whole life of
 		// this scene.
-		if (Common.GetProgOpenNo(1048576))
+		if (Common.GetProgOpenNo(Common.PROG_OPEN_NEW_BATTLE_RESULT))
 		{
 			//	通信ﾏｯﾁﾝｸﾞﾒｲﾝ新規ｱﾒ用
 			m_MatchingMain = new Battle2NetMatchingMain(m_DbAccess, Battle2NetMatchingMain.m_SendParamListNew);

@@ -195,7 +195,7 @@ public class ComGMenu : MonoBehaviour
 
 	void	LateUpdate()
 	{	
-		if(!Common.GetProgOpenNo(128)) {
+		if(!Common.GetProgOpenNo(Common.PROG_OPEN_GMENU)) {
 			return;
 		}
 	
@@ -232,7 +232,7 @@ public class ComGMenu : MonoBehaviour
 	
 	void	OnGUI()
 	{
-		if(!Common.GetProgOpenNo(128)) {
+		if(!Common.GetProgOpenNo(Common.PROG_OPEN_GMENU)) {
 			return;
 		}
 
@@ -242,7 +242,7 @@ public class ComGMenu : MonoBehaviour
 
 	public	bool	GetMenuUseFlg() {
 
-		if(!Common.GetProgOpenNo(128)) {
+		if(!Common.GetProgOpenNo(Common.PROG_OPEN_GMENU)) {
 			return(false);
 		}
 
@@ -564,11 +564,11 @@ public class ComGMenu : MonoBehaviour
 
 			// 各グローバルメニューの出方を制御
 
-			if(!Common.GetProgOpenNo(1024) && (
+			if(!Common.GetProgOpenNo(Common.PROG_OPEN_ARENA) && (
 				k == (int)eSkinList.BUTTON_9)) {
 					continue;
 			}
-			if(!Common.GetProgOpenNo(8388608)  && (
+			if(!Common.GetProgOpenNo(Common.PROG_OPEN_GMENU_CARD_LIST)  && (
 				k == (int)eSkinList.BUTTON_10)) {
 					continue;
 			}
@@ -981,7 +981,7 @@ public class ComGMenu : MonoBehaviour
 			}
 			break;
 			case eScene.CARD_LIST:
-				if(Common.GetProgOpenNo(8388608)) {
+				if(Common.GetProgOpenNo(Common.PROG_OPEN_GMENU_CARD_LIST)) {
 					if(		m_NowScene == eScene.CARD_DECK || m_NowScene == eScene.CARD_COMP || m_NowScene == eScene.CARD_LIST ||
 							m_NowScene == eScene.CARD_COMP_RESULT) {
 					}

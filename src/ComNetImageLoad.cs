@@ -211,7 +211,7 @@ public enum eResult : int{
 			Common.SetupResolutionForGUI();
 			// Rotation only applies when that program flag is open; the pivot is the screen
 			// centre.
-			if(Common.GetProgOpenNo(0x8000000)){
+			if(Common.GetProgOpenNo(Common.PROG_OPEN_NEW_DETAIL_CARD)){
 				GUIUtility.RotateAroundPivot(mAngle, new Vector2((float)(Screen.width / 2),(float)(Screen.height / 2)));
 			}
 			GuiUtil.DrawTexture( mX, mY, mTexture );

@@ -279,7 +279,7 @@ public class MenuWindow_MailNew : MenuWindow_Base
 				nsMenu.MenuData.NextScene = nsMenu.MenuData.eScene.GLOBALMENU;
 				bDestroy = true;
             }
-			else if (nsCommon.Common.GetProgOpenNo(8388608))
+			else if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_GMENU_CARD_LIST))
 				{
 					if (bGMenu)
 					{

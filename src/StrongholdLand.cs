@@ -1037,7 +1037,7 @@ public class StrongholdLand
     public void InitArenaFacilityAnim()
     {
         // 闘技場未解禁
-        if (!Common.GetProgOpenNo(1024))
+        if (!Common.GetProgOpenNo(Common.PROG_OPEN_ARENA))
         {
             return;
         }
@@ -1101,7 +1101,7 @@ public class StrongholdLand
     public bool UpdateArenaFacilityCheckHit(bool _enable)
     {
         // 闘技場未解禁
-        if (!Common.GetProgOpenNo(1024))
+        if (!Common.GetProgOpenNo(Common.PROG_OPEN_ARENA))
         {
             return false;
         }
@@ -1170,7 +1170,7 @@ public class StrongholdLand
     public void UpdateScaleArena(float newScale)
     {
         // 闘技場施設
-        if (!Common.GetProgOpenNo(1024))
+        if (!Common.GetProgOpenNo(Common.PROG_OPEN_ARENA))
         {
             return;
         }
@@ -1185,7 +1185,7 @@ public class StrongholdLand
     public void UpdateScrollArena()
     {
         // 闘技場施設
-        if (!Common.GetProgOpenNo(1024))
+        if (!Common.GetProgOpenNo(Common.PROG_OPEN_ARENA))
         {
             return;
         }

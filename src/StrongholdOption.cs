@@ -66,7 +66,7 @@ public class StrongholdOption
 		
 		// The voice slider exists only when flag 2048 is open. Every ANM_VOLUME_VOICE use is
 		// guarded by the same check.
-		if (nsCommon.Common.GetProgOpenNo(2048)) {
+		if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_VOICE)) {
 			mAnmList[(int)eAnm.ANM_VOLUME_VOICE] = mFlashUI.SetData(1, nsCAMP_OPTION.camp_option_anm_data.AnmList, 136, false);
 			mFlashUI.ReplaceImageAnime(mAnmList[(int)eAnm.ANM_BASE], 2635, mAnmList[(int)eAnm.ANM_VOLUME_VOICE]);
 		}
@@ -144,7 +144,7 @@ public class StrongholdOption
 			}
 		}
 
-		if (nsCommon.Common.GetProgOpenNo(2048)) {
+		if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_VOICE)) {
 			if (nsCommon.Common.ChkGMenu()) {
 				mVoiceDragFlag = false;
 			}
@@ -213,7 +213,7 @@ public class StrongholdOption
         
 		// The facility-name button uses different label sets depending on whether the voice slider
 		// is shown.
-		if (nsCommon.Common.GetProgOpenNo(2048)) {
+		if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_VOICE)) {
 			nsStronghold.ComStronghold.Button.AddButton(mAnmList[(int)eAnm.ANM_BASE], 2617, new StrongholdButton.ButtonDelegate(OnFacilityNameButton), 14, 15, 16, 17);
 		}
 		else {
@@ -234,7 +234,7 @@ public class StrongholdOption
 		mFlashUI.PlayPerFrameFromLabel(mAnmList[(int)eAnm.ANM_VOLUME_SE], 0, 1, mSeVolume);
 		mFlashUI.PlayPerFrameFromLabel(mAnmList[(int)eAnm.ANM_VOLUME_BGM], 0, 1, mBgmVolume);
 		
-		if (nsCommon.Common.GetProgOpenNo(2048)) {
+		if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_VOICE)) {
 			mVoiceVolume = nsCommon.ComOption.GetVoiceVol() / VOLUME_DIV;
 			mFlashUI.PlayPerFrameFromLabel(mAnmList[(int)eAnm.ANM_VOLUME_VOICE], 0, 1, mVoiceVolume);
 		}

@@ -250,11 +250,11 @@ public class StrongholdPoolList
 
 		// The base animation frame and the card-limit button events depend on which of prog flags
 		// 16 and 32 are open. The same three-way split must be kept in the card-limit block below.
-		if (Common.GetProgOpenNo(16) && Common.GetProgOpenNo(32))
+		if (Common.GetProgOpenNo(Common.PROG_OPEN_PROMO_COL) && Common.GetProgOpenNo(Common.PROG_OPEN_RARE_UR))
 		{
 			mFlashUI.PlayAnimeOnce(mAnmList[(int)eAnm.ANM_SHOP_BASE], 28);
 		}
-		else if(Common.GetProgOpenNo(16) || Common.GetProgOpenNo(32))
+		else if(Common.GetProgOpenNo(Common.PROG_OPEN_PROMO_COL) || Common.GetProgOpenNo(Common.PROG_OPEN_RARE_UR))
 		{
 			mFlashUI.PlayAnimeOnce(mAnmList[(int)eAnm.ANM_SHOP_BASE], 38);
 		}
@@ -319,7 +319,7 @@ public class StrongholdPoolList
 		// With both flags open, UR, L and P occupy three slots. With only 16 open, L and P shift
 		// to the first two slots and UR is hidden. With only 32 open, UR and L take them and P is
 		// hidden. With neither open, only L is shown.
-		if (Common.GetProgOpenNo(16) && Common.GetProgOpenNo(32))
+		if (Common.GetProgOpenNo(Common.PROG_OPEN_PROMO_COL) && Common.GetProgOpenNo(Common.PROG_OPEN_RARE_UR))
 		{
 			//UR
 			int idRareUR = mAnmList[(int)eAnm.ANM_CHECK_UR];
@@ -348,7 +348,7 @@ public class StrongholdPoolList
 
 			ComStronghold.Button.AddButton(idRareP, 3990, RarePAllMarking, 21, 22, 23, 24);
 		}
-		else if (Common.GetProgOpenNo(16))
+		else if (Common.GetProgOpenNo(Common.PROG_OPEN_PROMO_COL))
 		{
 			//UR
 			mFlashUI.SetDrawFlag(mAnmList[(int)eAnm.ANM_CHECK_UR], false);
@@ -371,7 +371,7 @@ public class StrongholdPoolList
 
 			ComStronghold.Button.AddButton(idRareP, 3990, RarePAllMarking, 21, 22, 23, 24);
 		}
-		else if (Common.GetProgOpenNo(32))
+		else if (Common.GetProgOpenNo(Common.PROG_OPEN_RARE_UR))
 		{
 			//P
 			mFlashUI.SetDrawFlag(mAnmList[(int)eAnm.ANM_CHECK_P], false);
@@ -426,13 +426,13 @@ public class StrongholdPoolList
 		ComStronghold.Button.AddButton(id_Sort, 3990, OnSort, 1, 2, 3, 4);
 
 		//CardMax上げるボタン
-		if (Common.GetProgOpenNo(16) && Common.GetProgOpenNo(32))
+		if (Common.GetProgOpenNo(Common.PROG_OPEN_PROMO_COL) && Common.GetProgOpenNo(Common.PROG_OPEN_RARE_UR))
 		{
 			int id_urlCardUp = mAnmList[(int)eAnm.ANM_SHOP_BASE];
 
 			ComStronghold.Button.AddButton(id_urlCardUp, 3987, OnCardMaxUp, 34, 35, 36, 37);
 		}
-		else if (Common.GetProgOpenNo(16) || Common.GetProgOpenNo(32))
+		else if (Common.GetProgOpenNo(Common.PROG_OPEN_PROMO_COL) || Common.GetProgOpenNo(Common.PROG_OPEN_RARE_UR))
 		{
 			int id_urlCardUp = mAnmList[(int)eAnm.ANM_SHOP_BASE];
 
@@ -799,14 +799,14 @@ public class StrongholdPoolList
 	{
 		// P is skipped without prog flag 16 and UR without flag 32. This matches Start, where
 		// those buttons are hidden and never registered.
-		if (Common.GetProgOpenNo(16) == false)
+		if (Common.GetProgOpenNo(Common.PROG_OPEN_PROMO_COL) == false)
 		{
 			if (_button == eRareButton.RARE_P)
 			{
 				return;
 			}
 		}
-		if (Common.GetProgOpenNo(32) == false)
+		if (Common.GetProgOpenNo(Common.PROG_OPEN_RARE_UR) == false)
 		{
 			if (_button == eRareButton.RARE_UR)
 			{

@@ -355,7 +355,7 @@ public class StrongholdQuest {
         mAnmList[(int)eAnm.ANM_EVENT_BOSS] = mFlashUI.SetData(mAnm[(int)eAnm.ANM_EVENT_BOSS], nsQUEST.quest_anm_data.AnmList, 231, false);
         // The log animation is only registered when this program flag is open. Other code touching
         // ANM_EVENT_LOG is guarded by the same flag.
-        if (Common.GetProgOpenNo(262144))
+        if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
         {
             mAnmList[(int)eAnm.ANM_EVENT_LOG] = mFlashUI.SetData(mAnm[(int)eAnm.ANM_EVENT_LOG], nsQUEST.quest_anm_data.AnmList, 231, false);
         }
@@ -408,7 +408,7 @@ public class StrongholdQuest {
         mFlashUI.SetPos(mAnmList[(int)eAnm.ANM_EVENT_USE_BOSSTICKET], 257.0f, 407.0f);
         mFlashUI.SetPos(mAnmList[(int)eAnm.ANM_EVENT_PRELUDE], 486.0f, 407.0f);
         mFlashUI.SetPos(mAnmList[(int)eAnm.ANM_EVENT_BEHIND], 75.0f, 407.0f);
-        if (Common.GetProgOpenNo(262144))
+        if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
         {
             mFlashUI.SetPos(mAnmList[(int)eAnm.ANM_EVENT_LOG], 609.0f, 407.0f);
         }
@@ -466,7 +466,7 @@ public class StrongholdQuest {
             , 4805);
         // With this flag open, four tabs are shown, including story. Without it, story is hidden
         // and the remaining three are spaced wider.
-        if (Common.GetProgOpenNo(8))
+        if (Common.GetProgOpenNo(Common.PROG_OPEN_ADV_PART))
         {
             mFlashUI.SetPos(mAnmList[(int)eAnm.ANM_TAB_EVENT], 226.0f, 26.0f);
             mFlashUI.SetPos(mAnmList[(int)eAnm.ANM_TAB_NORMAL], 324.0f, 26.0f);
@@ -555,7 +555,7 @@ public class StrongholdQuest {
         mFlashUI.SetScoreSpaceSize(mScoreList[(int)eScore.SC_QUEST_COUNT], 13);
         mFlashUI.SetScoreSide(mScoreList[(int)eScore.SC_QUEST_COUNT], 0);
         // mIsHugeBossLog selects which detail screen opens after the wait, so it starts false.
-        if (Common.GetProgOpenNo(262144))
+        if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
         {
             mIsHugeBossLog = false;
         }
@@ -741,7 +741,7 @@ public class StrongholdQuest {
         if (!mCharacterInit)
         {
             int charIdForBossImage = 0;
-            if (Common.GetProgOpenNo(262144))
+            if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
             {
                 if (nsStronghold.ComStronghold.IsEventHugeBossBattle())
                 {
@@ -920,7 +920,7 @@ public class StrongholdQuest {
                         case 0:
                             nsStronghold.ComStronghold.Button.SetButtonEnableAll(true);
                             mUISequence = eUISequence.UISEQUENCE_DETAIL;
-                            if (Common.GetProgOpenNo(262144))
+                            if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
                             {
                                 if (mIsHugeBossLog)
                                 {
@@ -952,7 +952,7 @@ public class StrongholdQuest {
 
 
                         case 327: //ベルゼブブからのエラーコード。コラボバトルキャンセルのエラー中の一つ
-                            if (Common.GetProgOpenNo(262144))
+                            if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
                             {
                                 SetErrorDialog(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CH_BATTLE_CANCEL_DIALOG2);
                             }
@@ -1237,7 +1237,7 @@ public class StrongholdQuest {
         // The countdowns tick every frame while the event tab is shown.
         if (mSelectTab == eTab.EVENT)
         {
-            if (Common.GetProgOpenNo(262144))
+            if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
             {
                 if (nsStronghold.ComStronghold.IsEventHugeBossBattle())
                 {
@@ -1389,7 +1389,7 @@ public class StrongholdQuest {
                     mUISequence = eUISequence.UISEQUENCE_MAIN;
                     mEnableButtonDelay = ENABLE_BUTTON_DELAY;
                     nsStronghold.ComStronghold.ReturnToQuestEvent = true;
-                    if (Common.GetProgOpenNo(262144))
+                    if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
                     {
                         if (nsStronghold.ComStronghold.IsEventHugeBossBattle())
                         {
@@ -1573,7 +1573,7 @@ public class StrongholdQuest {
         else if (mSelectTab == eTab.CHANCE || mSelectTab == eTab.EVENT)
         {
             ComDebugLog.Log("OpenQuestDetail. index:" + index + " id:" + nsStronghold.ComStronghold.ChanceBattleList.battleList[index].id);
-            if (Common.GetProgOpenNo(262144))
+            if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
             {
                 // mIsHugeBossLog is only true here if it was set before this call. It is cleared
                 // below, so UpdateWait opens the normal detail.
@@ -1719,7 +1719,7 @@ public class StrongholdQuest {
         mFlashUI.SetDrawFlag(mAnmList[(int)eAnm.ANM_TAB_EVENT], true);
         mFlashUI.SetDrawFlag(mAnmList[(int)eAnm.ANM_TAB_CHANCE], true);
         mFlashUI.SetDrawFlag(mAnmList[(int)eAnm.ANM_RETURN], true);
-        if (Common.GetProgOpenNo(8))
+        if (Common.GetProgOpenNo(Common.PROG_OPEN_ADV_PART))
         {
             mFlashUI.SetDrawFlag(mAnmList[(int)eAnm.ANM_TAB_STORY], true);
         }
@@ -1770,7 +1770,7 @@ public class StrongholdQuest {
 
                 mFlashUI.SetDrawFlag(mAnmList[(int)eAnm.ANM_EVENT_BASE], true);
                 mEventMessage[(int)eEventMessage.TITLE].SetDrawFlag(true);
-                if (Common.GetProgOpenNo(262144))
+                if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
                 {
                     // With this flag open, a huge boss list takes priority over a normal event
                     // battle. With neither present, the "no event" frame and message are shown.
@@ -3429,7 +3429,7 @@ public class StrongholdQuest {
     /// </summary>
     private void OnEventBossButton()
     {
-        if (Common.GetProgOpenNo(262144))
+        if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
         {
             if (nsStronghold.ComStronghold.HugeBossInfoList != null)
             {
@@ -3691,7 +3691,7 @@ public class StrongholdQuest {
             , 4
             );
         // The log button exists only while its animation was registered in Start.
-        if (Common.GetProgOpenNo(262144))
+        if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
         {
             nsStronghold.ComStronghold.Button.AddButton(mAnmList[(int)eAnm.ANM_EVENT_LOG]
             , 4539, OnHugeBossLogButton
@@ -3903,7 +3903,7 @@ public class StrongholdQuest {
 
 
         // A huge boss appearance notice forces the event tab and its badge.
-        if (Common.GetProgOpenNo(262144) && nsStronghold.ComStronghold.IsHugeBossAppearNotice())
+        if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS) && nsStronghold.ComStronghold.IsHugeBossAppearNotice())
         {
             ChangeTabPop(eTab.EVENT, ePop.HUGEBOSS);
             mSelectTab = eTab.EVENT;

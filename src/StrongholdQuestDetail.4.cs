@@ -552,7 +552,7 @@ public partial class StrongholdQuestDetail {
                 ShowMessageLog(0);
                 mScrollUI.SetScrollIndex(0);
                 // ステータスオープンがたっている場合
-                if (Common.GetProgOpenNo(262144)
+                if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS)
                     && mIsHugeBossLog
                 ) {
                     break;
@@ -897,7 +897,7 @@ public partial class StrongholdQuestDetail {
         }
 
         // Without bit 262144 the event reward layout is always used, even for a huge boss.
-        if (Common.GetProgOpenNo(262144)) {
+        if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS)) {
             if (mIsHugeBossLog) {
                 ShowMessageHugeBossReward(scrollIndex);
             }

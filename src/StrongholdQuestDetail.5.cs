@@ -455,7 +455,7 @@ public partial class StrongholdQuestDetail
 		
 		// 巨大ボス対応の解放フラグがあるなら
 		// メッセージログ出力を変更する
-		if (nsCommon.Common.GetProgOpenNo(262144))
+		if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_BIG_BOSS))
 		{
 			// mIsHugeBossLog only matters while that open flag is set; otherwise the event log is
 			// always shown.

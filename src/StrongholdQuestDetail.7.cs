@@ -264,7 +264,7 @@ public partial class StrongholdQuestDetail
         {
             // The huge boss log is drawn only when this program-open flag is set; otherwise the
             // chance log is always used.
-            if (Common.GetProgOpenNo(262144))
+            if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
             {
                 if (this.mIsHugeBossLog)
                 {

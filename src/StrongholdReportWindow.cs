@@ -125,7 +125,7 @@ public class StrongholdReportWindow {
 		
 		// The ranking messages exist only when this flag is set, so every use of
 		// mRankingInfoMessage checks the same flag first.
-		if(Common.GetProgOpenNo(33554432))
+		if(Common.GetProgOpenNo(Common.PROG_OPEN_DRAW_EVENT_INFO))
 		{
 			mRankingInfoMessage = new Message[2];
 			for(int i=0;i<mRankingInfoMessage.Length;i++){
@@ -169,7 +169,7 @@ public class StrongholdReportWindow {
 			mReportMessage[i].Release();
 		}
 		
-		if(Common.GetProgOpenNo(33554432))
+		if(Common.GetProgOpenNo(Common.PROG_OPEN_DRAW_EVENT_INFO))
 		{
 			for(int i=0;i<mRankingInfoMessage.Length;i++){
 				mRankingInfoMessage[i].Release();
@@ -525,7 +525,7 @@ public class StrongholdReportWindow {
 			mReportMessage[i].SetDrawFlag(false);
 		}
 		
-		if(Common.GetProgOpenNo(33554432)){
+		if(Common.GetProgOpenNo(Common.PROG_OPEN_DRAW_EVENT_INFO)){
 			for(int i=0;i<mRankingInfoMessage.Length;i++){
 				mRankingInfoMessage[i].SetDrawFlag(false);
 			}
@@ -581,7 +581,7 @@ public class StrongholdReportWindow {
 			mReportMessage[i].SetDrawFlag(false);
 		}
 		
-		if(Common.GetProgOpenNo(33554432)){
+		if(Common.GetProgOpenNo(Common.PROG_OPEN_DRAW_EVENT_INFO)){
 			for(int i=0;i<mRankingInfoMessage.Length;i++){
 				mRankingInfoMessage[i].SetDrawFlag(false);
 			}
@@ -615,7 +615,7 @@ public class StrongholdReportWindow {
 			}
 		}
 		
-		if(Common.GetProgOpenNo(33554432) && ComStronghold.EventBattleInfo != null){
+		if(Common.GetProgOpenNo(Common.PROG_OPEN_DRAW_EVENT_INFO) && ComStronghold.EventBattleInfo != null){
 			//イベント情報分1Lineプラス
 			if(mConstructionReportCount==1){
 				mReportViewCount++;
@@ -659,7 +659,7 @@ public class StrongholdReportWindow {
 			}
 		}
 		
-		if(Common.GetProgOpenNo(33554432) && ComStronghold.EventBattleInfo != null){
+		if(Common.GetProgOpenNo(Common.PROG_OPEN_DRAW_EVENT_INFO) && ComStronghold.EventBattleInfo != null){
 			if(mWindowType==eReportWindowType.eReportDefault){
 				int addHeight = System.Math.Min(buildCount, 2);
 				DrawRankingMessage(addHeight + mReportCount);
@@ -675,7 +675,7 @@ public class StrongholdReportWindow {
 		//何もなけれは消す
 		if(buildCount>2){
 			
-			if(Common.GetProgOpenNo(33554432) == true){
+			if(Common.GetProgOpenNo(Common.PROG_OPEN_DRAW_EVENT_INFO) == true){
 				if(ComStronghold.EventBattleInfo != null){
 					// Subtracts the two event lines to get only the construction rows.
 					int checkReportViewCount = mReportViewCount - mReportCount - 2;				//イベント情報表示を-2
@@ -721,7 +721,7 @@ public class StrongholdReportWindow {
 	}
 
 	void DrawRankingMessage(int addHeight){
-		if(Common.GetProgOpenNo(33554432)){
+		if(Common.GetProgOpenNo(Common.PROG_OPEN_DRAW_EVENT_INFO)){
 			mRankingInfoMessage[0].SetDrawFlag(true);
 			mRankingInfoMessage[0].SetMessage(
 				"【 イベント情報 】",
@@ -794,7 +794,7 @@ public class StrongholdReportWindow {
 				mReportMessage[i].SetDrawFlag(false);
 			}
 			
-			if(Common.GetProgOpenNo(33554432)){
+			if(Common.GetProgOpenNo(Common.PROG_OPEN_DRAW_EVENT_INFO)){
 				for(int i=0;i<mRankingInfoMessage.Length;i++){
 					mRankingInfoMessage[i].SetDrawFlag(false);
 				}

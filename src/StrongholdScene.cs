@@ -294,7 +294,7 @@ public class StrongholdScene : MonoBehaviour
         Common.SetGMenuUse(false);
 
         // ハグレボス
-        if (Common.GetProgOpenNo(262144))
+        if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
         {
             ComStronghold.NetMain.SendGetHugeBossAppearNotice();
         }
@@ -597,7 +597,7 @@ public class StrongholdScene : MonoBehaviour
                 ComStronghold.ReturnToProfile = -1;
                 ComStronghold.ReturnToProfileSubSequence = 0; // clear
             }
-            else if (Common.GetProgOpenNo(262144) && ComStronghold.HugeBossBattleId != -1)
+            else if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS) && ComStronghold.HugeBossBattleId != -1)
             {
                 ChangeUISequenceFade(eUISequence.UISEQUENCE_QUEST);
             }
@@ -1012,7 +1012,7 @@ public class StrongholdScene : MonoBehaviour
                 {
                     ChangeUISequenceFade(eUISequence.UISEQUENCE_QUEST);
                 }
-                else if (Common.GetProgOpenNo(262144) && ComStronghold.HugeBossBattleId != -1)
+                else if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS) && ComStronghold.HugeBossBattleId != -1)
                 {
                     ChangeUISequenceFade(eUISequence.UISEQUENCE_QUEST);
                 }
@@ -2311,7 +2311,7 @@ public class StrongholdScene : MonoBehaviour
                 // another scene, so the BGM is not restarted for them.
                 if (Common.GetGMenuNextScene() != ComGMenu.eScene.CARD_DECK && Common.GetGMenuNextScene() != ComGMenu.eScene.CARD_COMP)
                 {
-                    if (!Common.GetProgOpenNo(8388608) || Common.GetGMenuNextScene() != ComGMenu.eScene.CARD_LIST)
+                    if (!Common.GetProgOpenNo(Common.PROG_OPEN_GMENU_CARD_LIST) || Common.GetGMenuNextScene() != ComGMenu.eScene.CARD_LIST)
                     {
                         if (ComOption.GetBgmOn() == false)
                         {
@@ -3084,7 +3084,7 @@ public class StrongholdScene : MonoBehaviour
                 MenuData.lastProfileUserId = ComUser.ComUserGetUserId();
             }
             
-            if (Common.GetProgOpenNo(262144))
+            if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
             {
                 // ハグレボス途中は自分
                 if(ComStronghold.ReturnFromLog == false && ComStronghold.HugeBossBattleId == -1)
@@ -3187,7 +3187,7 @@ public class StrongholdScene : MonoBehaviour
         // With the huge-boss feature open and an event boss battle active, entering quests goes
         // through the pre-quest screen first. Coming from WARNING or PREQUEST is excluded,
         // otherwise those screens could never reach the quest list.
-        if (Common.GetProgOpenNo(262144) && ComStronghold.IsEventHugeBossBattle() && sequence == eUISequence.UISEQUENCE_QUEST && mUISequence != eUISequence.UISEQUENCE_WARNING && mUISequence != eUISequence.UISEQUENCE_PREQUEST)
+        if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS) && ComStronghold.IsEventHugeBossBattle() && sequence == eUISequence.UISEQUENCE_QUEST && mUISequence != eUISequence.UISEQUENCE_WARNING && mUISequence != eUISequence.UISEQUENCE_PREQUEST)
         {
             ComDebugLog.Log("ChangeUISequence Quest -> PreQuest");
             sequence = eUISequence.UISEQUENCE_PREQUEST;
@@ -3247,11 +3247,11 @@ public class StrongholdScene : MonoBehaviour
                 ComStronghold.NetMain.SendNetGetPrMessage();
                 ComStronghold.NetMain.SendNetArenaNew();
 
-                if (Common.GetProgOpenNo(33554432))
+                if (Common.GetProgOpenNo(Common.PROG_OPEN_DRAW_EVENT_INFO))
                 {
                     ComStronghold.SendNetEventBattleInfo();
                 }
-                if (Common.GetProgOpenNo(262144))
+                if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
                 {
                     ComStronghold.NetMain.SendGetHugeBossAppearNotice();
                 }
@@ -3310,7 +3310,7 @@ public class StrongholdScene : MonoBehaviour
                 {
                     ComStronghold.NetMain.SendNetArenaNew();
                 }
-                if (Common.GetProgOpenNo(262144) && mStrongholdRecv.IsUpdateTimeGetHugeBossAppearNotice())
+                if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS) && mStrongholdRecv.IsUpdateTimeGetHugeBossAppearNotice())
                 {
                     ComStronghold.NetMain.SendGetHugeBossAppearNotice();
                 }
@@ -3432,7 +3432,7 @@ public class StrongholdScene : MonoBehaviour
            ComStronghold.NetMain.SendNetGetQuestList();
            ComStronghold.SendNetEventBattleInfo();
 
-           if (Common.GetProgOpenNo(262144))
+           if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
            {
                ComStronghold.SendGetEventHugeBossBattleInfo();
            }
@@ -3447,7 +3447,7 @@ public class StrongholdScene : MonoBehaviour
                ComStronghold.NetMain.SendNetChanceBattleInfo(ComStronghold.ChanceBattleId);
            }
 
-           if (Common.GetProgOpenNo(262144))
+           if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
            {
                if (ComStronghold.HugeBossBattleId != -1)
                {
@@ -3474,7 +3474,7 @@ public class StrongholdScene : MonoBehaviour
                if ( ComTutorial.ChkTutoEnd() || ComTutorial.GetTutoNo() > ComTutorial.eTutoNo.eBATTLE1)
                {
                    ComStronghold.SendNetEventBattleInfo();
-                   if (Common.GetProgOpenNo(262144))
+                   if (Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS))
                    {
                        ComStronghold.SendGetEventHugeBossBattleInfo();
                    }

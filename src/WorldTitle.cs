@@ -171,7 +171,7 @@ public class WorldTitle : WorldMenuBase
         // date-based choice.
         if (nsCommon.Common.IsClosedGame() == true)
         {
-            if (nsCommon.Common.GetProgOpenNo(4) == true)
+            if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_CLOSED_GAME_INVISIBLE_LOGO) == true)
             {
                 m_LogoDispFlg = false;
             }
@@ -252,7 +252,7 @@ public class WorldTitle : WorldMenuBase
     }
     private void InitializeUserDataDisp()
     {
-        if (nsCommon.Common.GetProgOpenNo(1073741824) == false)
+        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_SHOW_ACCID_SNO) == false)
         {
             return;
         }
@@ -353,7 +353,7 @@ public class WorldTitle : WorldMenuBase
             m_RefFlaUI.ReplaceImageTex(m_Anm[(int)eAnmNo.TITLE], chgSnoNo1, chgSnoNo2);
         }
 
-        if (nsCommon.Common.GetProgOpenNo(2) == true)
+        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_SHOW_SCREEN_TOUCH) == true)
         {
             m_RefFlaUI.ReplaceImageHide(m_Anm[(int)eAnmNo.TITLE], chgSnoNo1);
             m_RefFlaUI.ReplaceImageHide(m_Anm[(int)eAnmNo.TITLE], chgSnoNo2);
@@ -1045,7 +1045,7 @@ public class WorldTitle : WorldMenuBase
             }
         }
 
-        if (m_Step != eStep.ERROR && nsCommon.Common.GetProgOpenNo(2) == false)
+        if (m_Step != eStep.ERROR && nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_SHOW_SCREEN_TOUCH) == false)
         {
             if (m_InstallClearStep == eInstallClearStep.NONE)
             {

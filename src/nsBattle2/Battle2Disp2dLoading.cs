@@ -250,7 +250,7 @@ namespace nsBattle2
 			int[,,]					s_y = new int[2,2,2]{ {{ 128,380 }, { 588,380 }}, { {113,403 }, { 548,403 }} };	/* アリーナ */
 			int						arena = 0;
 
-			if ( nsCommon.Common.GetProgOpenNo(1024) == true )
+			if ( nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_ARENA) == true )
 			{
 				arena = 1;
 			}

@@ -273,7 +273,7 @@ namespace nsBattle2
         {
             // Returns true, meaning done, when voices are locked or turned off, so callers don't
             // wait.
-            if(nsCommon.Common.GetProgOpenNo(2048) == false){
+            if(nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_VOICE) == false){
                 return true;
             }
             if(nsCommon.ComOption.GetVoiceOn() == false){
@@ -330,7 +330,7 @@ namespace nsBattle2
 
         public void Battle2LeaderVoiceSetStartSe(eVoice tp1)
         {
-            if(nsCommon.Common.GetProgOpenNo(2048) == false){
+            if(nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_VOICE) == false){
                 return;
             }
             if(nsCommon.ComOption.GetVoiceOn() == false){
@@ -346,7 +346,7 @@ namespace nsBattle2
 
         public void Battle2LeaderVoiceSetStopSe()
         {
-            if(nsCommon.Common.GetProgOpenNo(2048) == false){
+            if(nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_VOICE) == false){
                 return;
             }
             if(nsCommon.ComOption.GetVoiceOn() == false){

@@ -513,7 +513,7 @@ namespace nsBattle2
 						// This choice of reply class must match the one made in
 						// Battle2NetMatchingMainContReceiveMain for the same request, or the
 						// received object is discarded there.
-						if( nsCommon.Common.GetProgOpenNo( 1048576 ) ){
+						if( nsCommon.Common.GetProgOpenNo( nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT ) ){
 							ret = GetData<ReceiveArenaEntry1New>();
 						}else{
 							ret = GetData<ReceiveArenaEntry1>();
@@ -521,7 +521,7 @@ namespace nsBattle2
 					}
 					else
 					{
-						if( nsCommon.Common.GetProgOpenNo( 1048576 ) ){
+						if( nsCommon.Common.GetProgOpenNo( nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT ) ){
 							ret = GetData<ReceiveEntry1New>();
 						}else{
 							ret = GetData<ReceiveEntry1>();
@@ -532,7 +532,7 @@ namespace nsBattle2
 					
 				case eList.BATTLE2_CHANCE2:
 				{
-					if( nsCommon.Common.GetProgOpenNo( 1048576 ) ){
+					if( nsCommon.Common.GetProgOpenNo( nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT ) ){
 						ret = GetData<ReceiveChEntry1New>();
 					}else{
 						ret = GetData<ReceiveChEntry1>();
@@ -542,7 +542,7 @@ namespace nsBattle2
 					
 				case eList.BATTLE2_BIGBOSS2:
 				{
-					if( nsCommon.Common.GetProgOpenNo( 1048576 ) ){
+					if( nsCommon.Common.GetProgOpenNo( nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT ) ){
 						ret = GetData<ReceiveBoEntry1New>();
 					}else{
 						ret = GetData<ReceiveBoEntry1>();
@@ -648,7 +648,7 @@ namespace nsBattle2
 					{
 						// The same GetProgOpenNo check picks the reply type in UpdateAccess. Both
 						// sites must agree, or the `as` cast returns null and nothing is stored.
-						if( nsCommon.Common.GetProgOpenNo( 1048576 ) ){
+						if( nsCommon.Common.GetProgOpenNo( nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT ) ){
 							ReceiveArenaEntry1New rtn = rq as ReceiveArenaEntry1New;
 							if( rtn != null ){
 								Battle2NetMatchingMainGetArenaEntry1Access( rtn );
@@ -662,7 +662,7 @@ namespace nsBattle2
 					}
 					else
 					{
-						if( nsCommon.Common.GetProgOpenNo( 1048576 ) ){
+						if( nsCommon.Common.GetProgOpenNo( nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT ) ){
 							ReceiveEntry1New rtn = rq as ReceiveEntry1New;
 							if( rtn != null ){
 								Battle2NetMatchingMainGetEntry1Access( rtn );
@@ -679,7 +679,7 @@ namespace nsBattle2
 					
 				case eList.BATTLE2_CHANCE2:
 				{
-					if( nsCommon.Common.GetProgOpenNo( 1048576 ) ){
+					if( nsCommon.Common.GetProgOpenNo( nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT ) ){
 						ReceiveChEntry1New rtn = rq as ReceiveChEntry1New;
 						if( rtn != null ){
 							Battle2NetMatchingMainGetChEntry1Access( rtn );
@@ -695,7 +695,7 @@ namespace nsBattle2
 					
 				case eList.BATTLE2_BIGBOSS2:
 				{
-					if( nsCommon.Common.GetProgOpenNo( 1048576 ) ){
+					if( nsCommon.Common.GetProgOpenNo( nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT ) ){
 						ReceiveBoEntry1New rtn = rq as ReceiveBoEntry1New;
 						if( rtn != null ){
 							Battle2NetMatchingMainGetBoEntry1Access( rtn );

@@ -396,7 +396,7 @@ namespace nsBattle2
 			// Decides whether the result screen may advance later (see ContDirResult3). Once that
 			// progression flag is set, only boss battles enable it. Otherwise a debug start or a
 			// chance battle enables it.
-			if (nsCommon.Common.GetProgOpenNo(262144))
+			if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_BIG_BOSS))
 			{
 				if (Battle2SettingMain.Battle2SettingMainGetBossBattleFlg())
 				{
@@ -1004,7 +1004,7 @@ namespace nsBattle2
 					{
 						this.Battle2PlayMainSetPlayStepReq(eBattle2PlayStep.eDIR_RESULT1);
 					}
-					else if (nsCommon.Common.GetProgOpenNo(2097152) && this.m_PlayStep >= eBattle2PlayStep.eDIR_SUB_UNIT1)
+					else if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_SUB_BATTLE) && this.m_PlayStep >= eBattle2PlayStep.eDIR_SUB_UNIT1)
 					{
 						this.Battle2PlayMainSetPlayStepReq(eBattle2PlayStep.eDIR_RESULT1);
 					}
@@ -1237,7 +1237,7 @@ namespace nsBattle2
 		public int Battle2PlayMainGetCharaId(int team_no, int card_no)
 		{
 			// Once that progression flag is set, slots 5 and above report no character.
-			if (nsCommon.Common.GetProgOpenNo(2097152) && card_no >= 5)
+			if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_SUB_BATTLE) && card_no >= 5)
 			{
 				return 0;
 			}

@@ -413,7 +413,7 @@ namespace nsBattle2
 		/// </summary>
 		public static bool Battle2SettingMainGetEventBattleFlg()
 		{
-			if (Common.GetProgOpenNo(1048576))
+			if (Common.GetProgOpenNo(Common.PROG_OPEN_NEW_BATTLE_RESULT))
 			{
 				return true;
 			}

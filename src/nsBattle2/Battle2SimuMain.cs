@@ -73,7 +73,7 @@ namespace nsBattle2 {
             // When this program flag is open, the total is zeroed before recomputing instead of
             // being built by a first Set pass. The unconditional pass below then runs in both
             // branches, so in the other branch Set runs twice.
-            if (nsCommon.Common.GetProgOpenNo(1048576)) {
+            if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT)) {
                 for (i = 0; i < 2; ++i) {
                     m_SimuTeam[i].m_TotalParam2 = 0;
                 }
@@ -207,7 +207,7 @@ namespace nsBattle2 {
         /// non-negative order number activates.
         /// </summary>
         public bool Battle2SimuMainChkTeamOrderActivation(int team_no) {
-            if (nsCommon.Common.GetProgOpenNo(1048576)) {
+            if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT)) {
                 if (Battle2SettingMain.Battle2SettingMainGetTeamData(team_no).MyOrderFlag > 0) {
                     return true;
                 }
@@ -340,7 +340,7 @@ namespace nsBattle2 {
                         for (i = 0; i < 2; ++i) {
                             m_SimuTeam[i].Battle2SimuTeamAddTotalParam2(false);
                         }
-                        if (nsCommon.Common.GetProgOpenNo(1048576)) {
+                        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT)) {
                             for (i = 0; i < 2; ++i) {
                                 m_SimuTeam[i].m_TotalParam2 = 0;
                             }
@@ -376,7 +376,7 @@ namespace nsBattle2 {
                         for (i = 0; i < 2; ++i) {
                             m_SimuTeam[i].Battle2SimuTeamCopyParam1ToParam2();
                         }
-                        if (nsCommon.Common.GetProgOpenNo(1048576)) {
+                        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT)) {
                             for (i = 0; i < 2; ++i) {
                                 m_SimuTeam[i].m_AddOrderAll = 0;
                             }
@@ -384,7 +384,7 @@ namespace nsBattle2 {
                         for (i = 0; i < 2; ++i) {
                             m_SimuTeam[i].Battle2SimuTeamContDirAttackMain();
                         }
-                        if (nsCommon.Common.GetProgOpenNo(1048576)) {
+                        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT)) {
                             for (i = 0; i < 2; ++i) {
                                 m_SimuTeam[i].m_TotalParam2 = 0;
                             }
@@ -417,7 +417,7 @@ namespace nsBattle2 {
                             }
                             m_SimuTeam[i].Battle2SimuTeamCopyParam1ToParam2();
                         }
-                        if (nsCommon.Common.GetProgOpenNo(1048576)) {
+                        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT)) {
                             for (i = 0; i < 2; ++i) {
                                 m_SimuTeam[i].m_AddOrderAll = 0;
                             }
@@ -425,7 +425,7 @@ namespace nsBattle2 {
                         for (i = 0; i < 2; ++i) {
                             m_SimuTeam[i].Battle2SimuTeamAddTotalParam2(false);
                         }
-                        if (nsCommon.Common.GetProgOpenNo(1048576)) {
+                        if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT)) {
                             for (i = 0; i < 2; ++i) {
                                 m_SimuTeam[i].m_TotalParam2 = 0;
                             }

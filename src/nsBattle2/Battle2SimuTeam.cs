@@ -199,7 +199,7 @@ namespace nsBattle2
 
             // The per-card parameter rows are allocated only while option 1048576 is closed. Any
             // code that touches m_Param1 or m_Param2 must check the same option first.
-            if (!nsCommon.Common.GetProgOpenNo(1048576))
+            if (!nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
             {
                 // There are DECK_CARD_TOTAL + 1 rows: 0 to 4 are main cards, 5 is the support
                 // unit, and 6 holds the column totals.
@@ -225,7 +225,7 @@ namespace nsBattle2
             m_ValkyriaPut = new bool[DECK_CARD_SUB_TOTAL];
             m_V2Flg = new bool[13];
 
-            if (!nsCommon.Common.GetProgOpenNo(1048576))
+            if (!nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
             {
                 // m_Param2 has nine columns but only the first eight are zeroed here. Column 8
                 // (the bonus column) starts at zero only because new int arrays do.
@@ -871,7 +871,7 @@ namespace nsBattle2
          ********************************************************/
         public void Battle2SimuTeamGetCardParam()
         {
-            if (!nsCommon.Common.GetProgOpenNo(1048576))
+            if (!nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
             {
                 // Row 6 and the one-shot total are rebuilt from scratch on every call, so repeated
                 // calls do not double-count.
@@ -892,7 +892,7 @@ namespace nsBattle2
                 {
                     continue;
                 }
-                if (!nsCommon.Common.GetProgOpenNo(1048576))
+                if (!nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
                 {
                     // Card params 15 to 22 map in order onto parameter columns 0 to 7 (HP through
                     // RECOVER).
@@ -921,7 +921,7 @@ namespace nsBattle2
                     Battle2SimuTeamSetV2Form(i);
                 }
             }
-            if (!nsCommon.Common.GetProgOpenNo(1048576))
+            if (!nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
             {
                 for (int i = 0; i < DECK_CARD_SUB_TOTAL; ++i)
                 {
@@ -932,7 +932,7 @@ namespace nsBattle2
                 }
             }
             int sub_no = 0;
-            if (!nsCommon.Common.GetProgOpenNo(1048576))
+            if (!nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
             {
                 m_TotalSubParam1 = 0;
             }
@@ -944,7 +944,7 @@ namespace nsBattle2
                 m_OwnerCard[i] = Battle2SettingMain.Battle2SettingMainGetOwnerCard(m_TeamNo, i);
                 if (m_OwnerCard[i].GetParam(14) > 0)
                 {
-                    if (!nsCommon.Common.GetProgOpenNo(1048576))
+                    if (!nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
                     {
                         m_Param1[DECK_CARD_SUB_TOTAL][sub_no] = m_OwnerCard[i].GetParam(15 + sub_no);
                         m_TotalSubParam1 += m_Param1[DECK_CARD_SUB_TOTAL][sub_no];
@@ -955,7 +955,7 @@ namespace nsBattle2
                 // same column.
                 sub_no++;
             }
-            if (!nsCommon.Common.GetProgOpenNo(1048576))
+            if (!nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
             {
                 for (int j = 0; j < DECK_CARD_PARAM_NUM + 1; j++)
                 {
@@ -980,7 +980,7 @@ namespace nsBattle2
         {
             int i;
             // 計算用のパラメータの初期化
-            if (!nsCommon.Common.GetProgOpenNo(1048576))
+            if (!nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
             {
                 // Main rows copy columns 0 to 7 and clear the bonus column 8.
                 for (int j = 0; j < DECK_CARD_SUB_TOTAL; ++j)
@@ -1067,7 +1067,7 @@ namespace nsBattle2
          ********************************************************/
         public void Battle2SimuTeamSetTotalParam2(bool simu)
         {
-            if (nsCommon.Common.GetProgOpenNo(1048576))
+            if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
             {
                 // In this branch the total is added to, not reset. Callers must clear
                 // m_TotalParam2 beforehand, or the previous value carries over.
@@ -1205,7 +1205,7 @@ namespace nsBattle2
          ********************************************************/
         private void Battle2SimuTeamAddAreaEffect()
         {
-            if (nsCommon.Common.GetProgOpenNo(1048576))
+            if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
             {
                 m_AreaUp = Battle2SettingMain.Battle2SettingMainGetTeamData(m_TeamNo).AreaScore;
             }
@@ -1237,7 +1237,7 @@ namespace nsBattle2
          ********************************************************/
         private void Battle2SimuTeamAddSubUnit()
         {
-            if (nsCommon.Common.GetProgOpenNo(1048576))
+            if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
             {
                 // ここでは、支援エネルギーを発動する場合、常に発動させる。
                 m_SubUnitPut = true;
@@ -1279,7 +1279,7 @@ namespace nsBattle2
          ********************************************************/
         private void Battle2SimuTeamAddOrder(bool simu)
         {
-            if (nsCommon.Common.GetProgOpenNo(1048576))
+            if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
             {
                 // ここでは、戦略を発動する場合、常に発動させる。
                 m_OrderPut = true;
@@ -1444,7 +1444,7 @@ namespace nsBattle2
          ********************************************************/
         private void Battle2SimuTeamAddPotential()
         {
-            if (nsCommon.Common.GetProgOpenNo(1048576))
+            if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
             {
                 int i;
                 // In option mode, each card with an active potential adds its stored score. This
@@ -1540,7 +1540,7 @@ namespace nsBattle2
          ********************************************************/
         private void Battle2SimuTeamAddValkyria(int card_no)
         {
-            if (nsCommon.Common.GetProgOpenNo(1048576))
+            if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
             {
                 // ここでは、ヴァルキュリアを発動する場合、常に発動させる。
                 if (m_ValkyriaList[card_no] != 0)
@@ -2201,7 +2201,7 @@ namespace nsBattle2
                 }
                 if (fnum > 0)
                 {
-                    if (nsCommon.Common.GetProgOpenNo(1048576))
+                    if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
                     {
                         m_FriendUp[i] = (int)Battle2SettingMain.Battle2SettingMainGetTeamData(m_TeamNo).FriendScore[i];
                         m_FriendPut = true;
@@ -2253,7 +2253,7 @@ namespace nsBattle2
             // parameters across the whole team (unit 1) by the event percentage.
             if (m_TeamNo == 0)
             {
-                if (nsCommon.Common.GetProgOpenNo(1048576))
+                if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
                 {
                     m_EvLeaderUp = Battle2SettingMain.Battle2SettingMainGetTeamData(m_TeamNo).EvLeaderScore;
                 }
@@ -2453,7 +2453,7 @@ namespace nsBattle2
 
             for (i = 0; i < DECK_CARD_SUB_TOTAL; ++i)
             {
-                if (nsCommon.Common.GetProgOpenNo(2097152))
+                if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_SUB_BATTLE))
                 {
                     // Both option branches below are identical. When neither support direction
                     // plays, every slot gets a start from timing row 1, including unused cards.
@@ -2597,7 +2597,7 @@ namespace nsBattle2
                         }
                     }
                 }
-                if (nsCommon.Common.GetProgOpenNo(1048576))
+                if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
                 {
                     if (hit_num[i] > 0)
                     {
@@ -2612,7 +2612,7 @@ namespace nsBattle2
                     }
                 }
             }
-            if (nsCommon.Common.GetProgOpenNo(1048576))
+            if (nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_NEW_BATTLE_RESULT))
             {
                 for (i = 0; i < DECK_CARD_SUB_TOTAL; ++i)
                 {

@@ -563,7 +563,7 @@ namespace nsCommon
 
 						// Cards whose unit parameter 1 is 5 are hidden until progress 16 is open.
 						// After that they stay hidden only when no pack is selected.
-						if( !Common.GetProgOpenNo( 16 ) )
+						if( !Common.GetProgOpenNo( Common.PROG_OPEN_PROMO_COL ) )
 						{
                         	if( Param2Common.Param2CommonGetParamCard( cnt ).GetMasterUnit().GetParam( 1 ) == 5 ) sort_num1 = 0;
 						}

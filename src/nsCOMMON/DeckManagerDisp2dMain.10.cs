@@ -265,7 +265,7 @@ namespace nsCommon {
                     if( attr == 2 ) {
                         if( Param2Data.m_RankCostTbl[ 3, rank ] >= 0 ) {
                             checkFlg = true;
-                            if( Common.GetProgOpenNo( 256 ) ) {
+                            if( Common.GetProgOpenNo( Common.PROG_OPEN_CLASS4 ) ) {
                                 if( ownwer1.ChkLimitBreak() ) {
                                     limitBreakFlg = true;
                                 }
@@ -282,7 +282,7 @@ namespace nsCommon {
                     if( attr == 3 ) {
                         if( Param2Data.m_RankCostTbl[ 4, rank ] >= 0 ) {
                             checkFlg = true;
-                            if( Common.GetProgOpenNo( 512 ) ) {
+                            if( Common.GetProgOpenNo( Common.PROG_OPEN_CLASS5 ) ) {
                                 if( ownwer1.ChkLimitBreak() ) {
                                     limitBreakFlg = true;
                                 }
@@ -334,10 +334,10 @@ namespace nsCommon {
                 }
             }
             // A rank-up warning is only allowed once the matching progress flag is open.
-            if( !Common.GetProgOpenNo( 256 ) && attr >= 2 ) {
+            if( !Common.GetProgOpenNo( Common.PROG_OPEN_CLASS4 ) && attr >= 2 ) {
                 costUpAllFlg = false;
             }
-            else if( !Common.GetProgOpenNo( 512 ) && attr >= 3 ) {
+            else if( !Common.GetProgOpenNo( Common.PROG_OPEN_CLASS5 ) && attr >= 3 ) {
                 costUpAllFlg = false;
             }
             // The waste dialog sets step 1, so confirming it re-enters with the step above 0 and
@@ -615,7 +615,7 @@ namespace nsCommon {
                     m_Message[ 0 ].SetMessage( ComGame.GetOrderName( category1, owner.GetParam( 3 ) ), 494, 145 );
                 }
                 else {
-                    if( Common.GetProgOpenNo( 1 ) ) {
+                    if( Common.GetProgOpenNo( Common.PROG_OPEN_ASSIST_LEVEL_VISIBLE ) ) {
                         m_Message[ 0 ].SetMessage( ComGame.GetAssistName( num6, owner.GetParam( 7 ) ), 494, 145 );
                     }
                     else {

@@ -514,7 +514,7 @@ namespace nsCommon
 				int SelectNo = card.GetParam(7);//選択位置：1～3
                 // In the read-only view, when this program flag is open, the assist data comes
                 // from the read-only card copy rather than the owned card.
-                if(Common.GetProgOpenNo(536870912) && m_DispType == eDispType.eDECK_READ_ONLY)
+                if(Common.GetProgOpenNo(Common.PROG_OPEN_ASSIST) && m_DispType == eDispType.eDECK_READ_ONLY)
                 {
     				AssisCharaId = m_ReadOnlyCard[i].GetParam(6);
     				SelectNo = m_ReadOnlyCard[i].GetParam(7);

@@ -1100,21 +1100,21 @@ namespace nsCommon
                     {
                         // The check mark's Y depends on whether that program-open flag is set: 190
                         // if it is, 130 if not. The same logic is used in B1 to B3.
-                        int work = Common.GetProgOpenNo(536870912) ? 190 : 130;//保管を実行 行動順
+                        int work = Common.GetProgOpenNo(Common.PROG_OPEN_ASSIST) ? 190 : 130;//保管を実行 行動順
                         ComDisp2dTuto.ComDisp2dTutoSetCheckMark(1, 650, (short)work);
                     }
                     break;
                 case eTutoStep.eEDIT3_B2:		//合成を実行 行動順
                     if (m_CntTutoStep == 1)
                     {
-                        int work = Common.GetProgOpenNo(536870912) ? 190 : 130;//保管を実行 行動順
+                        int work = Common.GetProgOpenNo(Common.PROG_OPEN_ASSIST) ? 190 : 130;//保管を実行 行動順
                         ComDisp2dTuto.ComDisp2dTutoSetCheckMark(1, 650, (short)work);
                     }
                     break;
                 case eTutoStep.eEDIT3_B3:		//カード情報
                     if (m_CntTutoStep == 1)
                     {
-                        int work = Common.GetProgOpenNo(536870912) ? 190 : 130;//保管を実行 行動順
+                        int work = Common.GetProgOpenNo(Common.PROG_OPEN_ASSIST) ? 190 : 130;//保管を実行 行動順
                         ComDisp2dTuto.ComDisp2dTutoSetCheckMark(1, 650, (short)work);
                     }
                     break;

@@ -102,7 +102,7 @@ namespace nsCommon
                     m_GMenuLoopFlg = true;
                     return false;
                 }
-                else if ((Common.GetProgOpenNo(8388608) == true) &&
+                else if ((Common.GetProgOpenNo(Common.PROG_OPEN_GMENU_CARD_LIST) == true) &&
                     (Common.GetGMenuNextScene() == ComGMenu.eScene.CARD_LIST))
                 {
                     DeckManagerDisp2dMainSetDispType(eDispType.eCARD_LIST);
@@ -163,7 +163,7 @@ namespace nsCommon
             {
                 m_EndAccessFlg = true;
             }
-            else if (Common.GetProgOpenNo(8388608) == true)
+            else if (Common.GetProgOpenNo(Common.PROG_OPEN_GMENU_CARD_LIST) == true)
             {
                 // With progress flag 8388608 open, a loaded owner card number of 1 or 2 allows
                 // leaving; without it only 2 does.

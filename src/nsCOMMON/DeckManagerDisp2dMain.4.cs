@@ -478,13 +478,13 @@ namespace nsCommon {
 					m_Sound.DeckManagerSoundSetSeCancel();
 				}
 				//ゲームメニュー起動中以外は消す、ゲームメニュー起動中は最後に消す(ちらつき防止)
-				if (!Common.GetProgOpenNo(8388608)) {
+				if (!Common.GetProgOpenNo(Common.PROG_OPEN_GMENU_CARD_LIST)) {
 					//UIクリア
 					DeckManagerDisp2dManiSetListUIClear();
 				}
 				if (m_CardStatusReq) {		//ステータス画面
 					//ゲームメニュー起動中
-					if (Common.GetProgOpenNo(8388608)) {
+					if (Common.GetProgOpenNo(Common.PROG_OPEN_GMENU_CARD_LIST)) {
 						//UIクリア
 						DeckManagerDisp2dManiSetListUIClear();
 					}
@@ -493,7 +493,7 @@ namespace nsCommon {
 					DeckManagerDisp2dMainSetEndReq();
 				} else if (m_DispType == eDispType.eCARD_ADD) {		//デッキ編成 → 編成中画面
 					//ゲームメニュー起動中
-					if (Common.GetProgOpenNo(8388608)) {
+					if (Common.GetProgOpenNo(Common.PROG_OPEN_GMENU_CARD_LIST)) {
 						//UIクリア
 						DeckManagerDisp2dManiSetListUIClear();
 					}
@@ -514,7 +514,7 @@ namespace nsCommon {
 				} else {							//デッキ編成 → デッキ画面
 					//前に選択画面の時に手動でメニューを消さなくて良くなった
 					if (
-						Common.GetProgOpenNo(8388608) &&
+						Common.GetProgOpenNo(Common.PROG_OPEN_GMENU_CARD_LIST) &&
 						Common.m_GMenuKeepScene == ComGMenu.eScene.CARD_LIST
 					) {
 						// With the game menu kept on the card list, these earlier screens end the
@@ -532,7 +532,7 @@ namespace nsCommon {
 						}
 					}
 					//ゲームメニュー起動中以外は消す、ゲームメニュー起動中は最後に消す(ちらつき防止)
-					if (Common.GetProgOpenNo(8388608)) {
+					if (Common.GetProgOpenNo(Common.PROG_OPEN_GMENU_CARD_LIST)) {
 						//UIクリア
 						DeckManagerDisp2dManiSetListUIClear();
 					}

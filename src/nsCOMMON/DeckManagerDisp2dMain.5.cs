@@ -131,7 +131,7 @@ namespace nsCommon
                 {
                     // Only when the storage feature is unlocked. Otherwise the plain list row 0
                     // stays in use and the countdown is hidden below.
-                    if (Common.GetProgOpenNo(4096))
+                    if (Common.GetProgOpenNo(Common.PROG_OPEN_STOCK))
                     {
                         // Switch to the storage-enabled list row. The check below the countdown
                         // treats this value, together with 11, as the rows that keep the countdown
@@ -434,7 +434,7 @@ namespace nsCommon
                 case (int)eCardSelectButton.eBUTTON4:
                     if (m_DispType == eDispType.eCARD_LIST)
                     {
-                        if (Common.GetProgOpenNo(4096))
+                        if (Common.GetProgOpenNo(Common.PROG_OPEN_STOCK))
                         {
 
                             int worldStockMax;

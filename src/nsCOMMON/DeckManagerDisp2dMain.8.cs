@@ -570,7 +570,7 @@ namespace nsCommon
 					m_Parts[1] = m_FlashUI.SetData( list_max, anm_data, anm_id, true );
 				}
 				m_FlashUI.SetPri( m_Parts[1], 93 );
-				if( Common.GetProgOpenNo(536870912) )
+				if( Common.GetProgOpenNo(Common.PROG_OPEN_ASSIST) )
 				{
 					m_FlashUI.PlayAnimeOnce( m_Parts[1], (short)219 );
 				}
@@ -687,7 +687,7 @@ namespace nsCommon
 				m_ComCard.ComDisp2dStatus2SetBattleEventCostFlg( true );
 			}
 			// 入力処理
-			if( Common.GetProgOpenNo(536870912) )
+			if( Common.GetProgOpenNo(Common.PROG_OPEN_ASSIST) )
 			{
 				DeckManagerDisp2dMainContDeckListButton();
 			}

@@ -900,7 +900,7 @@ namespace nsCommon {
                 m_FlashUI.SetDrawFlag(m_Parts[DEFINE_PARTS_COMPO_BASE_BAR], true);
                 // For a SUPPORT base card, the scroll frame's image is replaced by a different
                 // texture.
-                if (Common.GetProgOpenNo(4194304)) {
+                if (Common.GetProgOpenNo(Common.PROG_OPEN_NEW_SUB_CARD)) {
                     if (m_CompoCardNo[DEFINE_COMPO_MAIN_NO] >= 0 && ComUser.ComUserGetOwner2Card(m_CompoCardNo[DEFINE_COMPO_MAIN_NO]).GetParam(Owner2Card.ARM) == (int)eUnitArm.eSUPPORTER) {
                         m_FlashUI.ReplaceImageTex(m_Parts[DEFINE_PARTS_COMPO_BASE_BAR], 3593, 3744);
                     }

@@ -691,7 +691,7 @@ public partial class DeckManagerDisp2dMain
 			DeckManagerDisp2dMainSetDispType( DeckManagerDisp2dMain.eDispType.eCARD_COLLECTION );
 		}else if( m_SceneType == DeckManagerScene.eSceneType.eCARD_COMPO ){
 			DeckManagerDisp2dMainSetDispType( DeckManagerDisp2dMain.eDispType.eCARD_COMPO );
-		}else if( Common.GetProgOpenNo( 0x00800000 ) && m_SceneType == DeckManagerScene.eSceneType.eCARD_LIST ){
+		}else if( Common.GetProgOpenNo( Common.PROG_OPEN_GMENU_CARD_LIST ) && m_SceneType == DeckManagerScene.eSceneType.eCARD_LIST ){
 			DeckManagerDisp2dMainSetDispType( DeckManagerDisp2dMain.eDispType.eCARD_LIST );
 		}else{
 			DeckManagerDisp2dMainSetDispType( DeckManagerDisp2dMain.eDispType.eDECK_LIST );

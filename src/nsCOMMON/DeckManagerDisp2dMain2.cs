@@ -748,7 +748,7 @@ namespace nsCommon
 		/// </summary>
 		void DeckManagerDisp2dMainSetControlPointDisp()
 		{
-			if (!(Common.GetProgOpenNo(8192))) {
+			if (!(Common.GetProgOpenNo(Common.PROG_OPEN_DECK_C_POINT))) {
 				return;
 			}
 			
@@ -790,7 +790,7 @@ namespace nsCommon
 		
 		void DeckManagerDisp2dMainContControlPointDisp()
 		{
-			if (!(Common.GetProgOpenNo(8192))) {
+			if (!(Common.GetProgOpenNo(Common.PROG_OPEN_DECK_C_POINT))) {
 				return;
 			}
 			
@@ -815,7 +815,7 @@ namespace nsCommon
 		
 		void DeckManagerDisp2dMainSetControlPointClear()
 		{
-			if (!(Common.GetProgOpenNo(8192))) {
+			if (!(Common.GetProgOpenNo(Common.PROG_OPEN_DECK_C_POINT))) {
 				return;
 			}
 			
@@ -1022,7 +1022,7 @@ namespace nsCommon
             }
 
             DeckManagerDisp2dMainChkAutoDeckDialog();
-            if (Common.GetProgOpenNo(536870912))
+            if (Common.GetProgOpenNo(Common.PROG_OPEN_ASSIST))
             {
                 DeckManagerDisp2dMainChkAssistDialog();
             }
@@ -1057,7 +1057,7 @@ namespace nsCommon
 
             var selBarSet = texNoTbl;
             
-            if (Common.GetProgOpenNo(536870912))
+            if (Common.GetProgOpenNo(Common.PROG_OPEN_ASSIST))
             {
                 selBarSet = texNoTbl2;
             }
@@ -1115,7 +1115,7 @@ namespace nsCommon
 
             //選択時に明るくなるデッキボタン処理
             var checkHitSet = texImgKeyNo2;
-            if (Common.GetProgOpenNo(536870912))
+            if (Common.GetProgOpenNo(Common.PROG_OPEN_ASSIST))
             {
                 checkHitSet = texImgKeyNo3;
             }

@@ -195,7 +195,7 @@ namespace nsStronghold
         {
             // Returns null until progress flag 1024 is open; callers of the data then see it as
             // absent.
-            if (!nsCommon.Common.GetProgOpenNo(1024)) return null;
+            if (!nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_ARENA)) return null;
             return ArenaInfo.arenaInfo;
         }
 
@@ -205,7 +205,7 @@ namespace nsStronghold
         /// <returns></returns>
         public static bool IsSetArenaDeck(long cardId)
         {
-            if (!nsCommon.Common.GetProgOpenNo(1024)) return false;
+            if (!nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_ARENA)) return false;
             // ArenaAllCardList must be set once flag 1024 is open, or this dereferences null.
             for (int num = 0; num < ArenaAllCardList.Length; num++)
             {
@@ -219,7 +219,7 @@ namespace nsStronghold
         /// </summary>
         public static int getArenaMaxResultPoint()
         {
-            if (!nsCommon.Common.GetProgOpenNo(1024)) return 0;
+            if (!nsCommon.Common.GetProgOpenNo(nsCommon.Common.PROG_OPEN_ARENA)) return 0;
             // info is not null-checked here; it is non-null only if ArenaInfo is set.
             ArenaFormatData info = GetCurrentArenaInfo();
             int num = 0;

@@ -2053,8 +2053,8 @@ namespace nsStronghold{
 					result = eMissionStatus.EVENT;
 				}
 			}
-			else if(Common.GetProgOpenNo(262144) && IsHugeBossAppearNotice()){
-				// Requires both Common.GetProgOpenNo(262144) and an active appearance notice.
+			else if(Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS) && IsHugeBossAppearNotice()){
+				// Requires both Common.GetProgOpenNo(Common.PROG_OPEN_BIG_BOSS) and an active appearance notice.
 				result = eMissionStatus.HUGEBOSS;
 			}
 
