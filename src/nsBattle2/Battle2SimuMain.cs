@@ -450,31 +450,31 @@ namespace nsBattle2 {
             }
 
             var winTeam = m_SimuTeam[m_WinTeamNo];
-            var num3 = winTeam.m_MainUnitNum - 1;
-            if (num3 == 0) {
+            var deadMax = winTeam.m_MainUnitNum - 1;
+            if (deadMax == 0) {
                 return;
             }
 
-            var num4 = winTeam.m_TotalParam3 - losTeam.m_TotalParam3;
+            var powerDiff = winTeam.m_TotalParam3 - losTeam.m_TotalParam3;
             // The margin is a percentage of the winner's power. For example, 1000 against 700
             // gives 30, and the table is scanned from the last row down until one whose threshold
             // is at least 30 gives the random death range.
-            var num5 = (int)(num4 * 100L / winTeam.m_TotalParam3);
-            var num6 = 0;
+            var marginPer = (int)(powerDiff * 100L / winTeam.m_TotalParam3);
+            var deadNum = 0;
             for (int i = 4; i >= 0; --i) {
-                if (Battle2Data.m_WinTeamUnitDeadTbl[i, 0] >= num5) {
-                    num6 = Battle2Sub.GetRand(Battle2Data.m_WinTeamUnitDeadTbl[i, 1], Battle2Data.m_WinTeamUnitDeadTbl[i, 2]);
+                if (Battle2Data.m_WinTeamUnitDeadTbl[i, 0] >= marginPer) {
+                    deadNum = Battle2Sub.GetRand(Battle2Data.m_WinTeamUnitDeadTbl[i, 1], Battle2Data.m_WinTeamUnitDeadTbl[i, 2]);
                     break;
                 }
             }
 
-            if (num6 == 0) {
+            if (deadNum == 0) {
                 return;
             }
 
             // The death count is capped at the number of main units minus one.
-            if (num6 > num3) {
-                num6 = num3;
+            if (deadNum > deadMax) {
+                deadNum = deadMax;
             }
 
             // A random order over slots 0 to 4 decides which used, non-leader units fall first.
@@ -482,7 +482,7 @@ namespace nsBattle2 {
             for (int i = 0; i < 5; ++i) {
                 if (winTeam.m_MainUnitUse[randTbl[i]] && winTeam.m_LeaderCardNo != randTbl[i]) {
                     winTeam.Battle2SimuTeamSetDeadFrm(randTbl[i], 0);
-                    if (--num6 <= 0) {
+                    if (--deadNum <= 0) {
                         break;
                     }
                 }
