@@ -171,8 +171,8 @@ public class Initialize : MonoBehaviour
     {
         // Uniform scale fits the 800x480 layout inside the screen, using the smaller axis ratio so
         // nothing is cropped.
-        float ratio_x = (float)Screen.width / 800.0f;
-        float ratio_y = (float)Screen.height / 480.0f;
+        float ratio_x = (float)Screen.width / nsCommon.Common.RESOL_2D_BASE_WID;
+        float ratio_y = (float)Screen.height / nsCommon.Common.RESOL_2D_BASE_HEI;
 
         GUI.depth = 0;
 
