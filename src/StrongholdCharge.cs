@@ -230,7 +230,7 @@ public class StrongholdCharge : MonoBehaviour
 
 	private void Draw()
 	{
-		GUIDrawTexture(mTextureList[1], (int)DIALOG_X, (int)DIALOG_Y);
+		GUIDrawTexture(mTextureList[1], DIALOG_X, DIALOG_Y);
 		
 		if(GUIButton(RETURN_X,  RETURN_Y, mTextureList[4], mTextureList[5])) {
 			nsCommon.Common.GetComSound().SetWindowOff();
@@ -302,7 +302,7 @@ public class StrongholdCharge : MonoBehaviour
 			else
 				gp		= nsCommon.Common.m_AddGPAndroid[i];
 
-			GUIDrawNumber(gp, (int)x + GP_NUMBER_ADD_START_X, (int)y + GP_NUMBER_ADD_START_Y);
+			GUIDrawNumber(gp, x + GP_NUMBER_ADD_START_X, y + GP_NUMBER_ADD_START_Y);
 		}
 		
 		//　NOAH
@@ -413,7 +413,7 @@ public class StrongholdCharge : MonoBehaviour
 			++digit;
 			n = num % 10;
 			num /= 10;
-			GUIDrawTextureAlignRight(mTextureList[10 + n], (int)x - digit * NUMBER_DIGIT_WIDTH, (int)y);
+			GUIDrawTextureAlignRight(mTextureList[10 + n], x - digit * NUMBER_DIGIT_WIDTH, y);
 		}
 	}
 

@@ -508,7 +508,7 @@ public class StrongholdQuest {
         // Each of the four HP rows gets three scores: current HP, a slash mark and max HP. Each is
         // indexed by its eScore base plus the row number.
         int index = 0;
-        for (int i = 0; i < (int)QUEST_LIST_NUM; ++i)
+        for (int i = 0; i < QUEST_LIST_NUM; ++i)
         {
             index = (int)eScore.SC_HP_1 + i;
             mScoreList[index] = mFlashUI.SetScoreData(mAnmList[(int)eAnm.ANM_HP_1 + i], mScore[index], 0);

@@ -1715,13 +1715,13 @@ public class StrongholdScene : MonoBehaviour
             // follows slot i. If the hit slot held quest, it moves to the default slot 2.
             for (int i = 0; i < 2; ++i)
             {
-                enHitState ret = mFlashUI.CheckClickHitPos(mAnmList[(int)eAnimBase.ANIM_RB_BUTTON_1 + (int)i], 2434);
+                enHitState ret = mFlashUI.CheckClickHitPos(mAnmList[(int)eAnimBase.ANIM_RB_BUTTON_1 + i], 2434);
                 if (ret == enHitState.eHIT_RANGE)
                 {
                     mUIMenu.SetDrawFlagMenuChange(false);
                     // The hit button previews the new type's idle label (ChangeMenuType*5). The
                     // other buttons replay their current type's idle label.
-                    mFlashUI.PlayAnimeOnce(mAnmList[(int)eAnimBase.ANIM_RB_BUTTON_1 + (int)i], mMainRbButtonLabel[(int)mUIMenu.ChangeMenuType * 5]);
+                    mFlashUI.PlayAnimeOnce(mAnmList[(int)eAnimBase.ANIM_RB_BUTTON_1 + i], mMainRbButtonLabel[(int)mUIMenu.ChangeMenuType * 5]);
                     mUIMenu.ChangeRbButtonIndex = i;
                     if(nextPos == 2)
                     {
@@ -1734,7 +1734,7 @@ public class StrongholdScene : MonoBehaviour
                 }
                 else
                 {
-                    mFlashUI.PlayAnimeOnce(mAnmList[(int)eAnimBase.ANIM_RB_BUTTON_1 + (int)i], mMainRbButtonLabel[(int)ComStronghold.MainRbButtonType[i] * 5]);
+                    mFlashUI.PlayAnimeOnce(mAnmList[(int)eAnimBase.ANIM_RB_BUTTON_1 + i], mMainRbButtonLabel[(int)ComStronghold.MainRbButtonType[i] * 5]);
                 }
             }
 
@@ -3831,7 +3831,7 @@ public class StrongholdScene : MonoBehaviour
         for (int i = 0; i < ComStronghold.MainRbButtonType.Length; ++i)
         {
             int type = (int)ComStronghold.MainRbButtonType[i];
-            ComStronghold.Button.AddButtonIndex(mAnmList[(int)eAnimBase.ANIM_RB_BUTTON_1 + (int)i]
+            ComStronghold.Button.AddButtonIndex(mAnmList[(int)eAnimBase.ANIM_RB_BUTTON_1 + i]
                                     , 2434
                                     , OnMainRbButton, i,
                                        mMainRbButtonLabel[type * 5 + 1], mMainRbButtonLabel[type * 5 + 2],
@@ -3902,7 +3902,7 @@ public class StrongholdScene : MonoBehaviour
                 if (ComStronghold.MainRbButtonType[i] == ComStronghold.eMenuButtonType.MENU_TUTORIAL)
                 {
                     ComStronghold.MainRbButtonType[i] = ComStronghold.eMenuButtonType.MENU_QUEST;
-                    mFlashUI.PlayAnimeOnce(mAnmList[(int)eAnimBase.ANIM_RB_BUTTON_1 + (int)i], mMainRbButtonLabel[(int)ComStronghold.MainRbButtonType[i] * 5]);
+                    mFlashUI.PlayAnimeOnce(mAnmList[(int)eAnimBase.ANIM_RB_BUTTON_1 + i], mMainRbButtonLabel[(int)ComStronghold.MainRbButtonType[i] * 5]);
                     ChangeUISequence(eUISequence.UISEQUENCE_MAIN, isUpdate);
                     break;
                 }
@@ -3914,7 +3914,7 @@ public class StrongholdScene : MonoBehaviour
             SaveMenuButton();
             for (int i = 0; i < ComStronghold.MainRbButtonType.Length; ++i)
             {
-                mFlashUI.PlayAnimeOnce(mAnmList[(int)eAnimBase.ANIM_RB_BUTTON_1 + (int)i], mMainRbButtonLabel[(int)ComStronghold.MainRbButtonType[i] * 5]);
+                mFlashUI.PlayAnimeOnce(mAnmList[(int)eAnimBase.ANIM_RB_BUTTON_1 + i], mMainRbButtonLabel[(int)ComStronghold.MainRbButtonType[i] * 5]);
             }
             ChangeUISequence(eUISequence.UISEQUENCE_MAIN, isUpdate);
         }

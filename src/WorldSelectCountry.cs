@@ -77,7 +77,7 @@ public class WorldSelectCountry : WorldMenuBase
         };
         
         for( i = 0;i < planetList.Length;i++ ){
-            this.m_ButtonUI.AddButtonIndex(this.m_Anm[(int)eAnmNo.BASE], planetList[i], this.OnButton,(int)i, 
+            this.m_ButtonUI.AddButtonIndex(this.m_Anm[(int)eAnmNo.BASE], planetList[i], this.OnButton,i, 
                 m_LblPutInS[i],
                 m_LblPutInE[i],             
                 m_LblPutOutS[i],
