@@ -13,56 +13,56 @@ public partial class MenuWindow_Mail : MenuWindow_Base
 		bool enabled = GUI.enabled;
 		GUI.enabled = !Common.ChkGMenu();
 		int count = this.refMenuMain.MailSendList.Count;
-		bool flag = false;
+		bool isProtect = false;
 		this.mail.scrollGUI.SetViewArea(this.mailListParam.scrViewULX, this.mailListParam.scrViewULY, this.mailListParam.scrViewWidth, this.mailListParam.scrViewHeight);
 		this.mail.scrollGUI.SetContentArea(this.mailListParam.scrViewULX, this.mailListParam.scrViewULY, this.mailListParam.scrViewWidth, count * this.mailListParam.itemHeight);
 		this.mail.scrollGUI.SetFakeVerticalScrollbar(this.mailListParam.フェイクバーX, this.mailListParam.フェイクバーY);
 		this.mail.scrollGUI.Begin(GUI.enabled);
-		float num = (float)(count * this.mailListParam.itemHeight);
+		float height = (float)(count * this.mailListParam.itemHeight);
 		// When count is 0 this divides 0 by 0; the NaN result is cast to int and then clamped to 0
 		// below, so the loop draws nothing.
-		int num2 = (int)(this.mail.scrollGUI.ScrollPos.y / (num / (float)count));
+		int itemStart = (int)(this.mail.scrollGUI.ScrollPos.y / (height / (float)count));
 		// Only the rows in view plus one partial row are drawn each frame. For example, with
 		// itemHeight 50 and ScrollPos.y 275, the first row is 5 and the window ends at 5 +
 		// MAIL_LIST_ITEM_NUM + 1.
-		int num3 = num2 + MenuWindow_Mail.MAIL_LIST_ITEM_NUM + 1;
+		int itemEnd = itemStart + MenuWindow_Mail.MAIL_LIST_ITEM_NUM + 1;
 		if (count < MenuWindow_Mail.MAIL_LIST_ITEM_NUM)
 		{
-			num3 = count;
+			itemEnd = count;
 		}
 		else
 		{
 			// The first row is held back so a full window of rows still fits at the end of the
 			// list. For example, with count 20 and MAIL_LIST_ITEM_NUM 6, the first drawn row never
 			// goes past 13.
-			if (num2 > count - MenuWindow_Mail.MAIL_LIST_ITEM_NUM - 1)
+			if (itemStart > count - MenuWindow_Mail.MAIL_LIST_ITEM_NUM - 1)
 			{
-				num2 = count - MenuWindow_Mail.MAIL_LIST_ITEM_NUM - 1;
+				itemStart = count - MenuWindow_Mail.MAIL_LIST_ITEM_NUM - 1;
 			}
 		}
 		// When the list is shorter than a full window, the subtraction above can go negative, so
 		// the start is clamped to 0.
-		if (num2 < 0)
+		if (itemStart < 0)
 		{
-			num2 = 0;
+			itemStart = 0;
 		}
-		if (num3 > count)
+		if (itemEnd > count)
 		{
-			num3 = count;
+			itemEnd = count;
 		}
-		for (int i = num2; i < num3; i++)
+		for (int i = itemStart; i < itemEnd; i++)
 		{
 			MenuNetMailSendListData menuNetMailSendListData = this.refMenuMain.MailSendList[i];
 			// The protect list can lag behind the mail list while a reply is pending. In that case
 			// the row keeps the previous row's flag, or false for the first row drawn.
 			if (this.refMenuMain.SendMailProtectList.Count == count)
 			{
-				flag = (this.refMenuMain.SendMailProtectList[i] == 1);
+				isProtect = (this.refMenuMain.SendMailProtectList[i] == 1);
 			}
-			bool flag2 = GUI.Toggle(new Rect((float)this.mailListParam.保護チェック_X, (float)((int)((float)this.mailListParam.保護チェック_Y + (float)i * this.mailListParam.itemHeight)), (float)this.mailListParam.保護チェック_幅, (float)this.mailListParam.保護チェック_高さ), flag, string.Empty, GUI.skin.customStyles[4]);
+			bool toggleProtect = GUI.Toggle(new Rect((float)this.mailListParam.保護チェック_X, (float)((int)((float)this.mailListParam.保護チェック_Y + (float)i * this.mailListParam.itemHeight)), (float)this.mailListParam.保護チェック_幅, (float)this.mailListParam.保護チェック_高さ), isProtect, string.Empty, GUI.skin.customStyles[4]);
 			// GUI.changed alone stays set for later controls in the same frame, so the old and new
 			// values are also compared to react only to this toggle.
-			if (GUI.changed && flag != flag2)
+			if (GUI.changed && isProtect != toggleProtect)
 			{
 				ComStronghold.Sound.PlaySeCheckBox();
 				// A protected mail cannot stay selected for deletion, so its delete checkbox is
@@ -72,12 +72,12 @@ public partial class MenuWindow_Mail : MenuWindow_Base
 				// swapped.
 				if (!this.refMenuMain.IsMailListChecking())
 				{
-					int num4 = this.refDispMain.ResourceListMessage[0];
-					this.refFlashUI.ReplaceImageTex(num4, 2482, 2513);
-					this.mail.button.SetButtonEnable(num4, this.buttonHitList[2], false);
+					int resourceMain = this.refDispMain.ResourceListMessage[0];
+					this.refFlashUI.ReplaceImageTex(resourceMain, 2482, 2513);
+					this.mail.button.SetButtonEnable(resourceMain, this.buttonHitList[2], false);
 				}
-				this.refMenuMain.SendMailProtectList[i] = (short)((!flag2) ? 0 : 1);
-				if (flag2)
+				this.refMenuMain.SendMailProtectList[i] = (short)((!toggleProtect) ? 0 : 1);
+				if (toggleProtect)
 				{
 					// The counter is raised before the limit test, and the test reads the raised
 					// value.
@@ -110,15 +110,15 @@ public partial class MenuWindow_Mail : MenuWindow_Base
 				this.RequestSendMailProtectNum();
 			}
 			// Protected mails get no delete checkbox at all.
-			if (!flag)
+			if (!isProtect)
 			{
 				// When the checkbox list does not match the mail list, a disabled-looking
 				// unchecked box is drawn, so nothing can be written out of range.
 				if (this.refMenuMain.MailCheckBoxList.Count == count)
 				{
-					bool flag3 = this.refMenuMain.MailCheckBoxList[i];
+					bool oldCheck = this.refMenuMain.MailCheckBoxList[i];
 					this.refMenuMain.MailCheckBoxList[i] = GUI.Toggle(new Rect((float)this.mailListParam.チェックBOX_X, (float)((int)((float)this.mailListParam.チェックBOX_Y + (float)i * this.mailListParam.itemHeight)), (float)this.mailListParam.チェックBOX_幅, (float)this.mailListParam.チェックBOX_高さ), this.refMenuMain.MailCheckBoxList[i], string.Empty);
-					if (GUI.changed && flag3 != this.refMenuMain.MailCheckBoxList[i])
+					if (GUI.changed && oldCheck != this.refMenuMain.MailCheckBoxList[i])
 					{
 						ComStronghold.Sound.PlaySeCheckBox();
 						this.UpdateSendMailList();
@@ -274,38 +274,38 @@ public partial class MenuWindow_Mail : MenuWindow_Base
 		this.mail.scrollGUI.SetContentArea(this.mailListParam.scrViewULX, this.mailListParam.scrViewULY, this.mailListParam.scrViewWidth, count * this.mailListParam.itemHeight);
 		this.mail.scrollGUI.SetFakeVerticalScrollbar(this.mailListParam.フェイクバーX, this.mailListParam.フェイクバーY);
 		this.mail.scrollGUI.Begin(GUI.enabled);
-		float num = (float)(count * this.mailListParam.itemHeight);
+		float height = (float)(count * this.mailListParam.itemHeight);
 		// This uses the same visible-window calculation as the sent list, including the NaN case
 		// clamped to 0 when count is 0.
-		int num2 = (int)(this.mail.scrollGUI.ScrollPos.y / (num / (float)count));
-		int num3 = num2 + MenuWindow_Mail.MAIL_LIST_ITEM_NUM + 1;
+		int itemStart = (int)(this.mail.scrollGUI.ScrollPos.y / (height / (float)count));
+		int itemEnd = itemStart + MenuWindow_Mail.MAIL_LIST_ITEM_NUM + 1;
 		if (count < MenuWindow_Mail.MAIL_LIST_ITEM_NUM)
 		{
-			num3 = count;
+			itemEnd = count;
 		}
 		else
 		{
-			if (num2 > count - MenuWindow_Mail.MAIL_LIST_ITEM_NUM - 1)
+			if (itemStart > count - MenuWindow_Mail.MAIL_LIST_ITEM_NUM - 1)
 			{
-				num2 = count - MenuWindow_Mail.MAIL_LIST_ITEM_NUM - 1;
+				itemStart = count - MenuWindow_Mail.MAIL_LIST_ITEM_NUM - 1;
 			}
 		}
-		if (num2 < 0)
+		if (itemStart < 0)
 		{
-			num2 = 0;
+			itemStart = 0;
 		}
-		if (num3 > count)
+		if (itemEnd > count)
 		{
-			num3 = count;
+			itemEnd = count;
 		}
-		for (int i = num2; i < num3; i++)
+		for (int i = itemStart; i < itemEnd; i++)
 		{
 			MenuNetMailBlacklistData menuNetMailBlacklistData = this.refMenuMain.BlackList[i];
 			if (this.refMenuMain.MailCheckBoxList.Count == count)
 			{
-				bool flag = this.refMenuMain.MailCheckBoxList[i];
+				bool oldCheck = this.refMenuMain.MailCheckBoxList[i];
 				this.refMenuMain.MailCheckBoxList[i] = GUI.Toggle(new Rect((float)this.mailListParam.チェックBOX_X, (float)((int)((float)this.mailListParam.チェックBOX_Y + (float)i * this.mailListParam.itemHeight)), (float)this.mailListParam.チェックBOX_幅, (float)this.mailListParam.チェックBOX_高さ), this.refMenuMain.MailCheckBoxList[i], string.Empty);
-				if (GUI.changed && flag != this.refMenuMain.MailCheckBoxList[i])
+				if (GUI.changed && oldCheck != this.refMenuMain.MailCheckBoxList[i])
 				{
 					ComStronghold.Sound.PlaySeCheckBox();
 					this.UpdateBlacklist();
