@@ -93,19 +93,19 @@ public partial class StrongholdQuestDetail
         this.mMessageLogLineCount = 0;
         if (ComStronghold.ChanceBattleInfo.logList != null)
         {
-            int num = 0;
+            int lineCount = 0;
             for (int i = 0; i < ComStronghold.ChanceBattleInfo.logList.Length; i++)
             {
-                num++;
+                lineCount++;
                 // A log row takes a second line for log types 0, 2 and 3, and for type 4 only when
                 // reqComment is non-empty; ChanceLog must apply the same rule or the scroll row
                 // index drifts from the drawn rows.
                 if (ComStronghold.ChanceBattleInfo.logList[i].type == 0 || ComStronghold.ChanceBattleInfo.logList[i].type == 2 || ComStronghold.ChanceBattleInfo.logList[i].type == 3 || (ComStronghold.ChanceBattleInfo.logList[i].type == 4 && ComStronghold.ChanceBattleInfo.reqComment != null && ComStronghold.ChanceBattleInfo.reqComment != string.Empty))
                 {
-                    num++;
+                    lineCount++;
                 }
             }
-            this.mMessageLogLineCount = num;
+            this.mMessageLogLineCount = lineCount;
         }
         // Reward log starts at four lines, gains four more when a user list exists, then one per
         // reward; e.g. users present and 3 rewards give 4+4+3=11.
@@ -129,18 +129,18 @@ public partial class StrongholdQuestDetail
         this.mMessageLogLineCount = 0;
         if (ComStronghold.HugeBossInfoList.hugeBossLogList != null)
         {
-            int num2 = 0;
+            int lineCount = 0;
             for (int i = 0; i < ComStronghold.HugeBossInfoList.hugeBossLogList.Length; i++)
             {
-                num2++;
+                lineCount++;
                 int hugeBossLogType = ComStronghold.HugeBossInfoList.hugeBossLogList[i].hugeBossLogType;
                 // Must match the second-line rule in HugeBossBattleLog so scroll rows line up.
                 if (hugeBossLogType == 0 || hugeBossLogType == 2)
                 {
-                    num2++;
+                    lineCount++;
                 }
             }
-            this.mMessageLogLineCount = num2;
+            this.mMessageLogLineCount = lineCount;
         }
         this.mRewardLogLineCount = 0;
         // One line per defeat reward plus one per part reward inside it, e.g. two rewards with 3
@@ -208,18 +208,18 @@ public partial class StrongholdQuestDetail
         {
             GUI.depth = 6;
             Common.SetupResolutionForGUI();
-            int num = 235;
-            int num2 = 196;
-            int num3 = 483;
-            int num4 = 177;
+            int viewX = 235;
+            int viewY = 196;
+            int viewWidth = 483;
+            int viewHeight = 177;
             int pDefaultVertBarWidth = 15;
             GUI.enabled = ComStronghold.Button.GetButtonEnableAll();
-            this.mGUIScroll.SetViewArea(num, num2, num3, num4);
+            this.mGUIScroll.SetViewArea(viewX, viewY, viewWidth, viewHeight);
             // Ten extra pixels past the message height leave space below the last line when
             // scrolled to the end.
-            this.mGUIScroll.SetContentArea(num, num2, num3, this.mGUIMessage.TotalMsgHei + 10);
+            this.mGUIScroll.SetContentArea(viewX, viewY, viewWidth, this.mGUIMessage.TotalMsgHei + 10);
             // The fake scrollbar sits inside the view's right edge, 15 px wide: 235+483-15=703.
-            this.mGUIScroll.SetFakeVerticalScrollbar(num + num3 - pDefaultVertBarWidth, num2);
+            this.mGUIScroll.SetFakeVerticalScrollbar(viewX + viewWidth - pDefaultVertBarWidth, viewY);
             this.mGUIScroll.Begin();
             this.mGUIMessage.DrawGuiMsg();
             this.mGUIScroll.End();
@@ -233,15 +233,15 @@ public partial class StrongholdQuestDetail
             {
                 case StrongholdQuestDetail.eTab.MISSION:
                     {
-                        int num5 = 235;
-                        int num6 = 196;
-                        int num7 = 483;
-                        int num8 = 177;
-                        int pDefaultVertBarWidth2 = 15;
+                        int viewX = 235;
+                        int viewY = 196;
+                        int viewWidth = 483;
+                        int viewHeight = 177;
+                        int pDefaultVertBarWidth = 15;
                         GUI.enabled = ComStronghold.Button.GetButtonEnableAll();
-                        this.mGUIScroll.SetViewArea(num5, num6, num7, num8);
-                        this.mGUIScroll.SetContentArea(num5, num6, num7, this.mGUIMessage.TotalMsgHei + 10);
-                        this.mGUIScroll.SetFakeVerticalScrollbar(num5 + num7 - pDefaultVertBarWidth2, num6);
+                        this.mGUIScroll.SetViewArea(viewX, viewY, viewWidth, viewHeight);
+                        this.mGUIScroll.SetContentArea(viewX, viewY, viewWidth, this.mGUIMessage.TotalMsgHei + 10);
+                        this.mGUIScroll.SetFakeVerticalScrollbar(viewX + viewWidth - pDefaultVertBarWidth, viewY);
                         this.mGUIScroll.Begin();
                         this.mGUIMessage.DrawGuiMsg();
                         this.mGUIScroll.End();
@@ -288,8 +288,8 @@ public partial class StrongholdQuestDetail
         {
             return;
         }
-        int num = 0;
-        int num2 = this.mScrollUI.ScrollIndex;
+        int lineNo = 0;
+        int scrollTop = this.mScrollUI.ScrollIndex;
         this.mGUISkin.button.alignment = TextAnchor.UpperLeft;
         this.mGUISkin.button.imagePosition = ImagePosition.TextOnly;
         this.mGUISkin.button.stretchWidth = true;
@@ -300,10 +300,10 @@ public partial class StrongholdQuestDetail
             // Row position relative to the scroll top; only rows with index ScrollIndex through
             // ScrollIndex+6 get a button, so seven rows of 27 px show from y=183, e.g. row 9 with
             // ScrollIndex 5 sits at 183+4*27=291.
-            int num3 = num - num2;
+            int viewRow = lineNo - scrollTop;
             // Rows for the local user get no button, so only other players' profiles can be
             // opened; the click only takes effect while the main sequence is active.
-            if (num2 <= num && num < num2 + 7 && ComStronghold.ChanceBattleInfo.logList[i].userId != ComUser.ComUserGetUserId() && GuiUtil.Button(new Rect(400f, (float)(183 + num3 * 27), 200f, 27f), new GUIContent(" ", i.ToString())) && this.mUISequence == StrongholdQuestDetail.eUISequence.UISEQUENCE_MAIN)
+            if (scrollTop <= lineNo && lineNo < scrollTop + 7 && ComStronghold.ChanceBattleInfo.logList[i].userId != ComUser.ComUserGetUserId() && GuiUtil.Button(new Rect(400f, (float)(183 + viewRow * 27), 200f, 27f), new GUIContent(" ", i.ToString())) && this.mUISequence == StrongholdQuestDetail.eUISequence.UISEQUENCE_MAIN)
             {
                 MenuData.NextScene = MenuData.eScene.PROFILE;
                 MenuData.PrevScene = MenuData.eScene.STRONGHOLD_QUEST;
@@ -314,13 +314,13 @@ public partial class StrongholdQuestDetail
                 ComStronghold.ReturnFromLog = true;
                 this.mNextUISequence = StrongholdQuestDetail.eNextUISequence.UISEQUENCE_PROFILE;
             }
-            num++;
-            num3++;
+            lineNo++;
+            viewRow++;
             // Same second-line rule as SetLogCount, so the row index here matches the counted
             // total; keep both conditions in step.
             if (ComStronghold.ChanceBattleInfo.logList[i].type == 2 || ComStronghold.ChanceBattleInfo.logList[i].type == 3 || ComStronghold.ChanceBattleInfo.logList[i].type == 0 || (ComStronghold.ChanceBattleInfo.logList[i].type == 4 && ComStronghold.ChanceBattleInfo.reqComment != null && ComStronghold.ChanceBattleInfo.reqComment != string.Empty))
             {
-                num++;
+                lineNo++;
             }
         }
         // The tooltip carries the hovered row index from GUIContent; a change forces the log text
@@ -345,8 +345,8 @@ public partial class StrongholdQuestDetail
         {
             return;
         }
-        int num = 0;
-        int num2 = this.mScrollUI.ScrollIndex;
+        int lineNo = 0;
+        int scrollTop = this.mScrollUI.ScrollIndex;
         this.mGUISkin.button.alignment = TextAnchor.UpperLeft;
         this.mGUISkin.button.imagePosition = ImagePosition.TextOnly;
         this.mGUISkin.button.stretchWidth = true;
@@ -354,9 +354,9 @@ public partial class StrongholdQuestDetail
         GUI.enabled = ComStronghold.Button.GetButtonEnableAll();
         for (int i = 0; i < ComStronghold.HugeBossInfoList.hugeBossLogList.Length; i++)
         {
-            int num3 = num - num2;
+            int viewRow = lineNo - scrollTop;
             // Same visible-window and own-user rules as ChanceLog, applied to the huge boss log.
-            if (num2 <= num && num < num2 + 7 && ComStronghold.HugeBossInfoList.hugeBossLogList[i].userId != ComUser.ComUserGetUserId() && GuiUtil.Button(new Rect(400f, (float)(183 + num3 * 27), 200f, 27f), new GUIContent(" ", i.ToString())) && this.mUISequence == StrongholdQuestDetail.eUISequence.UISEQUENCE_MAIN)
+            if (scrollTop <= lineNo && lineNo < scrollTop + 7 && ComStronghold.HugeBossInfoList.hugeBossLogList[i].userId != ComUser.ComUserGetUserId() && GuiUtil.Button(new Rect(400f, (float)(183 + viewRow * 27), 200f, 27f), new GUIContent(" ", i.ToString())) && this.mUISequence == StrongholdQuestDetail.eUISequence.UISEQUENCE_MAIN)
             {
                 MenuData.NextScene = MenuData.eScene.PROFILE;
                 MenuData.PrevScene = MenuData.eScene.STRONGHOLD_QUEST;
@@ -365,13 +365,13 @@ public partial class StrongholdQuestDetail
                 ComStronghold.ReturnFromLog = true;
                 this.mNextUISequence = StrongholdQuestDetail.eNextUISequence.UISEQUENCE_PROFILE;
             }
-            num++;
-            num3++;
+            lineNo++;
+            viewRow++;
             int hugeBossLogType = ComStronghold.HugeBossInfoList.hugeBossLogList[i].hugeBossLogType;
             // Huge boss log types 0 and 2 take a second line, matching SetHugeBossLogCount.
             if (hugeBossLogType == 2 || hugeBossLogType == 0)
             {
-                num++;
+                lineNo++;
             }
         }
         if (this.mToolTipString != GUI.tooltip)
