@@ -25,8 +25,7 @@ public partial class StrongholdQuestDetail
             {
                 case 0:
                     {
-                        string text2 = text;
-                        text = string.Concat(new object[] { text2, storyNetStoryReward.rewardDetailname, " x ", storyNetStoryReward.rewardNumber });
+                        text = string.Concat(new object[] { text, storyNetStoryReward.rewardDetailname, " x ", storyNetStoryReward.rewardNumber });
                         break;
                     }
                 case 1:
@@ -43,32 +42,27 @@ public partial class StrongholdQuestDetail
                     break;
                 case 5:
                     {
-                        string text2 = text;
-                        text = text2 + Common.GetMessageLoader().GetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_TYPE_5) + " " + storyNetStoryReward.rewardNumber;
+                        text = text + Common.GetMessageLoader().GetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_TYPE_5) + " " + storyNetStoryReward.rewardNumber;
                         break;
                     }
                 case 6:
                     {
-                        string text2 = text;
-                        text = text2 + Common.GetMessageLoader().GetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_TYPE_6) + " " + storyNetStoryReward.rewardNumber;
+                        text = text + Common.GetMessageLoader().GetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_TYPE_6) + " " + storyNetStoryReward.rewardNumber;
                         break;
                     }
                 case 7:
                     {
-                        string text2 = text;
-                        text = text2 + Common.GetMessageLoader().GetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_TYPE_7) + " " + storyNetStoryReward.rewardNumber;
+                        text = text + Common.GetMessageLoader().GetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_TYPE_7) + " " + storyNetStoryReward.rewardNumber;
                         break;
                     }
                 case 8:
                     {
-                        string text2 = text;
-                        text = text2 + storyNetStoryReward.rewardDetailname + " x " + storyNetStoryReward.rewardNumber;
+                        text = text + storyNetStoryReward.rewardDetailname + " x " + storyNetStoryReward.rewardNumber;
                         break;
                     }
                 case 9:
                     {
-                        string text2 = text;
-                        text = text2 + storyNetStoryReward.rewardDetailname + " x " + storyNetStoryReward.rewardNumber;
+                        text = text + storyNetStoryReward.rewardDetailname + " x " + storyNetStoryReward.rewardNumber;
                         break;
                     }
             }
