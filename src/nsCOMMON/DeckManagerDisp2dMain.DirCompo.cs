@@ -293,32 +293,32 @@ namespace nsCommon
             // Result-phase animation slots are filled here and are all released together by the
             // ClearData loop at teardown.
             this.m_CompoAnm[2] = this.m_FlashUI.SetData(3, nsMIX.mix_anm_data.AnmList, 228, true);
-            this.m_CompoAnm[COMP_LIST_MAX_NUM] = this.m_FlashUI.SetData(11, nsMIX.mix_anm_data.AnmList, 228, true);
+            this.m_CompoAnm[13] = this.m_FlashUI.SetData(11, nsMIX.mix_anm_data.AnmList, 228, true);
             this.m_CompoAnm[8] = this.m_FlashUI.SetData(5, nsMIX.mix_anm_data.AnmList, 228, true);
             this.m_CompoAnm[3] = this.m_FlashUI.SetData(8, nsMIX.mix_anm_data.AnmList, 228, true);
             this.m_CompoAnm[4] = this.m_FlashUI.SetData(7, nsMIX.mix_anm_data.AnmList, 228, true);
             this.m_CompoAnm[5] = this.m_FlashUI.SetData(7, nsMIX.mix_anm_data.AnmList, 228, true);
-            this.m_CompoAnm[6] = this.m_FlashUI.SetData(CARD_LIST_PAGE_DIR_SPEED, nsMIX.mix_anm_data.AnmList, 228, true);
+            this.m_CompoAnm[6] = this.m_FlashUI.SetData(10, nsMIX.mix_anm_data.AnmList, 228, true);
             this.m_CompoAnm[7] = this.m_FlashUI.SetData(9, nsMIX.mix_anm_data.AnmList, 228, true);
-            this.m_CompoAnm[9] = this.m_FlashUI.SetData(COMP_LIST_MAX_NUM, nsMIX.mix_anm_data.AnmList, 228);
-            this.m_CompoAnm[CARD_LIST_PAGE_DIR_SPEED] = this.m_FlashUI.SetData(14, nsMIX.mix_anm_data.AnmList, 228);
+            this.m_CompoAnm[9] = this.m_FlashUI.SetData(13, nsMIX.mix_anm_data.AnmList, 228);
+            this.m_CompoAnm[10] = this.m_FlashUI.SetData(14, nsMIX.mix_anm_data.AnmList, 228);
             this.m_CompoAnm[11] = this.m_FlashUI.SetData(15, nsMIX.mix_anm_data.AnmList, 228);
             this.m_CompoAnm[12] = this.m_FlashUI.SetData(16, nsMIX.mix_anm_data.AnmList, 228);
             this.m_CompoAnm[15] = this.m_FlashUI.SetData(12, nsMIX.mix_anm_data.AnmList, 228);
             this.m_FlashUI.SetPri(this.m_CompoAnm[2], 92);
             this.m_FlashUI.SetPri(this.m_CompoAnm[9], 95);
-            this.m_FlashUI.SetPri(this.m_CompoAnm[CARD_LIST_PAGE_DIR_SPEED], 95);
+            this.m_FlashUI.SetPri(this.m_CompoAnm[10], 95);
             this.m_FlashUI.SetPri(this.m_CompoAnm[11], 95);
             this.m_FlashUI.SetPri(this.m_CompoAnm[12], 95);
             this.m_FlashUI.SetPri(this.m_CompoAnm[15], 95);
-            this.m_FlashUI.SetPri(this.m_CompoAnm[COMP_LIST_MAX_NUM], 92);
+            this.m_FlashUI.SetPri(this.m_CompoAnm[13], 92);
             this.m_FlashUI.SetPri(this.m_CompoAnm[8], 95);
             this.m_FlashUI.SetPri(this.m_CompoAnm[3], 95);
             this.m_FlashUI.SetPri(this.m_CompoAnm[4], 95);
             this.m_FlashUI.SetPri(this.m_CompoAnm[5], 95);
             this.m_FlashUI.SetPri(this.m_CompoAnm[6], 95);
             this.m_FlashUI.SetPri(this.m_CompoAnm[7], 95);
-            this.m_FlashUI.ReplaceImageAnime(this.m_CompoAnm[2], 4367, this.m_CompoAnm[COMP_LIST_MAX_NUM]);
+            this.m_FlashUI.ReplaceImageAnime(this.m_CompoAnm[2], 4367, this.m_CompoAnm[13]);
             this.m_FlashUI.PlayAnimeOnce(this.m_CompoAnm[2], (short) 0);
             this.m_FlashUI.SetDrawFlag(this.m_CompoAnm[8], false);
             this.m_FlashUI.SetDrawFlag(this.m_CompoAnm[3], false);
@@ -327,7 +327,7 @@ namespace nsCommon
             this.m_FlashUI.SetDrawFlag(this.m_CompoAnm[6], false);
             this.m_FlashUI.SetDrawFlag(this.m_CompoAnm[7], false);
             this.m_FlashUI.PlayAnimeOnce(this.m_CompoAnm[9], (short) 0);
-            this.m_FlashUI.PlayAnimeOnce(this.m_CompoAnm[CARD_LIST_PAGE_DIR_SPEED], (short) 0);
+            this.m_FlashUI.PlayAnimeOnce(this.m_CompoAnm[10], (short) 0);
             this.m_FlashUI.PlayAnimeOnce(this.m_CompoAnm[11], (short) 0);
             this.m_FlashUI.PlayAnimeOnce(this.m_CompoAnm[12], (short) 0);
             this.m_FlashUI.PlayAnimeOnce(this.m_CompoAnm[15], (short) 0);
@@ -340,7 +340,7 @@ namespace nsCommon
             float per = num2 / num1;
             this.m_CompoBaseCardExpPerDraw = (int) ((double) per * (double) DeckManagerDisp2dMain.CARD_LIST_SC_BAR_RATE);
             this.m_CompoBaseCardExpPerBuffer = 0;
-            this.m_FlashUI.PlayPerFrameFromLabel(this.m_CompoAnm[COMP_LIST_MAX_NUM], 0, 1, per);
+            this.m_FlashUI.PlayPerFrameFromLabel(this.m_CompoAnm[13], 0, 1, per);
             // Layout for the result. The label icons stack upward by num4 from y=num3, and the
             // message lines stack downward by num6 from num5. Each shown item moves the cursor on.
             int y = 483;
@@ -431,7 +431,7 @@ namespace nsCommon
             {
               if (this.m_OldOwnerCard.GetParam(3) < owner2Card.GetParam(3))
               {
-                this.m_FlashUI.SetPos(this.m_CompoAnm[CARD_LIST_PAGE_DIR_SPEED], (float) y, (float) num3);
+                this.m_FlashUI.SetPos(this.m_CompoAnm[10], (float) y, (float) num3);
                 num3 -= num4;
                 this.m_Message[18].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT4, x, num5, (object) this.m_OldOwnerCard.GetParam(3), (object) owner2Card.GetParam(3));
               }
@@ -519,7 +519,7 @@ namespace nsCommon
                 this.m_FlashUI.SetDrawFlag(this.m_CompoAnm[6], true);
                 this.m_FlashUI.PlayAnimeOnce(this.m_CompoAnm[6], (short) 0, (short) 1);
               }
-              this.m_FlashUI.PlayPerFrameFromLabel(this.m_CompoAnm[COMP_LIST_MAX_NUM], 0, 1, (float) this.m_CompoBaseCardExpPerDraw / DeckManagerDisp2dMain.CARD_LIST_SC_BAR_RATE);
+              this.m_FlashUI.PlayPerFrameFromLabel(this.m_CompoAnm[13], 0, 1, (float) this.m_CompoBaseCardExpPerDraw / DeckManagerDisp2dMain.CARD_LIST_SC_BAR_RATE);
             }
             // Reached directly when there was no gain at all, so that case still moves on to the
             // limit-break phase.
@@ -605,8 +605,8 @@ namespace nsCommon
             {
               this.m_OldOwnerCard.SetParam(3, owner2Card.GetParam(3));
               this.m_ComCard.ComDisp2dCardInitDispStart(0, this.m_OldOwnerCard, ComDisp2dCard.eCardSize.eSIZE1);
-              this.m_FlashUI.SetDrawFlag(this.m_CompoAnm[CARD_LIST_PAGE_DIR_SPEED], true);
-              this.m_FlashUI.PlayAnimeOnce(this.m_CompoAnm[CARD_LIST_PAGE_DIR_SPEED], (short) 0, (short) 1);
+              this.m_FlashUI.SetDrawFlag(this.m_CompoAnm[10], true);
+              this.m_FlashUI.PlayAnimeOnce(this.m_CompoAnm[10], (short) 0, (short) 1);
               this.m_Sound.DeckManagerSoundSetSeCompoLvUp();
             }
             if (this.m_CompoBaseCardOrderUpFlag)
@@ -616,7 +616,7 @@ namespace nsCommon
           this.m_ComCard.ComDisp2dCardSetPotentialPos(0);
           break;
         case DeckManagerDisp2dMain.eCompoAnmSequence.ePOTENTIAL:
-          if (!this.m_FlashUI.GetDrawFlag(this.m_CompoAnm[CARD_LIST_PAGE_DIR_SPEED]) || this.m_FlashUI.IsAnimeEnd(this.m_CompoAnm[CARD_LIST_PAGE_DIR_SPEED]) || this.m_CompoSkipFlag)
+          if (!this.m_FlashUI.GetDrawFlag(this.m_CompoAnm[10]) || this.m_FlashUI.IsAnimeEnd(this.m_CompoAnm[10]) || this.m_CompoSkipFlag)
           {
             Owner2Card owner2Card = ComUser.ComUserGetOwner2Card(this.m_CompoCardNo[0]);
             if (this.m_OldOwnerCard.GetParam(5) < owner2Card.GetParam(5))
