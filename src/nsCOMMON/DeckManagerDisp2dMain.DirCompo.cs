@@ -190,10 +190,10 @@ namespace nsCommon
         // at the larger size on top.
         for (int index2 = 0; index2 < COMP_LIST_MAX_NUM; ++index2)
         {
-          int num1 = this.m_CompoCardNo[index2];
-          if (num1 >= 0)
+          int cardNo = this.m_CompoCardNo[index2];
+          if (cardNo >= 0)
           {
-            Owner2Card owner2Card = ComUser.ComUserGetOwner2Card(num1);
+            Owner2Card owner2Card = ComUser.ComUserGetOwner2Card(cardNo);
             this.m_CardBufNo[index2] = this.m_ComCard.ComDisp2dCardInitCharaTex(index1, owner2Card.GetParam(32));
             if (index1 == 0)
             {
@@ -335,20 +335,20 @@ namespace nsCommon
             // level's start) divided by the level's width. For example, with level thresholds at
             // 1000 and 1500 and exp 1250, the bar starts at 0.5, drawn as 0.5 times
             // CARD_LIST_SC_BAR_RATE.
-            float num1 = Param2Common.Param2CommonGetExpData(this.m_OldOwnerCard.GetParam(1) + 1) - Param2Common.Param2CommonGetExpData(this.m_OldOwnerCard.GetParam(1));
-            float num2 = this.m_OldOwnerCard.GetExp() - Param2Common.Param2CommonGetExpData(this.m_OldOwnerCard.GetParam(1));
-            float per = num2 / num1;
+            float levelExpWidth = Param2Common.Param2CommonGetExpData(this.m_OldOwnerCard.GetParam(1) + 1) - Param2Common.Param2CommonGetExpData(this.m_OldOwnerCard.GetParam(1));
+            float levelExpGained = this.m_OldOwnerCard.GetExp() - Param2Common.Param2CommonGetExpData(this.m_OldOwnerCard.GetParam(1));
+            float per = levelExpGained / levelExpWidth;
             this.m_CompoBaseCardExpPerDraw = (int) ((double) per * (double) DeckManagerDisp2dMain.CARD_LIST_SC_BAR_RATE);
             this.m_CompoBaseCardExpPerBuffer = 0;
             this.m_FlashUI.PlayPerFrameFromLabel(this.m_CompoAnm[13], 0, 1, per);
-            // Layout for the result. The label icons stack upward by num4 from y=num3, and the
-            // message lines stack downward by num6 from num5. Each shown item moves the cursor on.
-            int y = 483;
-            int num3 = 212;
-            int num4 = 35;
-            int x = 181;
-            int num5 = 321;
-            int num6 = 30;
+            // Layout for the result. The label icons stack upward by iconStepY from y=iconY, and the
+            // message lines stack downward by msgStepY from msgY. Each shown item moves the cursor on.
+            int iconX = 483;
+            int iconY = 212;
+            int iconStepY = 35;
+            int msgX = 181;
+            int msgY = 321;
+            int msgStepY = 30;
             Owner2Card owner2Card = ComUser.ComUserGetOwner2Card(this.m_CompoCardNo[0]);
             bool canBreak = false;
             int param12_old = this.m_OldOwnerCard.GetParam(12);
@@ -359,23 +359,23 @@ namespace nsCommon
               canBreak = true;
             if (canBreak)
             {
-              this.m_FlashUI.SetPos(this.m_CompoAnm[15], (float) y, (float) num3);
-              num3 -= num4;
-              this.m_Message[16].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT7, x, num5, (object) ComGame.GetArmName(owner2Card.GetParam(33), owner2Card.GetParam(11) + 1));
+              this.m_FlashUI.SetPos(this.m_CompoAnm[15], (float) iconX, (float) iconY);
+              iconY -= iconStepY;
+              this.m_Message[16].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT7, msgX, msgY, (object) ComGame.GetArmName(owner2Card.GetParam(33), owner2Card.GetParam(11) + 1));
               this.m_CompoEffectSequence = 3;
               this.m_Message[16].SetDrawFlag(true);
-              num5 += num6;
+              msgY += msgStepY;
               // Two rows are advanced here, leaving the line below the limit-break message blank.
-              num5 += num6;
+              msgY += msgStepY;
               this.m_CompoLimitBreakFlg = true;
             }
             else if (this.m_CompoBaseCardRankUpFlag)
             {
               if (this.m_OldOwnerCard.GetParam(11) < owner2Card.GetParam(11))
               {
-                this.m_FlashUI.SetPos(this.m_CompoAnm[12], (float) y, (float) num3);
-                num3 -= num4;
-                this.m_Message[16].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT5, x, num5, (object) ComGame.GetArmName(owner2Card.GetParam(33), owner2Card.GetParam(11)));
+                this.m_FlashUI.SetPos(this.m_CompoAnm[12], (float) iconX, (float) iconY);
+                iconY -= iconStepY;
+                this.m_Message[16].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT5, msgX, msgY, (object) ComGame.GetArmName(owner2Card.GetParam(33), owner2Card.GetParam(11)));
                 this.m_CompoEffectSequence = 3;
               }
               else
@@ -383,11 +383,11 @@ namespace nsCommon
                 // When the rank-up flag is set but parameter 11 did not rise, a no-change message
                 // is shown, and effect sequence 4 decides later whether the looping highlight is
                 // played.
-                this.m_Message[16].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT13, x, num5);
+                this.m_Message[16].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT13, msgX, msgY);
                 this.m_CompoEffectSequence = 4;
               }
               this.m_Message[16].SetDrawFlag(true);
-              num5 += num6;
+              msgY += msgStepY;
             }
             else if (this.m_CompoBaseCardExpPer > 0)
             {
@@ -397,7 +397,7 @@ namespace nsCommon
               this.m_CompoBaseCardExpPerBuffer = this.m_CompoBaseCardExpPer;
               if (this.m_CompoBaseCardGreatFlag)
               {
-                this.m_Message[16].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT6, x, num5, (object) this.m_CompoBaseCardExpPer);
+                this.m_Message[16].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT6, msgX, msgY, (object) this.m_CompoBaseCardExpPer);
                 this.m_CompoGreatEffectSequence = 1;
                 this.m_FlashUI.SetDrawFlag(this.m_CompoAnm[4], true);
                 this.m_FlashUI.PlayAnimeOnce(this.m_CompoAnm[4]);
@@ -405,60 +405,60 @@ namespace nsCommon
               }
               else
               {
-                this.m_Message[16].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT1, x, num5, (object) this.m_CompoBaseCardExpPer);
+                this.m_Message[16].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT1, msgX, msgY, (object) this.m_CompoBaseCardExpPer);
                 this.m_Sound.DeckManagerSoundSetSeCompoNormal();
               }
               this.m_FlashUI.SetDrawFlag(this.m_CompoAnm[3], true);
               this.m_FlashUI.PlayAnimeOnce(this.m_CompoAnm[3], (short) 0, (short) 1);
               this.m_CompoEffectSequence = 1;
               this.m_Message[16].SetDrawFlag(true);
-              num5 += num6;
+              msgY += msgStepY;
               if (this.m_OldOwnerCard.GetParam(1) < owner2Card.GetParam(1))
               {
-                this.m_FlashUI.SetPos(this.m_CompoAnm[9], (float) y, (float) num3);
-                num3 -= num4;
+                this.m_FlashUI.SetPos(this.m_CompoAnm[9], (float) iconX, (float) iconY);
+                iconY -= iconStepY;
                 this.m_CompoBaseCardExpLevelUpFlag = true;
                 // Levels are shown modulo 1000, so only the last three digits of parameter 1 are
                 // printed.
-                this.m_Message[17].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT2, x, num5, (object) (this.m_OldOwnerCard.GetParam(1) % 1000), (object) (owner2Card.GetParam(1) % 1000));
+                this.m_Message[17].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT2, msgX, msgY, (object) (this.m_OldOwnerCard.GetParam(1) % 1000), (object) (owner2Card.GetParam(1) % 1000));
                 // The level, order and potential messages are set up hidden and then revealed one
                 // at a time by their own phases later in the sequence.
                 this.m_Message[17].SetDrawFlag(false);
-                num5 += num6;
+                msgY += msgStepY;
               }
             }
             if (this.m_CompoBaseCardOrderUpFlag)
             {
               if (this.m_OldOwnerCard.GetParam(3) < owner2Card.GetParam(3))
               {
-                this.m_FlashUI.SetPos(this.m_CompoAnm[10], (float) y, (float) num3);
-                num3 -= num4;
-                this.m_Message[18].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT4, x, num5, (object) this.m_OldOwnerCard.GetParam(3), (object) owner2Card.GetParam(3));
+                this.m_FlashUI.SetPos(this.m_CompoAnm[10], (float) iconX, (float) iconY);
+                iconY -= iconStepY;
+                this.m_Message[18].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT4, msgX, msgY, (object) this.m_OldOwnerCard.GetParam(3), (object) owner2Card.GetParam(3));
               }
               else
-                this.m_Message[18].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT12, x, num5);
+                this.m_Message[18].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT12, msgX, msgY);
               this.m_Message[18].SetDrawFlag(false);
-              num5 += num6;
+              msgY += msgStepY;
             }
             if (this.m_CompoBaseCardPotentialUpFlag)
             {
               if (this.m_OldOwnerCard.GetParam(5) < owner2Card.GetParam(5))
               {
-                this.m_FlashUI.SetPos(this.m_CompoAnm[11], (float) y, (float) num3);
-                this.m_Message[19].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT3, x, num5, (object) this.m_OldOwnerCard.GetParam(5), (object) owner2Card.GetParam(5));
+                this.m_FlashUI.SetPos(this.m_CompoAnm[11], (float) iconX, (float) iconY);
+                this.m_Message[19].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT3, msgX, msgY, (object) this.m_OldOwnerCard.GetParam(5), (object) owner2Card.GetParam(5));
               }
               else
-                this.m_Message[19].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT11, x, num5);
+                this.m_Message[19].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT11, msgX, msgY);
               this.m_Message[19].SetDrawFlag(false);
-              num5 += num6;
+              msgY += msgStepY;
             }
             // When nothing changed at all, a single fallback message fills the first line, so the
             // result area is never left empty.
             if (this.m_CompoBaseCardExpPer == 0 && !this.m_CompoBaseCardRankUpFlag && (!this.m_CompoBaseCardOrderUpFlag && !this.m_CompoBaseCardPotentialUpFlag) && !canBreak)
             {
-              this.m_Message[16].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT14, x, num5);
+              this.m_Message[16].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CARD_COMPO_RESULT14, msgX, msgY);
               this.m_Message[16].SetDrawFlag(true);
-              num5 += num6;
+              msgY += msgStepY;
             }
             // The base card is redrawn from the pre-fusion snapshot, so the later phases can
             // animate each rise onto it.
