@@ -562,7 +562,7 @@ namespace nsCommon {
 			if (m_DispType == eDispType.eCARD_SELECT || m_DispType == eDispType.eCARD_ADD || (m_DispType == eDispType.eCARD_COLLECTION && m_CollectPackNo >= 0)) {
 				pri = CARD_LIST_POS_Y2;
 			} else {
-				pri = 8 + 1;
+				pri = CARD_LIST_POS_Y1;
 			}
 			int scroll_vh, scroll_vs, scroll_v;
 			int num = m_CardList.DeckManagerDisp2dCardListGetSortRestNum();

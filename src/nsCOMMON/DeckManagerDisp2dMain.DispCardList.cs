@@ -45,7 +45,7 @@ this.m_CardListDispPosY=this.m_CardListHeight;tp_y=base_y-this.m_CardListDispPos
 }
 if(this.m_CardListDispSpeed!=0){this.m_Scr2.SetScrollIndexPer((float)this.m_CardListDispPosY/(float)this.m_CardListHeight);}
 // cp_x is used as the vertical start of the grid, despite its name.
-if((this.m_DispType==eDispType.eCARD_SELECT)||(this.m_DispType==eDispType.eCARD_ADD)||((this.m_DispType==eDispType.eCARD_COLLECTION)&&(this.m_CollectPackNo>=0))){cp_x=CARD_LIST_POS_Y2;}else{cp_x=9;}
+if((this.m_DispType==eDispType.eCARD_SELECT)||(this.m_DispType==eDispType.eCARD_ADD)||((this.m_DispType==eDispType.eCARD_COLLECTION)&&(this.m_CollectPackNo>=0))){cp_x=CARD_LIST_POS_Y2;}else{cp_x=CARD_LIST_POS_Y1;}
 card_num=ComUser.ComUserGetCardNum();if(this.m_DispType==eDispType.eCARD_COLLECTION){card_num=Param2Common.m_CardSellDataNum;}
 // The release entry takes up an extra slot ahead of the cards.
 if(this.m_CardListReleaseFlg==true){card_num++;}
