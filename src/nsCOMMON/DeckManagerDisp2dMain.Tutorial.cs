@@ -925,13 +925,13 @@ namespace nsCommon
                 case eTutoStep.eEDIT2_A1:		//カード追加
                     if (m_CntTutoStep == 1)
                     {
-                        ComDisp2dTuto.ComDisp2dTutoSetAllow(0, 1, 215, CARD_LIST_POS_W);
+                        ComDisp2dTuto.ComDisp2dTutoSetAllow(0, 1, 215, 160);
                     }
                     break;
                 case eTutoStep.eEDIT2_A2:		//強化元カードを選ぶ
                     if (m_CntTutoStep == 1)
                     {
-                        ComDisp2dTuto.ComDisp2dTutoSetAllow(0, 1, 215, CARD_LIST_POS_W);
+                        ComDisp2dTuto.ComDisp2dTutoSetAllow(0, 1, 215, 160);
                         // Remember slot 0's card so that A3 can tell whether the player actually
                         // changed it.
                         m_TutoWork1 = m_DeckCardNo[0];
@@ -941,7 +941,7 @@ namespace nsCommon
                     { m_TutoNextStepReq = true; }
 
                     ComDisp2dTuto.ComDisp2dTutoSetAllowPos(0, 215
-                        , (short)(CARD_LIST_POS_W - m_DeckListDispPosY));
+                        , (short)(160 - m_DeckListDispPosY));
                     break;
                 case eTutoStep.eEDIT2_A3:		//カード追加
                     if (m_CntTutoStep == 1)
@@ -1184,7 +1184,7 @@ namespace nsCommon
                     // the dialog.
                     if(m_DialogFlg == false)
                     {
-                        ComDisp2dTuto.ComDisp2dTutoSetAllow(0, 3, 670, DECK_LIST_SCROLL_SP);
+                        ComDisp2dTuto.ComDisp2dTutoSetAllow(0, 3, 670, 40);
                         ComDisp2dTuto.ComDisp2dTutoSetAllow(1, 2, 138, 220);
                     }
                     else { ComDisp2dTuto.ComDisp2dTutoSetAllowClearAll(); }

@@ -813,7 +813,7 @@ public partial class DeckManagerDisp2dMain
 		bool check_box_wk = false;
 		const int SCROLL_MAX = DECK_LIST_ALL_HEIGHT - DECK_LIST_HEIGHT;
 		int[ , ] dispListPos = new int [ , ] {
-			{ CARD_LIST_POS_Y2, 4 },
+			{ 64, 4 },
 			{ 4, 257 }, { 164, 257 }, { 324, 257 }, { 484, 257 },
 			{ 4, 493 }, { 164, 493 }, { 324, 493 }, { 484, 493 },
 			{ 4, 729 }, { 164, 729 }, { 324, 729 }, { 484, 729 }
