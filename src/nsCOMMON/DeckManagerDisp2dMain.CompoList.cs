@@ -433,7 +433,7 @@ namespace nsCommon {
             const int MAX_POSZ = 80 * 12;
             bool check_box_wk = false;
             int[ , ] dispListPos = new int [ , ] {
-                { CARD_LIST_POS_Y2, 4 },
+                { 64, 4 },
                 { 4, 257 },
                 { 164, 257 },
                 { 324, 257 },
@@ -634,7 +634,7 @@ namespace nsCommon {
                     num2 = param2.GetParam( 9 + num1 );
                     num3 = param2.GetParam( 19 + num1 );
                     num4 = param2.GetParam( 29 + num1 );
-                    m_Message[ 1 ].SetMessage( ( MsgEnumData.eMsgNum )(( 6000 + category1 ) + 10), CARD_LIST_POS_H, 166, new object[]{ 0, num2, num3, num4 } );
+                    m_Message[ 1 ].SetMessage( ( MsgEnumData.eMsgNum )(( 6000 + category1 ) + 10), 240, 166, new object[]{ 0, num2, num3, num4 } );
                 }
                 else {
                     param6 = Param2Common.Param2CommonGetParamAssist( owner.GetParam( 6 ) );
@@ -642,7 +642,7 @@ namespace nsCommon {
                     num2 = param6.GetParam( 9 + num1 );
                     num3 = param6.GetParam( 19 + num1 );
                     num4 = param6.GetParam( 29 + num1 );
-                    m_Message[ 1 ].SetMessage( ( MsgEnumData.eMsgNum )(( 7332 + num6 ) + 10), CARD_LIST_POS_H, 166, new object[]{ 0, num2, num3, num4 } );
+                    m_Message[ 1 ].SetMessage( ( MsgEnumData.eMsgNum )(( 7332 + num6 ) + 10), 240, 166, new object[]{ 0, num2, num3, num4 } );
                 }
                 m_Message[ 1 ].SetDrawFlag( true );
             }
@@ -662,7 +662,7 @@ namespace nsCommon {
                 num3 = param4.GetParam( 19 + num1 );
                 num4 = param4.GetParam( 29 + num1 );
                 num5 = param4.GetParam( 39 + num1 );
-                m_Message[ 7 ].SetMessage( ( MsgEnumData.eMsgNum )(( 6810 + category2 ) + 10), CARD_LIST_POS_H, 71, new object[]{ num2, num3, num4, num5 } );
+                m_Message[ 7 ].SetMessage( ( MsgEnumData.eMsgNum )(( 6810 + category2 ) + 10), 240, 71, new object[]{ num2, num3, num4, num5 } );
                 m_Message[ 7 ].SetDrawFlag( true );
             }
             else {

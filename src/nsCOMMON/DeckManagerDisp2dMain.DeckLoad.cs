@@ -436,7 +436,7 @@ public partial class DeckManagerDisp2dMain
 					m_ReadOnlyCard[loop].m_Param[7]               = tmp_cl.assistLevel;
 					m_ReadOnlyCard[loop].m_Param[8]               = tmp_cl.friendCharaId1;
 					m_ReadOnlyCard[loop].m_Param[9]               = tmp_cl.friendCharaId2;
-					m_ReadOnlyCard[loop].m_Param[CARD_LIST_PAGE_DIR_SPEED]              = tmp_cl.friendCharaId3;
+					m_ReadOnlyCard[loop].m_Param[10]              = tmp_cl.friendCharaId3;
 					// The rank is stored one lower than the server value. For example, 3 becomes
 					// 2.
 					m_ReadOnlyCard[loop].m_Param[11]              = tmp_cl.cardBranchRank-1;

@@ -602,9 +602,9 @@ namespace nsCommon
 					list_max = 2;
 					anm_data = nsFORMATION_EDITDECK.formation_editDeck_anm_data.AnmList;
 					anm_id = 157;
-					m_Parts[CARD_LIST_PAGE_DIR_SPEED] = m_FlashUI.SetData( list_max, anm_data, anm_id, true );
-					m_FlashUI.SetPri( m_Parts[CARD_LIST_PAGE_DIR_SPEED], 96 );
-					m_FlashUI.SetPos( m_Parts[CARD_LIST_PAGE_DIR_SPEED], 672.0f, 205.0f );
+					m_Parts[10] = m_FlashUI.SetData( list_max, anm_data, anm_id, true );
+					m_FlashUI.SetPri( m_Parts[10], 96 );
+					m_FlashUI.SetPos( m_Parts[10], 672.0f, 205.0f );
 				}
 				// 表示変更
 				m_ComCard.ComDisp2dCardSetCardSkillType( false );
@@ -806,7 +806,7 @@ namespace nsCommon
 				{
 					m_Message[i + 8].SetDrawFlag( false );
 				}
-				m_FlashUI.SetDrawFlag( m_Parts[CARD_LIST_PAGE_DIR_SPEED], false );
+				m_FlashUI.SetDrawFlag( m_Parts[10], false );
 				m_Scr2.CloseUI();
 				m_FlashUI.SetDrawFlag( m_Parts[2], false );
 				DeckManagerDisp2dMainSetOrderStatusClear();
