@@ -32,7 +32,7 @@ public class DivisionCheerList : DivisionMenuBase {
         m_RefFlaUI.ReplaceImageHide(m_Anm[(int)eAnm.BASE], 875);
 
         m_ButtonUI.Initialize();
-        for(int i = 0; i < (int)LIST_VIEW; ++i) {
+        for(int i = 0; i < LIST_VIEW; ++i) {
             m_Anm[(int)eAnm.CHEER_BUTTON_1 + i] = m_RefFlaUI.SetData(3, nsCAMP_COMMUNITY.camp_community_anm_data.AnmList, 41);
             m_RefFlaUI.PlayAnimeOnce(m_Anm[(int)eAnm.CHEER_BUTTON_1 + i], (short)0);
             m_RefFlaUI.SetPos(m_Anm[(int)eAnm.CHEER_BUTTON_1 + i], 564.0f, 150 + (80 * i));
@@ -83,7 +83,7 @@ public class DivisionCheerList : DivisionMenuBase {
             m_RefFlaUI.ReplaceImageHide(m_Anm[(int)eAnm.CHEER_BUTTON_3], 877);
         }
 
-        for(int i = 0; i < (int)LIST_VIEW; ++i) {
+        for(int i = 0; i < LIST_VIEW; ++i) {
             // Every row button is disabled first, so rows with no entry stay unclickable.
             m_ButtonUI.SetButtonEnable(m_Anm[(int)eAnm.CHEER_BUTTON_1 + i], 876, false);
             m_Msg[(int)eMsg.DATE_1 + i].SetMessage(nsMsgEnum.MsgEnumData.eMsgNum.COM_ARG, 321, 146 + (80 * i), "");

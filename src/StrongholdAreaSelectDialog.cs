@@ -200,7 +200,7 @@ public class StrongholdAreaSelectDialog
     {
         int _id = (int)_arg;
 
-        m_SelectAreaId = (int)_id;
+        m_SelectAreaId = _id;
 
         // ダイアログを閉じる
         m_DialogWindow.Close();

@@ -407,7 +407,7 @@ public class StrongholdConstruction
 			
 			for(int i=0 ; i < (int)eMessage.NUM ; i++ )
 			{
-				mMessage[(int)i].SetDrawFlag(false);
+				mMessage[i].SetDrawFlag(false);
 			}
 			
 			mFlashUI.PlayAnimeOnce(mAnmList[(int)eAnm.PHOTO],4);
@@ -604,23 +604,23 @@ public class StrongholdConstruction
 			// スクロール表示のメッセージ描画をオフにする
 			for(int i=0 ; i < (int)eMessage.SCROLL_5 ; i++ )
 			{
-				mMessage[(int)i].SetDrawFlag(false);
+				mMessage[i].SetDrawFlag(false);
 			}
 
 			for(int i = 0 ; i <= (maxRange - minRange) ; i++)
 			{
-    			mMessage[(int)i].SetDrawFlag(true);
+    			mMessage[i].SetDrawFlag(true);
 				mMessage[i].SetMessage(nsStronghold.FacilityData.GetFacilityName(facilityList[minRange + i]), CONSTRUCTION_NAME_X, CONSTRUCTION_NAME_Y + CONSTRUCTION_SELECT_ADD * i);
     
 				if(mScrollUI.ScrollIndex == i)
 				{
-					mMessage[(int)i].SetMsgColor(58, 36, 12,255);
+					mMessage[i].SetMsgColor(58, 36, 12,255);
 				}
 				else
 				{
-					mMessage[(int)i].SetMsgColor(58, 36, 12,255);
+					mMessage[i].SetMsgColor(58, 36, 12,255);
 				}
-				mMessage[(int)i].SetMsgAnchor(TextAnchor.UpperCenter);
+				mMessage[i].SetMsgAnchor(TextAnchor.UpperCenter);
 			}
 			
 			// 選択中施設の情報
@@ -839,19 +839,19 @@ public class StrongholdConstruction
 		// 描画を有効にする
 		for(int i=0 ; i < (int)eAnm.NUM ; i++ )
 		{
-			mFlashUI.SetDrawFlag(mAnmList[(int)i],true);
+			mFlashUI.SetDrawFlag(mAnmList[i],true);
 		}
 		
 		// スコアを有効にする
 		for(int i=0 ; i < (int)eScore.NUM ; i++ )
 		{
-			mFlashUI.SetScoreDrawFlag(mScoreList[(int)i],true);
+			mFlashUI.SetScoreDrawFlag(mScoreList[i],true);
 		}
 
 		// メッセージを有効にする
 		for(int i=0 ; i < (int)eMessage.NUM ; i++ )
 		{
-			mMessage[(int)i].SetDrawFlag(true);
+			mMessage[i].SetDrawFlag(true);
 		}
 
 		// 施設アニメを無効にする
@@ -881,19 +881,19 @@ public class StrongholdConstruction
 		// 描画を無効にする
 		for(int i=0 ; i < (int)eAnm.NUM ; i++ )
 		{
-			mFlashUI.SetDrawFlag(mAnmList[(int)i],false);
+			mFlashUI.SetDrawFlag(mAnmList[i],false);
 		}
 		
 		// スコアを無効にする
 		for(int i=0 ; i < (int)eScore.NUM ; i++ )
 		{
-			mFlashUI.SetScoreDrawFlag(mScoreList[(int)i],false);
+			mFlashUI.SetScoreDrawFlag(mScoreList[i],false);
 		}
 		
 		// メッセージを無効にする
 		for(int i=0 ; i < (int)eMessage.NUM ; i++ )
 		{
-			mMessage[(int)i].SetDrawFlag(false);
+			mMessage[i].SetDrawFlag(false);
 		}
 		
 		// 施設アニメを無効にする

@@ -236,7 +236,7 @@ namespace nsBattle2 {
 			{
 				m_EnemyParts[ i ] = m_FlashUI.SetData2( i1, anm1, ptNo, anmNo, anmTime, false );
 				m_FlashUI.SetPri( m_EnemyParts[ i ], PRI_PANEL );
-				m_FlashUI.PlayAnimeOnce( m_EnemyParts[ i ], (short)(anmPNo) );
+				m_FlashUI.PlayAnimeOnce( m_EnemyParts[ i ], anmPNo );
 				m_ComCard.ComDisp2dCardSetDispFlg( i, false );
 			}
 

@@ -127,7 +127,7 @@ namespace nsCommon
     public static Vector2 m_InputPos = new Vector2();
 
 		public static bool m_IsRunFromStartup                      = false;				// commonを使用するcomUpdateがstartupから動いていたらtrue
-    public static float m_FPS                                  = (float)(FRAME_RATE);	//ゲーム動作フレームレート
+    public static float m_FPS                                  = FRAME_RATE;	//ゲーム動作フレームレート
 
     public static DateTime m_UnixEpoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
     public static FlashUI m_RefFlashUI = null;  //FlashUIクラスアドレス
