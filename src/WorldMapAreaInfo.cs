@@ -823,11 +823,11 @@ public class WorldMapAreaInfo : WorldMapMenuBase
 		{
 			if(IsIsolated()) // で隔離
 			{
-				windowFrameState = (short)ComWorldMap.eWindowInfoState.NO_BATTLE;
+				windowFrameState = (short)ComWorldMap.eWindowInfoState.ISOLATE;
 			}
 			else
 			{
-				windowFrameState = (short)ComWorldMap.eWindowInfoState.ISOLATE;
+				windowFrameState = (short)ComWorldMap.eWindowInfoState.NO_BATTLE;
 			}
 		}
 

@@ -168,6 +168,24 @@ namespace Game.Tests
 			}
 		}
 
+		// An area whose battle has ended (status 3) shows the isolated frame only when its info says
+		// isolated; otherwise the no-battle frame, as its messages do.
+		[Theory]
+		[InlineData(1, ComWorldMap.eWindowInfoState.ISOLATE)]
+		[InlineData(0, ComWorldMap.eWindowInfoState.NO_BATTLE)]
+		public void AnEndedAreasWindowFrameFollowsItsIsolation(short isolation, ComWorldMap.eWindowInfoState frame)
+		{
+			using (MenuGame game = new MenuGame())
+			{
+				ComWorldMap.Initialize();
+				ComWorldMap.NetGetAreaInfo = new nsWorldMapNet.WorldMapNetParamGetAreaInfo { status = 3, isolation = isolation };
+				WorldMapAreaInfo info = new GameObject("WorldMapAreaInfo").AddComponent<WorldMapAreaInfo>();
+				typeof(WorldMapAreaInfo).GetMethod("UpdateWindowDisp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(info, null);
+				int[] anm = (int[])typeof(WorldMapMenuBase).GetField("m_Anm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(info);
+				Assert.Equal((short)frame, ((FlashUI)MenuGame.Static("nsCommon.Common", "RefFlashUI")).GetEndLabel(anm[1]));
+			}
+		}
+
 		// The battle record (here from the all ranking) reads the step being entered (NextSeq) for its
 		// title: the change of screen clears it only after the new screen has read it.
 		[Fact]
