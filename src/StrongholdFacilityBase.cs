@@ -264,6 +264,7 @@ public abstract class StrongholdFacilityBase
 
         mOtherTexturePackNoList[0] = 0;
 
+        mAnmBaseList[(int)eAnmBase.ANM_BLACK]    = mFlashUI.SetData(mAnmBase[(int)eAnmBase.ANM_BLACK],nsCOMMON.common_anm_data.AnmList,147,false);
         mAnmBaseList[(int)eAnmBase.ANM_BG_C]     = mFlashUI.SetData(mAnmBase[(int)eAnmBase.ANM_BG_C],nsCOMMON.common_anm_data.AnmList,143,false);
         mAnmBaseList[(int)eAnmBase.ANM_BASE] = mFlashUI.SetData(mAnmBase[(int)eAnmBase.ANM_BASE],nsCAMP_EXTENSION.camp_extension_anm_data.AnmList,48,false);
         mAnmBaseList[(int)eAnmBase.ANM_FACILITY_PHOTO]  = mFlashUI.SetData(mAnmBase[(int)eAnmBase.ANM_FACILITY_PHOTO],nsCAMP_CONSTRUCTION.camp_construction_anm_data.AnmList,46,false);

@@ -292,8 +292,8 @@ namespace Game.Tests
 			}
 		}
 
-		// The facility screen: opened on a facility, its level-up button asks for the upgrade of that
-		// facility and the hub refresh behind it.
+		// The facility screen: opened on a facility over its black overlay, its level-up button asks for
+		// the upgrade of that facility and the hub refresh behind it.
 		[Fact]
 		public void FacilityScreenLevelUpSendsTheUpgradeAndTheRefresh()
 		{
@@ -307,8 +307,12 @@ namespace Game.Tests
 				ComStronghold.NetMain.SendNetFacilityList();
 				Assert.True(hub.RunQueue());
 				hub.OpenHubParts();
+				FlashUI fla = (FlashUI)StrongholdHub.Static("nsCommon.Common", "RefFlashUI");
+				Func<int> blacks = () => { int n = 0; for (int i = 1; i < fla.GetDispMax(); i++) if (fla.GetPackTexId(i) == 147 && fla.GetDrawFlag(i)) n++; return n; };
+				int shown = blacks();
 				StrongholdFacilityDefault screen = new StrongholdFacilityDefault();
 				screen.OpenUI(ComStronghold.GetFacility(100));
+				Assert.Equal(shown + 1, blacks());	// the black overlay (common pack 147) dims the hub behind the screen
 				screen.OnLvupButton();
 				Assert.Equal(StrongholdFacilityBase.eNextUISequence.UISEQUENCE_MAIN, screen.NextUISequence);
 				Assert.True(hub.RunQueue());
