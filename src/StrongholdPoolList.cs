@@ -430,7 +430,7 @@ public class StrongholdPoolList
 		{
 			int id_urlCardUp = mAnmList[(int)eAnm.ANM_SHOP_BASE];
 
-			ComStronghold.Button.AddButton(id_urlCardUp, 3987, OnCardMaxUp, 34, 35, 36, 37);
+			ComStronghold.Button.AddButton(id_urlCardUp, 3987, OnCardMaxUp, 29, 30, 31, 32);
 		}
 		else if (Common.GetProgOpenNo(Common.PROG_OPEN_PROMO_COL) || Common.GetProgOpenNo(Common.PROG_OPEN_RARE_UR))
 		{
@@ -442,7 +442,7 @@ public class StrongholdPoolList
 		{
 			int id_urlCardUp = mAnmList[(int)eAnm.ANM_SHOP_BASE];
 
-			ComStronghold.Button.AddButton(id_urlCardUp, 3987, OnCardMaxUp, 29, 30, 31, 32);
+			ComStronghold.Button.AddButton(id_urlCardUp, 3987, OnCardMaxUp, 34, 35, 36, 37);
 		}
 		//戻るボタン
 		int id_return = mAnmList[(int)eAnm.ANM_RETURN];

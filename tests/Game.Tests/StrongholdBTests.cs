@@ -292,6 +292,31 @@ namespace Game.Tests
 			}
 		}
 
+		// The pool list's base plays frame 28, 38 or 33 as both, one or neither of the promo and UR
+		// progress flags are open; the card-limit button, added last on the base, rests on the last of
+		// the four labels after that frame.
+		[Theory]
+		[InlineData(0x30, 32)]
+		[InlineData(0, 37)]
+		public void PoolListCardLimitButtonKeepsTheBaseLayout(int prog, int rest)
+		{
+			using (StrongholdHub hub = new StrongholdHub())
+			{
+				Assert.True(hub.RunQueue());
+				FieldInfo open = StrongholdHub.Game.GetType("nsCommon.Common").GetField("m_ProgOpenNo");
+				int old = (int)open.GetValue(null);
+				open.SetValue(null, prog);
+				try
+				{
+					FlashUI fla = (FlashUI)StrongholdHub.Static("nsCommon.Common", "RefFlashUI");
+					int shopBase = fla.SetData(1, nsGATSHA.gatsha_anm_data.AnmList, 162, false);
+					new StrongholdPoolList().Start(shopBase, new StrongholdPoolCardCtrl());
+					Assert.Equal(rest, fla.GetEndLabel(shopBase));
+				}
+				finally { open.SetValue(null, old); }
+			}
+		}
+
 		// The facility screen: opened on a facility over its black overlay, its level-up button asks for
 		// the upgrade of that facility and the hub refresh behind it.
 		[Fact]
