@@ -189,7 +189,7 @@ namespace nsCommon {
 				} else if (m_DispType == eDispType.eCARD_ADD) {
 					m_FlashUI.PlayAnimeOnce(m_Parts[1], 120);
 				} else if (m_DispType == eDispType.eCARD_SELECT) {
-					m_FlashUI.PlayAnimeOnce(m_Parts[1], CARD_LIST_PAGE_DIR_SPEED);
+					m_FlashUI.PlayAnimeOnce(m_Parts[1], 10);
 				} else {
 					m_FlashUI.PlayAnimeOnce(m_Parts[1], 15);
 				}
