@@ -72,8 +72,8 @@ public class UserRegistMain {
 	        return eRegistStat.eWAIT;
 		}
 
-	    // Any result code not matched below falls through to the success path, including codes
-	    // meaning an improper name.
+	    // Any other code than success (0) is a failure too; no result code names an improper name,
+	    // so eFAILED_IMPROPER is not returned.
 	    if(db_recv_data.result == enDbResultCode.FAILED){				// データベース接続失敗
 			// 入力エラー
 	        return eRegistStat.eFAILED_OTHER;
@@ -83,6 +83,8 @@ public class UserRegistMain {
 	        return eRegistStat.eFAILED_WORLD;
 	    }else if(db_recv_data.result == enDbResultCode.INVALID_COUNTRY){	// 無効な所属国
 	        return eRegistStat.eFAILED_NATIONAL;
+	    }else if(db_recv_data.result != ComNetError.COMPLETE){	// その他異常終了
+	        return eRegistStat.eFAILED_OTHER;
 	    }
 
 	    // オプション情報セット　誤りがあったら更新しなおす

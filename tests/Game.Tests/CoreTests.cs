@@ -389,23 +389,27 @@ namespace Game.Tests
 			}
 		}
 
-		[Fact]
-		public void RegistSceneOkRegistersTheUserThenSavesTheSkippedTutorial()
+		// A refused registration (20: no user name) sets no user and leaves the scene.
+		[Theory]
+		[InlineData(0, true)]
+		[InlineData(20, false)]
+		public void RegistSceneOkRegistersTheUserThenSavesTheSkippedTutorial(int result, bool registered)
 		{
 			using GameRig rig = new GameRig();
-			rig.Reply("gallia_sh/system/registerUser", "{\"result\":0,\"userId\":12,\"worldNo\":1,\"userName\":\"YourName\",\"country\":1,\"strongholdId\":4,\"sessionID\":\"s5\"}");
+			rig.Reply("gallia_sh/system/registerUser", "{\"result\":" + result + ",\"userId\":12,\"worldNo\":1,\"userName\":\"YourName\",\"country\":1,\"strongholdId\":4,\"sessionID\":\"s5\"}");
 			rig.Reply("gallia_sh/tutorial/setProgress", "{\"result\":0}");
 			S("nsCommon.ComUser.ComUserSetAccId", "acc3");
+			S("nsCommon.ComUser.ComUserSetStrongholdId", 0);
 			rig.CommonObject();
 			Engine.RegisterScene("UserRegist", () => GameRig.Obj("UserRegistScene", typeof(UserRegistScene), typeof(DbAccess)));
 			Engine.RegisterScene("DebugStartMenu", () => { });
 			Engine.LoadScene("UserRegist");
 			Engine.RunFrame();
 			Engine.FeedTap(350, 480 - 405);	// OK (GUI 300,380 100x50)
-			Assert.True(GameRig.RunUntil(() => Application.loadedLevelName == "DebugStartMenu"));
+			Assert.Equal(registered, GameRig.RunUntil(() => Application.loadedLevelName == "DebugStartMenu"));
 			Assert.Contains("POST /gallia_sh/system/registerUser accid=acc3 userName=YourName country=" + (int)nsCommon.eNationality.RANDOM + " loginID=0 platform=2", rig.Log);
-			Assert.Contains("POST /gallia_sh/tutorial/setProgress userId=12 tutorialId=-1 sessionID=s5", rig.Log);
-			Assert.Equal(4, S("nsCommon.ComUser.ComUserGetStrongholdId"));
+			Assert.Equal(registered, rig.Log.Contains("POST /gallia_sh/tutorial/setProgress userId=12 tutorialId=-1 sessionID=s5"));
+			Assert.Equal(registered, (int)S("nsCommon.ComUser.ComUserGetStrongholdId") == 4);
 		}
 
 		[Theory]
