@@ -23,7 +23,7 @@ public class StrongholdCardPackOpenInfo : MonoBehaviour
 		CheckLock,
 	};
 
-	public const int	DOUBLE_CHECK_TIME	= 0;
+	public const int	DOUBLE_CHECK_TIME	= 30;
 	public const int	INVALID_INDEX		= -1;
 	
 	public int	SINGLE_BAR_X	= 135;

@@ -223,6 +223,47 @@ namespace Game.Tests
 			}
 		}
 
+		// The bought cards' list (the card shop's check mode): a second tap on a card's check box
+		// straight after the first ticks every unlocked card of that rarity; the other rarity is left.
+		[Fact]
+		public void ADoubleTapOnACardsCheckTicksEveryCardOfItsRarity()
+		{
+			using (StrongholdHub hub = new StrongholdHub())
+			{
+				Assert.True(hub.RunQueue());
+				hub.OpenHubParts();
+				foreach (string table in new[] { "nsCommon.Param2Common.m_Card", "nsCommon.Param2Common.m_Unit", "ComCharaIdList.m_IdData" })	// the masters (blank records where none is loaded)
+				{
+					System.Reflection.FieldInfo master = StrongholdHub.Game.GetType(table.Substring(0, table.LastIndexOf('.'))).GetField(table.Substring(table.LastIndexOf('.') + 1));
+					Array records = (Array)master.GetValue(null);
+					if (records == null || records.Length < 8) master.SetValue(null, records = Array.CreateInstance(master.FieldType.GetElementType(), 8));
+					for (int i = 0; i < 8; i++)
+						if (records.GetValue(i) == null) records.SetValue(Activator.CreateInstance(master.FieldType.GetElementType()), i);
+				}
+				nsCommon.Owner2Card[] cards = new nsCommon.Owner2Card[3];
+				for (int i = 0; i < cards.Length; i++)
+				{
+					cards[i] = new nsCommon.Owner2Card();
+					cards[i].SetParam(nsCommon.Owner2Card.CARD_NO2, 1);
+					cards[i].SetParam((int)nsCommon.eCardParameter.RARELITY, i == 1 ? 0 : 2);
+				}
+				StrongholdCardPackOpenInfo info = new GameObject("CardPackOpenInfo").AddComponent<StrongholdCardPackOpenInfo>();
+				info.Initialize(false);
+				Texture2D[] textures = new Texture2D[11];
+				for (int i = 0; i < textures.Length; i++) textures[i] = new Texture2D(4, 4);
+				info.SetTexture(textures);
+				info.SetCardList(new StrongholdNetId[3], cards);
+				Engine.RunFrame();
+				for (int tap = 0; tap < 2; tap++)	// the first card's check box (its bar at y 142 of three)
+				{
+					Engine.FeedTap(199, 480 - 160);
+					Engine.RunFrame();
+					Engine.RunFrame();
+				}
+				Assert.Equal(new[] { true, false, true }, info.CheckList);
+			}
+		}
+
 		// The tutorial: when a chapter ends, the tutorial number moves on and its reward step records the
 		// new number with setProgress. (The tutorial's pages need their art, so the chapter end is taken
 		// as StrongholdTutorial.ChangeNextStep takes it, and the request as its UpdateReward makes it.)
