@@ -174,22 +174,22 @@ public partial class StrongholdQuestDetail
 						if(nsStronghold.ComStronghold.ChanceBattleInfo.rewardList[ri].rewardRareFlg > 0){
 							if(isRewardGrey == true){
 								SET_TEXT = REWARD_RARE_TEXT_GRAY;
-								RARE_SET_TEXT = nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_AMMOUNT_GRAY;
+								RARE_SET_TEXT = nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_AMMOUNT_RARE_GRAY;
 							}
 							else{
 								SET_TEXT = REWARD_RARE_TEXT;
-								RARE_SET_TEXT = nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_AMMOUNT;
+								RARE_SET_TEXT = nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_AMMOUNT_RARE;
 							}
 						}
 						//通常報酬
 						else{
 							if(isRewardGrey == true){
 								SET_TEXT = REWARD_TEXT_GRAY;
-								RARE_SET_TEXT = nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_AMMOUNT_RARE_GRAY;
+								RARE_SET_TEXT = nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_AMMOUNT_GRAY;
 							}
 							else{
 								SET_TEXT = REWARD_TEXT;
-								RARE_SET_TEXT = nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_AMMOUNT_RARE;
+								RARE_SET_TEXT = nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_AMMOUNT;
 							}
 						}
 						

@@ -223,6 +223,34 @@ namespace Game.Tests
 			}
 		}
 
+		// A chance battle's reward list (types 5 to 7 put their amount in a text of its own): a rare
+		// area's reward takes the rare amount text and a normal one the plain text, grey while an ended
+		// battle's reward is not received.
+		[Fact]
+		public void ChanceBattleRewardAmountsTakeTheRareTextOnlyForARareReward()
+		{
+			using (StrongholdHub hub = new StrongholdHub())
+			{
+				Assert.True(hub.RunQueue());
+				hub.OpenHubParts();
+				ComStronghold.ChanceBattleList = new StrongholdNetParamChanceBattleList { battleList = new[] { new ChanceBattleData { status = 7 } } };
+				ComStronghold.ChanceBattleInfo = new StrongholdNetParamChanceBattleInfo { rewardList = new[] {
+					new ChanceBattleReward { title = 1, rewardType = 5, rewardRareFlg = 1, receiveFlg = 0 }, new ChanceBattleReward { title = 1, rewardType = 6, rewardRareFlg = 1, receiveFlg = 1 },
+					new ChanceBattleReward { title = 1, rewardType = 7, rewardRareFlg = 0, receiveFlg = 0 }, new ChanceBattleReward { title = 1, rewardType = 5, rewardRareFlg = 0, receiveFlg = 1 } } };
+				System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+				object detail = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(StrongholdQuestDetail));
+				Message[] sub = new Message[7];
+				for (int i = 0; i < sub.Length; i++) sub[i] = new Message();
+				typeof(StrongholdQuestDetail).GetField("mMessageLogSub", own).SetValue(detail, sub);
+				typeof(StrongholdQuestDetail).GetField("mMessageLog", own).SetValue(detail, Array.ConvertAll(sub, m => new Message()));
+				typeof(StrongholdQuestDetail).GetMethod("ShowMessageEventReward", own).Invoke(detail, new object[] { 0 });
+				System.Reflection.FieldInfo id = typeof(Message).GetField("m_MsgId", own);
+				Assert.Equal(new[] { nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_AMMOUNT_RARE_GRAY, nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_AMMOUNT_RARE,
+					nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_AMMOUNT_GRAY, nsMsgEnum.MsgEnumData.eMsgNum.MSG_CHANCE_BATTLE_REWARD_AMMOUNT },
+					Array.ConvertAll(new[] { sub[1], sub[2], sub[3], sub[4] }, m => (nsMsgEnum.MsgEnumData.eMsgNum)(int)id.GetValue(m)));
+			}
+		}
+
 		// The bought cards' list (the card shop's check mode): a second tap on a card's check box
 		// straight after the first ticks every unlocked card of that rarity; the other rarity is left.
 		[Fact]
