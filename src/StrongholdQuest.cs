@@ -1486,6 +1486,11 @@ public class StrongholdQuest {
                         case 328: //ベルゼブブからのエラーコード。コラボバトルキャンセルのエラー中の一つ
                             SetErrorDialog(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CH_BATTLE_CANCEL_DIALOG1);
                             break;
+
+                        default:
+                            mUISequence = eUISequence.UISEQUENCE_MAIN;
+                            mEnableButtonDelay = ENABLE_BUTTON_DELAY;
+                            break;
                     }
                 }
                 break;

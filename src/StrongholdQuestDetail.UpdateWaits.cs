@@ -270,8 +270,9 @@ public partial class StrongholdQuestDetail
             case 0:
                 if (nsStronghold.ComStronghold.NetMain.GetQueCount() == 0)
                 {
-                    // Error results go through SetErrorDialog, which resets RecvResult and moves
-                    // to the OK-return state, so mSubSequence stays 0.
+                    // The known error results go through SetErrorDialog, which resets RecvResult
+                    // and moves to the OK-return state, so mSubSequence stays 0; any other
+                    // result returns to the main sequence.
                     switch (nsStronghold.ComStronghold.RecvResult)
                     {
                         case nsStronghold.ComStronghold.RECV_RES.ID_ST_COM_NOERROR:
@@ -299,6 +300,13 @@ public partial class StrongholdQuestDetail
                         case nsStronghold.ComStronghold.RECV_RES.ID_ST_CH_COMMENT_NUMBER_IS_OVER:
                             {
                                 SetErrorDialog(nsMsgEnum.MsgEnumData.eMsgNum.MSG_CH_BATTLE_CANCEL_DIALOG3);
+                                break;
+                            }
+
+                        default:
+                            {
+                                this.mUISequence = eUISequence.UISEQUENCE_MAIN;
+                                nsStronghold.ComStronghold.Button.SetButtonEnableAll(true);
                                 break;
                             }
                     }

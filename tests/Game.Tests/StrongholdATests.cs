@@ -223,6 +223,26 @@ namespace Game.Tests
 			}
 		}
 
+		// A help request answered with an error that has no dialog of its own (331) leaves the help
+		// wait for the main sequence, on the quest screen and in the chance battle's detail alike.
+		[Fact]
+		public void AHelpRequestErrorWithoutADialogReturnsToTheMain()
+		{
+			using (StrongholdHub hub = new StrongholdHub())
+			{
+				Assert.True(hub.RunQueue());
+				foreach (Type screen in new[] { typeof(StrongholdQuest), typeof(StrongholdQuestDetail) })
+				{
+					object s = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(screen);
+					System.Reflection.FieldInfo seq = screen.GetField("mUISequence", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+					seq.SetValue(s, Enum.Parse(seq.FieldType, "UISEQUENCE_DIALOG_HELP"));
+					ComStronghold.RecvResult = 331;
+					screen.GetMethod("UpdateDialogHelp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(s, null);
+					Assert.Equal("UISEQUENCE_MAIN", seq.GetValue(s).ToString());
+				}
+			}
+		}
+
 		// A chance battle's reward list (types 5 to 7 put their amount in a text of its own): a rare
 		// area's reward takes the rare amount text and a normal one the plain text, grey while an ended
 		// battle's reward is not received.
