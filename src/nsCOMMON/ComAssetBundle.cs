@@ -47,7 +47,7 @@ namespace nsCommon
         public const int DOWNLOAD_RETRY_FRM2 = 30 * 30;
         /// <summary>
         /// After 3 failures in a row (the count goes past 2), the request reports failure (2) to
-        /// the caller.
+        /// the caller, and the count starts again.
         /// </summary>
         public const int DOWNLOAD_RETRY_NUM = 2;
 
@@ -528,6 +528,7 @@ namespace nsCommon
 
                 if (m_DownloadFaileNum > DOWNLOAD_RETRY_NUM)
                 {
+                    m_DownloadFaileNum = 0;
                     return 2;
                 }
             }

@@ -499,6 +499,69 @@ namespace Game.Tests
 			Assert.Contains("POST /assets/unity4/com/010/assets_list.bytes", rig.Log);
 		}
 
+		// ComAssetBundle from its first state, with three general packs a, b and c (0, 1, 2), the
+		// manager that takes their requests, and a finished download of a bundle holding "a" to hand
+		// to its callbacks; every state and table is put back afterwards.
+		static void WithAssetPacks(Action<AssetBundleResult> body)
+		{
+			using GameRig rig = new GameRig();
+			object[] tables = { nsAssetBundle.AssetBundleDef.m_VerChkTbl1, nsAssetBundle.AssetBundleDef.m_VerNoTbl1, nsAssetBundle.AssetBundleDef.m_CommonTbl };
+			string[,] names = nsCommon.ComAssetBundle.m_Import.m_NameTbl;
+			MemoryStream zip = new MemoryStream();
+			using (System.IO.Compression.ZipArchive z = new System.IO.Compression.ZipArchive(zip, System.IO.Compression.ZipArchiveMode.Create, true))
+				using (StreamWriter w = new StreamWriter(z.CreateEntry("a.txt").Open())) w.Write("a");
+			AssetBundleResult result = new AssetBundleResult(rig.Download("a.zip", zip.ToArray()));
+			try
+			{
+				ResetAssetBundle();
+				nsAssetBundle.AssetBundleDef.m_VerChkTbl1 = Enumerable.Repeat(100, nsAssetBundle.AssetBundleDef.VER_CHK_NUM + 1).ToArray();
+				nsAssetBundle.AssetBundleDef.m_VerNoTbl1 = new int[nsAssetBundle.AssetBundleDef.VER_CHK_NUM];
+				nsAssetBundle.AssetBundleDef.m_CommonTbl = new bool[nsAssetBundle.AssetBundleDef.VER_CHK_NUM];
+				nsCommon.ComAssetBundle.m_Import.m_NameTbl = new string[,] { { "a", "a" }, { "b", "b" }, { "c", "c" } };
+				GameRig.Obj("AssetBundleManager", typeof(AssetBundleManager));
+				body(result);
+			}
+			finally
+			{
+				ResetAssetBundle();
+				nsAssetBundle.AssetBundleDef.m_VerChkTbl1 = (int[])tables[0];
+				nsAssetBundle.AssetBundleDef.m_VerNoTbl1 = (int[])tables[1];
+				nsAssetBundle.AssetBundleDef.m_CommonTbl = (bool[])tables[2];
+				nsCommon.ComAssetBundle.m_Import.m_NameTbl = names;
+			}
+		}
+		static void ResetAssetBundle()
+		{
+			foreach (nsCommon.AssetData slot in (nsCommon.AssetData[])S("nsCommon.ComAssetBundle.m_AssetData")) slot.m_ReadDataNo = -1;
+			Array.Fill((int[])S("nsCommon.ComAssetBundle.m_ReadAssetBufferNo"), -1);
+			Array.Fill((int[])S("nsCommon.ComAssetBundle.m_ReadAssetDataNo"), -1);
+			S("nsCommon.ComAssetBundle.m_ReadAssetLastNo", 0);
+			S("nsCommon.ComAssetBundle.m_ReadAssetNowDataNo", -1);
+			S("nsCommon.ComAssetBundle.m_ReadAssetNowCancelNo", -1);
+			S("nsCommon.ComAssetBundle.m_DownloadStep", (short)0);
+			S("nsCommon.ComAssetBundle.m_DownloadCnt", 0u);
+			S("nsCommon.ComAssetBundle.m_DownloadFaileNum", 0);
+		}
+		static int Read(int pack) { return nsCommon.ComAssetBundle.ComAssetBundleContReadReq(pack); }
+
+		// Failed downloads: a pack's third failure in a row gives up (2), and the count starts again.
+		[Fact]
+		public void AssetBundleFailuresCountForTheFailedPackAndAreRequestedAfresh()
+		{
+			WithAssetPacks(result =>
+			{
+				for (int n = 0; n < 3; n++)
+				{
+					Assert.Equal(0, Read(0));
+					nsCommon.ComAssetBundle.ComAssetBundleChkReadFailed(null);
+					Assert.Equal(n < 2 ? 0 : 2, Read(0));
+				}
+				Assert.Equal(0, Read(2));
+				nsCommon.ComAssetBundle.ComAssetBundleChkReadFailed(null);
+				Assert.Equal(0, Read(2));	// c's first failure is retried
+			});
+		}
+
 		[Fact]
 		public void ParamTablesReadLittleEndianRecordsUpToTheEndMarker()
 		{
