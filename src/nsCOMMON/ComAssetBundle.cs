@@ -496,11 +496,11 @@ namespace nsCommon
                 m_DownloadWaitFrm++;
                 // Treated as failed if there is no progress after 450 calls, or if it is not
                 // finished after 900 calls, whatever the progress. The comparison of an int with
-                // 0.0f is just a zero test.
+                // 0.0f is just a zero test. The pack stays current, so that its failure is counted
+                // against it.
                 if (((m_DownloadWaitFrm > DOWNLOAD_RETRY_FRM1) && (m_ReadAssetPer == 0.0f)) || (m_DownloadWaitFrm > DOWNLOAD_RETRY_FRM2))
                 {
                     m_DownloadStep = 3;
-                    m_ReadAssetNowDataNo = -1;
                     m_DownloadCnt = 0;
                 }
             }
@@ -513,18 +513,19 @@ namespace nsCommon
             }
             else
             {
-                // Failed: clear this pack's records so the next call issues a fresh request, and
-                // count the failure.
+                // Failed: clear the failed pack's records so its next call issues a fresh request,
+                // and count the failure against it. A different pack that takes the failed
+                // download over starts its own count.
                 for (i = 0; i < ASSETS_READ_REQ_MAX; i++)
                 {
-                    if (m_ReadAssetDataNo[i] == data_no)
+                    if (m_ReadAssetDataNo[i] == m_ReadAssetNowDataNo)
                     {
                         m_ReadAssetDataNo[i] = -1;
                     }
                 }
+                m_DownloadFaileNum = (m_ReadAssetNowDataNo == data_no) ? m_DownloadFaileNum + 1 : 0;
                 m_DownloadStep = 0;
                 m_ReadAssetNowDataNo = -1;
-                m_DownloadFaileNum++;
 
                 if (m_DownloadFaileNum > DOWNLOAD_RETRY_NUM)
                 {

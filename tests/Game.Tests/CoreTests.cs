@@ -545,11 +545,27 @@ namespace Game.Tests
 		static int Read(int pack) { return nsCommon.ComAssetBundle.ComAssetBundleContReadReq(pack); }
 
 		// Failed downloads: a pack's third failure in a row gives up (2), and the count starts again.
+		// A pack that asks while another's download has just failed takes it over with a count of
+		// its own.
 		[Fact]
 		public void AssetBundleFailuresCountForTheFailedPackAndAreRequestedAfresh()
 		{
 			WithAssetPacks(result =>
 			{
+				for (int n = 0; n < 2; n++)
+				{
+					Assert.Equal(0, Read(0));
+					nsCommon.ComAssetBundle.ComAssetBundleChkReadFailed(null);
+					Assert.Equal(0, Read(0));
+				}
+				Assert.Equal(0, Read(0));	// ring record 2
+				nsCommon.ComAssetBundle.ComAssetBundleChkReadFailed(null);
+				Assert.Equal(0, Read(1));	// b takes a's failed download over
+				Assert.Equal(0, Read(1));	// and issues its own request, record 3
+				Assert.True(nsCommon.ComAssetBundle.ComAssetBundleChkRequest());
+				nsCommon.ComAssetBundle.ComAssetBundleChkReadSuccess(result, 3);
+				Assert.Equal(1, Read(1));
+
 				for (int n = 0; n < 3; n++)
 				{
 					Assert.Equal(0, Read(0));
