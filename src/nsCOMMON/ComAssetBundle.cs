@@ -243,9 +243,13 @@ namespace nsCommon
                 m_AssetData[m_ReadAssetBufferNo[buf_no]].m_ReadDataNo = m_ReadAssetDataNo[buf_no];
             }
 
-            // If this pack was cancelled while loading, go back to idle, not to "finished", so the
-            // next request starts fresh.
-            if (m_ReadAssetNowCancelNo == m_ReadAssetDataNo[buf_no])
+            // A late callback for a record that was cleared, or for a pack that is no longer the
+            // current download, leaves the download state alone. If this pack was cancelled while
+            // loading, go back to idle, not to "finished", so the next request starts fresh.
+            if (m_ReadAssetDataNo[buf_no] < 0 || m_ReadAssetDataNo[buf_no] != m_ReadAssetNowDataNo)
+            {
+            }
+            else if (m_ReadAssetNowCancelNo == m_ReadAssetDataNo[buf_no])
             {
                 m_DownloadStep = 0;
                 m_ReadAssetNowDataNo = -1;

@@ -544,6 +544,25 @@ namespace Game.Tests
 		}
 		static int Read(int pack) { return nsCommon.ComAssetBundle.ComAssetBundleContReadReq(pack); }
 
+		// A download that times out (450 calls without progress) is retried; the callback of the
+		// first request that timed out comes late, while the retry runs.
+		[Fact]
+		public void AssetBundleLateCallbacksOfTimedOutRequestsLeaveTheRetryAndItsBundle()
+		{
+			WithAssetPacks(result =>
+			{
+				Assert.Equal(0, Read(0));
+				for (int retry = 1; retry <= 2; retry++)
+				{
+					for (int i = 0; i < 1000 && nsCommon.ComAssetBundle.ComAssetBundleChkRequest(); i++) Read(0);
+					Assert.Equal(0, Read(0));	// the failure is counted
+					Assert.Equal(0, Read(0));	// and the request issued again, in ring record 1, then 2
+				}
+				nsCommon.ComAssetBundle.ComAssetBundleChkReadSuccess(result, 0);
+				Assert.True(nsCommon.ComAssetBundle.ComAssetBundleChkRequest());
+			});
+		}
+
 		// Failed downloads: a pack's third failure in a row gives up (2), and the count starts again.
 		// A pack that asks while another's download has just failed takes it over with a count of
 		// its own.
