@@ -5,8 +5,8 @@ using nsAssetBundle;
 namespace nsCommon
 {
     /// <summary>
-    /// One cache slot. m_ReadDataNo &lt; 0 means the slot is free, and m_AssetBundle is only
-    /// meaningful when it is not.
+    /// One cache slot. m_ReadDataNo &lt; 0 means the slot holds no pack (it is free unless a ring
+    /// record has reserved it), and m_AssetBundle is only meaningful when it holds one.
     /// </summary>
     public class AssetData
     {
@@ -165,7 +165,8 @@ namespace nsCommon
 
         /// <summary>
         /// Returns the first free slot in the common region (fg1 true) or in the general region, or
-        /// -1 if that region is full. debug_data_no is not read.
+        /// -1 if that region is full. A slot that a ring record has reserved for its pending
+        /// request is not free. debug_data_no is not read.
         /// </summary>
         static int ComAssetBundleChkAssetBuffer(bool fg1, int debug_data_no = 0)
         {
@@ -174,7 +175,7 @@ namespace nsCommon
             {
                 for (i = 0; i < COMMON_BUFFER_NUM; i++)
                 {
-                    if (m_AssetData[i].m_ReadDataNo < 0)
+                    if (m_AssetData[i].m_ReadDataNo < 0 && Array.IndexOf(m_ReadAssetBufferNo, i) < 0)
                     {
                         return i;
                     }
@@ -184,7 +185,7 @@ namespace nsCommon
             {
                 for (i = COMMON_BUFFER_NUM; i < ASSETS_READ_MAX; i++)
                 {
-                    if (m_AssetData[i].m_ReadDataNo < 0)
+                    if (m_AssetData[i].m_ReadDataNo < 0 && Array.IndexOf(m_ReadAssetBufferNo, i) < 0)
                     {
                         return i;
                     }
@@ -233,7 +234,7 @@ namespace nsCommon
 
         /// <summary>
         /// Called with the ring index that was passed to the request. A slot of -1 means no cache
-        /// slot was free, and then the bundle is not stored.
+        /// slot was free, or the record was cleared, and then the bundle is not stored.
         /// </summary>
         public static void ComAssetBundleChkReadSuccess(AssetBundleResult result, int buf_no)
         {
@@ -525,6 +526,7 @@ namespace nsCommon
                     if (m_ReadAssetDataNo[i] == m_ReadAssetNowDataNo)
                     {
                         m_ReadAssetDataNo[i] = -1;
+                        m_ReadAssetBufferNo[i] = -1;
                     }
                 }
                 m_DownloadFaileNum = (m_ReadAssetNowDataNo == data_no) ? m_DownloadFaileNum + 1 : 0;

@@ -544,8 +544,8 @@ namespace Game.Tests
 		}
 		static int Read(int pack) { return nsCommon.ComAssetBundle.ComAssetBundleContReadReq(pack); }
 
-		// A download that times out (450 calls without progress) is retried; the callback of the
-		// first request that timed out comes late, while the retry runs.
+		// A download that times out (450 calls without progress) is retried; the callbacks of the
+		// requests that timed out come late, one while the retry runs and one after it has finished.
 		[Fact]
 		public void AssetBundleLateCallbacksOfTimedOutRequestsLeaveTheRetryAndItsBundle()
 		{
@@ -560,6 +560,10 @@ namespace Game.Tests
 				}
 				nsCommon.ComAssetBundle.ComAssetBundleChkReadSuccess(result, 0);
 				Assert.True(nsCommon.ComAssetBundle.ComAssetBundleChkRequest());
+				nsCommon.ComAssetBundle.ComAssetBundleChkReadSuccess(result, 2);
+				nsCommon.ComAssetBundle.ComAssetBundleChkReadSuccess(result, 1);
+				Assert.Equal(1, Read(0));
+				Assert.NotNull(nsCommon.ComAssetBundle.ComAssetBundleInitData("a"));
 			});
 		}
 
