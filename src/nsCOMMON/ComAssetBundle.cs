@@ -423,14 +423,14 @@ namespace nsCommon
                 m_DownloadStep = 1;
                 m_ReadAssetPer = 0;
 
-                // A ring record already holds this data_no, so its result is treated as ready.
+                // A ring record that still holds this data_no was left by a download that failed or
+                // was taken over; it is dropped, with its slot, and a fresh request is issued.
                 for (i = 0; i < ASSETS_READ_REQ_MAX; i++)
                 {
                     if (m_ReadAssetDataNo[i] == data_no)
                     {
-                        m_DownloadStep = 0;
-                        m_DownloadFaileNum = 0;
-                        return 1;
+                        m_ReadAssetDataNo[i] = -1;
+                        m_ReadAssetBufferNo[i] = -1;
                     }
                 }
 

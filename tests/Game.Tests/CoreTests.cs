@@ -569,7 +569,7 @@ namespace Game.Tests
 
 		// Failed downloads: a pack's third failure in a row gives up (2), and the count starts again.
 		// A pack that asks while another's download has just failed takes it over with a count of
-		// its own.
+		// its own. A pack whose cancelled download failed is requested afresh when asked again.
 		[Fact]
 		public void AssetBundleFailuresCountForTheFailedPackAndAreRequestedAfresh()
 		{
@@ -598,6 +598,12 @@ namespace Game.Tests
 				Assert.Equal(0, Read(2));
 				nsCommon.ComAssetBundle.ComAssetBundleChkReadFailed(null);
 				Assert.Equal(0, Read(2));	// c's first failure is retried
+
+				Assert.Equal(0, Read(0));
+				nsCommon.ComAssetBundle.ComAssetBundleSetReadCancel();
+				nsCommon.ComAssetBundle.ComAssetBundleChkReadFailed(null);
+				Assert.Equal(0, Read(0));	// asked again, a is requested afresh, not taken as loaded
+				Assert.True(nsCommon.ComAssetBundle.ComAssetBundleChkRequest());
 			});
 		}
 
