@@ -280,14 +280,7 @@ namespace Game.Tests
 			{
 				Assert.True(hub.RunQueue());
 				hub.OpenHubParts();
-				foreach (string table in new[] { "nsCommon.Param2Common.m_Card", "nsCommon.Param2Common.m_Unit", "ComCharaIdList.m_IdData" })	// the masters (blank records where none is loaded)
-				{
-					System.Reflection.FieldInfo master = StrongholdHub.Game.GetType(table.Substring(0, table.LastIndexOf('.'))).GetField(table.Substring(table.LastIndexOf('.') + 1));
-					Array records = (Array)master.GetValue(null);
-					if (records == null || records.Length < 8) master.SetValue(null, records = Array.CreateInstance(master.FieldType.GetElementType(), 8));
-					for (int i = 0; i < 8; i++)
-						if (records.GetValue(i) == null) records.SetValue(Activator.CreateInstance(master.FieldType.GetElementType()), i);
-				}
+				StrongholdHub.BlankMasters("nsCommon.Param2Common.m_Card", "nsCommon.Param2Common.m_Unit", "ComCharaIdList.m_IdData");
 				nsCommon.Owner2Card[] cards = new nsCommon.Owner2Card[3];
 				for (int i = 0; i < cards.Length; i++)
 				{

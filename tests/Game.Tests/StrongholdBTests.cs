@@ -139,6 +139,19 @@ namespace Game.Tests
 			return Game.GetType(type).GetMethod(method, BindingFlags.Public | BindingFlags.Static).Invoke(null, args);
 		}
 
+		// The masters named "type.field" as Initialize loads them: blank records where none is loaded.
+		public static void BlankMasters(params string[] tables)
+		{
+			foreach (string table in tables)
+			{
+				FieldInfo master = Game.GetType(table.Substring(0, table.LastIndexOf('.'))).GetField(table.Substring(table.LastIndexOf('.') + 1));
+				Array records = (Array)master.GetValue(null);
+				if (records == null || records.Length < 8) master.SetValue(null, records = Array.CreateInstance(master.FieldType.GetElementType(), 8));
+				for (int i = 0; i < 8; i++)
+					if (records.GetValue(i) == null) records.SetValue(Activator.CreateInstance(master.FieldType.GetElementType()), i);
+			}
+		}
+
 		// The art is missing: an image or sound path gives a blank one, a prefab path (ScriptObject/.../preMenuDialogCommon)
 		// a prefab carrying the component it is named after.
 		static UnityEngine.Object Prefab(string path)
@@ -269,15 +282,7 @@ namespace Game.Tests
 				"gallia_sh/personalCard/moveCard", "{\"result\":0}"))
 			{
 				Assert.True(hub.RunQueue());
-				// the card and unit masters as Initialize loads them (blank records where none is loaded)
-				foreach (string table in new[] { "m_Card", "m_Unit" })
-				{
-					FieldInfo master = StrongholdHub.Game.GetType("nsCommon.Param2Common").GetField(table);
-					Array records = (Array)master.GetValue(null);
-					if (records == null || records.Length < 8) master.SetValue(null, records = Array.CreateInstance(master.FieldType.GetElementType(), 8));
-					for (int i = 0; i < 8; i++)
-						if (records.GetValue(i) == null) records.SetValue(Activator.CreateInstance(master.FieldType.GetElementType()), i);
-				}
+				StrongholdHub.BlankMasters("nsCommon.Param2Common.m_Card", "nsCommon.Param2Common.m_Unit");
 				StrongholdPoolCardCtrl pool = new StrongholdPoolCardCtrl();
 				pool.Start();
 				Assert.True(hub.Run(() => { pool.Update(); return pool.CardList != null; }));
